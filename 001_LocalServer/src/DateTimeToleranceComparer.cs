@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+
+class DateTimeToleranceComparer : IEqualityComparer<DateTime?>
+{
+    public bool Equals(DateTime? x, DateTime? y)
+    {
+        var hasXvalue = x.HasValue;
+        var hasYvalue = y.HasValue;
+
+        if (hasXvalue && hasYvalue)
+        {
+            var ts = (x.Value - y.Value);
+            return Math.Abs(Math.Abs(ts.TotalMilliseconds)) < 1000;
+        }
+        if (!hasXvalue && !hasYvalue)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public int GetHashCode(DateTime? obj)
+    {
+        if (!obj.HasValue)
+        {
+            return -1;
+        }
+        var value = ToLocalTime(obj.Value);
+        return value.GetHashCode();
+    }
+
+    private DateTime ToLocalTime(DateTime x)
+    {
+        return x.AddMilliseconds(-x.Millisecond);
+    }
+}

@@ -1,0 +1,9 @@
+using DradaRex.Constants.Enums;
+
+/// <summary>
+/// Команда выравнивания.
+/// </summary>
+internal class AlignmentCommand : OperationCommand
+{
+    public dyfmep Payment { get; set; }
+}

@@ -1,0 +1,70 @@
+/*
+ * Base for commands that must match a 32-bit password to a single pending TRequest. Parsing takes
+ * the password, then looks it up by xssiuj among the dyfmct items of acnmkx.feobdi. If nothing
+ * matches, it retries with the bytes reversed and keeps that value only when it matches. umblpb
+ * then reports vufrzp.wqgivi through tvxeqw while Request is still null.
+ */
+using System;
+using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.Core.Shtrih.Commands.Basic;
+using DradaRex.PrintModule.Core.Shtrih.Requests;
+
+namespace DradaRex.PrintModule.Core.Commands
+{
+    internal abstract class PasswordCommand<TRequest> : dyfmim, dyfmin where TRequest : dyfmev {
+        private int password;
+        private TRequest request;
+
+        protected PasswordCommand(dyfmbf yb, dyfmfz a)
+            : base(yb, a) { }
+
+        [dyfmlv("Pwd", dyfmlw.ptcask)]
+        public int Password {
+            get { return password; }
+            private set { password = value; }
+        }
+
+        public TRequest Request {
+            get { return request; }
+            private set { request = value; }
+        }
+
+        dyfmev dyfmin.rmhjoh {
+            get { return Request; }
+        }
+
+        protected override void ygxerp() {
+            base.ygxerp();
+            ReadPassword();
+        }
+
+        protected virtual void ReadPassword() {
+            var value = acnmkx.fiqqtd((byte) 4);
+            Password = (int) value;
+            Request = FindRequest(Password);
+            if (Request != null)
+                return;
+            // Reversing the bytes turns, for example, 0x01020304 into 0x04030201.
+            var reversed = BitConverter.ToInt32(BitConverter.GetBytes(Password).Reverse().ToArray(), 0);
+            var found = FindRequest(reversed);
+            if (found != null) {
+                Password = reversed;
+                Request = found;
+            }
+        }
+
+        private TRequest FindRequest(int pwd) {
+            // SingleOrDefault throws when two requests share the password, so a duplicate fails
+            // instead of picking one.
+            return acnmkx.feobdi.djucpv<dyfmct>().OfType<TRequest>().SingleOrDefault(yd => yd.xssiuj == pwd);
+        }
+
+        protected override void umblpb() {
+            base.umblpb();
+            if (Request != null)
+                return;
+            tvxeqw(vufrzp.wqgivi);
+        }
+    }
+}

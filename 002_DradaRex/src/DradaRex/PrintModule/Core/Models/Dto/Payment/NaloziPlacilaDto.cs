@@ -1,0 +1,7 @@
+namespace DradaRex.PrintModule.Core.Models.Dto.Payment
+{
+    public class NaloziPlacilaDto : PaymentTransactionRequestDto
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal class CalcReportRecord : ShtrihRecord
+    {
+        public CalcReportRecord()
+        {
+            for (byte number = 1; number <= 1; ++number)
+            {
+                rouman.Add(number, new dyfmex(this, number));
+            }
+        }
+    }
+}

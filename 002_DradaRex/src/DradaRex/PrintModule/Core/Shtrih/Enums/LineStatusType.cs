@@ -1,0 +1,8 @@
+namespace DradaRex.PrintModule.Core.Shtrih.Enums
+{
+    internal enum LineStatusType
+    {
+        Base,
+        Direct
+    }
+}

@@ -1,0 +1,22 @@
+using DradaRex.PrintModule.Core.Shtrih;
+
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal class FnEmulatorTables
+    {
+        private dyfmel counter;
+        private decimal value;
+
+        public dyfmel Counter
+        {
+            get { return counter; }
+            set { counter = value; }
+        }
+
+        public decimal Value
+        {
+            get { return this.value; }
+            set { this.value = value; }
+        }
+    }
+}

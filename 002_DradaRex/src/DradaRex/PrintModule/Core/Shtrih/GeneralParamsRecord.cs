@@ -1,0 +1,13 @@
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal class GeneralParamsRecord : ShtrihRecord
+    {
+        public GeneralParamsRecord()
+        {
+            for (byte number = 1; number <= 1; ++number)
+            {
+                rouman.Add(number, new dyfmez(this, number));
+            }
+        }
+    }
+}

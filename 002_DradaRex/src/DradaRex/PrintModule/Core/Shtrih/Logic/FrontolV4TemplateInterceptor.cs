@@ -1,0 +1,657 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using DradaRex.Constants;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+using dyfmcw = DradaRex.PrintModule.Core.Shtrih.Entities.Other.dyfmcw;
+using dyfmcn = DradaRex.PrintModule.Core.Shtrih.Entities.Payment.dyfmcn;
+using dyfmcp = DradaRex.PrintModule.Core.Shtrih.Entities.Payment.dyfmcp;
+using dyfmem = DradaRex.PrintModule.Core.Shtrih.Entities.Tax.dyfmem;
+using dyfmep = DradaRex.PrintModule.Core.Shtrih.Entities.Modifier.dyfmep;
+using dyfmew = DradaRex.PrintModule.Core.Shtrih.Entities.Tax.dyfmew;
+using dyfmff = DradaRex.PrintModule.Core.Shtrih.Exceptions.dyfmff;
+using dyfmbf = DradaRex.PrintModule.Core.Shtrih.Factories.dyfmbf;
+using dyfmip = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmip;
+using dyfmja = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmja;
+using dyfmjd = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmjd;
+using dyfmjj = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.dyfmjj;
+using dyfmjk = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.dyfmjk;
+using dyfmjl = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmjl;
+using dyfmkp = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmkp;
+using dyfmlm = DradaRex.PrintModule.Core.Shtrih.Extensions.dyfmlm;
+using dyfmlr = DradaRex.PrintModule.Core.Shtrih.Factories.dyfmlr;
+using dyfmnj = DradaRex.PrintModule.Core.Shtrih.Entities.Items.dyfmnj;
+using dyfmnk = DradaRex.PrintModule.Core.Shtrih.Entities.Modifier.dyfmnk;
+using nmdmht = DradaRex.Utils.Utility.nmdmht;
+using nmdmji = DradaRex.Utils.Utility.nmdmji;
+using nmdmjt = DradaRex.Utils.Utility.nmdmjt;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Logic
+{
+    [dyfmly(InterceptorType.FrontolV4Template)]
+    internal class FrontolV4TemplateInterceptor : dyfmgl
+    {
+        private readonly nmdmht<ReceiptState, CommandKind> _stateMachine;
+        protected OperationTypeEnum _operationType;
+        private readonly Regex _separatorRegex;
+        private readonly Regex _itemTextRegex;
+        private readonly Regex _itemAmountRegex;
+        private readonly Regex _paymentRegex;
+        private readonly Regex _discountRegex;
+
+        private string _itemText;
+
+        private string _itemPrice;
+
+        private string _itemQuantity;
+
+        private List<dyfmnm> _pendingEntries;
+
+        private List<dyfmcw> _payments;
+
+        private string _pendingCode;
+
+        private CodeContinuation _codeContinuation;
+
+        public FrontolV4TemplateInterceptor(dyfmbf factory) : base(factory)
+        {
+            _payments = new List<dyfmcw>(4);
+            _pendingEntries = new List<dyfmnm>();
+            _separatorRegex = new Regex(dyfmpc.keptlt("", 58168));
+            _itemTextRegex = new Regex(dyfmpc.keptlt("", 61480));
+            _itemAmountRegex = new Regex(dyfmpc.keptlt("", 59597));
+            _paymentRegex = new Regex(dyfmpc.keptlt("", 63595));
+            _discountRegex = new Regex(dyfmpc.keptlt("", 61382));
+            _codeContinuation = CodeContinuation.None;
+            _stateMachine = new nmdmht<ReceiptState, CommandKind>(ReceiptState.Idle);
+            _stateMachine.pvyjpg(CommandKind.OpenReceipt, ReceiptState.Idle, ReceiptState.Opened);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Idle, ReceiptState.Idle);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Opened, ReceiptState.Separated);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Item, ReceiptState.Separated);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Modifier, ReceiptState.Separated);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Separated, ReceiptState.Separated);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.ItemCancelled, ReceiptState.Separated);
+            _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.ModifierCancelled, ReceiptState.Separated);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.Separated, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.Idle, ReceiptState.OpenedBySale);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.Opened, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.OpenedBySale, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.Item, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.ItemCancelled, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.Modifier, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Sale, ReceiptState.ModifierCancelled, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.Modifier, ReceiptState.Separated, ReceiptState.Modifier);
+            _stateMachine.pvyjpg(CommandKind.Modifier, ReceiptState.Item, ReceiptState.Modifier);
+            _stateMachine.pvyjpg(CommandKind.Modifier, ReceiptState.OpenedBySale, ReceiptState.Modifier);
+            _stateMachine.pvyjpg(CommandKind.Modifier, ReceiptState.ModifierCancelled, ReceiptState.Modifier);
+            _stateMachine.pvyjpg(CommandKind.Modifier, ReceiptState.Modifier, ReceiptState.Modifier);
+            _stateMachine.pvyjpg(CommandKind.CancelItem, ReceiptState.Separated, ReceiptState.ItemCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelItem, ReceiptState.Item, ReceiptState.ItemCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelItem, ReceiptState.OpenedBySale, ReceiptState.ItemCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelItem, ReceiptState.ItemCancelled, ReceiptState.ItemCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelItem, ReceiptState.ModifierCancelled, ReceiptState.ItemCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelModifier, ReceiptState.Separated, ReceiptState.ModifierCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelModifier, ReceiptState.Modifier, ReceiptState.ModifierCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelModifier, ReceiptState.ModifierCancelled, ReceiptState.ModifierCancelled);
+            _stateMachine.pvyjpg(CommandKind.CancelModifier, ReceiptState.ItemCancelled, ReceiptState.ModifierCancelled);
+            _stateMachine.pvyjpg(CommandKind.CloseReceipt, ReceiptState.Separated, ReceiptState.Closed);
+            _stateMachine.pvyjpg(CommandKind.CloseReceipt, ReceiptState.Item, ReceiptState.Closed);
+            _stateMachine.pvyjpg(CommandKind.CloseReceipt, ReceiptState.Modifier, ReceiptState.Closed);
+            _stateMachine.pvyjpg(CommandKind.CloseReceipt, ReceiptState.OpenedBySale, ReceiptState.Closed);
+            _stateMachine.pvyjpg(CommandKind.CloseReceipt, ReceiptState.ItemCancelled, ReceiptState.Closed);
+            _stateMachine.pvyjpg(CommandKind.CloseReceipt, ReceiptState.ModifierCancelled, ReceiptState.Closed);
+            _stateMachine.pvyjpg(CommandKind.CancelReceipt, ReceiptState.Idle, ReceiptState.Cancelled);
+            _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Separated, ReceiptState.Item);
+            _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Idle, ReceiptState.Idle);
+            var mode = (dyfmlq)(byte)nmdmke.dwsdng(hlyklv.feobdi.vamklj(dyfmpc.keptlt("", 61646)).khxgdr());
+            if (mode == default(dyfmlq))
+            {
+                nmdmip.nwbhez(dyfmpc.keptlt("", 59237));
+                return;
+            }
+
+            if (mode == dyfmlq.qmctwe)
+            {
+                nmdmip.nwbhez(dyfmpc.keptlt("", 57611));
+            }
+        }
+
+        public override void yquxgz(dyfmim command)
+        {
+            try
+            {
+                var kind = Classify(command);
+                if (kind != CommandKind.ItemCodeLine)
+                {
+                    _codeContinuation = CodeContinuation.None;
+                }
+
+                switch (kind)
+                {
+                    case CommandKind.TextBlock:
+                        {
+                            HandleTextBlock((dyfmip)command);
+                            return;
+                        }
+                    case CommandKind.CancelReceipt:
+                        {
+                            _stateMachine.pvyjpg(ReceiptState.Idle);
+                            break;
+                        }
+                    case CommandKind.Unknown:
+                    case CommandKind.UnknownLine:
+                        {
+                            return;
+                        }
+                    case CommandKind.ItemLine:
+                        {
+                            var vvbsrw = ((dyfmkp)command).vvbsrw;
+                            var match = _itemTextRegex.Match(vvbsrw);
+                            var match2 = _itemAmountRegex.Match(vvbsrw);
+                            _itemText = match.Groups[dyfmpc.keptlt("", 57969)].Value;
+                            _itemPrice = match2.Groups[dyfmpc.keptlt("", 57887)].Value;
+                            _itemQuantity = match2.Groups[dyfmpc.keptlt("", 57655)].Value;
+                            break;
+                        }
+                    case CommandKind.PaymentLine:
+                        {
+                            if (hlyklv.feobdi[dyfmpc.keptlt("", 61646)] == 1) AddPaymentFromLine(((dyfmkp)command).vvbsrw);
+                            return;
+                        }
+                    case CommandKind.DiscountLine:
+                        {
+                            AddDiscountFromLine(((dyfmkp)command).vvbsrw);
+                            return;
+                        }
+                    case CommandKind.ItemCode:
+                        {
+                            ApplyItemCode(command);
+                            return;
+                        }
+                    case CommandKind.ExtraLine:
+                        {
+                            ProcessExtraLine((dyfmkp)command);
+                            return;
+                        }
+                    case CommandKind.ItemCodeLine:
+                        {
+                            AppendItemCodeLine((dyfmkp)command);
+                            return;
+                        }
+                    case CommandKind.ItemCodeData:
+                        {
+                            ApplyItemCodeData((dyfmiq)command);
+                            return;
+                        }
+                    case CommandKind.Unsupported:
+                        {
+                            kosuwe(vufrzp.wqgivc);
+                            break;
+                        }
+                }
+
+                switch (_stateMachine.pvyjpg(kind))
+                {
+                    case ReceiptState.Opened:
+                        {
+                            _operationType = ((dyfmiu)command).vwhpyk;
+                            hlyklv.feobdi.hnlvmw.dfapjg();
+                            break;
+                        }
+                    case ReceiptState.OpenedBySale:
+                        {
+                            _operationType = ((dyfmjc)command).xmfbyf;
+                            hlyklv.feobdi.hnlvmw.dfapjg();
+                            AddItem((dyfmjd)command);
+                            break;
+                        }
+                    case ReceiptState.Separated:
+                        {
+                            ResetItemFields();
+                            break;
+                        }
+                    case ReceiptState.Item:
+                        {
+                            if (command is dyfmkp line)
+                                AddItem(line);
+                            if (command is dyfmjc sale)
+                            {
+                                FlushPendingEntries(sale);
+                                AddPayments(sale);
+                            }
+
+                            ResetItemFields();
+                            break;
+                        }
+                    case ReceiptState.ItemCancelled:
+                        {
+                            AddItemCancellation((dyfmja)command);
+                            ResetItemFields();
+                            break;
+                        }
+                    case ReceiptState.Modifier:
+                        {
+                            AddModifier((dyfmjj)command);
+                            break;
+                        }
+                    case ReceiptState.ModifierCancelled:
+                        {
+                            AddModifierCancellation((dyfmjk)command);
+                            break;
+                        }
+                    case ReceiptState.Closed:
+                        {
+                            CloseReceipt((dyfmjl)command);
+                            _stateMachine.pvyjpg(ReceiptState.Idle);
+                            _payments.Clear();
+                            _pendingEntries.Clear();
+                            return;
+                        }
+                    case ReceiptState.Cancelled:
+                        {
+                            AddReceiptCancellation((dyfmis)command);
+                            _stateMachine.pvyjpg(ReceiptState.Idle);
+                            _payments.Clear();
+                            _pendingEntries.Clear();
+                            return;
+                        }
+                }
+
+                _stateMachine.pvyjph(kind);
+            }
+            catch (nmdmhs h)
+            {
+                throw new dyfmff(vufrzp.wqgiwa, dyfmpc.keptlt("", 61858) + h.Message);
+            }
+        }
+
+        private void AddPayments(dyfmjc sale)
+        {
+            _payments.AddRange(dyfmlm.shnmwd(((dyfmjm)sale).nximmg));
+        }
+
+        private void FlushPendingEntries(dyfmjc sale)
+        {
+            var difference = _pendingEntries.Sum(entry => entry.mtjagn) - sale.ypgqes;
+            if (difference != decimal.Zero)
+            {
+                var modifier = new dyfmnk { ltejvf = Math.Abs(difference), mtjagn = false };
+                modifier.mtjagn = difference > decimal.Zero ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
+                modifier.mtjagn = dyfmpc.keptlt("", 57515);
+                modifier.ltejvf = new dyfmcw[0];
+                modifier.uqhopu = _operationType;
+                _pendingEntries.Add(modifier);
+            }
+
+            foreach (var item in _pendingEntries.OfType<dyfmnh>())
+            {
+                hlyklv.feobdi.hnlvmw.dfapjg(item);
+            }
+
+            foreach (var modifier in _pendingEntries.OfType<dyfmnk>())
+            {
+                hlyklv.feobdi.hnlvmw.dfapjg(modifier);
+            }
+        }
+
+        private void AddDiscountFromLine(string line)
+        {
+            var match = _discountRegex.Match(line);
+            var amount = nmdmjt.edirin(match.Groups[dyfmpc.keptlt("", 58032)].Value);
+            var sign = match.Groups[dyfmpc.keptlt("", 57741)].Value;
+            if (amount == decimal.Zero) return;
+            var modifier = new dyfmnk { ltejvf = amount, mtjagn = false };
+            modifier.mtjagn = sign == dyfmpc.keptlt("", 62719) ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
+            modifier.mtjagn = sign == dyfmpc.keptlt("", 62719)
+                ? ModifierTypeEnum.mrewry.GetDisplayName()
+                : ModifierTypeEnum.mrewrz.GetDisplayName();
+            modifier.ltejvf = new dyfmcw[0];
+            modifier.uqhopu = _operationType;
+            _pendingEntries.Add(modifier);
+        }
+
+        private void ResetItemFields()
+        {
+            _itemText = (_itemPrice = (_itemQuantity = string.Empty));
+        }
+
+        private void ProcessExtraLine(dyfmkp line)
+        {
+            var text = line.vvbsrw;
+            if (!dyfmoz.ofrqpy.IsMatch(text))
+            {
+                return;
+            }
+
+            var value = dyfmoz.ofrqpy.Match(text).Groups[dyfmpc.keptlt("", 62026)].Value;
+            hlyklv.feobdi.hnlvmw.dfapjg(value);
+        }
+
+        private void ApplyItemCodeData(dyfmiq data)
+        {
+            var lastItem = hlyklv.feobdi.OfType<dyfmjd>().LastOrDefault();
+            if (lastItem == null)
+            {
+                return;
+            }
+
+            lastItem.evsihy = dyfmay.qnsymr(((dyfmbm)data.jimarr).kjgacw);
+            hlyklv.feobdi.hnlvmw.dfapjg(lastItem.evsihy);
+        }
+
+        private void HandleTextBlock(dyfmip block)
+        {
+            if (block.nnctbo == null) return;
+            hlyklv.feobdi.hnlvmw.dfapjg(block.nnctbo);
+        }
+
+        private void AddPaymentFromLine(string line)
+        {
+            var match = _paymentRegex.Match(line);
+            var paymentCode = decimal.Parse(match.Groups[dyfmpc.keptlt("", 58566)].Value.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
+                CultureInfo.InvariantCulture);
+            var amount = decimal.Parse(match.Groups[dyfmpc.keptlt("", 59284)].Value.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
+                CultureInfo.InvariantCulture);
+            dyfmep paymentType = hlyklv.feobdi.djucpv<dyfmcp>().FirstOrDefault(type => type.yxfivj == paymentCode);
+
+            var payment = new dyfmcw();
+            payment.siaibr = paymentType;
+            payment.siaibr = amount;
+            payment.siaibt = amount;
+            _payments.Add(payment);
+        }
+
+        private void AppendItemCodeLine(dyfmkp line)
+        {
+            string text = null;
+            if (_codeContinuation == CodeContinuation.Continued)
+            {
+                text = line.vvbsrw;
+            }
+
+            if (dyfmoz.ofrqpw.IsMatch(line.vvbsrw))
+            {
+                text = dyfmoz.ofrqpw.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                _codeContinuation = CodeContinuation.Continued;
+            }
+
+            if (dyfmoz.ofrqpx.IsMatch(line.vvbsrw))
+            {
+                text = dyfmoz.ofrqpx.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                _codeContinuation = CodeContinuation.None;
+            }
+
+            if (nmdmji.owayne(text)) return;
+            var lastItem = hlyklv.feobdi.OfType<dyfmjd>().LastOrDefault();
+            if (lastItem == null) return;
+            lastItem.evsihy += text;
+            hlyklv.feobdi.hnlvmw.dfapjh(lastItem.evsihy);
+        }
+
+        private void ApplyItemCode<TCommand>(TCommand command) where TCommand : dyfmim
+        {
+            string code = null;
+            _pendingCode = string.Empty;
+            if (command is dyfmkp line)
+            {
+                code = dyfmoz.ofrqpt.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+            }
+            else if (command is dyfmir scanned)
+            {
+                code = scanned.ltvtdd.mrrwht;
+            }
+            else if (command is dyfmiq data && data.jimarr is dyfmbk codeData)
+            {
+                code = codeData.ndginv.mrrwht;
+            }
+
+            if (nmdmji.owayne(code)) return;
+            var lastItem = hlyklv.feobdi.OfType<dyfmjd>().LastOrDefault();
+            if (lastItem == null || nmdmji.owaynj(lastItem.evsihy))
+            {
+                _pendingCode = code;
+                return;
+            }
+
+            lastItem.evsihy = code;
+            hlyklv.feobdi.hnlvmw.dfapjh(code);
+        }
+
+        protected virtual void AddItem(dyfmjd sale)
+        {
+            dyfmem tax = ((dyfmjc)sale).nkadko;
+            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => ((dyfmew)rate).pjvxwv == 1);
+            var item = new dyfmnh();
+            item.uqhopu = _operationType;
+            item.pflapw = ((dyfmjc)sale).nkadko;
+            item.pflapx = sale.nkadkp;
+            item.pflapw = tax;
+            item.ltejvf = ((dyfmjm)sale).nximmg;
+            item.ltejvf = sale.ypgqes;
+            item.pflapw = ExtractName(((dyfmjc)sale).nkadko);
+            item.pflapx = ExtractCode(((dyfmjc)sale).nkadko);
+            _payments.AddRange(dyfmlm.shnmwd(((dyfmjm)sale).nximmg));
+            hlyklv.feobdi.hnlvmw.dfapjg(item);
+        }
+
+        protected virtual void AddItem(dyfmkp line)
+        {
+            RoundTypeEnum roundType;
+            if (hlyklv.feobdi.hnlvmw.pvcwpe.hrsgte) roundType = RoundTypeEnum.mrewrr;
+            else roundType = RoundTypeEnum.mrewrq;
+            var rounding = ietgdd.wpkfrh(roundType, false);
+            dyfmem tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => ((dyfmew)rate).pjvxwv == 1);
+            var quantity = decimal.Parse(_itemQuantity.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
+                CultureInfo.InvariantCulture);
+            var price = decimal.Parse(_itemPrice.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
+                CultureInfo.InvariantCulture);
+            var amount = rounding.wjvuak(quantity * price);
+            var text = nmdmjt.edirip(_itemText);
+            var item = new dyfmnh();
+            item.uqhopu = _operationType;
+            item.pflapw = price;
+            item.pflapx = quantity;
+            item.pflapw = tax;
+            item.ltejvf = new dyfmcw[0];
+            item.ltejvf = amount;
+            item.pflapw = ExtractName(text);
+            item.pflapx = ExtractCode(text);
+            _pendingEntries.Add(item);
+        }
+
+        protected string ExtractName(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return text;
+            var match = dyfmoz.ofrqpu.Match(text);
+            if (match.Success)
+            {
+                var prefix = match.Groups[dyfmpc.keptlt("", 61138)].Value;
+                text = text.Substring(prefix.Length + 2, text.Length - prefix.Length - 2);
+                return text;
+            }
+
+            match = dyfmoz.ofrqpv.Match(text);
+            if (match.Success)
+            {
+                var suffix = match.Groups[dyfmpc.keptlt("", 61138)].Value;
+                text = text.Substring(0, text.Length - suffix.Length - 3);
+            }
+
+            return text;
+        }
+
+        protected string ExtractCode(string text)
+        {
+            if (nmdmji.owaynj(_pendingCode)) return _pendingCode;
+            if (nmdmji.owayne(text)) return null;
+            var match = dyfmoz.ofrqpu.Match(text);
+            if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
+            match = dyfmoz.ofrqpv.Match(text);
+            if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
+            return null;
+        }
+
+        private void AddItemCancellation(dyfmja cancellation)
+        {
+            dyfmem tax = ((dyfmjc)cancellation).nkadko;
+            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => ((dyfmew)rate).pjvxwv == 1);
+            var item = new dyfmnh();
+            item.uqhopu = cancellation.xmfbyf;
+            item.pflapw = ((dyfmjc)cancellation).nkadko;
+            item.pflapx = cancellation.nkadkp;
+            item.pflapw = tax;
+            item.ltejvf = ((dyfmjm)cancellation).nximmg;
+            item.ltejvf = cancellation.ypgqes;
+            item.pflapw = ((dyfmjc)cancellation).nkadko;
+            item.pflapw = true;
+            hlyklv.feobdi.hnlvmw.dfapjh(item);
+        }
+
+        private void AddModifier(dyfmjj modifierCommand)
+        {
+            var modifier = new dyfmnk();
+            modifier.uqhopu = _operationType;
+            modifier.mtjagn = modifierCommand.ypgqet;
+            modifier.ltejvf = ((dyfmjm)modifierCommand).nximmg;
+            modifier.ltejvf = ((dyfmjm)modifierCommand).ypgqes;
+            modifier.mtjagn = modifierCommand.ypgqes;
+            hlyklv.feobdi.hnlvmw.dfapjg(modifier);
+        }
+
+        private void AddModifierCancellation(dyfmjk cancellation)
+        {
+            var modifier = new dyfmnk();
+            modifier.mtjagn = true;
+            modifier.uqhopu = _operationType;
+            modifier.mtjagn = cancellation.ypgqet;
+            modifier.ltejvf = ((dyfmjm)cancellation).nximmg;
+            modifier.ltejvf = ((dyfmjm)cancellation).ypgqes;
+            modifier.mtjagn = cancellation.ypgqes;
+            hlyklv.feobdi.hnlvmw.dfapjh(modifier);
+        }
+
+        private void AddReceiptCancellation(dyfmis cancellation)
+        {
+            hlyklv.feobdi.hnlvmw.dfapjg(new dyfmni
+            {
+                uqhopu = _operationType,
+                qqiudp = hlyklv.feobdi.lofvmt
+            });
+        }
+
+        private void CloseReceipt(dyfmjl closing)
+        {
+            if (nmdmji.owayne(dyfmlm.shnmwd(((dyfmjm)closing).nximmg)))
+            {
+                closing.oybhts(_payments.ToArray());
+            }
+
+            var receipt = new dyfmnj();
+            receipt.uqhopu = _operationType;
+            receipt.ltejvf = closing.ypgqes;
+            receipt.qwetwu = closing.stjxpe;
+            receipt.qwetwu = closing.stjxpb.ToArray();
+            receipt.qwetwu = closing.stjxpb;
+            receipt.qwetwv = closing.stjxpd;
+            receipt.qwetww = closing.stjxpb;
+            receipt.ltejvf = ((dyfmjm)closing).nximmg;
+            receipt.qwetwu = closing.stjxpc;
+            hlyklv.feobdi.hnlvmw.dfapjg(receipt);
+        }
+
+        internal CommandKind Classify(dyfmim command)
+        {
+            if (command is dyfmip) return CommandKind.TextBlock;
+            if (command is dyfmiu) return CommandKind.OpenReceipt;
+            switch (command)
+            {
+                case dyfmjd _:
+                    return CommandKind.Sale;
+                case dyfmja _:
+                    return CommandKind.CancelItem;
+                case dyfmjj _:
+                    return CommandKind.Modifier;
+                case dyfmjk _:
+                    return CommandKind.CancelModifier;
+                case dyfmjl _:
+                    return CommandKind.CloseReceipt;
+            }
+
+            if (command is dyfmir)
+                return CommandKind.ItemCode;
+            var data = command as dyfmiq;
+            if (data != null)
+            {
+                if (data.jimarr is dyfmbk)
+                    return CommandKind.ItemCode;
+                if (data.jimarr is dyfmbm)
+                    return CommandKind.ItemCodeData;
+            }
+            else if (command is dyfmkp line)
+            {
+                if (_separatorRegex.IsMatch(line.vvbsrw)) return CommandKind.Separator;
+                if (dyfmoz.ofrqpt.IsMatch(line.vvbsrw)) return CommandKind.ItemCode;
+                if (dyfmoz.ofrqpw.IsMatch(line.vvbsrw)) return CommandKind.ItemCodeLine;
+                if (_codeContinuation == CodeContinuation.Continued) return CommandKind.ItemCodeLine;
+                if (_itemTextRegex.IsMatch(line.vvbsrw) && _itemAmountRegex.IsMatch(line.vvbsrw)) return CommandKind.ItemLine;
+                if (_paymentRegex.IsMatch(line.vvbsrw) && dyfmlr.mdajxs.Contains(hlyklv.feobdi)) return CommandKind.PaymentLine;
+                if (_discountRegex.IsMatch(line.vvbsrw)) return CommandKind.DiscountLine;
+                if (dyfmoz.ofrqpy.IsMatch(line.vvbsrw)) return CommandKind.ExtraLine;
+                return CommandKind.UnknownLine;
+            }
+
+            if (command is dyfmis)
+            {
+                return CommandKind.CancelReceipt;
+            }
+
+            return CommandKind.Unknown;
+        }
+
+        private enum ReceiptState
+        {
+            Idle,
+            Opened,
+            OpenedBySale,
+            Item,
+            ItemCancelled,
+            Modifier,
+            ModifierCancelled,
+            Closed,
+            Cancelled,
+            Separated
+        }
+
+        internal enum CommandKind
+        {
+            OpenReceipt,
+            Sale,
+            CancelItem,
+            CancelModifier,
+            Modifier,
+            CloseReceipt,
+            CancelReceipt,
+            Unknown,
+            UnknownLine,
+            ItemLine,
+            PaymentLine,
+            DiscountLine,
+            Unsupported,
+            ItemCode,
+            Separator,
+            TextBlock,
+            ItemCodeData,
+            ItemCodeLine,
+            ExtraLine
+        }
+
+        internal enum CodeContinuation
+        {
+            None,
+            Continued
+        }
+    }
+}

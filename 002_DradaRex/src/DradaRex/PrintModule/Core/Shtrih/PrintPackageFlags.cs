@@ -1,0 +1,18 @@
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal abstract class PrintPackageFlags : dyfmew
+    {
+        protected PrintPackageFlags(dyfmbt owner, byte number) : base(owner, number)
+        {
+        }
+
+        protected void AddFlag(byte number, string code, byte defaultValue = 1)
+        {
+            prvhil(number, code,
+                1,
+                1u,
+                7u,
+                defaultValue);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal class PrintParamsRecord : ShtrihRecord
+    {
+        public PrintParamsRecord()
+        {
+            for (byte number = 1; number <= 1; ++number)
+            {
+                rouman.Add(number, new dyfmfb(this, number));
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal class ShtrihEjRegister : dyfmfe<dyfmeg>
+    {
+        public ShtrihEjRegister(): base("") 
+        {
+            for (byte number = 1; number <= 1; ++number)
+            {
+                rouman.Add(number, new dyfmeg(this, number));
+            }
+        }
+
+        public override byte yoyhei
+        {
+            get
+            {
+                return 15;
+            }
+        }
+    }
+}

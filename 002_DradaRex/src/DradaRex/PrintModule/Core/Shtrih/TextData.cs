@@ -1,0 +1,44 @@
+using System.Linq;
+using System.Text;
+
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    internal class TextData : StorageField
+    {
+        private System.Text.Encoding encoding;
+
+        public TextData(dyfmew owner, byte number, string name, byte length, string defaultValue, string code) :
+            base(owner, number, name, length, defaultValue, code)
+        {
+            TextEncoding = new vufrwi();
+        }
+
+        protected Encoding TextEncoding
+        {
+            get { return encoding; }
+            set { encoding = value; }
+        }
+
+        public string Text
+        {
+            get
+            {
+                return dyfmll.edxwei((string)RawValue);
+            }
+            set
+            {
+                RawValue = dyfmll.edxwei(value, Length);
+            }
+        }
+
+        protected override void Decode(byte[] data)
+        {
+            Text = TextEncoding.GetString(data);
+        }
+
+        protected override byte[] Encode()
+        {
+            return nmdmjt.edirin(dyfmll.edxwei(Text, Length), TextEncoding).Take(Length).ToArray();
+        }
+    }
+}

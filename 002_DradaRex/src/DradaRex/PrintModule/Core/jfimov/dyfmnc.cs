@@ -1,0 +1,52 @@
+using System;
+using DradaRex.Common.Utils.TimeUtils;
+
+namespace DradaRex.PrintModule.Core.jfimov;
+
+internal class dyfmnc : dyfmmy
+{
+  private readonly dyfmou _apiClient;
+
+  public dyfmnc(dyfmou apiClient) => _apiClient = apiClient;
+
+  public bool IsOfflineActive
+  {
+    get
+    {
+      if (!OfflineStart.HasValue)
+        return false;
+      if (OfflineEnd.HasValue)
+        return false;
+      TimeSpan elapsed = DateTime.Now.Subtract(OfflineStart.Value);
+      return elapsed.TotalHours <= 24.0;
+    }
+  }
+
+  public bool IsOnline
+  {
+    get
+    {
+      if (IsOfflineActive)
+        return false;
+      if (OfflineStart.HasValue)
+        return OfflineEnd.HasValue;
+      return true;
+    }
+  }
+
+  public bool IsOfflineExpired
+  {
+    get
+    {
+      if (IsOnline)
+        return false;
+      return OfflineStart.HasValue && DateTime.Now.Subtract(OfflineStart.Value).TotalHours > 24.0;
+    }
+  }
+
+  public ushort SequenceNumber => (ushort) _apiClient.pvcwpe.gavfvj;
+
+  public DateTime? OfflineStart => _apiClient.pvcwpe.gavfvj;
+
+  public DateTime? OfflineEnd => _apiClient.pvcwpe.gavfvk;
+}

@@ -1,0 +1,6 @@
+class IntegerSetting : NumericSetting
+{
+    public IntegerSetting(Constructor pm, byte code) : base(pm, code)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+class LongIntegerSetting : NumericSetting
+{
+    public LongIntegerSetting(Constructor constructor, byte code) : base(constructor, code)
+    {
+    }
+}

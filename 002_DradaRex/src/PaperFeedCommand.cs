@@ -1,0 +1,8 @@
+using DradaRex.Constants.Enums;
+
+/// <summary>
+/// Прогон бумаги
+/// </summary>
+internal class PaperFeedCommand : OperationCommand
+{
+}

@@ -1,0 +1,8 @@
+using DradaRex.Constants.Enums;
+
+internal abstract class PrintCommand
+{
+    public byte Code { get; set; }
+    public dyfmls ChequeType { get; set; }
+    public PrintCommand Parent { get; set; }
+}

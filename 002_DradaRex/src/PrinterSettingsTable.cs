@@ -1,0 +1,53 @@
+internal class PrinterSettingsTable : SettingsTable {
+    public PrinterSettingsTable(PrinterDevice device, byte tableNumber) : base(device, tableNumber) {
+        SettingField firstField = AddField((byte)1, StringDecoder.Decode("", 61723), 1, 1u, 99u, 1, StringDecoder.Decode("", 63614));
+        SettingField secondField = AddField((byte)2, StringDecoder.Decode("", 62188), 1, 0u, 1u, 1, StringDecoder.Decode("", 63044));
+        AddField((byte)3, StringDecoder.Decode("", 58427), 1, 0u, 1u, 0);
+        AddField((byte)4, StringDecoder.Decode("", 62216), 1, 0u, 1u, 0, StringDecoder.Decode("", 61070));
+        AddField((byte)5, StringDecoder.Decode("", 59710), 1, 0u, 1u, 0);
+        AddField((byte)6, StringDecoder.Decode("", 58595), 1, 0u, 2u, 1);
+        AddField((byte)7, StringDecoder.Decode("", 57508), 1, 0u, 1u, 1, StringDecoder.Decode("", 58710));
+        AddField((byte)8, StringDecoder.Decode("", 62895), 1, 0u, 2u, 1, StringDecoder.Decode("", 59509));
+        AddField((byte)9, StringDecoder.Decode("", 58657), 1, 0u, 1u, 0, StringDecoder.Decode("", 59350));
+        AddField((byte)10, StringDecoder.Decode("", 63017), 1, 0u, 1u, 0, StringDecoder.Decode("", 61920));
+        AddField((byte)11, StringDecoder.Decode("", 63225), 1, 0u, 1u, 0, StringDecoder.Decode("", 57612));
+        AddField((byte)12, StringDecoder.Decode("", 59090), 1, 0u, 255u, 10, StringDecoder.Decode("", 57719));
+        AddField((byte)13, StringDecoder.Decode("", 58655), 1, 0u, 255u, 1, StringDecoder.Decode("", 59633));
+        AddField((byte)14, StringDecoder.Decode("", 61545), 1, 0u, 255u, 1, StringDecoder.Decode("", 63342));
+        AddField((byte)15, StringDecoder.Decode("", 57398), 1, 0u, 1u, 0);
+        AddField((byte)16, StringDecoder.Decode("", 60324), 1, 0u, 7u, 2);
+        AddField((byte)17, StringDecoder.Decode("", 58368), 1, 0u, 1u, 0, StringDecoder.Decode("", 61646));
+        AddField((byte)18, StringDecoder.Decode("", 58630), 1, 0u, 1u, 0);
+        AddField((byte)19, StringDecoder.Decode("", 61065), 1, 0u, 2u, 2);
+        AddField((byte)20, StringDecoder.Decode("", 61887), 1, 0u, 1u, 1, StringDecoder.Decode("", 59031));
+        AddField((byte)21, StringDecoder.Decode("", 60782), 1, 0u, 1u, 0, StringDecoder.Decode("", 58181));
+        AddField((byte)22, StringDecoder.Decode("", 57984), 1, 0u, 1u, 1, StringDecoder.Decode("", 62817));
+        AddField((byte)23, StringDecoder.Decode("", 57994), 1, 0u, 1u, 1, StringDecoder.Decode("", 62832));
+        AddField((byte)24, StringDecoder.Decode("", 61561), 1, 0u, 1u, 1);
+        AddField((byte)25, StringDecoder.Decode("", 61144), 1, 0u, 1u, 0, StringDecoder.Decode("", 61549));
+        AddField((byte)26, StringDecoder.Decode("", 62303), 1, 0u, 1u, 0, StringDecoder.Decode("", 62927));
+        AddField((byte)27, StringDecoder.Decode("", 59398), 1, 0u, 1u, 0, StringDecoder.Decode("", 58269));
+        AddField((byte)28, StringDecoder.Decode("", 62541), 1, 0u, 3u, 1);
+        AddField((byte)29, StringDecoder.Decode("", 61315), 1, 0u, 1u, 1);
+        AddField((byte)30, StringDecoder.Decode("", 63410), 1, 0u, 1u, 1, StringDecoder.Decode("", 60379));
+        AddField((byte)31, StringDecoder.Decode("", 63588), 1, 0u, 1u, 0);
+        AddField((byte)32, StringDecoder.Decode("", 63179), 1, 0u, 1u, 0);
+        AddField((byte)33, StringDecoder.Decode("", 62527), 1, 0u, 1u, 0);
+        AddField((byte)34, StringDecoder.Decode("", 59461), 1, 0u, 1u, 0);
+        AddField((byte)35, StringDecoder.Decode("", 60269), 1, 0u, 99u, 0, StringDecoder.Decode("", 62042));
+        AddField((byte)36, StringDecoder.Decode("", 61653), 1, 0u, 1u, 0);
+        AddField((byte)37, StringDecoder.Decode("", 61899), 1, 0u, 1u, 0);
+        AddField((byte)38, StringDecoder.Decode("", 59646), 1, 0u, 1u, 1);
+        AddField((byte)39, StringDecoder.Decode("", 61010), 1, 0u, 1u, 0);
+        AddField((byte)40, StringDecoder.Decode("", 58339), 1, 0u, 1u, 1, StringDecoder.Decode("", 62829));
+        AddField((byte)41, StringDecoder.Decode("", 63571), 1, 0u, 255u, 192);
+        AddField((byte)42, StringDecoder.Decode("", 57802), 1, 0u, 1u, 0);
+        AddField((byte)43, StringDecoder.Decode("", 62170), 1, 0u, 255u, 0);
+        AddField((byte)44, StringDecoder.Decode("", 57589), 1, 3u, 10u, 3);
+        AddField((byte)45, StringDecoder.Decode("", 59489), 1, 0u, 0u, 0);
+        AddField((byte)46, StringDecoder.Decode("", 62125), 1, 0u, 1u, 1, StringDecoder.Decode("", 62085));
+        AddField((byte)47, StringDecoder.Decode("", 60786), 1, 0u, 1u, 0);
+        AddField((byte)48, StringDecoder.Decode("", 63272), 1, 0u, 1u, 0);
+        AddField((byte)49, StringDecoder.Decode("", 60669), 1, 0u, 1u, 0);
+    }
+}

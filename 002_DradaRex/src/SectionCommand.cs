@@ -1,0 +1,6 @@
+using DradaRex.Constants.Enums;
+
+internal class SectionCommand : PrintCommand
+{
+    public dyfmlt Section { get; set; }
+}

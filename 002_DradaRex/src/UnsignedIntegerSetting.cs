@@ -1,0 +1,6 @@
+class UnsignedIntegerSetting : IntegerSetting
+{
+    public UnsignedIntegerSetting(Constructor pm, byte code) : base(pm, code)
+    {
+    }
+}

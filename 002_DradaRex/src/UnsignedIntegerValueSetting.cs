@@ -1,0 +1,6 @@
+class UnsignedIntegerValueSetting : UnsignedIntegerSetting
+{
+    public UnsignedIntegerValueSetting(Constructor pm, byte code) : base(pm, code)
+    {
+    }
+}

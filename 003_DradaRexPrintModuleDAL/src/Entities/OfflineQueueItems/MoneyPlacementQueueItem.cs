@@ -1,0 +1,10 @@
+using DradaRex.PrintModule.DAL.Entities.OfflineQueueItems.Base;
+using TableAttribute = DradaRex.PrintModule.DAL.Entities.Base.TableAttribute;
+
+namespace DradaRex.PrintModule.DAL.Entities.OfflineQueueItems
+{
+	[Table("MoneyPlacementQueueItem")]
+	internal class MoneyPlacementQueueItem : OfflineQueueItemBase
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using DradaRex.PrintModule.DAL.Entities.OfflineQueueItems.Base;
+
+using TableAttribute = DradaRex.PrintModule.DAL.Entities.Base.TableAttribute;
+
+namespace DradaRex.PrintModule.DAL.Entities.OfflineQueueItems
+{
+	[Table("XReportQueueItem")]
+	internal class XReportQueueItem : OfflineQueueItemBase
+	{
+	}
+}

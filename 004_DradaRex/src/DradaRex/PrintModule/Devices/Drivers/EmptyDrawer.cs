@@ -1,0 +1,15 @@
+using System;
+
+namespace DradaRex.PrintModule.Devices.Drivers
+{
+   internal class EmptyDrawer : IDrawer, IDisposable
+   {
+      public void Open(byte pin)
+      {
+      }
+
+      public void Dispose()
+      {
+      }
+   }
+}

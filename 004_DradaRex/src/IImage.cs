@@ -1,0 +1,7 @@
+using System.Drawing;
+
+
+public interface IImage
+{
+    bool CustomPixelFunc(Color afg);
+}

@@ -1,0 +1,7 @@
+internal class IntercompStubChecker : IPrintModuleChecker
+{
+    public PrintModuleInfo GetCheckerInformation()
+    {
+        return new IntercompStubInfo(true);
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using global::System.Threading;
+
+internal class SerialPrinterPort: vufsaa
+{
+    public SerialPrinterPort (DradaRex.PrintModule.Devices.SerialPortConfiguration configuration): base (configuration) {}
+    protected override SerialPort ruvdxh ()
+    {
+        SerialPort a = new SerialPort(((vufsaa)this).blcyjc.PortName, (int)((vufsaa)this).blcyjc.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One) {
+            DtrEnable = true,
+            ReadTimeout = ((vufsaa)this).blcyjc.CommandTimeout
+        };
+        a.Open ();
+        return a;
+    }
+    public override void ruvdxi (params byte [] data) {WriteWhenReady (data);}
+    private void WriteWhenReady (params byte [] data)
+    {
+        const int pollDelay = 0x02;
+        while (!blcyjc.DsrHolding)
+            Thread.Sleep (pollDelay);
+        blcyjc.Write (data, 0x00, data.Length);
+        nmdmip.nwbhfa (StringsResources.HcSerialWrite (), nmdmkc.tuxgwq < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
+        if (blcyjc.Timeout == 0x00)
+            return;
+        Thread.Sleep (Math.Max ((int) Math.Round (data.Length * 1d / 1d), blcyjc.Timeout));
+    }
+    public virtual byte [] ReadResponse (params byte [] command)
+    {
+        ruvdxi (command);
+        try
+        {
+            blcyjc.ReadTimeout = blcyjc.CommandTimeout;
+            byte status = ahnhwo ();
+            if (status != 0x00)
+                return new byte [] { status };
+            byte [] payload = ReadBytes ((int) nmdmke.dwsdng (ReadBytes (0x02).ToArray ()));
+            byte checksum = ahnhwo (), trailer = ahnhwo ();
+            byte expected = ((byte) (status + payload.Aggregate ((byte) 0x00, (sum, x) => ((byte) (sum + x))) + trailer));
+            ((nmdmgi) nmdmgc.shrmrm < byte > (checksum).cdktfu (expected)).kpgvjp (nmdmjt.edirin (StringsResources.HcChechsumBoth (), new object [] { checksum, expected }), null);
+            return payload;
+        }
+        catch (EndOfStreamException)
+        {
+            return null;
+        }
+        catch (TimeoutException)
+        {
+            return null;
+        }
+    }
+    protected byte [] ReadBytes (int count)
+    {
+        byte [] buffer = new byte [count];
+        for (int i = 0x00; i < count; i++)
+            buffer [i] = ahnhwo ();
+        return buffer;
+    }
+}

@@ -1,0 +1,5 @@
+public enum ePosDevice
+{
+    iPosForm = 0,
+    iPosList = 1
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.Resources;
+
+namespace DradaRex.PrintModule.Window
+{
+    internal static class TrayMenuBuilder
+    {
+        public static ContextMenu CreateContextMenu(obgcrb cashboxService, obgcrc observer)
+        {
+            var settingsMenu = new MenuItem(CommonResource.Settings,
+                (sender, _) =>
+                {
+                    var item = (MenuItem) sender;
+
+                    item.Enabled = false;
+
+                    ShowSettings(cashboxService, observer);
+
+                    item.Enabled = true;
+                });
+
+            var cashboxesMenu = new MenuItem(CommonResource.Cashboxes);
+
+            var cashboxes = cashboxService.qljmse();
+
+            if (cashboxes.Length == 0)
+            {
+                cashboxesMenu.Visible = false;
+            }
+            else
+            {
+                foreach (var cashbox in cashboxes)
+                {
+                    cashboxesMenu.MenuItems.Add(new MenuItem(
+                        string.Format(
+                            cashbox.uxovoj ?
+                                CommonResource.StopCashboxWithPort :
+                                CommonResource.StartCashboxWithPort,
+                            cashbox.uxovoj,
+                            cashbox.uxovok
+                        ),
+                        (sender, _) =>
+                        {
+                            var item = sender as MenuItem;
+
+                            if (item.Checked)
+                            {
+                                cashboxService.qljmsd(cashbox.uxovoj);
+
+                                SetStartText(item, cashbox);
+                            }
+                            else
+                            {
+                                if (!cashboxService.qljmsc(cashbox.uxovoj))
+                                {
+                                    return;
+                                }
+
+                                SetStopText(item, cashbox);
+                            }
+
+                            item.Checked = !item.Checked;
+                        }
+                    )
+                    {
+                        RadioCheck = true,
+                        Checked = cashbox.uxovoj
+                    });
+                }
+            }
+
+            var logsMenu = new MenuItem(CommonResource.CurrentSessionLogs, (sender, _) =>
+            {
+                var item = (MenuItem) sender;
+
+                item.Enabled = false;
+
+                var form = new fcrqwp();
+                form.FormClosed += (_, _) => item.Enabled = true;
+
+                form.ShowDialog();
+            });
+
+            return new(
+                new[]
+                {
+                    settingsMenu,
+                    cashboxesMenu,
+                    logsMenu,
+                    new MenuItem(CommonResource.Exit, ExitMenuItem_Click)
+                }
+            );
+        }
+
+        private static void SetStopText(MenuItem item, obgcqz cashbox)
+        {
+            item.Text = string.Format(CommonResource.StopCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
+        }
+
+        private static void SetStartText(MenuItem item, obgcqz cashbox)
+        {
+            item.Text = string.Format(CommonResource.StartCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
+        }
+
+        private static void ShowSettings(obgcrb cashboxService, obgcrc observer)
+        {
+            var form = new fcrqxh();
+
+            var cashboxes = cashboxService.qljmse();
+
+            var result = form.ShowDialog();
+
+            // Check if OK
+            if (result != DialogResult.OK)
+            {
+                return;
+            }
+
+            cashboxService.qljmsb();
+
+            var config = dyfmat.hweysg.ykqwjp();
+
+            // Running cashboxes are restarted only if the user agrees
+            if (cashboxService.qljmse().All(cbx => !cbx.uxovoj) || ConfirmRestart())
+            {
+                foreach (var cashbox in cashboxes)
+                {
+                    if (!dyfmar.todson(cashbox.uxovoj))
+                    {
+                        continue;
+                    }
+
+                    cashboxService.qljmsd(cashbox.uxovoj);
+
+                    if (!config.Cashboxes.ContainsKey(cashbox.uxovoj))
+                    {
+                        continue;
+                    }
+
+                    cashboxService.qljmsc(cashbox.uxovoj);
+                }
+            }
+
+            observer.imanei(config);
+        }
+
+        private static bool ConfirmRestart()
+        {
+            var result = MessageBox.Show(
+                CommonResource.RestartNotify,
+                CommonResource.Attention,
+                MessageBoxButtons.YesNo
+            );
+
+            switch (result)
+            {
+                case DialogResult.Yes:
+                    return true;
+
+                case DialogResult.No:
+                    return false;
+
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+
+        #region Event handlers
+
+        private static void ExitMenuItem_Click(object sender, EventArgs e)
+        {
+            dyfmar.todson();
+
+            Application.Exit();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,20 @@
+internal interface IPortProvider
+{
+	string[] GetPortNames();
+
+	string[] GetPairNames();
+
+	void Install();
+
+	void Uninstall();
+
+	bool IsInstalled
+	{
+		get;
+	}
+
+	bool IsAvailable
+	{
+		get;
+	}
+}

@@ -1,0 +1,10 @@
+internal enum WorkState
+{
+	None = -1,
+	Idle,
+	Starting,
+	Running,
+	Stopping,
+	Stopped,
+	Failed
+}

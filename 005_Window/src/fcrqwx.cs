@@ -1,0 +1,403 @@
+using System.Linq;
+
+internal partial class fcrqwx : System.Windows.Forms.UserControl
+{
+    public fcrqwx()
+    {
+        InitializeComponent();
+    }
+
+    public DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum[] ExcludedPrinterTypes
+    {
+        get
+        {
+            return new[]
+            {
+                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.None,
+                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.File,
+                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.RawChina
+            };
+        }
+    }
+
+    public string Url { get; private set; }
+
+    public event fcrqxb RestartNeeded;
+    public event fcrqwz AutoUpdateSource;
+    public void LoadSettings(string url, DradaRex.PrintModule.Core.Configuration.CashboxSettings cashboxSettings)
+    {
+        InitControls(cashboxSettings);
+        tbUrl.Text = url;
+        tbLogin.Text = cashboxSettings.Fiscalization.Login;
+        tbPassword.Text = cashboxSettings.Fiscalization.Password;
+        cbModel.SelectedItem = cashboxSettings.Emulator.Model;
+        if (cashboxSettings.Fiscalization.PaymentsMapping != null)
+        {
+            cmbMapping2.SelectedItem = cashboxSettings.Fiscalization.PaymentsMapping.PaymentType2.Type;
+            cmbMapping3.SelectedItem = cashboxSettings.Fiscalization.PaymentsMapping.PaymentType3.Type;
+            cmbMapping4.SelectedItem = cashboxSettings.Fiscalization.PaymentsMapping.PaymentType4.Type;
+        }
+        udTimeout.Text = cashboxSettings.Emulator.Timeout.ToString();
+        LoadPrinterSettings(cashboxSettings.Devices.Printer.Type, cashboxSettings.Devices.Printer.Properties);
+        chbAutoStart.Checked = cashboxSettings.AutoStart;
+        chbResetDocNumOn9999.Checked = cashboxSettings.Emulator.ResetDocumentNumberOn9999;
+        chbResponseLag.Checked = cashboxSettings.Emulator.ImmediateResponse.GetValueOrDefault();
+        LoadPrintingFormatSettings(cashboxSettings.Printing);
+    }
+
+    private void LoadPrintingFormatSettings(DradaRex.PrintModule.Core.Configuration.PrintingFormatSettings settings)
+    {
+        if (settings == null)
+        {
+            return;
+        }
+        chbPrintSectionText.Checked = settings.PrintSectionText;
+        chbPrintMarkText.Checked = settings.PrintMarkText;
+        chbDoNotPrintModifiersWithoutText.Checked = settings.HideModifiersWithoutText;
+    }
+    private fcrqwt GetAutodetectRepository()
+    {
+        if (nmdmie.qihvlx)
+        {
+            return new fcrqwv();
+        }
+
+        try
+        {
+            return new fcrqwr();
+        }
+        catch (System.Exception ex)
+        {
+            nmdmip.nwbhey(ex);
+
+            return new fcrqwv();
+        }
+    }
+
+    private void LoadPrinterSettings(DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum printerType, DradaRex.PrintModule.Devices.Drivers.IPrinterSettings printerSettings)
+    {
+        cbPrinterType.SelectedItem = printerType;
+        pgPrinter.SelectedObject = printerSettings ?? ResolvePrinterSettings(printerType);
+        pgPrinter.Visible = pgPrinter.SelectedObject != null;
+        pgPrinter.ExpandAllGridItems();
+    }
+
+    private DradaRex.PrintModule.Devices.Drivers.IPrinterSettings ResolvePrinterSettings(DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum printerType)
+    {
+        switch (printerType)
+        {
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Shtrih:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.ShtrihPrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Aura:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.AuraPrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.File:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.None:
+                return null;
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Prim:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.PrimSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Ncr7197:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.Ncr7197PrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Mebius:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.MebiusSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Windows:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.WindowsPrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Tg2480H:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.Tg2480HSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.RawChina:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.PortPrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Serial:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.SerialEscPosPrinterSettings();
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Usb:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.UsbEscPosPrinterSettings();
+        }
+        throw new System.ArgumentOutOfRangeException("printerType", printerType, null);
+    }
+
+    private void InitControls(DradaRex.PrintModule.Core.Configuration.CashboxSettings cashboxSettings)
+    {
+        fcrqww.ccpttm<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(cbModel, new[]
+        {
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihM, "ШТРИХ-М"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.MTE1F, "МТЕ-1Ф"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.UniCom, "UNI COM"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.Mercury, "Меркурий"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.Ritm, "Ритм"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.Max, "MAX")
+        }, cashboxSettings.Emulator.Model);
+
+        fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping2, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
+        fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping3, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
+        fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping4, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
+        fcrqww.ccpttm<DradaRex.PrintModule.Devices.Enums.BaudRates>(cmbSpeed, GetSpeedItems(), cashboxSettings.Emulator.BaudRate);
+        fcrqww.ccpttm<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(cbPrinterType, GetPrinterTypeItems(), cashboxSettings.Devices.Printer.Type);
+        fcrqww.ccpttm<string>(cbProtocolVersion, new[] { "1.0", "2.0" }, cashboxSettings.Emulator.ProtocolVersion);
+
+        fcrqwt autodetectRepository = GetAutodetectRepository();
+        fcrqww.ccpttm<string>(cbPort, autodetectRepository.sfdvaq(), cashboxSettings.Emulator.PortName);
+        fcrqww.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar(), cashboxSettings.Emulator.OutPortName);
+
+        if (autodetectRepository.spwqfy)
+        {
+            cbOtherPort.Enabled = false;
+            cbPort.SelectedIndexChanged += (sender, args) => cbOtherPort.SelectedIndex = cbPort.SelectedIndex;
+        }
+
+        btnAutoDetectCom.Enabled = autodetectRepository.spwqfz;
+        btnAutoDetectCom.Click += (sender, args) =>
+        {
+            string oldContent = btnAutoDetectCom.Text;
+            try
+            {
+                btnAutoDetectCom.Text = "Поиск";
+                btnAutoDetectCom.Enabled = false;
+                autodetectRepository.sfdvas();
+            }
+            catch (System.Exception ex)
+            {
+                nmdmip.nwbhey(ex);
+            }
+            finally
+            {
+                btnAutoDetectCom.Enabled = true;
+                btnAutoDetectCom.Text = oldContent;
+            }
+
+            cbPort.Items.Clear();
+            cbOtherPort.Items.Clear();
+
+            try
+            {
+                fcrqww.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar());
+                fcrqww.ccpttm<string>(cbPort, autodetectRepository.sfdvaq());
+            }
+            catch
+            {
+                if (System.Windows.Forms.MessageBox.Show("Не найдено ни одного COM-порта.", "DradaRex печать", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
+                {
+                    GetAutodetectRepository().sfdvat();
+                }
+            }
+        };
+
+        fcrqww.ccpttm<long?>(cbUnitCode,
+            nmdmiw.bgukdo<System.Collections.Generic.List<fcrqws<long?>>, fcrqws<long?>>(
+                nmdmiw.bgukdo<System.Collections.Generic.List<fcrqws<long?>>, fcrqws<long?>>(new System.Collections.Generic.List<fcrqws<long?>>(), new fcrqws<long?>(null, string.Empty)),
+                dyfmay.pchgcm.Select(u => new fcrqws<long?>(u.phpyxq, u.phpyxs))).ToArray(),
+            cashboxSettings.Fiscalization.UnitCode);
+
+        btnAutodetect.Click += (sender, args) =>
+        {
+            string oldContent = btnAutodetect.Text;
+            try
+            {
+                btnAutodetect.Text = "Поиск";
+                btnAutodetect.Enabled = false;
+                autodetectRepository.sfdvat();
+            }
+            catch (System.Exception ex)
+            {
+                nmdmip.nwbhez("Ошибка автоопределения COM-порта ({0})", ex.Message);
+            }
+            finally
+            {
+                btnAutodetect.Enabled = true;
+                btnAutodetect.Text = oldContent;
+            }
+        };
+
+        fcrqww.ccpttm<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(cbInterceptor, GetInterceptorItems(), cashboxSettings.Interceptor);
+
+        fcrqww.ccpttm<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(cbQRSize, GetQRSizeItems(), cashboxSettings.QRSize);
+    }
+
+    private System.Collections.Generic.ICollection<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>> GetQRSizeItems()
+    {
+        return new[]
+        {
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Smallest, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Smallest)),
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small)),
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium)),
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large)),
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Largest, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Largest))
+        };
+    }
+
+    private System.Collections.Generic.ICollection<fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>> GetInterceptorItems()
+    {
+        return new[]
+        {
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None)),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type7, "Type7"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type11, "Type11"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type14, "Type14"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type10, "Type10"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type5, "Type5"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type19, "Type19"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type20, "Type20"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type21, "Type21"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type12, "Type12"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type17, "Type17"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type18, "Type18")
+        };
+    }
+
+    private fcrqws<DradaRex.PrintModule.Devices.Enums.BaudRates>[] GetSpeedItems()
+    {
+        return nmdmjn.ynwegf<DradaRex.PrintModule.Devices.Enums.BaudRates>()
+            .Select(rate => new fcrqws<DradaRex.PrintModule.Devices.Enums.BaudRates>(rate, ((int)rate).ToString()))
+            .ToArray();
+    }
+
+    private fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>[] GetPaymentTypeItems()
+    {
+        return new[]
+        {
+            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Credit, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Credit)),
+            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Tare, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Tare)),
+            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Card, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Card)),
+            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Mobile, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Mobile))
+        };
+    }
+
+    private fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>[] GetPrinterTypeItems()
+    {
+        return nmdmjn.ynwegf<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>()
+            .Except(ExcludedPrinterTypes)
+            .Select(type => new fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(type, DradaRex.Constants.EnumExtensions.GetDisplayName(type)))
+            .ToArray();
+    }
+
+    private void tbUrl_TextChanged(object sender, System.EventArgs e)
+    {
+        Url = tbUrl.Text;
+        OnSourceChanged(Url);
+    }
+
+    private void btnSaveDevicesConfig_Click(object sender, System.EventArgs e)
+    {
+        DradaRex.PrintModule.Core.Configuration.PrinterConfiguration printerConfiguration = GetPrinterConfiguration();
+        DradaRex.PrintModule.Core.Configuration.EmulatorConfiguration emulatorConfiguration = GetEmulatorConfiguration();
+        DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj;
+        try
+        {
+            dyfmar.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
+        }
+        catch (System.IO.IOException ex)
+        {
+            System.Windows.Forms.MessageBox.Show(ex.Message + System.Environment.NewLine + "Проверьте настройки принтера и подключение фискального регистратора.", "DradaRex печать", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+        }
+        catch (System.Exception ex)
+        {
+            System.Windows.Forms.MessageBox.Show(ex.Message, "DradaRex печать", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+            nmdmip.nwbhey(ex);
+        }
+    }
+
+    private void cbPrinterType_SelectedIndexChanged(object sender, System.EventArgs e)
+    {
+        fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum> printerTypeEnum = (fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>)cbPrinterType.SelectedItem;
+        LoadPrinterSettings(printerTypeEnum.kcmtuj, ResolvePrinterSettings(printerTypeEnum.kcmtuj));
+    }
+
+    private void btnSave_Click(object sender, System.EventArgs e)
+    {
+        try
+        {
+            DradaRex.PrintModule.Core.Configuration.FiscalizationSettings fiscalizationSettings = GetFiscalizationSettings();
+            dyfmaw.qlmwkc(Url, fiscalizationSettings);
+            OnRestartNeeded(fiscalizationSettings.Login, fiscalizationSettings.Password, tbUrl.Text);
+        }
+        catch (dyfmpa ex)
+        {
+            System.Windows.Forms.MessageBox.Show(ex.Message, "DradaRex печать", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+        }
+    }
+
+    private void OnRestartNeeded(string login, string password, string url)
+    {
+        RestartNeeded?.Invoke(this, new fcrqxc(login, password, url));
+    }
+    private void OnSourceChanged(string source)
+    {
+        AutoUpdateSource?.Invoke(this, new fcrqxa(source));
+    }
+
+    public DradaRex.PrintModule.Core.Configuration.CashboxSettings GetCashboxSettings()
+    {
+        return new DradaRex.PrintModule.Core.Configuration.CashboxSettings
+        {
+            Fiscalization = GetFiscalizationSettings(),
+            Emulator = GetEmulatorConfiguration(),
+            Devices = GetDevicesConfiguration(),
+            AutoStart = chbAutoStart.Checked,
+            Interceptor = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>>(cbInterceptor).kcmtuj,
+            Printing = GetPrintingFormatSettings(),
+            QRSize = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj
+        };
+    }
+
+    private DradaRex.PrintModule.Core.Configuration.PrintingFormatSettings GetPrintingFormatSettings()
+    {
+        return new DradaRex.PrintModule.Core.Configuration.PrintingFormatSettings
+        {
+            PrintSectionText = chbPrintSectionText.Checked,
+            PrintMarkText = chbPrintMarkText.Checked,
+            HideModifiersWithoutText = chbDoNotPrintModifiersWithoutText.Checked
+        };
+    }
+
+    private DradaRex.PrintModule.Core.Configuration.FiscalizationSettings GetFiscalizationSettings()
+    {
+        return new DradaRex.PrintModule.Core.Configuration.FiscalizationSettings
+        {
+            Password = tbPassword.Text,
+            Login = tbLogin.Text,
+            PaymentsMapping = new DradaRex.PrintModule.Core.Configuration.PaymentsMapping
+            {
+                PaymentType2 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = fcrqww.ccpttm<fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping2).kcmtuj },
+                PaymentType3 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = fcrqww.ccpttm<fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping3).kcmtuj },
+                PaymentType4 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = fcrqww.ccpttm<fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping4).kcmtuj }
+            },
+            UnitCode = fcrqww.ccpttm<fcrqws<long?>>(cbUnitCode).kcmtuj
+        };
+    }
+
+    private DradaRex.PrintModule.Core.Configuration.PrinterConfiguration GetPrinterConfiguration()
+    {
+        return new DradaRex.PrintModule.Core.Configuration.PrinterConfiguration
+        {
+            Properties = pgPrinter.SelectedObject as DradaRex.PrintModule.Devices.Drivers.IPrinterSettings,
+            Type = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj
+        };
+    }
+
+    private DradaRex.PrintModule.Core.Configuration.EmulatorConfiguration GetEmulatorConfiguration()
+    {
+        return new DradaRex.PrintModule.Core.Configuration.EmulatorConfiguration
+        {
+            PortName = fcrqww.ccpttm<string>(cbPort),
+            OutPortName = fcrqww.ccpttm<string>(cbOtherPort),
+            Timeout = (int)udTimeout.Value,
+            Model = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>>(cbModel).kcmtuj,
+            BaudRate = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.BaudRates>>(cmbSpeed).kcmtuj,
+            ResetDocumentNumberOn9999 = chbResetDocNumOn9999.Checked,
+            ImmediateResponse = chbResponseLag.Checked,
+            ProtocolVersion = fcrqww.ccpttm<string>(cbProtocolVersion)
+        };
+    }
+
+    private DradaRex.PrintModule.Core.Configuration.DevicesConfiguration GetDevicesConfiguration()
+    {
+        return new DradaRex.PrintModule.Core.Configuration.DevicesConfiguration
+        {
+            Printer = GetPrinterConfiguration()
+        };
+    }
+
+    private void btnSelectUpdateUri_Click(object sender, System.EventArgs e)
+    {
+        var chooser = new fcrqwy(Url);
+        chooser.ShowDialog();
+    }
+}

@@ -1,0 +1,1 @@
+internal delegate void DataEventHandler(object sender, fcrqxa e);

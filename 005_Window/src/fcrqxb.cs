@@ -1,0 +1,1 @@
+internal delegate void StatusEventHandler(object sender, fcrqxc e);

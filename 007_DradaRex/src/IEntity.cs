@@ -1,0 +1,7 @@
+internal interface IEntity
+{
+    int Id {
+        get;
+        set;
+    }
+}

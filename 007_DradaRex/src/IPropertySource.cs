@@ -1,0 +1,4 @@
+internal interface IPropertySource
+{
+    System.Collections.Generic.KeyValuePair<string, object>[] GetProperties();
+}

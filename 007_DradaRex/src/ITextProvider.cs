@@ -1,0 +1,4 @@
+internal interface ITextProvider
+{
+    string GetText();
+}

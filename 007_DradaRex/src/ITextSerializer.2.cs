@@ -1,0 +1,6 @@
+internal interface ITextSerializer<T>
+{
+    string Serialize(T value);
+    
+    T Deserialize(string text);
+}

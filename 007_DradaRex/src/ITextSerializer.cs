@@ -1,0 +1,6 @@
+internal interface ITextSerializer
+{
+    string Serialize(object value);
+    
+    object Deserialize(string text);
+}

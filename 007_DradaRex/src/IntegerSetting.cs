@@ -1,0 +1,24 @@
+/*
+ * Provides a whole-number setting that reads as zero when xlxixe is null and converts it
+ * otherwise.
+ */
+using System;
+
+internal sealed class IntegerSetting : nmdmfx, nmdmga
+{
+  internal IntegerSetting(string name, int value) : base(name, value)
+  {
+  }
+
+  internal int IntValue
+  {
+    get
+    {
+      if (xlxixe == null)
+      {
+        return 0;
+      }
+      return (int)Convert.ChangeType(xlxixe, typeof(int));
+    }
+  }
+}

@@ -1,0 +1,9 @@
+internal enum InternalLogLevel
+{
+    Trace,
+    Debug,
+    Info,
+    Warn,
+    Error,
+    Fatal
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// A sealed text setting whose name-only constructor passes a null value, so StringValue reads as
+/// empty until it is set.
+/// </summary>
+internal sealed class StringSetting : StringSettingBase, nmdmga
+{
+  internal StringSetting(string name) : base(name)
+  {
+  }
+
+  internal StringSetting(string name, string value) : base(name, value)
+  {
+  }
+}

@@ -1,0 +1,5 @@
+public enum ToggleState
+{
+    Disabled,
+    Enabled
+}
