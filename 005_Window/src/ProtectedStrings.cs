@@ -2,7 +2,7 @@ using System.IO;
 using System.Reflection;
 
 
-internal sealed class ProtectedStrings
+internal sealed partial class ProtectedStrings
 {
 	public static string Decode(string text, int seed)
 	{

@@ -10,7 +10,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WillStartedSendProccess {
             get {
-                return ResourceManager.GetString("WillStartedSendProccess", g);
+                return ResourceManager.GetString("WillStartedSendProccess", resourceCulture);
             }
         }
 
@@ -19,7 +19,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string Withdrawals {
             get {
-                return ResourceManager.GetString("Withdrawals", g);
+                return ResourceManager.GetString("Withdrawals", resourceCulture);
             }
         }
         
@@ -28,7 +28,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WithdrawalsOf {
             get {
-                return ResourceManager.GetString("WithdrawalsOf", g);
+                return ResourceManager.GetString("WithdrawalsOf", resourceCulture);
             }
         }
         
@@ -37,7 +37,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WithoutTax {
             get {
-                return ResourceManager.GetString("WithoutTax", g);
+                return ResourceManager.GetString("WithoutTax", resourceCulture);
             }
         }
         
@@ -46,7 +46,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WorkModeEnumOfflineMode {
             get {
-                return ResourceManager.GetString("WorkModeEnumOfflineMode", g);
+                return ResourceManager.GetString("WorkModeEnumOfflineMode", resourceCulture);
             }
         }
         
@@ -55,7 +55,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WorkModeEnumOnlineMode {
             get {
-                return ResourceManager.GetString("WorkModeEnumOnlineMode", g);
+                return ResourceManager.GetString("WorkModeEnumOnlineMode", resourceCulture);
             }
         }
         
@@ -64,7 +64,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string GalreriaLoginLabel {
             get {
-                return ResourceManager.GetString("GalreriaLoginLabel", g);
+                return ResourceManager.GetString("GalreriaLoginLabel", resourceCulture);
             }
         }
         
@@ -73,7 +73,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WriteEmail {
             get {
-                return ResourceManager.GetString("WriteEmail", g);
+                return ResourceManager.GetString("WriteEmail", resourceCulture);
             }
         }
         
@@ -82,7 +82,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string WrongFileFormat {
             get {
-                return ResourceManager.GetString("WrongFileFormat", g);
+                return ResourceManager.GetString("WrongFileFormat", resourceCulture);
             }
         }
         
@@ -91,7 +91,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string XINNewCto {
             get {
-                return ResourceManager.GetString("XINNewCto", g);
+                return ResourceManager.GetString("XINNewCto", resourceCulture);
             }
         }
         
@@ -100,7 +100,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string XReport {
             get {
-                return ResourceManager.GetString("XReport", g);
+                return ResourceManager.GetString("XReport", resourceCulture);
             }
         }
         
@@ -109,7 +109,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string Year {
             get {
-                return ResourceManager.GetString("Year", g);
+                return ResourceManager.GetString("Year", resourceCulture);
             }
         }
         
@@ -118,7 +118,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string Yes {
             get {
-                return ResourceManager.GetString("Yes", g);
+                return ResourceManager.GetString("Yes", resourceCulture);
             }
         }
         
@@ -127,7 +127,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string YesSave {
             get {
-                return ResourceManager.GetString("YesSave", g);
+                return ResourceManager.GetString("YesSave", resourceCulture);
             }
         }
         
@@ -136,7 +136,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string YesSave1 {
             get {
-                return ResourceManager.GetString("YesSave1", g);
+                return ResourceManager.GetString("YesSave1", resourceCulture);
             }
         }
         
@@ -145,7 +145,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string YouDoNotHaveAccessToThisFunctionality {
             get {
-                return ResourceManager.GetString("YouDoNotHaveAccessToThisFunctionality", g);
+                return ResourceManager.GetString("YouDoNotHaveAccessToThisFunctionality", resourceCulture);
             }
         }
         
@@ -154,7 +154,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string YourPasswordHasBeenReset {
             get {
-                return ResourceManager.GetString("YourPasswordHasBeenReset", g);
+                return ResourceManager.GetString("YourPasswordHasBeenReset", resourceCulture);
             }
         }
         
@@ -163,7 +163,7 @@ namespace DradaRex.Resources {
         /// </summary>
         public static string YourPurchaseTicket {
             get {
-                return ResourceManager.GetString("YourPurchaseTicket", g);
+                return ResourceManager.GetString("YourPurchaseTicket", resourceCulture);
             }
         }
     }

@@ -1,0 +1,69 @@
+// Имена, под которыми модуль печати читает скрытые строки. Все они вызывают StringDecoder.Decode.
+
+internal static class dyfmpc
+{
+    public static string keptlt(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class StringTable
+{
+    public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class SR
+{
+    public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class StringStore
+{
+    public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class ResourceStrings
+{
+    public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class StringResources
+{
+    public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class Localizer
+{
+    public static string GetString(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class vufscz
+{
+    public static string mxmigi(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class rywmxn
+{
+    public static string vwyflv(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class Strings
+{
+    public static string Decrypt(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal static class HiddenStringExtensions
+{
+    public static string Decrypt(this string text, int number) => StringDecoder.Decode(text, number);
+}
+
+internal sealed partial class ProtectedStrings
+{
+    public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+}
+
+namespace Printing.Text
+{
+    internal static class StringStore
+    {
+        public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+    }
+}

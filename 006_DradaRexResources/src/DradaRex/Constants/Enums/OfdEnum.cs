@@ -1,0 +1,11 @@
+namespace DradaRex.Constants.Enums
+{
+    /// <summary>
+    /// Оператор фискальных данных
+    /// </summary>
+    public enum OfdEnum
+    {
+        Other = 0,
+        GoFiscal
+    }
+}

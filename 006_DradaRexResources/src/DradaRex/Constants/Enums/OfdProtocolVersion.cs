@@ -1,0 +1,11 @@
+namespace DradaRex.Constants.Enums
+{
+    /// <summary>
+    /// Версия протокола ОФД
+    /// </summary>
+    public enum OfdProtocolVersion
+    {
+        Version_1_2_0 = 0,
+        V202
+    }
+}

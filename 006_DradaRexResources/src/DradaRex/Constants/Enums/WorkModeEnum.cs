@@ -1,0 +1,15 @@
+namespace DradaRex.Constants.Enums
+{
+    /// <summary>
+    /// Режим работы кассы
+    /// </summary>
+    public enum WorkModeEnum
+    {
+        Online,
+        Offline,
+        Real,
+        Standart,
+        TehPostorka,
+        Test
+    }
+}
