@@ -67,3 +67,9 @@ namespace Printing.Text
         public static string Get(string text, int number) => StringDecoder.Decode(text, number);
     }
 }
+
+// Скрытая строка без номера: метка "#0".
+internal static class zwoozwwfon
+{
+    public static string t0b(string text) => StringDecoder.Decode(text, 0);
+}

@@ -23,7 +23,7 @@ namespace DradaRex.Utils.Config
 
         static Environments()
         {
-            Implement = DradaRex.Utils.Extensions.Extend();
+            Implement = new DradaRex.Utils.Extensions.Extend();
         }
         internal static string RootDirectoryPath { get { return Path.Combine(Implement.ExtractDataDirectoryPath(), CompanyName, ProductName); } }
         internal static string ProductDirectoryPath { get { return Path.Combine(RootDirectoryPath, ProductVersion); } }

@@ -20,7 +20,7 @@ namespace Rensadex.Shared.DradaRex.Utils.MyAttributes.Substance
         }
     }
 
-    class Change<R> : Sequence<R>
+    partial class Change<R> : Sequence<R>
     {
         internal Change(IEnumerable<R> short_term)
             : base(short_term)

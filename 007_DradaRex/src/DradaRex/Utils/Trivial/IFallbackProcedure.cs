@@ -1,0 +1,6 @@
+namespace DradaRex.Utils.Trivial
+{
+    interface IFallbackProcedure
+    {
+    }
+}

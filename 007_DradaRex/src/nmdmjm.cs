@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+internal static partial class nmdmjm
+{
+  /// <summary>Значение равно одному из перечисленных.</summary>
+  internal static bool qcmrmx<T>(T value, T[] values)
+  {
+    foreach (var item in values)
+    {
+      if (EqualityComparer<T>.Default.Equals(value, item)) return true;
+    }
+    return false;
+  }
+}
