@@ -174,7 +174,7 @@ public static class SQLite3
 
 	public static string GetErrmsg(sqlite3 db)
 	{
-		return raw.sqlite3_errmsg(db).ToString();
+		return raw.sqlite3_errmsg(db).utf8_to_string();
 	}
 
 	public static int BindParameterIndex(sqlite3_stmt stmt, string name)
@@ -219,12 +219,12 @@ public static class SQLite3
 
 	public static string ColumnName(sqlite3_stmt stmt, int index)
 	{
-		return raw.sqlite3_column_name(stmt, index).ToString();
+		return raw.sqlite3_column_name(stmt, index).utf8_to_string();
 	}
 
 	public static string ColumnName16(sqlite3_stmt stmt, int index)
 	{
-		return raw.sqlite3_column_name(stmt, index).ToString();
+		return raw.sqlite3_column_name(stmt, index).utf8_to_string();
 	}
 
 	public static ColType ColumnType(sqlite3_stmt stmt, int index)
@@ -249,12 +249,12 @@ public static class SQLite3
 
 	public static string ColumnText(sqlite3_stmt stmt, int index)
 	{
-		return raw.sqlite3_column_text(stmt, index).ToString();
+		return raw.sqlite3_column_text(stmt, index).utf8_to_string();
 	}
 
 	public static string ColumnText16(sqlite3_stmt stmt, int index)
 	{
-		return raw.sqlite3_column_text(stmt, index).ToString();
+		return raw.sqlite3_column_text(stmt, index).utf8_to_string();
 	}
 
 	public static byte[] ColumnBlob(sqlite3_stmt stmt, int index)
@@ -269,7 +269,7 @@ public static class SQLite3
 
 	public static string ColumnString(sqlite3_stmt stmt, int index)
 	{
-		return raw.sqlite3_column_text(stmt, index).ToString();
+		return raw.sqlite3_column_text(stmt, index).utf8_to_string();
 	}
 
 	public static byte[] ColumnByteArray(sqlite3_stmt stmt, int index)
@@ -319,7 +319,7 @@ public static class SQLite3
 }
 
 // Represents a database connection.
-internal class SqliteContext
+internal partial class SqliteContext
 {
 	private readonly string _dbPath;
 
