@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Serilog;
 
-internal abstract class PeriodicWorker: ITimerService, IDisposable
+internal abstract partial class PeriodicWorker: ITimerService, IDisposable
 {
     private readonly Timer _timer;
 

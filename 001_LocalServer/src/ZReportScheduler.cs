@@ -32,12 +32,9 @@ internal class ZReportScheduler : PeriodicWorker
     {
         CalculateTimeToWait();
 
-        var timestamps = new[]
-                            {
-                                new CashboxState2{ CashboxId = 1, StartDate = new DateTime(2020, 11, 07, 10, 10, 10), EndDate = DateTime.Now },
-                                new CashboxState2{ CashboxId = 2, StartDate = new DateTime(2020, 11, 07, 10, 08, 10), EndDate = DateTime.Now },
-                                new CashboxState2{ CashboxId = 3, StartDate = new DateTime(2020, 11, 06, 10, 01, 10), EndDate = DateTime.Now },
-                            };
+        CashboxState2[] timestamps;
+        using (var db = Provider.GetContext())
+            timestamps = await db.CashboxStates.Where(x => x.ShiftOpened != null && x.ShiftClosedOn == null).Select(x => new CashboxState2{ CashboxId = x.Cashbox.Id, StartDate = x.ShiftOpened, EndDate = DateTime.Now }).ToArrayAsync();
         foreach (var timestamp in timestamps)
         {
             var lastZReport = CalculateDateTime(timestamp.StartDate.Value);

@@ -15,7 +15,7 @@ using DradaRex.ServiceContracts.Request;
 
 namespace DradaRex.LocalServer.Descriptions
 {
-    class MoneyOperationDescription : AuthorizedInteractionDescription<MoneyOperationRequest, ApiResult<MoneyOperationResponse>>
+    partial class MoneyOperationDescription : AuthorizedInteractionDescription<MoneyOperationRequest, ApiResult<MoneyOperationResponse>>
     {
         public MoneyOperationDescription(MainDbContext context)
             : base(context)

@@ -6,6 +6,7 @@ namespace DradaRex.Constants.Enums
     public enum OfdProtocolVersion
     {
         Version_1_2_0 = 0,
-        V202
+        V202,
+        CheckningV220_107_202_104
     }
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// Шифрование строк настроек
+/// </summary>
+internal interface ITextProtector
+{
+    string Protect(string text);
+
+    string Decrypt(string text);
+}

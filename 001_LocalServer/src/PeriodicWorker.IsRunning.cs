@@ -1,0 +1,4 @@
+internal abstract partial class PeriodicWorker
+{
+    public bool IsRunning => IsStarted;
+}

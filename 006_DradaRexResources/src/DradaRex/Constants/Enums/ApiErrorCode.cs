@@ -1,0 +1,58 @@
+namespace DradaRex.Constants.Enums
+{
+    /// <summary>
+    /// Коды ошибок ответов API (облако, локальный сервер, модуль печати)
+    /// </summary>
+    public enum ApiErrorCode
+    {
+        None = 0,
+        Unknown,
+        UnknownError,
+        UnspecifiedError,
+        SomeError,
+        BadRequest,
+        ValidationError,
+        RequestValidationFailed,
+        MustBeCorrectValue,
+        InvalidDate,
+        InvalidStatus,
+        InvalidCredentials,
+        InvalidAccess,
+        AccessDenied,
+        Unauthorized,
+        UnauthorizedOperation,
+        UserNotFound,
+        UserBlocked,
+        TokenExpired,
+        ExpiredToken,
+        SessionExpired,
+        EmptyApiKey,
+        InvalidApiKey,
+        LicenseExpired,
+        KeyNotActivated,
+        CashboxNotFound,
+        NetworkError,
+        ServiceUnavailable,
+        InternalOfflineError,
+        InternalDeviceError,
+        NotSetOfflineMode,
+        OfflineMode72H,
+        OfflineModeExpired,
+        OfflineModeProlongLimitAchieved,
+        OfflineClient_OfflineTtlExceed,
+        OfflineClient_OfflineModeNotSupported,
+        SavedAlreadyInOfflineMode,
+        DuplicateExternalCheckNumberInOfflineRequests,
+        ShiftNotOpened,
+        ShiftClosed,
+        ShiftAlreadyClosed,
+        ShiftExpired,
+        ShiftIsOpenedMoreThan24Hours,
+        ShiftPeriodExceed24HoursYouMustCloseShift,
+        NotEnoughCashInCashbox,
+        NotEnoughMoney,
+        WrongSum,
+        orvuzd,
+        orvuzo
+    }
+}
