@@ -187,7 +187,7 @@ namespace DradaRex.LocalServer.Infrastructure
 
                             foreach (var header in result.Headers)
                             {
-                                if (header.Key == "Host") continue;
+                                if (header.Key == "Host" || header.Key == "Transfer-Encoding") continue;
 
                                 x.HttpContext.Response.Headers[header.Key] = new StringValues(header.Value.ToArray());
                             }
