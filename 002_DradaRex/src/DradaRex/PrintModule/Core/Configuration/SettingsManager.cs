@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 
 namespace DradaRex.PrintModule.Core.Configuration
 {
-    class SettingsManager
+    partial class SettingsManager
     {
         ApplicationSettings settings;
         private readonly SettingsStorage storage = new SettingsStorage();
@@ -47,7 +47,7 @@ namespace DradaRex.PrintModule.Core.Configuration
                 if (fiscalization.UnitCode == null)
                 {
                     unitText = unitText.Trim('.', ' ');
-                    var unit = dyfmay.pchgcm.FirstOrDefault(au => au.phpyxq == unitText);
+                    var unit = dyfmay.pchgcm.FirstOrDefault(au => au.phpyxs == unitText);
 
                     if (!nmdmji.owaynj(unit)) continue;
                     cashboxSettings.Fiscalization = new FiscalizationSettings()

@@ -268,7 +268,7 @@ namespace DradaRex.PrintModule.Core.Configuration
         /// </summary>
         public CashboxSettings()
         {
-            QRSize = QRSizeEnum.Double;
+            QRSize = QRSizeEnum.Medium;
             Emulator = new EmulatorConfiguration();
         }
     }
