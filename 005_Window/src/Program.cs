@@ -30,7 +30,7 @@ using DradaRex.Utils.Extensions;
 
 using Container = DradaRex.PrintModule.App.Container;
 
-internal static class Program
+internal static partial class Program
 {
     #region Fields
 

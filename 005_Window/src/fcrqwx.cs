@@ -13,9 +13,9 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         {
             return new[]
             {
-                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.None,
+                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.OPos,
                 DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.File,
-                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.RawChina
+                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.PortFpg1000
             };
         }
     }
@@ -92,23 +92,23 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
                 return new DradaRex.PrintModule.Core.Configuration.Printers.AuraPrinterSettings();
             case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.File:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.None:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.OPos:
                 return null;
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Prim:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Prim88:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.PrimSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Ncr7197:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.MebiusNCR7197:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.Ncr7197PrinterSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Mebius:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Mebius3K:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.MebiusSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Windows:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.WindowsPrinter:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.WindowsPrinterSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Tg2480H:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.CustomTG2480H:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.Tg2480HSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.RawChina:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.PortFpg1000:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.PortPrinterSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Serial:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.SerialEscPosPrinter:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.SerialEscPosPrinterSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Usb:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.UsbEscPosPrinter:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.UsbEscPosPrinterSettings();
         }
         throw new System.ArgumentOutOfRangeException("printerType", printerType, null);
@@ -118,12 +118,12 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         fcrqww.ccpttm<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(cbModel, new[]
         {
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihM, "ШТРИХ-М"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.MTE1F, "МТЕ-1Ф"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.UniCom, "UNI COM"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.Mercury, "Меркурий"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.Ritm, "Ритм"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.Max, "MAX")
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrF, "ШТРИХ-М"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihMFr, "МТЕ-1Ф"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrK, "UNI COM"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrPTKZ, "Меркурий"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihLightFKZ, "Ритм"),
+            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihOnline, "MAX")
         }, cashboxSettings.Emulator.Model);
 
         fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping2, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
@@ -215,11 +215,11 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         return new[]
         {
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Smallest, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Smallest)),
             new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small)),
             new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium)),
             new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large)),
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Largest, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Largest))
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XLarge, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XLarge)),
+            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XXLarge, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XXLarge))
         };
     }
 
@@ -228,17 +228,17 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         return new[]
         {
             new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None)),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type7, "Type7"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type11, "Type11"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type14, "Type14"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type10, "Type10"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type5, "Type5"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type19, "Type19"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type20, "Type20"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type21, "Type21"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type12, "Type12"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type17, "Type17"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.Type18, "Type18")
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOS, "Type7"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOSAndMellerix, "Type11"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.OneCWithoutTemplate, "Type14"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.ObveLin, "Type10"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV1Template, "Type5"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV2Template, "Type19"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV3Template, "Type20"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV4Template, "Type21"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.SaveFiscalizationInTables, "Type12"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.UseSectionsTax, "Type17"),
+            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOSNoRounding, "Type18")
         };
     }
 
@@ -281,7 +281,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj;
         try
         {
-            dyfmar.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
+            obgcrb.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
         }
         catch (System.IO.IOException ex)
         {

@@ -5,7 +5,7 @@ using Microsoft.Win32;
 
 namespace DradaRex.PrintModule.Window
 {
-    class AutoStartManager
+    partial class AutoStartManager
     {
 
         public void EnableAutoStart()

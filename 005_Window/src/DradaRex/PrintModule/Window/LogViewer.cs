@@ -50,7 +50,7 @@ namespace DradaRex.PrintModule.Window
         private void FillControlWithEvents(LogLevel logLevel = LogLevel.All)
         {
             var memoryAppender = LogManager.GetRepository().GetAppenders().OfType<MemoryAppender>().Single();
-            var events = memoryAppender.GetEvents().Reverse();
+            var events = memoryAppender.GetEvents().AsEnumerable().Reverse();
 
             if (logLevel != LogLevel.All)
             {
@@ -194,7 +194,7 @@ namespace DradaRex.PrintModule.Window
                         zip.Save(outStream);
                     }
 
-                    return ValueOrError<byte[]>.Value(outStream.ToArray());
+                    return ValueOrError<byte[]>.FromValue(outStream.ToArray());
                 }
             }
             catch (Exception exception)

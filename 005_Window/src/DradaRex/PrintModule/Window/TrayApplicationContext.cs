@@ -29,7 +29,7 @@ namespace DradaRex.PrintModule.Window
             {
                 Text = ver,
                 Visible = true,
-                Icon = Resources.icon
+                Icon = Properties.Resources.icon
             };
         }
 

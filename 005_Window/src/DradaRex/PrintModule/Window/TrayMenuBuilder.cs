@@ -36,7 +36,7 @@ namespace DradaRex.PrintModule.Window
                 {
                     cashboxesMenu.MenuItems.Add(new MenuItem(
                         string.Format(
-                            cashbox.uxovoj ?
+                            cashbox.uxovol ?
                                 CommonResource.StopCashboxWithPort :
                                 CommonResource.StartCashboxWithPort,
                             cashbox.uxovoj,
@@ -67,7 +67,7 @@ namespace DradaRex.PrintModule.Window
                     )
                     {
                         RadioCheck = true,
-                        Checked = cashbox.uxovoj
+                        Checked = cashbox.uxovol
                     });
                 }
             }
@@ -124,11 +124,11 @@ namespace DradaRex.PrintModule.Window
             var config = dyfmat.hweysg.ykqwjp();
 
             // Running cashboxes are restarted only if the user agrees
-            if (cashboxService.qljmse().All(cbx => !cbx.uxovoj) || ConfirmRestart())
+            if (cashboxService.qljmse().All(cbx => !cbx.uxovol) || ConfirmRestart())
             {
                 foreach (var cashbox in cashboxes)
                 {
-                    if (!dyfmar.todson(cashbox.uxovoj))
+                    if (!obgcrb.todson(cashbox.uxovoj))
                     {
                         continue;
                     }
@@ -172,7 +172,7 @@ namespace DradaRex.PrintModule.Window
 
         private static void ExitMenuItem_Click(object sender, EventArgs e)
         {
-            dyfmar.todson();
+            obgcrb.todson();
 
             Application.Exit();
         }

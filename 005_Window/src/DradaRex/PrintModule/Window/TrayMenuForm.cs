@@ -7,7 +7,7 @@ using DradaRex.Resources;
 
 namespace DradaRex.PrintModule.Window
 {
-    internal class TrayMenuForm : Form, obgcrc, dyfmmd
+    internal partial class TrayMenuForm : Form, obgcrc, dyfmmd
     {
         private obgcrb m_CashboxService;
         private ToolTip m_ToolTip;

@@ -5,7 +5,7 @@ using DradaRex.Com0ComWrapper;
 
 namespace DradaRex.PrintModule.Window.UI
 {
-    class Com0ComPortIterator : IComIterator
+    partial class Com0ComPortIterator : IComIterator
     {
         private readonly Com0ComSetupCFacade setupFacade;
 

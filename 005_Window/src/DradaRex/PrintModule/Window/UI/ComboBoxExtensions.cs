@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace DradaRex.PrintModule.Window.UI
 {
-    public static class ComboBoxExtensions
+    public static partial class ComboBoxExtensions
     {
         public static T GetSelectedItem<T>(this System.Windows.Forms.ComboBox sender)
         {

@@ -10,8 +10,8 @@ namespace DradaRex.PrintModule.Window.UI
             string name;
             switch(value)
             {
-                case Language.RussianLanguage: name = "ru-RU";break;
-                case Language.KazakhLanguage: name = "kk-KZ";break;
+                case Language.Russian: name = "ru-RU";break;
+                case Language.Kazakh: name = "kk-KZ";break;
                 default: name = "en-US"; break;
             }
             if (Thread.CurrentThread.CurrentUICulture.Name == name) return;

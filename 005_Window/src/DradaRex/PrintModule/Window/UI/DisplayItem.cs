@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Window.UI
 {
-    public struct DisplayItem<T>
+    public partial class DisplayItem<T>
     {
         private readonly T item;
         private readonly string text;

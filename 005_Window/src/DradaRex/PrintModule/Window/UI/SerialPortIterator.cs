@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace DradaRex.PrintModule.Window.UI
 {
-    class SerialPortIterator : IComIterator
+    partial class SerialPortIterator : IComIterator
     {
         public bool CanRemoveInternalCommPorts => false;
         public bool CanEmulateCrossover => false;

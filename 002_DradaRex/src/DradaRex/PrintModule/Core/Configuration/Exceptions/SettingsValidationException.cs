@@ -1,0 +1,15 @@
+using System;
+
+namespace DradaRex.PrintModule.Core.Configuration.Exceptions
+{
+    /// <summary>Ошибка проверки настроек: сообщение и имя поля (обфусцированная двойня — dyfmpa).</summary>
+    internal class SettingsValidationException : Exception
+    {
+        public SettingsValidationException(string message, string field = null) : base(message)
+        {
+            Field = field;
+        }
+
+        public string Field { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using DradaRex.Utils.UI.PropertyGrid;
+
+namespace DradaRex.Utils
+{
+    /// <summary>Установка платформы из конфигурации (читаемая двойня — Shell.Mono).</summary>
+    internal static class IAmLinux
+    {
+        internal static void ewydun(bool isLinux) => Shell.Mono(isLinux);
+    }
+}
