@@ -15,3 +15,5 @@ global using fcrqxb = global::StatusEventHandler;
 global using fcrqwz = global::DataEventHandler;
 global using AutorunHelper = DradaRex.PrintModule.Window.AutoStartManager;
 global using dyfmpa = DradaRex.PrintModule.Core.Configuration.Exceptions.SettingsValidationException;
+global using fcrqxh = DradaRex.PrintModule.Window.MainSettingsForm;
+global using CashboxSettingsControl = global::fcrqwx;

@@ -209,7 +209,7 @@ internal static partial class Program
     {
         var cashboxes = string.Join(",", settings.Cashboxes.Select(x => x.Key));
         var urlParameter = URL.URL_GET_UPDATE_INFO + cashboxes;
-        AutoUpdater.AppCastURL = new Uri(new Uri(settings.Hosts.First()), urlParameter).AbsoluteUri;
+        AutoUpdater.AppCastURL = Uri.TryCreate(settings.Hosts.First(), UriKind.Absolute, out var host) ? new Uri(host, urlParameter).AbsoluteUri : null;
 
         var proxy = settings.Proxy;
         if (!proxy.Enabled)

@@ -14,12 +14,6 @@ internal static class fcrqww
         comboBox.SelectDefaultIfNone();
     }
 
-    public static void ccpttm<T>(ComboBox comboBox, ICollection<DisplayItem<T>> items, T selected)
-    {
-        comboBox.FillItems(items, selected);
-        comboBox.SelectDefaultIfNone();
-    }
-
     public static void ccpttm<T>(ComboBox comboBox, ICollection<fcrqws<T>> items, T selected)
     {
         comboBox.FillItems<T>(items.ToArray(), selected);

@@ -32,5 +32,25 @@ namespace DradaRex.Resources
 
         /// <summary>Касса не запущена</summary>
         public static string CashboxNotRunning => ResourceManager.GetString("CashboxNotRunning", resourceCulture);
+        /// <summary>Epson TM</summary>
+        public static string EpsonTMModel => ResourceManager.GetString("EpsonTMModel", resourceCulture);
+
+        /// <summary>E-Square OPOS OA-48</summary>
+        public static string E_SquareOPOSOA48Model => ResourceManager.GetString("E_SquareOPOSOA48Model", resourceCulture);
+
+        /// <summary>Posiflex PP6900UB</summary>
+        public static string PosiflexPP6900UBModel => ResourceManager.GetString("PosiflexPP6900UBModel", resourceCulture);
+
+        /// <summary>Rongta RP58</summary>
+        public static string RongtaRP58Model => ResourceManager.GetString("RongtaRP58Model", resourceCulture);
+
+        /// <summary>Rongta RP80</summary>
+        public static string RongtaRP80Model => ResourceManager.GetString("RongtaRP80Model", resourceCulture);
+
+        /// <summary>Sam4S Ellix 50</summary>
+        public static string Sam4SEllix50Model => ResourceManager.GetString("Sam4SEllix50Model", resourceCulture);
+
+        /// <summary>Sam4S Giant 100</summary>
+        public static string Sam4SGiant100Model => ResourceManager.GetString("Sam4SGiant100Model", resourceCulture);
     }
 }

@@ -13,6 +13,7 @@ using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Utils;
 using DradaRex.Resources;
 using DradaRex.Utils.Logging.Loggers;
+using CashboxSettings = DradaRex.PrintModule.Core.Configuration.CashboxSettings;
 
 namespace DradaRex.PrintModule.Window
 {

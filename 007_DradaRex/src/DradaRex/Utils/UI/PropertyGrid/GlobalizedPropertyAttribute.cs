@@ -3,7 +3,7 @@ using System;
 namespace DradaRex.Utils.UI.PropertyGrid
 {
 	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
-	public class GlobalizedPropertyAttribute : Attribute
+	public partial class GlobalizedPropertyAttribute : Attribute
 	{
 		private Type _displayNameResourceType;
 		private string _ddescriptionResourceKey;

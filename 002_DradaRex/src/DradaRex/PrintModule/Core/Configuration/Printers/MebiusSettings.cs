@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public SerialPortConfiguration Connection { get; set; }
 
-        [DefaultValue(PrimModelEnum.Psp)]
+        [DefaultValue(PrimModelEnum.Prim88)]
         [GlobalizedProperty("Model", DescriptionResourceName = "ModelDescription", ResourceType = typeof(NameResource))]
         [TypeConverter(typeof(PrimModelEnumTypeConverter))]
         public PrimModelEnum Model { get; set; }
@@ -48,7 +48,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         public PrimSettings()
         {
             Connection = new SerialPortConfiguration();
-            Model = PrimModelEnum.Psp;
+            Model = PrimModelEnum.Prim88;
         }
 
         public override void Validate()

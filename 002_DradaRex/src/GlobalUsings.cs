@@ -1,0 +1,11 @@
+// Имена настроек устройств, под которыми их зовут части модуля печати (обфусцированные и читаемые двойни).
+global using BaseSettings = DradaRex.Utils.UI.PropertyGrid.CustomTypeDescriptor;
+global using nmdmhk = DradaRex.Utils.UI.PropertyGrid.CustomTypeDescriptor;
+global using nmdmhq = DradaRex.Utils.UI.PropertyGrid.PrinterTypeConverter;
+global using PrinterNameConverter = DradaRex.Utils.UI.PropertyGrid.PrinterTypeConverter;
+global using FontNameConverter = DradaRex.Utils.UI.PropertyGrid.FontTypeConverter;
+global using PortNameConverter = DradaRex.Utils.UI.PropertyGrid.RsComPortTypeConverter;
+global using BaudRateConverter = DradaRex.Utils.UI.PropertyGrid.EnumTypeConverter;
+global using PrimModelEnumTypeConverter = DradaRex.Utils.UI.PropertyGrid.EnumTypeConverter;
+global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
+global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
