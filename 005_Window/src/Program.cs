@@ -30,7 +30,7 @@ using DradaRex.Utils.Extensions;
 
 using Container = DradaRex.PrintModule.App.Container;
 
-internal static class Program
+internal static partial class Program
 {
     #region Fields
 
@@ -209,7 +209,7 @@ internal static class Program
     {
         var cashboxes = string.Join(",", settings.Cashboxes.Select(x => x.Key));
         var urlParameter = URL.URL_GET_UPDATE_INFO + cashboxes;
-        AutoUpdater.AppCastURL = new Uri(new Uri(settings.Hosts.First()), urlParameter).AbsoluteUri;
+        AutoUpdater.AppCastURL = Uri.TryCreate(settings.Hosts.First(), UriKind.Absolute, out var host) ? new Uri(host, urlParameter).AbsoluteUri : null;
 
         var proxy = settings.Proxy;
         if (!proxy.Enabled)
