@@ -5,7 +5,7 @@ using System.Threading;
 using Mono.Unix;
 using Mono.Unix.Native;
 
-public class SerialPortOnUnix : IDeviceRS232
+public partial class SerialPortOnUnix : IDeviceRS232
 {
 	private readonly string _path;
 	private UnixStream _descriptor;

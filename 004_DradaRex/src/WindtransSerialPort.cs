@@ -1,7 +1,7 @@
 using System;
 using System.IO.Ports;
 
-public class WindtransSerialPort  : IDeviceRS232
+public partial class WindtransSerialPort  : IDeviceRS232
 {
 	private readonly SerialPort _port;
 	public event Action DataReceived;

@@ -8,7 +8,7 @@ using DradaRex.PrintModule.Core.Shtrih.Enums;
 namespace DradaRex.PrintModule.Core.Shtrih.Comands.Attribute
 {
     [AttributeUsage(AttributeTargets.Class)]
-    internal sealed class CommandAttribute : System.Attribute
+    internal partial class CommandAttribute : System.Attribute
     {
         private readonly ushort _nCode;
         private readonly string _sName;

@@ -1,0 +1,22 @@
+using System;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Commands
+{
+    /// <summary>
+    /// Параметр команды ФР.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    internal class ParameterAttribute : Attribute
+    {
+        public ParameterAttribute(string name, ParameterType type)
+        {
+            Name = name;
+            Type = type;
+        }
+
+        public string Name { get; private set; }
+
+        public ParameterType Type { get; private set; }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Commands
+{
+    /// <summary>
+    /// Данные кадра протокола ФР: код команды (1 байт или FF xx) и то, что идёт за ним.
+    /// В запросе это параметры команды, в ответе — код ошибки и данные ответа.
+    /// </summary>
+    internal class ShtrihCommandStruct
+    {
+        private const byte ExtendedPrefix = 0xFF;
+
+        /// <summary>Разбирает данные кадра запроса</summary>
+        public ShtrihCommandStruct(byte[] frameData)
+        {
+            int codeLength = frameData.Length > 1 && frameData[0] == ExtendedPrefix ? 2 : 1;
+            CommandCode = codeLength == 2 ? (ushort)((ExtendedPrefix << 8) | frameData[1]) : frameData[0];
+            Data = frameData.Skip(codeLength).ToArray();
+        }
+
+        public ShtrihCommandStruct(ushort commandCode, byte[] data)
+        {
+            CommandCode = commandCode;
+            Data = data;
+        }
+
+        /// <summary>Ответ на запрос, в котором только код ошибки</summary>
+        public ShtrihCommandStruct(ShtrihCommandStruct request, ResultCode resultCode)
+            : this(request.CommandCode, new[] { resultCode.Code })
+        {
+        }
+
+        /// <summary>Ответ на запрос: код ошибки и данные</summary>
+        public ShtrihCommandStruct(ShtrihCommandStruct request, ResultCode resultCode, byte[] data)
+            : this(request.CommandCode, new[] { resultCode.Code }.Concat(data).ToArray())
+        {
+        }
+
+        /// <summary>Код команды; у расширенных команд FF xx — 0xFFxx</summary>
+        public ushort CommandCode { get; private set; }
+
+        /// <summary>Данные кадра после кода команды</summary>
+        public byte[] Data { get; private set; }
+
+        /// <summary>Данные кадра целиком: код команды и данные</summary>
+        public byte[] ToArray()
+        {
+            var code = CommandCode > byte.MaxValue ? new[] { ExtendedPrefix, (byte)CommandCode } : new[] { (byte)CommandCode };
+            return code.Concat(Data).ToArray();
+        }
+    }
+}

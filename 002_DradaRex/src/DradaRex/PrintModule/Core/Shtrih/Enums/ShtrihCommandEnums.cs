@@ -1,0 +1,60 @@
+namespace DradaRex.PrintModule.Core.Shtrih.Enums
+{
+    /// <summary>
+    /// Тип параметра команды ФР.
+    /// </summary>
+    internal enum ParameterType
+    {
+        Byte,
+        Origin,
+        SlipDocument
+    }
+
+    /// <summary>
+    /// К какой логике относится команда ФР.
+    /// </summary>
+    internal enum CommandLogicType
+    {
+        StateRequest,
+        DevCommand,
+        DateConfirmation,
+        NonFiscalPrintingExecute,
+        NonFiscalPrintingNonExecute,
+        AnyDocument
+    }
+
+    /// <summary>
+    /// Состояние, в котором ФР остаётся после команды.
+    /// </summary>
+    internal enum AnswerCode
+    {
+        Ok,
+        DateConfirmationNeeded,
+        SessionIsCloseSessRestNeeded
+    }
+
+    /// <summary>
+    /// Код ошибки в ответе ФР.
+    /// </summary>
+    internal sealed class ResultCode
+    {
+        /// <summary>Ошибок нет</summary>
+        public static readonly ResultCode Ok = new ResultCode(0x00);
+
+        /// <summary>Некорректные параметры в команде</summary>
+        public static readonly ResultCode InvalidParameterValue = new ResultCode(0x33);
+
+        /// <summary>Команда не поддерживается в данной реализации ФР</summary>
+        public static readonly ResultCode CommandNotSupported = new ResultCode(0x37);
+
+        /// <summary>Неверный пароль</summary>
+        public static readonly ResultCode InvalidPassword = new ResultCode(0x4F);
+
+        private ResultCode(byte code)
+        {
+            Code = code;
+        }
+
+        public byte Code { get; private set; }
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    /// <summary>
+    /// Эмулируемый фискальный регистратор: принимает данные кадра запроса, создаёт команду фабрикой команд
+    /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
+    /// (<see cref="GetByte"/>) и собирают ответ (<see cref="Append(byte)"/> … <see cref="Append()"/>) через него.
+    /// </summary>
+    internal class ShtrihDevice
+    {
+        private readonly ShtrihCommandFactory _factory;
+        private readonly List<byte> _answer = new List<byte>();
+        private byte[] _requestData = new byte[0];
+        private int _position;
+
+        public ShtrihDevice(InterceptorType interceptorType)
+        {
+            InterceptorType = interceptorType;
+            DeviceState = new DeviceState();
+            _factory = new ShtrihCommandFactory(this);
+        }
+
+        /// <summary>Перехватчик кассы</summary>
+        public InterceptorType InterceptorType { get; private set; }
+
+        /// <summary>Состояние ФР и кассы</summary>
+        public DeviceState DeviceState { get; private set; }
+
+        /// <summary>Выполняет запрос POS-программы и возвращает данные кадра ответа</summary>
+        public byte[] Execute(byte[] requestData)
+        {
+            var request = new ShtrihCommandStruct(requestData);
+            var command = _factory.CreateCommand(request);
+            nmdmip.nwbhfa("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
+            return command.Execute().ToArray();
+        }
+
+        #region Чтение запроса
+
+        /// <summary>Начинает чтение параметров запроса</summary>
+        public void BeginRequest(ShtrihCommandStruct request)
+        {
+            _requestData = request.Data;
+            _position = 0;
+        }
+
+        /// <summary>Следующий байт параметров запроса</summary>
+        public byte GetByte()
+        {
+            if (_position >= _requestData.Length)
+                throw new ShtrihCommandException(ResultCode.InvalidParameterValue);
+            return _requestData[_position++];
+        }
+
+        /// <summary>Следующие 4 байта параметров запроса (младший байт первым)</summary>
+        public int GetInt32()
+        {
+            int value = 0;
+            for (int i = 0; i < 4; i++)
+                value |= GetByte() << (8 * i);
+            return value;
+        }
+
+        #endregion
+
+        #region Построение ответа
+
+        /// <summary>Начинает данные ответа с байта</summary>
+        public ShtrihDevice Append(byte value)
+        {
+            _answer.Add(value);
+            return this;
+        }
+
+        /// <summary>Добавляет 2 байта (младший первым)</summary>
+        public ShtrihDevice Append(ushort value)
+        {
+            return Append(value, 2);
+        }
+
+        /// <summary>Добавляет число в count байтах (младший первым)</summary>
+        public ShtrihDevice Append(ulong value, int count)
+        {
+            for (int i = 0; i < count; i++)
+                _answer.Add((byte)(value >> (8 * i)));
+            return this;
+        }
+
+        /// <summary>Отдаёт собранные данные ответа и начинает новые</summary>
+        public byte[] Append()
+        {
+            var result = _answer.ToArray();
+            _answer.Clear();
+            return result;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Номер оператора по паролю; пароль с байтами в обратном порядке тоже принимается.
+        /// null, если такого пароля нет.
+        /// </summary>
+        public byte? FindOperator(int password)
+        {
+            var passwords = DeviceState.OperatorPasswords;
+            foreach (var candidate in new[] { password, BitConverter.ToInt32(BitConverter.GetBytes(password).Reverse().ToArray(), 0) })
+            {
+                var match = passwords.Where(pair => pair.Value == candidate).Select(pair => (byte?)pair.Key).FirstOrDefault();
+                if (match != null)
+                    return match;
+            }
+            return null;
+        }
+
+        /// <summary>Состояние ФР после выполнения команды</summary>
+        public AnswerCode StatusAfterCommandExec()
+        {
+            return AnswerCode.Ok;
+        }
+    }
+}

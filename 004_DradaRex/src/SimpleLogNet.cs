@@ -1,0 +1,10 @@
+/// <summary>
+/// Короткий журнал драйверов устройств; пишет в журнал программы.
+/// </summary>
+static class SimpleLogNet
+{
+	public static void Error(string message)
+	{
+		nmdmip.nwbhey("{0}", message);
+	}
+}
