@@ -119,6 +119,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(AnswerCode.DateConfirmationNeeded, _port.Device.DeviceState.LastAnswer);
             Assert.Equal(new byte[] { 0x23, 0 }, Send("23 1E 00 00 00 01 02 19"));
             Assert.Equal(AnswerCode.Ok, _port.Device.DeviceState.LastAnswer);
+            Assert.Equal(new byte[] { 0x21, 0 }, Send("21 1E 00 00 00 0C 1E 00"));
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
 namespace DradaRex.PrintModule.Core.Shtrih
@@ -11,12 +12,10 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="GetByte"/>) и собирают ответ (<see cref="Append(byte)"/> … <see cref="Append()"/>) через него.
     /// </summary>
-    internal class ShtrihDevice
+    internal class ShtrihDevice : FiscalRegister
     {
         private readonly ShtrihCommandFactory _factory;
         private readonly List<byte> _answer = new List<byte>();
-        private byte[] _requestData = new byte[0];
-        private int _position;
 
         public ShtrihDevice(InterceptorType interceptorType)
         {
@@ -41,21 +40,6 @@ namespace DradaRex.PrintModule.Core.Shtrih
         }
 
         #region Чтение запроса
-
-        /// <summary>Начинает чтение параметров запроса</summary>
-        public void BeginRequest(ShtrihCommandStruct request)
-        {
-            _requestData = request.Data;
-            _position = 0;
-        }
-
-        /// <summary>Следующий байт параметров запроса</summary>
-        public byte GetByte()
-        {
-            if (_position >= _requestData.Length)
-                throw new ShtrihCommandException(ResultCode.InvalidParameterValue);
-            return _requestData[_position++];
-        }
 
         /// <summary>Следующие 4 байта параметров запроса (младший байт первым)</summary>
         public int GetInt32()

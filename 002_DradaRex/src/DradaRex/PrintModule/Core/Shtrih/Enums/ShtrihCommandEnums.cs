@@ -58,3 +58,25 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         public byte Code { get; private set; }
     }
 }
+
+namespace DradaRex.PrintModule.Core.Shtrih.Enums
+{
+    /// <summary>
+    /// Состояния ФР, от которых зависит команда.
+    /// </summary>
+    internal enum RequestFlags
+    {
+        OpenDocument,
+        ShiftClosed,
+        OpenCheck
+    }
+
+    /// <summary>
+    /// Как поле команды лежит в кадре.
+    /// </summary>
+    internal enum DataContractTags
+    {
+        /// <summary>Двоичное число, младший байт первым</summary>
+        BinaryReverse
+    }
+}
