@@ -85,9 +85,10 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Beep_AnswersWithOperatorNumber()
+        public void Beep_AndShortStatus_AnswerWithOperatorNumber()
         {
             Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, Send("13 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x10, 0, 0x1E, 0xD3, 0, 4, 0, 0, 0x9F, 0xDB, 0, 0, 0, 0, 0, 0 }, Send("10 1E 00 00 00"));
         }
 
         [Fact]

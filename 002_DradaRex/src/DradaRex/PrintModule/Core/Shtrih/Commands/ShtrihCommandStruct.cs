@@ -14,16 +14,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
 
         /// <summary>Разбирает данные кадра запроса</summary>
         public ShtrihCommandStruct(byte[] frameData)
+            : this(CodeLength(frameData) == 2 ? (ushort)((ExtendedPrefix << 8) | frameData[1]) : frameData[0], frameData.Skip(CodeLength(frameData)).ToArray())
         {
-            int codeLength = frameData.Length > 1 && frameData[0] == ExtendedPrefix ? 2 : 1;
-            CommandCode = codeLength == 2 ? (ushort)((ExtendedPrefix << 8) | frameData[1]) : frameData[0];
-            Data = frameData.Skip(codeLength).ToArray();
         }
 
         public ShtrihCommandStruct(ushort commandCode, byte[] data)
+            : base(commandCode, data)
         {
-            CommandCode = commandCode;
-            Data = data;
         }
 
         /// <summary>Ответ на запрос, в котором только код ошибки</summary>
@@ -39,10 +36,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         }
 
         /// <summary>Код команды; у расширенных команд FF xx — 0xFFxx</summary>
-        public ushort CommandCode { get; private set; }
+        public ushort CommandCode
+        {
+            get { return Command; }
+        }
 
-        /// <summary>Данные кадра после кода команды</summary>
-        public byte[] Data { get; private set; }
+        private static int CodeLength(byte[] frameData)
+        {
+            return frameData.Length > 1 && frameData[0] == ExtendedPrefix ? 2 : 1;
+        }
 
         /// <summary>Данные кадра целиком: код команды и данные</summary>
         public byte[] ToArray()

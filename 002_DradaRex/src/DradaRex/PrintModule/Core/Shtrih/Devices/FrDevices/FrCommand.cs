@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using DradaRex.PrintModule.Core.Bases.Content;
+using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 using StatusResult = DradaRex.PrintModule.Devices.Shtrih.Enums.StatusResult;
@@ -38,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
     /// <summary>
     /// Фискальный регистратор, над которым выполняются команды: чтение параметров запроса.
     /// </summary>
-    internal abstract class FiscalRegister
+    internal abstract class FiscalRegister : CommandQueue
     {
         private byte[] _requestData = new byte[0];
         private int _position;
@@ -62,14 +64,16 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
     /// <summary>
     /// Кадр команды ФР: запрос или ответ с кодом ошибки.
     /// </summary>
-    internal class Command
+    internal class Command : MessageOut
     {
-        protected Command()
+        protected Command(ushort command, byte[] data)
+            : base(command, data)
         {
         }
 
         /// <summary>Ответ с кодом ошибки</summary>
         public Command(FiscalRegister fr, StatusResult status)
+            : base(0, new[] { (byte)status })
         {
             Status = status;
         }

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DradaRex.PrintModule.Core.Bases.Content;
+using DradaRex.PrintModule.Core.Serial;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.Core.Shtrih.Base;
+using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+
+namespace DradaRex.PrintModule.Core.Bases
+{
+    /// <summary>
+    /// Условия состояния ФР, нужные команде.
+    /// </summary>
+    [Flags]
+    internal enum FrCondition
+    {
+        None = 0,
+        ShiftOpened = 1,
+        CaseCoverOpened = 2
+    }
+
+    /// <summary>
+    /// Состояние ФР, прочитанное командой.
+    /// </summary>
+    internal class FrConditionState
+    {
+        public byte Mode { get; set; }
+    }
+
+    /// <summary>
+    /// Встроенная команда ФР, отвечающая его состоянием: пароль оператора, выполнение (<see cref="ExecuteCase"/>)
+    /// и ответ (<see cref="GetAnswer"/>).
+    /// </summary>
+    internal abstract class SimpleReportCommand<TResponse> : ShtrihCommand where TResponse : ResponseCollection, new()
+    {
+        protected readonly MessageOut data;
+
+        protected SimpleReportCommand(CommandQueue queue, MessageOut data)
+            : base((ShtrihDevice)queue, (ShtrihCommandStruct)data)
+        {
+            this.data = data;
+            FlagsNeeded = new List<FrCondition>();
+            Response = new TResponse();
+        }
+
+        /// <summary>ФР</summary>
+        protected CommandQueue FR
+        {
+            get { return Device; }
+        }
+
+        /// <summary>Ответ</summary>
+        protected TResponse Response { get; private set; }
+
+        /// <summary>Условия состояния, нужные команде</summary>
+        protected List<FrCondition> FlagsNeeded { get; private set; }
+
+        /// <summary>Условия, запрошенные при выполнении</summary>
+        protected FrCondition FlagsRequested { get; private set; }
+
+        /// <summary>Прочитанное состояние ФР (null — не читалось)</summary>
+        protected FrConditionState CurrentCondition { get; set; }
+
+        public override ShtrihCommandStruct Execute()
+        {
+            Device.BeginRequest(Request);
+            try
+            {
+                var operatorNumber = Device.FindOperator(Device.GetInt32());
+                if (operatorNumber == null)
+                    return new ShtrihCommandStruct(Request, ResultCode.InvalidPassword);
+                Response.OperatorNumber = operatorNumber.Value;
+            }
+            catch (ShtrihCommandException e)
+            {
+                return new ShtrihCommandStruct(Request, e.ResultCode);
+            }
+            ExecuteCase();
+            var answer = GetAnswer();
+            return new ShtrihCommandStruct(answer.Command, answer.Data);
+        }
+
+        /// <summary>Выполняет команду</summary>
+        protected virtual void ExecuteCase()
+        {
+            FlagsRequested = FlagsNeeded.Aggregate(FrCondition.None, (all, flag) => all | flag);
+        }
+
+        /// <summary>Читает режим ФР</summary>
+        protected FrConditionState ReadCondition()
+        {
+            return new FrConditionState { Mode = FR.DeviceMetrics.Mode };
+        }
+
+        /// <summary>Ответ команды</summary>
+        protected abstract MessageOut GetAnswer();
+
+        /// <summary>Пишет ответ в журнал</summary>
+        protected virtual void LogAnswer(MessageOut answer)
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace DradaRex.PrintModule.Core.LowFunctions
+{
+    /// <summary>
+    /// Коды ошибок в ответах ФР.
+    /// </summary>
+    internal static class Messages
+    {
+        /// <summary>Ошибок нет</summary>
+        public static readonly Message NoError = new Message(0x00);
+
+        internal sealed class Message
+        {
+            public Message(byte code)
+            {
+                Code = code;
+            }
+
+            public byte Code { get; private set; }
+        }
+    }
+
+    /// <summary>
+    /// Журнал команд ФР; пишет в журнал программы.
+    /// </summary>
+    internal static class Logger
+    {
+        public static void Debug(string message)
+        {
+            nmdmip.nwbhfa("{0}", message);
+        }
+    }
+}

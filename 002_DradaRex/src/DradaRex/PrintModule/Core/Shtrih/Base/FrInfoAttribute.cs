@@ -1,0 +1,77 @@
+using System;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Base
+{
+    /// <summary>
+    /// Атрибут встроенной команды ФР (запросы состояния и отчёты).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    internal class FrInfoAttribute : CommandAttribute
+    {
+        public FrInfoAttribute(ushort code, string name, InterceptorType interceptorType, string version)
+            : base(code, name, interceptorType, version)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Ответ встроенной команды ФР.
+    /// </summary>
+    internal class ResponseCollection
+    {
+        /// <summary>Порядковый номер оператора</summary>
+        public byte OperatorNumber { get; set; }
+    }
+
+    /// <summary>
+    /// Ответ на запрос состояния ФР.
+    /// </summary>
+    internal class StatusResponseCollection : ResponseCollection
+    {
+    }
+
+    /// <summary>
+    /// Показатели состояния ФР: флаги, режим, подрежим, число операций в чеке, прошивка.
+    /// </summary>
+    internal class DeviceMetrics
+    {
+        /// <summary>Режим ФР «закрытая смена»</summary>
+        public const byte ShiftClosedMode = 4;
+
+        public DeviceMetrics()
+        {
+            Flags = FrFlag.OperationJournalRoll | FrFlag.NotPaperNearEnd | FrFlag.DecimalPoint2Sign | FrFlag.OperationJournalHasPaper | FrFlag.NotPaperOut;
+            Mode = ShiftClosedMode;
+            SubMode = SubMode.HasPaper;
+            DeviceFirmwareMajor = 1;
+            DeviceFirmwareMinor = 12;
+            DeviceFirmwareDate = new DateTime(2020, 2, 13);
+        }
+
+        public FrFlag Flags { get; set; }
+
+        public byte Mode { get; set; }
+
+        public SubMode SubMode { get; set; }
+
+        /// <summary>Число операций в чеке</summary>
+        public ushort OperationCount { get; set; }
+
+        public byte DeviceFirmwareMajor { get; set; }
+
+        public byte DeviceFirmwareMinor { get; set; }
+
+        public DateTime DeviceFirmwareDate { get; set; }
+
+        public static explicit operator ushort(DeviceMetrics metrics)
+        {
+            return (ushort)metrics.Flags;
+        }
+
+        public static explicit operator byte(DeviceMetrics metrics)
+        {
+            return (byte)metrics.SubMode;
+        }
+    }
+}
