@@ -25,6 +25,8 @@ namespace DradaRex.PrintModule.Tests
 
         public EmulatorPortFixture()
         {
+            File.Delete(DevicePort);
+            File.Delete(PosSide);
             _socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={DevicePort} pty,raw,echo=0,link={PosSide}") { UseShellExecute = false });
             for (int i = 0; i < 50 && !(File.Exists(DevicePort) && File.Exists(PosSide)); i++) Thread.Sleep(100);
             Pos = new SerialPortOnUnix(PosSide);
@@ -51,6 +53,7 @@ namespace DradaRex.PrintModule.Tests
             _loop?.Join(5000);
             Pos.Close();
             if (!_socat.HasExited) _socat.Kill();
+            File.Delete(DevicePort);
         }
     }
 
