@@ -92,7 +92,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public byte? FindOperator(int password)
         {
             var passwords = DeviceState.OperatorPasswords;
-            foreach (var candidate in new[] { password, BitConverter.ToInt32(BitConverter.GetBytes(password).Reverse().ToArray(), 0) })
+            foreach (var candidate in new[] { password, BitConverter.ToInt32(Enumerable.Reverse(BitConverter.GetBytes(password)).ToArray(), 0) })
             {
                 var match = passwords.Where(pair => pair.Value == candidate).Select(pair => (byte?)pair.Key).FirstOrDefault();
                 if (match != null)
