@@ -88,10 +88,14 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Beep_AndShortStatus_AnswerWithOperatorNumber()
+        public void Beep_ShortAndLongStatus_AnswerWithOperatorNumber()
         {
             Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, Send("13 1E 00 00 00"));
             Assert.Equal(new byte[] { 0x10, 0, 0x1E, 0xD3, 0, 4, 0, 0, 0x9F, 0xDB, 0, 0, 0, 0, 0, 0 }, Send("10 1E 00 00 00"));
+            var status = Send("11 1E 00 00 00");
+            Assert.Equal(48, status.Length);
+            Assert.Equal(new byte[] { 0x11, 0, 0x1E }, status.Take(3).ToArray());
+            Assert.Equal(new byte[] { 0xD3, 0, 4, 0 }, status.Skip(13).Take(4).ToArray());
         }
 
         [Fact]

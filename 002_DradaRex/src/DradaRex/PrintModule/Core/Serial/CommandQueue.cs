@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Serial
     /// <summary>
     /// Устройство, которому COM-порт передаёт команды по очереди: ФР и его показатели состояния.
     /// </summary>
-    internal abstract class CommandQueue
+    internal abstract class CommandQueue : Shtrih.Fr.AsyncCommunicationQuery
     {
         protected CommandQueue()
         {

@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Bases.Content
     /// <summary>
     /// Кадр обмена с ФР: код команды и данные за ним.
     /// </summary>
-    internal class MessageOut
+    internal class MessageOut : Shtrih.Fr.Status
     {
         public MessageOut(ushort command, byte[] data)
         {

@@ -47,6 +47,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Base
             DeviceFirmwareMajor = 1;
             DeviceFirmwareMinor = 12;
             DeviceFirmwareDate = new DateTime(2020, 2, 13);
+            FirmwareBuild = 19018;
         }
 
         public FrFlag Flags { get; set; }
@@ -63,6 +64,21 @@ namespace DradaRex.PrintModule.Core.Shtrih.Base
         public byte DeviceFirmwareMinor { get; set; }
 
         public DateTime DeviceFirmwareDate { get; set; }
+
+        /// <summary>Сборка ПО</summary>
+        public ushort FirmwareBuild { get; set; }
+
+        /// <summary>Сквозной номер последнего документа</summary>
+        public ushort DocumentNumber { get; set; }
+
+        /// <summary>Заводской номер</summary>
+        public uint SerialNumber { get; set; }
+
+        /// <summary>Номер последней закрытой смены</summary>
+        public ushort ShiftNumber { get; set; }
+
+        /// <summary>ИНН</summary>
+        public ulong Inn { get; set; }
 
         public static explicit operator ushort(DeviceMetrics metrics)
         {
