@@ -90,7 +90,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 uint price = itemInfoTag.bon((byte)1).jfmhub;
                 string name = itemInfoTag.boo((byte)2).tyuwhb;
 
-                if (kkt.feobdi.hnlvmw.pvcwpe.hrsgtc.Contains(price))
+                if (kkt.feobdi.hnlvmw.pvcwpe.ItemPrices.Contains(price))
                 {
                     continue;
                 }
@@ -218,7 +218,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 }
             }
 
-            eapKkt.feobdi.qfclmw = new Dictionary<byte, PaymentTypeEnum>
+            eapKkt.feobdi.PaymentTypesMap = new Dictionary<byte, PaymentTypeEnum>
             {
                 {1, PaymentTypeEnum.Cash},
                 {2, cashboxSettings.Fiscalization.PaymentsMapping.PaymentType2.Type},
@@ -246,8 +246,8 @@ namespace DradaRex.PrintModule.Core.Threading
             controlManager.lrakxs(emulatorModel, deviceConfig, emulatorSettings);
             dyfmfx emulator = CreateEmulator(emulatorModel);
             kkt = new dyfmbf(interceptorType, emulator, controlModeObserver, emulatorSettings, settings, controlManager, this, enableProto, useXZReportForPrintInfo, worker, printingFormatSettings);
-            string login = settings.qfclmw.Login;
-            string password = settings.qfclmw.Password;
+            string login = settings.Credentials.Login;
+            string password = settings.Credentials.Password;
             kkt.feobdi.hnlvmw.nkljgj(login, password);
 
             string settingsXml = GetSettingsXml();
@@ -255,7 +255,7 @@ namespace DradaRex.PrintModule.Core.Threading
 
             if (restrictedMode)
             {
-                if (kkt.feobdi.hnlvmw.pvcwpe.hrsgtc == WorkModeEnum.Test)
+                if (kkt.feobdi.hnlvmw.pvcwpe.WorkMode == WorkModeEnum.Test)
                 {
                     ietgcz<ietghw> info = kkt.feobdi.hnlvmw.bsk(settings.qfclmw, settingsXml);
 

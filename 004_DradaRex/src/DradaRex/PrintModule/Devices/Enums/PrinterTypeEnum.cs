@@ -44,5 +44,8 @@ namespace DradaRex.PrintModule.Devices.Enums
 
         [Display(Name = "POSPrinterUSB", ResourceType = typeof(Resources.CommonResource))]
         UsbEscPosPrinter = 11,
+
+        [Display(Name = "Emulator")]
+        Emulator = 12,
     }
 }

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Enums;
+
+/// <summary>
+/// Сведения кассы эмулятора: модель, облачный клиент (hnlvmw), номер кассы, виды оплаты и таблицы тегов ФН.
+/// </summary>
+internal class dyfmgi : IDisposable
+{
+    private readonly Dictionary<Type, object> tables = new Dictionary<Type, object>();
+
+    public dyfmgi(EmulatorModelEnum eapModel, rywmvu eapWorker)
+    {
+        Model = eapModel;
+    }
+
+    public EmulatorModelEnum Model { get; private set; }
+
+    /// <summary>Облачный клиент кассы</summary>
+    public dyfmou hnlvmw { get; set; }
+
+    /// <summary>Номер кассы</summary>
+    public string qfclmw { get; set; }
+
+    /// <summary>Вид оплаты облака по номеру вида оплаты ФР</summary>
+    public Dictionary<byte, PaymentTypeEnum> PaymentTypesMap { get; set; }
+
+    /// <summary>Таблица тегов указанного вида (создаётся пустой при первом обращении)</summary>
+    public T djucpv<T>() where T : new()
+    {
+        object table;
+        if (!tables.TryGetValue(typeof(T), out table))
+            tables[typeof(T)] = table = new T();
+        return (T)table;
+    }
+
+    public void Dispose()
+    {
+        if (hnlvmw != null) hnlvmw.Dispose();
+    }
+}
+
+/// <summary>Тег ФН: номер, значение и вложенные теги</summary>
+internal class dyfmep
+{
+    private readonly List<dyfmep> children = new List<dyfmep>();
+    private byte[] value = new byte[0];
+
+    public dyfmep()
+    {
+    }
+
+    public dyfmep(byte number)
+    {
+        pjvxwv = number;
+    }
+
+    /// <summary>Номер тега</summary>
+    public byte pjvxwv { get; set; }
+
+    /// <summary>Вложенный тег с числовым значением</summary>
+    public dyfmep bon(byte number)
+    {
+        return Child(number);
+    }
+
+    /// <summary>Вложенный тег со строковым значением</summary>
+    public dyfmep boo(byte number)
+    {
+        return Child(number);
+    }
+
+    /// <summary>Значение как число (младший байт первым)</summary>
+    public uint jfmhub
+    {
+        get { return value.Take(4).Select((b, i) => (uint)b << (8 * i)).Aggregate(0u, (a, b) => a | b); }
+    }
+
+    /// <summary>Значение как строка (cp1251)</summary>
+    public string tyuwhb
+    {
+        get { return Encoding.GetEncoding(1251).GetString(value); }
+    }
+
+    /// <summary>Записывает значение</summary>
+    public void khxgdr(byte[] data)
+    {
+        value = data;
+    }
+
+    protected dyfmep Child(byte number)
+    {
+        var child = children.FirstOrDefault(c => c.pjvxwv == number);
+        if (child == null)
+            children.Add(child = new dyfmep(number));
+        return child;
+    }
+}
+
+/// <summary>Тег дополнительного реквизита оплаты (1084)</summary>
+internal class dyfmel : dyfmep
+{
+}
+
+/// <summary>Теги сведений о товарах</summary>
+internal class dyfmcp : List<dyfmep>
+{
+}
+
+/// <summary>Теги видов оплаты</summary>
+internal class dyfmcm : List<dyfmel>
+{
+    /// <summary>Вложенный тег реквизита оплаты с номером</summary>
+    public dyfmep ycdygb(byte payment, int number)
+    {
+        return this.First(tag => tag.pjvxwv == payment).bon((byte)number);
+    }
+}

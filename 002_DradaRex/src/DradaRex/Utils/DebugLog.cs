@@ -1,0 +1,20 @@
+using System;
+
+namespace DradaRex.Utils
+{
+    /// <summary>
+    /// Отладочный журнал ядра; пишет в журнал программы.
+    /// </summary>
+    internal static class DebugLog
+    {
+        public static void Log(string message)
+        {
+            nmdmip.nwbhfa("{0}", message);
+        }
+
+        public static void Error(string message, Exception exception)
+        {
+            nmdmip.nwbhey(message, exception);
+        }
+    }
+}
