@@ -10,6 +10,7 @@ using Xunit;
 
 namespace DradaRex.PrintModule.Tests
 {
+    [Collection("Print module data")]
     public class DalTests
     {
         private static readonly string Root = Path.Combine(Path.GetTempPath(), "dradarex-dal-" + Guid.NewGuid().ToString("N"));

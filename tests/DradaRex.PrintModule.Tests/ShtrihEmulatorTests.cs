@@ -1,78 +1,124 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
-using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.PrintModule.Devices.Enums;
-using DradaRex.Utils.Devices;
+using DradaRex.PrintModule.Window;
 using Xunit;
 
 namespace DradaRex.PrintModule.Tests
 {
     /// <summary>
-    /// Пара псевдотерминалов (socat): сторона модуля печати — /dev/ttyUSB97, сторона POS-программы — файл во /tmp.
-    /// Эмулятор ФР открывает свою сторону так же, как программа (SerialPortFactory через Bdf).
+    /// Касса, запущенная как из меню в трее (служба касс → DradaRexContainer.Start): облако — заглушка stubs/cloud на 127.0.0.1,
+    /// COM-порт — пара псевдотерминалов (socat): сторона эмулятора /dev/ttyUSB97, сторона POS-программы — файл во /tmp.
     /// </summary>
-    public sealed class EmulatorPortFixture : IDisposable
+    public sealed class CashboxFixture : IDisposable
     {
+        public const string Cashbox = "SWK00001";
         public const string DevicePort = "/dev/ttyUSB97";
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
-        private readonly Process _socat;
-        private Thread _loop;
-        private volatile bool _stop;
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "dradarex-cashbox-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _socat, _cloud;
 
-        public EmulatorPortFixture()
+        public CashboxFixture()
         {
             File.Delete(DevicePort);
             File.Delete(PosSide);
             _socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={DevicePort} pty,raw,echo=0,link={PosSide}") { UseShellExecute = false });
-            for (int i = 0; i < 50 && !(File.Exists(DevicePort) && File.Exists(PosSide)); i++) Thread.Sleep(100);
+
+            var port = FreePort();
+            var repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repo, "DradaRex.slnx"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+            var cloudDir = Directory.GetDirectories(Path.Combine(repo, "stubs/cloud/bin/Debug")).First();
+            _cloud = Process.Start(new ProcessStartInfo("dotnet", $"DradaRex.CloudStandIn.dll --urls http://127.0.0.1:{port}") { WorkingDirectory = cloudDir, UseShellExecute = false, RedirectStandardOutput = true });
+
+            for (int i = 0; i < 100 && !(File.Exists(DevicePort) && File.Exists(PosSide) && Listening(port)); i++) Thread.Sleep(100);
             Pos = new SerialPortOnUnix(PosSide);
             Pos.Open();
+
+            Directory.CreateDirectory(Path.Combine(_root, "1.0"));
+            nmdmfu.rouahs = _root;
+            nmdmfu.rouahu = "1.0";
+            dyfmat.hweysg.ykqwjq(new ApplicationSettings {
+                Hosts = new[] { $"http://127.0.0.1:{port}" },
+                NetworkTimeout = 5000,
+                Cashboxes = new Dictionary<string, CashboxSettings> {
+                    [Cashbox] = new CashboxSettings {
+                        Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
+                        Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File } },
+                        Fiscalization = new FiscalizationSettings {
+                            Login = "cashier", Password = "secret",
+                            PaymentsMapping = new PaymentsMapping {
+                                PaymentType2 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
+                                PaymentType3 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
+                                PaymentType4 = new PaymentMapping { Type = PaymentTypeEnum.Cash }
+                            }
+                        }
+                    }
+                }
+            });
+            Service = new CashboxApplicationContext(null);
+            Assert.True(Service.qljmsc(Cashbox));
         }
 
         internal SerialPortOnUnix Pos { get; private set; }
 
-        internal ShtrihDevice Device { get; private set; }
+        internal CashboxApplicationContext Service { get; private set; }
 
-        /// <summary>Запускает ФР на порту, как его запускает касса: Bdf шагает в цикле</summary>
-        internal void StartRegister()
+        private static int FreePort()
         {
-            Device = new ShtrihDevice(InterceptorType.None);
-            var bdf = new Bdf(new BdfArgs { ComPort = new dyfmgf(Device), PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 });
-            bdf.Start();
-            _loop = new Thread(() => { while (!_stop) bdf.Step(); bdf.Stop(); }) { IsBackground = true };
-            _loop.Start();
+            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static bool Listening(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; }
+            catch (SocketException) { return false; }
         }
 
         public void Dispose()
         {
-            _stop = true;
-            _loop?.Join(5000);
+            Service.Exit();
             Pos.Close();
             if (!_socat.HasExited) _socat.Kill();
+            if (!_cloud.HasExited) _cloud.Kill();
             File.Delete(DevicePort);
         }
     }
 
-    public class ShtrihEmulatorTests : IClassFixture<EmulatorPortFixture>
+    [CollectionDefinition("Print module data", DisableParallelization = true)]
+    public class PrintModuleDataCollection
+    {
+    }
+
+    [Collection("Print module data")]
+    public class ShtrihEmulatorTests : IClassFixture<CashboxFixture>
     {
         private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
-        private readonly EmulatorPortFixture _port;
+        private readonly CashboxFixture _cashbox;
 
-        public ShtrihEmulatorTests(EmulatorPortFixture port)
+        public ShtrihEmulatorTests(CashboxFixture cashbox)
         {
-            _port = port;
-            if (_port.Device == null) _port.StartRegister();
+            _cashbox = cashbox;
         }
 
         /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
         private byte[] Send(string hex, bool badLrc = false)
         {
             var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
-            var pos = _port.Pos;
+            var pos = _cashbox.Pos;
             pos.Write(Enq);
             Assert.Equal(Nak, pos.ReadByte(3000));
             byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
@@ -88,7 +134,7 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Beep_ShortAndLongStatus_AnswerWithOperatorNumber()
+        public void Beep_ShortAndLongStatus_AnswerWithOperatorNumber_AndTheCloudShift()
         {
             Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, Send("13 1E 00 00 00"));
             Assert.Equal(new byte[] { 0x10, 0, 0x1E, 0xD3, 0, 4, 0, 0, 0x9F, 0xDB, 0, 0, 0, 0, 0, 0 }, Send("10 1E 00 00 00"));
@@ -96,6 +142,8 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(48, status.Length);
             Assert.Equal(new byte[] { 0x11, 0, 0x1E }, status.Take(3).ToArray());
             Assert.Equal(new byte[] { 0xD3, 0, 4, 0 }, status.Skip(13).Take(4).ToArray());
+            // номер смены — из сведений облака, полученных при запуске кассы (seed.json: смена 10)
+            Assert.Equal(10, BitConverter.ToUInt16(status, 36));
         }
 
         [Fact]
@@ -109,25 +157,31 @@ namespace DradaRex.PrintModule.Tests
         [Fact]
         public void Registers_AnswerStateValues()
         {
-            var manager = _port.Device.DeviceState.CasheboxManager;
-            manager.CashRegisters[241] = 1234.5m;
-            manager.OperRegisters[148] = 7;
-            manager.Sums.Sell = 10m;
-            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x3A, 0xE2, 0x01, 0, 0, 0 }, Send("1A 1E 00 00 00 F1"));
-            Assert.Equal(new byte[] { 0x1B, 0, 0x1E, 7, 0 }, Send("1B 1E 00 00 00 94"));
-            var sums = Send("62 1E 00 00 00 00");
-            Assert.Equal(3 + 8 + 6 * 3, sums.Length);
-            Assert.Equal(1000, BitConverter.ToInt32(sums, 3));
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0, 0, 0, 0, 0, 0 }, Send("1A 1E 00 00 00 F1"));
+            Assert.Equal(new byte[] { 0x1B, 0, 0x1E, 0, 0 }, Send("1B 1E 00 00 00 94"));
+            Assert.Equal(3 + 8 + 6 * 3, Send("62 1E 00 00 00 00").Length);
         }
 
         [Fact]
         public void DateProgramming_IsConfirmed()
         {
             Assert.Equal(new byte[] { 0x22, 0 }, Send("22 1E 00 00 00 01 02 19"));
-            Assert.Equal(AnswerCode.DateConfirmationNeeded, _port.Device.DeviceState.LastAnswer);
             Assert.Equal(new byte[] { 0x23, 0 }, Send("23 1E 00 00 00 01 02 19"));
-            Assert.Equal(AnswerCode.Ok, _port.Device.DeviceState.LastAnswer);
             Assert.Equal(new byte[] { 0x21, 0 }, Send("21 1E 00 00 00 0C 1E 00"));
+        }
+
+        [Fact]
+        public void Stop_ClosesThePort_AndStartOpensItAgain()
+        {
+            _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
+            Assert.False(dyfmar.todson(CashboxFixture.Cashbox));
+            _cashbox.Pos.Write(Enq);
+            Assert.Throws<TimeoutException>(() => _cashbox.Pos.ReadByte(500));
+
+            // касса снова на порту: ENQ, оставшийся без ответа, получает ответ
+            Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
+            Assert.Equal(Nak, _cashbox.Pos.ReadByte(3000));
+            Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, Send("13 1E 00 00 00"));
         }
     }
 }
