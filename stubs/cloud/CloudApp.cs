@@ -210,6 +210,7 @@ public static class CloudApp
             }
         });
 
+        PrintModuleRoutes.Map(app, state);
         return app;
     }
 
