@@ -210,7 +210,7 @@ public static class CloudApp
             }
         });
 
-        PrintModuleRoutes.Map(app, state, sync);
+        PrintModuleRoutes.Map(app, state);
         return app;
     }
 

@@ -56,7 +56,7 @@ internal class LoginResult
 
 /// <summary>
 /// Облачный клиент кассы: вход кассира, сведения о кассе, состояние связи (pvcwpe).
-/// Запросы — POST JSON на адрес облака из настроек (ApplicationSettings.Hosts), ответ — <see cref="ietgcz{T}"/>.
+/// Запросы — POST JSON {RequestId, Data} на адрес облака из настроек (ApplicationSettings.Hosts), ответ — <see cref="ietgcz{T}"/>.
 /// </summary>
 internal class dyfmou : IDisposable
 {
@@ -143,7 +143,7 @@ internal class dyfmou : IDisposable
         using (var client = CreateClient())
         {
             client.Headers.Set(HttpRequestHeader.ContentType, "application/json;charset=utf-8");
-            var json = client.UploadString(route, "POST", JsonConvert.SerializeObject(request));
+            var json = client.UploadString(route, "POST", JsonConvert.SerializeObject(new { RequestId = Guid.NewGuid(), Data = request }));
             return JsonConvert.DeserializeObject<ietgcz<T>>(json);
         }
     }
