@@ -9,3 +9,4 @@ global using BaudRateConverter = DradaRex.Utils.UI.PropertyGrid.EnumTypeConverte
 global using PrimModelEnumTypeConverter = DradaRex.Utils.UI.PropertyGrid.EnumTypeConverter;
 global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
+global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
