@@ -3,9 +3,11 @@ using System.ComponentModel;
 
 namespace DradaRex.Utils.UI.PropertyGrid
 {
-	/// <summary>Вложенный объект настроек, который таблица свойств раскрывает.</summary>
+	/// <summary>
+	/// Вложенный объект настроек, который таблица свойств раскрывает (конвертер задают свойства, что его держат:
+	/// конвертер на самом типе Json.NET взял бы для записи в строку, и в файле настроек осталось бы одно имя).
+	/// </summary>
 	[Serializable]
-	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class ExpandableObject : CustomTypeDescriptor
 	{
 	}
