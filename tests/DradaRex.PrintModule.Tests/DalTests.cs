@@ -12,13 +12,7 @@ namespace DradaRex.PrintModule.Tests
 {
     public class DalTests
     {
-        private static readonly string Root = Path.Combine(Path.GetTempPath(), "dradarex-dal-" + Guid.NewGuid().ToString("N"));
-
-        static DalTests()
-        {
-            Directory.CreateDirectory(Root);
-            nmdmfu.rouahs = Root;
-        }
+        private static readonly string Root = TestFolder.Root;
 
         // ключ базы у каждого теста свой: соединения кэшируются по ключу
         private static string NewFiscalNumber() => Guid.NewGuid().ToString("N").Substring(0, 12);

@@ -1,17 +1,100 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using AutoUpdaterDotNET;
+using DradaRex.PrintModule.AppBase.Services;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Configuration.Exceptions;
+using DradaRex.PrintModule.Core.Configuration.Printers;
+using DradaRex.PrintModule.Devices;
+using DradaRex.PrintModule.Devices.Enums;
+using DradaRex.PrintModule.Window;
+using DradaRex.PrintModule.Window.UI;
 using Xunit;
 
 namespace DradaRex.PrintModule.Tests
 {
     public class WindowTests
     {
+        // настройки пишутся в каталог тестов, а не в профиль пользователя
+        private static readonly string Root = TestFolder.Root;
+
+        private static ApplicationSettings Settings(params string[] cashboxes) => new ApplicationSettings
+        {
+            Hosts = new[] { "http://127.0.0.1:5999/" },
+            Cashboxes = cashboxes.ToDictionary(n => n, n => new CashboxSettings
+            {
+                Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "secret" },
+                Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.Aura, Properties = new AuraPrinterSettings { Connection = new SerialPortConfiguration { PortName = "/dev/ttyS0" } } } }
+            })
+        };
+
+        [Fact]
+        public void Tray_menu_lists_the_cashboxes_of_the_settings()
+        {
+            using (var form = new TrayMenuForm())
+            {
+                form.imaneh(null, new CashboxApplicationContext(null));
+                dyfmat.hweysg.SaveSettings(Settings("SWK00001", "SWK00002"));
+                form.imanei(dyfmat.hweysg.ykqwjp());
+                var cashboxes = form.ContextMenu.MenuItems[1];
+                Assert.Equal(4, form.ContextMenu.MenuItems.Count);
+                Assert.True(cashboxes.Visible);
+                Assert.Equal(2, cashboxes.MenuItems.Count);
+                Assert.All(cashboxes.MenuItems.Cast<MenuItem>(), item => Assert.False(item.Checked));
+
+                dyfmat.hweysg.SaveSettings(Settings());
+                form.imanei(dyfmat.hweysg.ykqwjp());
+                Assert.False(form.ContextMenu.MenuItems[1].Visible);
+            }
+        }
+
+        [Fact]
+        public void Settings_are_written_to_the_settings_file_and_read_back()
+        {
+            var messages = new List<string>();
+            dyfmav onChanged = (settings, message) => messages.Add(message);
+            dyfmat.hweysg.ValueChanged += onChanged;
+            dyfmat.hweysg.SetApplicationConfiguration(Settings("SWK00001"));
+            dyfmat.hweysg.ValueChanged -= onChanged;
+
+            var path = new SettingsStorage().DefaultSettingsPath;
+            Assert.StartsWith(Root, path);
+            Assert.Contains("/dev/ttyS0", File.ReadAllText(path));
+            var read = dyfmat.hweysg.ReloadSettings();
+            Assert.Equal(new[] { "http://127.0.0.1:5999/" }, read.Hosts);
+            Assert.Equal("cashier", read.Cashboxes["SWK00001"].Fiscalization.Login);
+            var printer = (AuraPrinterSettings)read.Cashboxes["SWK00001"].Devices.Printer.Properties;
+            Assert.Equal("/dev/ttyS0", printer.Connection.PortName);
+            Assert.Contains(SettingsManager.ApplicationSettingsChangedMessage, messages);
+        }
+
+        [Fact]
+        public void Log_viewer_shows_only_the_chosen_level()
+        {
+            Log.Init(new LogFileAppender(Path.Combine(Root, "logs"), DradaRex.Utils.Logging.Loggers.LogLevel.Debug, 90));
+            Log.Info("info row");
+            Log.Warn("warn row");
+            using (var viewer = new LogViewer())
+            {
+                viewer.Show();
+                var rows = (BindingSource)Field(viewer, "dataSource");
+                Assert.Contains(rows.Cast<EventRowModel>(), row => row.Message == "info row");
+
+                ((ToolStripComboBox)Field(viewer, "logLevelComboBox")).SelectedIndex = 3;
+                Assert.Equal(new[] { "warn row" }, rows.Cast<EventRowModel>().Select(row => row.Message));
+                Assert.Equal("WARN", rows.Cast<EventRowModel>().Single().Level);
+            }
+        }
+
+        private static object Field(object form, string name) => form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         [Fact]
         public void Settings_with_an_empty_host_are_refused()
         {

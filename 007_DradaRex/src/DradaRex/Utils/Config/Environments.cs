@@ -17,7 +17,7 @@ namespace DradaRex.Utils.Config
     {
         readonly static string ApplicationName = string.Empty;
         readonly static FileVersionInfo EntryAssemblyVersionInfo =
-            FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location);
+            FileVersionInfo.GetVersionInfo((Assembly.GetEntryAssembly() ?? typeof(Environments).Assembly).Location);
 
         readonly static IImplementation Implement = null;
 
