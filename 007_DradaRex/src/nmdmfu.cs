@@ -15,14 +15,8 @@ internal static partial class nmdmfu
     set => root = value;
   }
 
-  private static string version;
-
-  /// <summary>Версия продукта: имя каталога настроек этой версии. Задаётся там же, где и корневой каталог.</summary>
-  internal static string rouahu
-  {
-    get => version ?? Environments.ProductVersion;
-    set => version = value;
-  }
+  /// <summary>Версия продукта: имя каталога настроек этой версии.</summary>
+  internal static string rouahu => Environments.ProductVersion;
 
   internal static void rtmxws(string directoryPath) => Environments.MakeDirectoryEvenIfNotExist(directoryPath);
 }

@@ -25,7 +25,6 @@ namespace DradaRex.PrintModule.Tests
         public const string Cashbox = "SWK00001";
         public const string DevicePort = "/dev/ttyUSB97";
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
-        private readonly string _root = Path.Combine(Path.GetTempPath(), "dradarex-cashbox-" + Guid.NewGuid().ToString("N"));
         private readonly Process _socat, _cloud;
 
         public CashboxFixture()
@@ -44,9 +43,7 @@ namespace DradaRex.PrintModule.Tests
             Pos = new SerialPortOnUnix(PosSide);
             Pos.Open();
 
-            Directory.CreateDirectory(Path.Combine(_root, "1.0"));
-            nmdmfu.rouahs = _root;
-            nmdmfu.rouahu = "1.0";
+            Directory.CreateDirectory(Path.Combine(TestFolder.Root, nmdmfu.rouahu));
             dyfmat.hweysg.ykqwjq(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,

@@ -21,6 +21,7 @@ using Xunit;
 
 namespace DradaRex.PrintModule.Tests
 {
+    [Collection("Print module data")]
     public class WindowTests
     {
         // настройки пишутся в каталог тестов, а не в профиль пользователя
