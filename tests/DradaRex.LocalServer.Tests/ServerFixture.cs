@@ -95,6 +95,6 @@ public sealed class ServerFixture : IAsyncLifetime
         await _server.StopAsync();
         _server.Dispose();
         await _cloud.DisposeAsync();
-        File.Delete(Db);
+        // файл базы остаётся: такт фонового обработчика, начатый до остановки, ещё может к нему обратиться
     }
 }

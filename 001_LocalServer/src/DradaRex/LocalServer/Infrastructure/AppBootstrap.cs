@@ -13,21 +13,22 @@ namespace DradaRex.LocalServer.Infrastructure
     public static class AppBootstrap
     {
         /// <summary>
-        /// Строка подключения: ConnectionStrings:Main, иначе localserver.db рядом с программой
+        /// Строка подключения: ConnectionStrings:Main, иначе localserver.db рядом с программой.
+        /// База создаётся здесь, если её ещё нет: фоновые обработчики стартуют раньше конвейера запросов
         /// </summary>
         public static void AddServices(IServiceCollection services, IConfiguration configuration)
         {
             Provider.ConnectionString = configuration.GetConnectionString("Main")
                 ?? "Data Source=" + Path.Combine(AppContext.BaseDirectory, "localserver.db");
+            using var db = Provider.GetContext();
+            db.Database.EnsureCreated();
         }
 
         /// <summary>
-        /// Создаёт базу данных, если её ещё нет
+        /// Конвейеру запросов подготовка не нужна: база уже создана в AddServices
         /// </summary>
         public static void UseServices(IApplicationBuilder app)
         {
-            using var db = Provider.GetContext();
-            db.Database.EnsureCreated();
         }
     }
 }
