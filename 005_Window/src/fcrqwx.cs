@@ -281,7 +281,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj;
         try
         {
-            obgcrb.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
+            dyfmar.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
         }
         catch (System.IO.IOException ex)
         {

@@ -1,17 +1,14 @@
 using System;
 using System.Linq;
-using DradaRex.PrintModule.Core.Configuration;
-using DradaRex.PrintModule.Core.Enums;
-using DradaRex.PrintModule.Devices.Enums;
+using DradaRex.PrintModule.Core;
 using DradaRex.Resources;
 
 namespace DradaRex.PrintModule.Window
 {
     /// <summary>
-    /// Служба касс окна: список касс из настроек, их запуск и остановка.
-    /// Работу с эмуляторами касс (DradaRexContainer) выполняют частичные методы ниже.
+    /// Служба касс окна: список касс из настроек, их запуск и остановка через DradaRexContainer.
     /// </summary>
-    internal partial class CashboxApplicationContext
+    internal class CashboxApplicationContext
     {
         private readonly IWindowCashbox window;
 
@@ -39,7 +36,7 @@ namespace DradaRex.PrintModule.Window
             var started = false;
             try
             {
-                StartCashbox(name, settings.Hosts, TimeSpan.FromMilliseconds(settings.NetworkTimeout), settings.Proxy, cashboxSettings, ref started);
+                started = DradaRexContainer.Start(name, settings.Hosts, TimeSpan.FromMilliseconds(settings.NetworkTimeout), settings.Proxy, cashboxSettings, (source, message) => window?.imanek(source, message));
             }
             catch (Exception ex)
             {
@@ -61,7 +58,8 @@ namespace DradaRex.PrintModule.Window
         {
             try
             {
-                StopCashbox(name);
+                if (DradaRexContainer.IsOpen(name))
+                    DradaRexContainer.Remove(name);
             }
             catch (Exception ex)
             {
@@ -74,57 +72,14 @@ namespace DradaRex.PrintModule.Window
         public obgcqz[] qljmse()
         {
             return dyfmat.hweysg.ykqwjp().Cashboxes
-                .Select(cashbox => new obgcqz(cashbox.Key, cashbox.Value.Emulator?.PortName, todson(cashbox.Key)))
+                .Select(cashbox => new obgcqz(cashbox.Key, cashbox.Value.Emulator?.PortName, dyfmar.todson(cashbox.Key)))
                 .ToArray();
         }
 
         /// <summary>Завершение программы: остановить все кассы.</summary>
         public void Exit()
         {
-            todson();
+            dyfmar.todson();
         }
-
-        /// <summary>Запущена ли касса.</summary>
-        public static bool todson(string name)
-        {
-            var open = false;
-            IsCashboxOpen(name, ref open);
-            return open;
-        }
-
-        /// <summary>Остановить и удалить все кассы.</summary>
-        public static void todson()
-        {
-            RemoveAllCashboxes();
-        }
-
-        /// <summary>Пробная печать QR-кода на принтере с указанными настройками.</summary>
-        public static void todson(PrinterConfiguration printerConfiguration, EmulatorModelEnum model, QRSizeEnum qrSize)
-        {
-            PrintQrCode(printerConfiguration, model, qrSize);
-        }
-
-        /// <summary>Передать кассе новые учётные данные и токен.</summary>
-        public static void UpdateCredentials(string name, string login, string password, string token)
-        {
-            var updated = false;
-            UpdateCashboxCredentials(name, login, password, token, ref updated);
-        }
-
-        #region Эмуляторы касс (DradaRexContainer)
-
-        partial void StartCashbox(string name, string[] hosts, TimeSpan requestTimeout, ProxyConfiguration proxy, CashboxSettings settings, ref bool started);
-
-        partial void StopCashbox(string name);
-
-        static partial void IsCashboxOpen(string name, ref bool open);
-
-        static partial void RemoveAllCashboxes();
-
-        static partial void PrintQrCode(PrinterConfiguration printerConfiguration, EmulatorModelEnum model, QRSizeEnum qrSize);
-
-        static partial void UpdateCashboxCredentials(string name, string login, string password, string token, ref bool updated);
-
-        #endregion
     }
 }

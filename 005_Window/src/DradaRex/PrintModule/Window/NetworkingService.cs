@@ -128,7 +128,7 @@ namespace DradaRex.PrintModule.Window
         {
             lock (tokens)
                 tokens[cashboxUniqueNumber] = token;
-            CashboxApplicationContext.UpdateCredentials(cashboxUniqueNumber, login, password, token);
+            DradaRex.PrintModule.Core.DradaRexContainer.UpdateCredentials(cashboxUniqueNumber, login, password, token);
         }
 
         public static string GetToken(string cashboxUniqueNumber)

@@ -128,7 +128,7 @@ namespace DradaRex.PrintModule.Window
             {
                 foreach (var cashbox in cashboxes)
                 {
-                    if (!obgcrb.todson(cashbox.uxovoj))
+                    if (!dyfmar.todson(cashbox.uxovoj))
                     {
                         continue;
                     }
@@ -172,7 +172,7 @@ namespace DradaRex.PrintModule.Window
 
         private static void ExitMenuItem_Click(object sender, EventArgs e)
         {
-            obgcrb.todson();
+            dyfmar.todson();
 
             Application.Exit();
         }
