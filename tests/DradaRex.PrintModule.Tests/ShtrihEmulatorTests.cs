@@ -18,12 +18,12 @@ namespace DradaRex.PrintModule.Tests
 {
     /// <summary>
     /// Касса, запущенная как из меню в трее (служба касс → DradaRexContainer.Start): облако — заглушка stubs/cloud на 127.0.0.1,
-    /// COM-порт — пара псевдотерминалов (socat): сторона эмулятора /dev/ttyUSB97, сторона POS-программы — файл во /tmp.
+    /// COM-порт — пара псевдотерминалов (socat): сторона эмулятора /dev/ttyUSB9<pid>, сторона POS-программы — файл во /tmp.
     /// </summary>
     public sealed class CashboxFixture : IDisposable
     {
         public const string Cashbox = "SWK00001";
-        public const string DevicePort = "/dev/ttyUSB97";
+        public static readonly string DevicePort = "/dev/ttyUSB9" + Process.GetCurrentProcess().Id;
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
         private readonly Process _socat, _cloud;
 
