@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 
-internal class EscPosCommandSet : IDisposable
+internal partial class EscPosCommandSet : IDisposable
 {
     private vufsaa port;
     private System.Text.Encoding encoding;

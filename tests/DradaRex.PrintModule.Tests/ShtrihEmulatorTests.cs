@@ -50,7 +50,7 @@ namespace DradaRex.PrintModule.Tests
                 Cashboxes = new Dictionary<string, CashboxSettings> {
                     [Cashbox] = new CashboxSettings {
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
-                        Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File } },
+                        Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File, Properties = new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings() } },
                         Fiscalization = new FiscalizationSettings {
                             Login = "cashier", Password = "secret",
                             PaymentsMapping = new PaymentsMapping {

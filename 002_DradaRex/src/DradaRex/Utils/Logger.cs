@@ -14,5 +14,10 @@ namespace DradaRex.Utils
         {
             nmdmip.nwbhez("{0}", message);
         }
+
+        public static void Error(string message, object[] details)
+        {
+            nmdmip.nwbhey("{0}: {1}", message, string.Join("; ", details));
+        }
     }
 }

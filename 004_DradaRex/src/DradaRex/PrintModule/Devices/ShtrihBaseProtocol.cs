@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.Devices
     /// <summary>
     /// Класс, реализующий протокол обмена по интерфейсу RS232C для ФР Штрих.
     /// </summary>
-    public class ShtrihBaseProtocol: IDisposable
+    public partial class ShtrihBaseProtocol: IDisposable
     {
         private const byte Stx = 0x02;
         private const byte Enq = 0x05;
@@ -89,7 +89,7 @@ namespace DradaRex.PrintModule.Devices
         /// </summary>
         protected void OpenPortForConnection()
         {
-            Port = new ShtrihSerialPortAdapter(new ShtrihSerialConnection(Configuration.PortName, (int)Configuration.BaudRate, Parity.None, 8, StopBits.One, Configuration.DtrEnable));
+            Port = new ShtrihSerialPortAdapter(SerialPortFactory.Create(Configuration.PortName, (int)Configuration.BaudRate, Parity.None, 8, StopBits.One, Configuration.DtrEnable));
             Port.Open();
 
         }

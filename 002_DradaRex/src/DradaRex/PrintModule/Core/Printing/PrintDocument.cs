@@ -34,25 +34,23 @@ namespace DradaRex.PrintModule.Core
     }
 
     /// <summary>
-    /// Печатаемый документ: строки текста и QR-коды шириной в строку принтера.
+    /// Печатаемый документ: строки текста и QR-коды шириной в строку принтера; печатается на принтере кассы.
     /// </summary>
     internal class PrintDocument
     {
-        private readonly List<string> lines = new List<string>();
+        private readonly List<Action<PrinterFacade>> items = new List<Action<PrinterFacade>>();
         private readonly StringBuilder current = new StringBuilder();
-        private readonly int characterLimit;
-        private readonly Action<IList<string>> print;
+        private readonly PrinterFacade printer;
 
-        public PrintDocument(int characterLimit, Action<IList<string>> print)
+        public PrintDocument(PrinterFacade printer)
         {
-            this.characterLimit = characterLimit;
-            this.print = print;
+            this.printer = printer;
         }
 
         /// <summary>Ширина строки в символах</summary>
         public int GetCharacterLimit()
         {
-            return characterLimit;
+            return printer.CharsPerLine;
         }
 
         public void Append(string text, bool newLine = false)
@@ -63,55 +61,36 @@ namespace DradaRex.PrintModule.Core
 
         public void Append(Func<LineBuilder, LineBuilder> line, bool newLine = false)
         {
-            Append(line(new LineBuilder()).Build(characterLimit), newLine);
+            Append(line(new LineBuilder()).Build(GetCharacterLimit()), newLine);
         }
 
         /// <summary>QR-код с текстом</summary>
         public void PrintQrCode(string text, QRSizeEnum size, int? errorCorrectionLevel)
         {
             if (current.Length > 0) NewLine();
-            lines.Add(string.Format("[QR {0}: {1}]", size, text));
+            items.Add(p => p.PrintQrCode(text, size));
         }
 
-        /// <summary>Отдаёт документ принтеру</summary>
+        /// <summary>Печатает документ и отрезает чек</summary>
         public void Print()
         {
             if (current.Length > 0) NewLine();
-            print(lines.ToArray());
-            lines.Clear();
+            foreach (var item in items)
+                item(printer);
+            printer.Cut();
+            items.Clear();
         }
 
         private void NewLine()
         {
-            lines.Add(current.ToString());
+            var line = current.ToString();
+            items.Add(p => p.PrintLine(line));
             current.Clear();
         }
     }
 
-    /// <summary>Перенос текста по словам</summary>
-    internal static class TextHelper
-    {
-        public static string Wrap(string text, int width, string newLine)
-        {
-            var result = new List<string>();
-            var line = new StringBuilder();
-            foreach (var word in (text ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                if (line.Length > 0 && line.Length + 1 + word.Length > width)
-                {
-                    result.Add(line.ToString());
-                    line.Clear();
-                }
-                if (line.Length > 0) line.Append(' ');
-                line.Append(word);
-            }
-            if (line.Length > 0) result.Add(line.ToString());
-            return string.Join(newLine, result);
-        }
-    }
-
-    /// <summary>Окружение драйвера принтера: модель эмулятора и база кассы</summary>
-    internal class PrinterDriverContext
+    /// <summary>Окружение драйвера принтера: модель эмулятора, база кассы и службы кассы для драйверов</summary>
+    internal class PrinterDriverContext : ServiceContext
     {
         public PrinterDriverContext(EmulatorModelEnum model, CashboxRepository repository)
         {
@@ -125,23 +104,43 @@ namespace DradaRex.PrintModule.Core
     }
 
     /// <summary>
-    /// Драйвер принтера кассы: документ, который печатается на принтере из настроек.
-    /// Драйверы принтеров (004) ещё не собраны, поэтому документ выводится текстом в журнал программы.
+    /// Драйвер принтера кассы: принтер и денежный ящик из настроек, созданные фабрикой драйверов, и документ для печати на нём.
     /// </summary>
     internal class PrinterDriver
     {
-        private const int DefaultCharacterLimit = 42;
+        private DeviceDriverFactory factory;
 
         public PrintDocument Document { get; private set; }
 
+        /// <summary>Принтер и ящик кассы</summary>
+        public DeviceDriverFactory Devices
+        {
+            get { return factory; }
+        }
+
         public void Open(EmulatorModelEnum model, DeviceDriversConfiguration configuration, PrinterDriverContext context)
         {
-            Document = new PrintDocument(DefaultCharacterLimit, lines => nmdmip.nwbhfb("Печать ({0}):{1}{2}", configuration.Printer, Environment.NewLine, string.Join(Environment.NewLine, lines)));
+            factory = new DeviceDriverFactory();
+            try
+            {
+                factory.Initialize(model, configuration, context);
+            }
+            catch
+            {
+                Close();
+                throw;
+            }
+            Document = new PrintDocument(factory.Printer);
         }
 
         public void Close()
         {
             Document = null;
+            if (factory != null)
+            {
+                factory.Dispose();
+                factory = null;
+            }
         }
     }
 }

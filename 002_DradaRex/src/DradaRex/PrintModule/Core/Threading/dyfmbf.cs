@@ -68,21 +68,39 @@ internal class dyfmgg
 {
 }
 
-/// <summary>Управление устройствами кассы: настройки принтера для модели эмулятора</summary>
+/// <summary>Управление устройствами кассы: принтер и денежный ящик из настроек, созданные фабрикой драйверов при запуске кассы</summary>
 internal class dyfmge
 {
     /// <summary>Настройки принтера кассы</summary>
     public DeviceDriversConfiguration coongw { get; private set; }
 
+    /// <summary>Принтер и ящик кассы (null, если принтер — эмулятор)</summary>
+    public DeviceDriverFactory Devices { get; private set; }
+
     public void lrakxs(EmulatorModelEnum eapModel, DeviceDriversConfiguration eapDeviceConfig, dyfmgi eapEmulatorSettings)
     {
         coongw = eapDeviceConfig;
+        if (eapDeviceConfig.Printer == DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator)
+            return;
+        var devices = new DeviceDriverFactory();
+        try
+        {
+            devices.Initialize(eapModel, eapDeviceConfig, new ServiceContext());
+        }
+        catch
+        {
+            devices.Dispose();
+            throw;
+        }
+        Devices = devices;
     }
 
     /// <summary>Освобождает устройства</summary>
     public void lrakxs()
     {
         coongw = null;
+        if (Devices != null) Devices.Dispose();
+        Devices = null;
     }
 }
 

@@ -4,6 +4,10 @@ using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Configuration.Printers;
 using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Devices.Enums;
+using DradaRex.PrintModule.Devices.Drivers.Printers;
+using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinters.Specific;
+using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih;
+using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Devices.Drivers
 {
@@ -57,34 +61,34 @@ namespace DradaRex.PrintModule.Devices.Drivers
 				case PrinterTypeEnum.File:
 					CreateFilePrinter(configuration);
 					return;
-				case PrinterTypeEnum.Prim:
+				case PrinterTypeEnum.Prim88:
 					CreatePrimPrinter(configuration);
 					return;
-				case PrinterTypeEnum.Ncr7197:
+				case PrinterTypeEnum.MebiusNCR7197:
 					CreateNcr7197Printer(configuration, context);
 					return;
-				case PrinterTypeEnum.Mebius:
+				case PrinterTypeEnum.Mebius3K:
 					CreateMebiusPrinter(configuration, context);
 					return;
-				case PrinterTypeEnum.PosPrinter:
+				case PrinterTypeEnum.OPos:
 					CreatePosPrinter(configuration);
 					return;
 				case PrinterTypeEnum.Aura:
 					CreateAuraPrinter(configuration, context);
 					return;
-				case PrinterTypeEnum.Windows:
+				case PrinterTypeEnum.WindowsPrinter:
 					CreateWindowsPrinter(configuration);
 					return;
-				case PrinterTypeEnum.Tg2480H:
+				case PrinterTypeEnum.CustomTG2480H:
 					CreateTg2480HPrinter(configuration);
 					return;
-				case PrinterTypeEnum.Ncr7167:
+				case PrinterTypeEnum.PortFpg1000:
 					CreateNcr7167Printer(configuration, context);
 					return;
-				case PrinterTypeEnum.SerialEscPos:
+				case PrinterTypeEnum.SerialEscPosPrinter:
 					CreateSerialEscPosPrinter(configuration, context);
 					return;
-				case PrinterTypeEnum.UsbEscPos:
+				case PrinterTypeEnum.UsbEscPosPrinter:
 					CreateUsbEscPosPrinter(configuration, context);
 					return;
 				default:
@@ -100,7 +104,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			IPort port;
 			if (printerSettings.BufferTimeoutInMs == 0)
 			{
-				port = new SerialPortChannel(printerSettings.Connection);
+				port = new SerialPrinterPort(printerSettings.Connection);
 			}
 			else
 			{
@@ -111,7 +115,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 				() => context.Get<CashDrawerParameters>()["parameter1"],
 				() => context.Get<CashDrawerParameters>()["parameter2"],
 				() => context.Get<CashDrawerParameters>()["parameter3"]);
-			PrinterDevice = new EscPosPrinter(port, printerSettings.Model);
+			PrinterDevice = new EscPosThermalPrinter(port, printerSettings.Model);
 		}
 
 		private void CreateUsbEscPosPrinter(DeviceDriversConfiguration configuration, ServiceContext context)
@@ -133,13 +137,13 @@ namespace DradaRex.PrintModule.Devices.Drivers
 				() => context.Get<CashDrawerParameters>()["parameter1"],
 				() => context.Get<CashDrawerParameters>()["parameter2"],
 				() => context.Get<CashDrawerParameters>()["parameter3"]);
-			PrinterDevice = new EscPosPrinter(port, printerSettings.Model);
+			PrinterDevice = new EscPosThermalPrinter(port, printerSettings.Model);
 		}
 
 		private void CreateShtrihPrinter(EmulatorModelEnum model, DeviceDriversConfiguration configuration)
 		{
 			ShtrihPrinterSettings printerSettings = ObjectHelper.Cast<ShtrihPrinterSettings>(configuration.PrinterSettings);
-			var protocol = new ShtrihProtocol(new ShtrihChannel(printerSettings.Connection), printerSettings.Password);
+			var protocol = new ShtrihCommands(new ShtrihBaseProtocol(printerSettings.Connection), printerSettings.Password);
 			FiscalRegistrar = new ShtrihFiscalRegistrar(protocol);
 
 			switch (model)
@@ -147,15 +151,15 @@ namespace DradaRex.PrintModule.Devices.Drivers
 				case EmulatorModelEnum.ShtrihFrF:
 				case EmulatorModelEnum.ShtrihFrK:
 				case EmulatorModelEnum.ShtrihFrPTKZ:
-					PrinterDevice = new ShtrihPrinter(protocol);
+					PrinterDevice = new vufrza(protocol);
 					break;
 				case EmulatorModelEnum.ShtrihMFr:
 				case EmulatorModelEnum.ShtrihOnline:
-					PrinterDevice = new ShtrihOnlinePrinter(protocol);
+					PrinterDevice = new vufrza(protocol);
 					PrinterDevice.Prepare();
 					break;
 				case EmulatorModelEnum.ShtrihLightFKZ:
-					PrinterDevice = new ShtrihLightPrinter(protocol);
+					PrinterDevice = new vufrza(protocol);
 					PrinterDevice.Prepare();
 					break;
 				default:
@@ -173,7 +177,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			FiscalRegistrar = null;
 
 			PrinterDevice = new FilePrinter(Path.Combine(dataDirectory, printerSettings.FileName));
-			CashDrawer = new NullCashDrawer();
+			CashDrawer = new EmptyDrawer();
 		}
 
 		private void CreatePrimPrinter(DeviceDriversConfiguration configuration)
@@ -223,7 +227,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 
 			DirectoryInfo temporaryFilesPath = new DirectoryInfo(Path.Combine(dataDirectory, "PrintModule\\Temp\\Escpos"));
 			PrinterDevice = new OposPrinter(printerSettings.LogicName, printerSettings.CommandTimeout, printerSettings.ReconnectsCount, printerSettings.ReconnectTimeout, temporaryFilesPath);
-			CashDrawer = new NullCashDrawer();
+			CashDrawer = new EmptyDrawer();
 		}
 
 		private void CreateAuraPrinter(DeviceDriversConfiguration configuration, ServiceContext context)
@@ -248,17 +252,17 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			FiscalRegistrar = null;
 
 			PrinterDevice = new WindowsPrinter(printerSettings.PrinterName, printerSettings.BillWidth, printerSettings.FontName, printerSettings.FontSize);
-			CashDrawer = new NullCashDrawer();
+			CashDrawer = new EmptyDrawer();
 		}
 
 		private void CreateTg2480HPrinter(DeviceDriversConfiguration configuration)
 		{
 			Tg2480HSettings printerSettings = ObjectHelper.Cast<Tg2480HSettings>(configuration.PrinterSettings);
-			var port = new SerialPortChannel(printerSettings.Connection);
+			var port = new SerialPrinterPort(printerSettings.Connection);
 			FiscalRegistrar = null;
 
 			PrinterDevice = new Tg2480HPrinter(port, printerSettings.PrintWidth, printerSettings.UseFontA, printerSettings.UseLessCpi, printerSettings.DisableLoop, printerSettings.HoldTicketInMouth, TimeSpan.FromSeconds(printerSettings.RetractTimeout));
-			CashDrawer = new NullCashDrawer();
+			CashDrawer = new EmptyDrawer();
 		}
 
 		private void CreateNcr7167Printer(DeviceDriversConfiguration configuration, ServiceContext context)

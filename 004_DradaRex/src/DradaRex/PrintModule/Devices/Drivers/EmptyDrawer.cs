@@ -2,7 +2,7 @@ using System;
 
 namespace DradaRex.PrintModule.Devices.Drivers
 {
-   internal class EmptyDrawer : IDrawer, IDisposable
+   internal partial class EmptyDrawer : IDrawer, IDisposable
    {
       public void Open(byte pin)
       {

@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
     /// <summary>
     /// Команды для работы с фискальным регистратором ШТРИХ-ФР.
     /// </summary>
-    public class ShtrihCommands : IDisposable
+    public partial class ShtrihCommands : IDisposable
     {
         private readonly vufrzc connector;
 

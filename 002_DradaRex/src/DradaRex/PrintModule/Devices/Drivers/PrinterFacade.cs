@@ -1,0 +1,110 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using DradaRex.PrintModule.Devices.Drivers.Printers;
+using DradaRex.PrintModule.Devices.Enums;
+using ZXing;
+using ZXing.QrCode;
+
+namespace DradaRex.PrintModule.Devices.Drivers
+{
+    /// <summary>
+    /// Принтер кассы для печати документа: строки шрифтом по умолчанию, QR-код, отрезка.
+    /// Передаёт их драйверу, созданному фабрикой, под именами его семейства (файл, ESC/POS, ФР ШТРИХ).
+    /// </summary>
+    internal class PrinterFacade : IDisposable
+    {
+        public PrinterFacade(IReceiptPrinter printer)
+        {
+            Printer = printer;
+        }
+
+        public IReceiptPrinter Printer { get; private set; }
+
+        /// <summary>Символов в строке</summary>
+        public int CharsPerLine
+        {
+            get
+            {
+                if (Printer is IPrinterDevice device) return device.GetFontMetrics(PrinterFont.Regular).CharsPerLine;
+                if (Printer is IPrinter printer) return printer.GetFontMetrics(PrinterFont.Regular).CharsPerLine;
+                if (Printer is vufrwz shtrih) return shtrih.xnpusc(PrinterFont.Regular).CharsPerLine;
+                throw new NotSupportedException();
+            }
+        }
+
+        public void PrintLine(string text)
+        {
+            if (Printer is IPrinterDevice device) device.PrintText(PrinterFont.Regular, text);
+            else if (Printer is IPrinter printer) printer.PrintLine(PrinterFont.Regular, text);
+            else if (Printer is vufrwz shtrih) shtrih.xnpusd(PrinterFont.Regular, text);
+            else throw new NotSupportedException();
+        }
+
+        /// <summary>QR-код командой принтера, а где её нет — изображением в строках графики</summary>
+        public void PrintQrCode(string text, QRSizeEnum size)
+        {
+            if (Printer is IQrPrinter qr && qr.IsQrCodeSupported()) qr.PrintQrCode(text, size);
+            else if (Printer is IPrinter printer && printer.CanPrintQr()) printer.PrintQrCode(text, size);
+            else if (Printer is vufrwz shtrih && shtrih.xnpusp()) shtrih.xnpusq(text, size);
+            else if (Printer is vufrwz graphics) PrintGraphics(graphics, text, size);
+            else PrintLine(text);
+        }
+
+        public void Cut()
+        {
+            if (Printer is IPrinterDevice device) device.Cut();
+            else if (Printer is IPrinter printer) printer.FeedAndCut(CutMode.Full);
+            else if (Printer is vufrwz shtrih) shtrih.xnpush(vufrxa.olrbbk);
+        }
+
+        /// <summary>Изображение QR-кода в строки графики ФР (по 1 байту на 8 точек) и их печать; пустой текст не печатается, как командой принтера</summary>
+        private static void PrintGraphics(vufrwz printer, string text, QRSizeEnum size)
+        {
+            if (string.IsNullOrEmpty(text))
+                return;
+            int width = Math.Min(printer.xnpusi(), 8 * 40);
+            int side = Math.Min(width, 60 + 40 * (int)size);
+            var writer = new BarcodeWriter { Format = BarcodeFormat.QR_CODE, Options = new QrCodeEncodingOptions { Width = side, Height = side, Margin = 0 } };
+            using (Bitmap bitmap = writer.Write(text))
+            {
+                int offset = (width - bitmap.Width) / 2;
+                for (int y = 0; y < bitmap.Height; y++)
+                {
+                    var line = new byte[width / 8];
+                    for (int x = 0; x < bitmap.Width; x++)
+                    {
+                        if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                        {
+                            int column = offset + x;
+                            line[column / 8] |= (byte)(1 << (column % 8));
+                        }
+                    }
+                    printer.xnpusj((short)(y + 1), line);
+                }
+                printer.xnpusk(1, (short)bitmap.Height);
+            }
+        }
+
+        public void Dispose()
+        {
+            Printer.Dispose();
+        }
+    }
+
+    /// <summary>Подготовка принтера кассы перед печатью</summary>
+    internal static class ReceiptPrinterExtensions
+    {
+        /// <summary>Сброс принтера в начальное состояние</summary>
+        public static void Initialize(this IReceiptPrinter printer)
+        {
+            if (printer is vufrwz shtrih) shtrih.xnpusb();
+        }
+
+        /// <summary>Подготовка принтера ФР новых моделей: то же, что сброс</summary>
+        public static void Prepare(this IReceiptPrinter printer)
+        {
+            printer.Initialize();
+        }
+    }
+}

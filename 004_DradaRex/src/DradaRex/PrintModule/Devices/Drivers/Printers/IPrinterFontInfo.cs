@@ -1,0 +1,14 @@
+namespace DradaRex.PrintModule.Devices.Drivers.Printers
+{
+    /// <summary>Размеры шрифта принтера</summary>
+    internal interface IPrinterFontInfo
+    {
+        ushort HorizontalSize { get; }
+
+        byte VerticalSize { get; }
+
+        byte CharWidth { get; }
+
+        byte CharLength { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DradaRex.PrintModule.Devices
+{
+    /// <summary>Протокол ФР ШТРИХ как канал команд принтера ФР (ShtrihCommands)</summary>
+    public partial class ShtrihBaseProtocol : vufrzc
+    {
+        byte[] vufrzc.leeqni(byte command, byte[] data)
+        {
+            return ExectuteCommand(command, data);
+        }
+    }
+}
