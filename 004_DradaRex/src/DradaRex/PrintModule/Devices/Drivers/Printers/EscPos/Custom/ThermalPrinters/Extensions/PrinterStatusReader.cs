@@ -15,7 +15,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPri
 
         public IPrinterStatus ReadStatus()
         {
-            return new PrinterStatus(commands.GetPrinterStatus(), commands.GetErrorStatus(), commands.GetOfflineStatus(), commands.GetPaperRollStatus());
+            return new Specific.PrinterStatus(commands.GetPrinterStatus(), commands.GetErrorStatus(), commands.GetOfflineStatus(), commands.GetPaperRollStatus());
         }
     }
 
