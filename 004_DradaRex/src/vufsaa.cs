@@ -65,7 +65,7 @@ internal abstract class vufsaa : IPort
         ruvdxi(data);
     }
 
-    public byte[] Read(int count)
+    public virtual byte[] Read(int count)
     {
         blcyjc.ReadTimeout = blcyjc.CommandTimeout;
         var result = new byte[count];
