@@ -1,3 +1,4 @@
+global using DradaRex.Utils.Extentions;
 // Имена, под которыми модуль печати читает скрытые строки. Все они вызывают StringDecoder.Decode.
 
 internal static class dyfmpc
@@ -50,9 +51,13 @@ internal static class Strings
     public static string Decrypt(string text, int number) => StringDecoder.Decode(text, number);
 }
 
-internal static class HiddenStringExtensions
+namespace DradaRex.Utils.Extentions
 {
-    public static string Decrypt(this string text, int number) => StringDecoder.Decode(text, number);
+    // Пространство имён, которое файлы подключают ради расширения Decrypt; глобальный using делает его видным и остальным.
+    internal static class HiddenStringExtensions
+    {
+        public static string Decrypt(this string text, int number) => StringDecoder.Decode(text, number);
+    }
 }
 
 internal sealed partial class ProtectedStrings

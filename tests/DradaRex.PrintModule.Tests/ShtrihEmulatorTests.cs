@@ -70,6 +70,33 @@ namespace DradaRex.PrintModule.Tests
 
         internal CashboxApplicationContext Service { get; private set; }
 
+        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
+
+        /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
+        public byte[] Send(string hex, bool badLrc = false)
+        {
+            var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
+            var pos = Pos;
+            pos.Write(Enq);
+            Assert.Equal(Nak, pos.ReadByte(3000));
+            byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
+            pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
+            var answer = pos.ReadByte(3000);
+            if (answer != Ack) return new[] { answer };
+            Assert.Equal(Stx, pos.ReadByte(3000));
+            var reply = new byte[pos.ReadByte(3000)];
+            for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
+            Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
+            pos.Write(Ack);
+            return reply;
+        }
+
+        /// <summary>База кассы (файл SQLite в каталоге данных)</summary>
+        internal CashboxRepository Database()
+        {
+            return new CashboxRepository(Cashbox);
+        }
+
         private static int FreePort()
         {
             var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -111,23 +138,9 @@ namespace DradaRex.PrintModule.Tests
             _cashbox = cashbox;
         }
 
-        /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
         private byte[] Send(string hex, bool badLrc = false)
         {
-            var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
-            var pos = _cashbox.Pos;
-            pos.Write(Enq);
-            Assert.Equal(Nak, pos.ReadByte(3000));
-            byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
-            pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
-            var answer = pos.ReadByte(3000);
-            if (answer != Ack) return new[] { answer };
-            Assert.Equal(Stx, pos.ReadByte(3000));
-            var reply = new byte[pos.ReadByte(3000)];
-            for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
-            Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
-            pos.Write(Ack);
-            return reply;
+            return _cashbox.Send(hex, badLrc);
         }
 
         [Fact]

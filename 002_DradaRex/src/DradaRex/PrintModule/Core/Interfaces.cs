@@ -60,8 +60,8 @@ namespace DradaRex.PrintModule.Core
 
     internal interface ITablesStorage
     {
-        void Write(byte table, ushort row, byte field, byte[] value);
-        void Write(TablesData data);
+        void SetField(byte table, ushort row, byte field, byte[] value);
+        void Save(TablesData data);
         TablesData Load(EmulatorModelEnum model);
     }
 

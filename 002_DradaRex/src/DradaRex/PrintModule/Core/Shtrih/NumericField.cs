@@ -2,7 +2,7 @@ using System;
 
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal abstract class NumericField : StorageField
+    internal abstract partial class NumericField : StorageField
     {
         private readonly uint maxValue;
         private readonly uint minValue;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
@@ -10,12 +11,11 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// <summary>
     /// Эмулируемый фискальный регистратор: принимает данные кадра запроса, создаёт команду фабрикой команд
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
-    /// (<see cref="GetByte"/>) и собирают ответ (<see cref="Append(byte)"/> … <see cref="Append()"/>) через него.
+    /// (<see cref="FiscalRegister.GetByte"/>) и собирают ответ (<see cref="DeviceEmulator.Append(byte)"/> … <see cref="DeviceEmulator.Append()"/>) через него.
     /// </summary>
-    internal class ShtrihDevice : FiscalRegister
+    internal class ShtrihDevice : DeviceEmulator
     {
         private readonly ShtrihCommandFactory _factory;
-        private readonly List<byte> _answer = new List<byte>();
 
         public ShtrihDevice(InterceptorType interceptorType)
         {
@@ -48,39 +48,6 @@ namespace DradaRex.PrintModule.Core.Shtrih
             for (int i = 0; i < 4; i++)
                 value |= GetByte() << (8 * i);
             return value;
-        }
-
-        #endregion
-
-        #region Построение ответа
-
-        /// <summary>Начинает данные ответа с байта</summary>
-        public ShtrihDevice Append(byte value)
-        {
-            _answer.Add(value);
-            return this;
-        }
-
-        /// <summary>Добавляет 2 байта (младший первым)</summary>
-        public ShtrihDevice Append(ushort value)
-        {
-            return Append(value, 2);
-        }
-
-        /// <summary>Добавляет число в count байтах (младший первым)</summary>
-        public ShtrihDevice Append(ulong value, int count)
-        {
-            for (int i = 0; i < count; i++)
-                _answer.Add((byte)(value >> (8 * i)));
-            return this;
-        }
-
-        /// <summary>Отдаёт собранные данные ответа и начинает новые</summary>
-        public byte[] Append()
-        {
-            var result = _answer.ToArray();
-            _answer.Clear();
-            return result;
         }
 
         #endregion

@@ -2,7 +2,7 @@ using System;
 
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal abstract class StorageField
+    internal abstract partial class StorageField
     {
         private readonly object defaultValue;
         private object currentValue;

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class TextData : StorageField
+    internal partial class TextData : StorageField
     {
         private System.Text.Encoding encoding;
 

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Base;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Storage.Storages;
 using DradaRex.PrintModule.Core.Threading;
 using DradaRex.PrintModule.Devices.Drivers;
 
@@ -30,6 +33,10 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
+        Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
+        {
+            { 1, feobdi.djucpv<GeneralParamsRecord>() }
+        });
     }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>

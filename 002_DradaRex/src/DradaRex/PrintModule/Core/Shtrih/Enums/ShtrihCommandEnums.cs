@@ -11,6 +11,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
     }
 
     /// <summary>
+    /// Направление параметра команды ФР.
+    /// </summary>
+    internal enum ParameterKind
+    {
+        Input,
+        Output
+    }
+
+    /// <summary>
     /// К какой логике относится команда ФР.
     /// </summary>
     internal enum CommandLogicType
@@ -68,7 +77,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
     {
         OpenDocument,
         ShiftClosed,
-        OpenCheck
+        OpenCheck,
+        RequireConnection,
+        NoFiscalDay,
+        PaperPresent,
+        PrinterReady,
+        ActiveDocument,
+        FnReady
     }
 
     /// <summary>

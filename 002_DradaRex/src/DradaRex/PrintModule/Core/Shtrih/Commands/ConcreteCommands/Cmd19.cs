@@ -1,7 +1,7 @@
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.ConcreteCommands {
     using System.Media;
-    using Core.Common.Extensions;
-    using Core.Common.Helpers;
+    using PrintModule.Core.Core.Common.Extensions;
+    using PrintModule.Core.Core.Common.Helpers;
     using Enums;
 
     /// <summary>

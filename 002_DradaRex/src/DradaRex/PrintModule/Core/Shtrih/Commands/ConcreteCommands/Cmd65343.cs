@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.ConcreteCommands {
     using System.Collections.Generic;
-    using Core.Common.Extensions;
+    using PrintModule.Core.Core.Common.Extensions;
     using Enums;
     using CommonTypes;
     using Utils;

@@ -1,5 +1,5 @@
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.ConcreteCommands {
-    using Core.Common.Extensions;
+    using PrintModule.Core.Core.Common.Extensions;
     using Enums;
 
     /// <summary>

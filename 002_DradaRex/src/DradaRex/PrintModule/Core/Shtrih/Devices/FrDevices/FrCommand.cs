@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DradaRex.PrintModule.Core.Bases.Content;
 using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
@@ -45,6 +46,23 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
         private byte[] _requestData = new byte[0];
         private int _position;
 
+        protected FiscalRegister()
+        {
+            Fn = new FnEmulator();
+        }
+
+        /// <summary>Таблицы ФР</summary>
+        public FrTables Tables { get; protected set; }
+
+        /// <summary>ФН эмулятора</summary>
+        public FnEmulator Fn { get; private set; }
+
+        /// <summary>Подрежим ФР</summary>
+        public SubMode SubMode
+        {
+            get { return DeviceMetrics.SubMode; }
+        }
+
         /// <summary>Начинает чтение параметров запроса</summary>
         public void BeginRequest(ShtrihCommandStruct request)
         {
@@ -58,6 +76,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
             if (_position >= _requestData.Length)
                 throw new ShtrihCommandException(ResultCode.InvalidParameterValue);
             return _requestData[_position++];
+        }
+
+        /// <summary>Оставшиеся байты параметров запроса</summary>
+        public byte[] GetBytes()
+        {
+            var rest = new byte[_requestData.Length - _position];
+            Array.Copy(_requestData, _position, rest, 0, rest.Length);
+            _position = _requestData.Length;
+            return rest;
         }
     }
 
@@ -73,7 +100,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
 
         /// <summary>Ответ с кодом ошибки</summary>
         public Command(FiscalRegister fr, StatusResult status)
-            : base(0, new[] { (byte)status })
+            : this(fr, status, new byte[0])
+        {
+        }
+
+        /// <summary>Ответ с кодом ошибки и данными</summary>
+        public Command(FiscalRegister fr, StatusResult status, byte[] data)
+            : base(0, new[] { (byte)status }.Concat(data).ToArray())
         {
             Status = status;
         }
@@ -83,8 +116,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
     }
 
     /// <summary>
-    /// Команда, выполняемая над устройством: разбор полей запроса (<see cref="ParseData"/>) и следующий кадр — ответ
-    /// (<see cref="GetNextCommand"/>).
+    /// Команда, выполняемая над устройством: разбор полей запроса (<see cref="ParseData"/>), проверки состояния ФР
+    /// и параметров, изменение состояния и следующий кадр — ответ (<see cref="GetNextCommand"/>). <see cref="Exec"/>
+    /// прерывает команду с кодом ошибки.
     /// </summary>
     internal abstract class Command<TResult> : ShtrihCommand
     {
@@ -109,12 +143,57 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
                 if (Device.FindOperator(Device.GetInt32()) == null)
                     return new ShtrihCommandStruct(Request, ResultCode.InvalidPassword);
                 ParseData();
+                CheckState();
+                CheckParameters();
+                UpdateState();
             }
             catch (ShtrihCommandException e)
             {
                 return new ShtrihCommandStruct(Request, e.ResultCode);
             }
-            return new ShtrihCommandStruct(Request.CommandCode, new[] { (byte)GetNextCommand().Status });
+            catch (StatusException e)
+            {
+                return new ShtrihCommandStruct(Request.CommandCode, new[] { (byte)e.Status });
+            }
+            var next = GetNextCommand();
+            Dump(next);
+            return new ShtrihCommandStruct(Request.CommandCode, next.Data);
+        }
+
+        /// <summary>Проверяет состояние ФР</summary>
+        protected virtual void CheckState()
+        {
+        }
+
+        /// <summary>Проверяет параметры запроса</summary>
+        protected virtual void CheckParameters()
+        {
+        }
+
+        /// <summary>Изменяет состояние ФР</summary>
+        protected virtual void UpdateState()
+        {
+        }
+
+        /// <summary>Пишет ответ в журнал</summary>
+        protected virtual void Dump(Command command)
+        {
+        }
+
+        /// <summary>Прерывает команду: ответ — код ошибки</summary>
+        protected void Exec(StatusResult status)
+        {
+            throw new StatusException(status);
+        }
+
+        private sealed class StatusException : Exception
+        {
+            public StatusException(StatusResult status)
+            {
+                Status = status;
+            }
+
+            public StatusResult Status { get; private set; }
         }
 
         /// <summary>Разбирает поля запроса</summary>

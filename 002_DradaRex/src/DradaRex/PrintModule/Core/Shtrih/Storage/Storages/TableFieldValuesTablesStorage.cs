@@ -14,7 +14,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Storage.Storages
         private readonly IEntityContext _context;
         private readonly byte _emulatorModel;
 
-        public TableFieldValuesTablesStorage(IEntityContext context, Enums.EmulatorModelEnum emulatorModel)
+        public TableFieldValuesTablesStorage(IEntityContext context, PrintModule.Core.Enums.EmulatorModelEnum emulatorModel)
         {
             _context = context;
             _emulatorModel = (byte)emulatorModel;
@@ -96,7 +96,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Storage.Storages
             _context.SaveLater();
         }
         
-        public TablesData Load(Enums.EmulatorModelEnum modelEnum)
+        public TablesData Load(PrintModule.Core.Enums.EmulatorModelEnum modelEnum)
         {
             TableFieldValue[] valuesEntitys = _context.Get<TableFieldValue>().Where(ch => ch.Emulator == null || ch.Emulator == _emulatorModel).ToArray();
 

@@ -1,7 +1,7 @@
 using System;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
-namespace DradaRex.PrintModule.Core.Shtrih.Commands
+namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>
     /// Параметр команды ФР.
@@ -15,8 +15,16 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             Type = type;
         }
 
+        public ParameterAttribute(string name, ParameterKind kind)
+        {
+            Name = name;
+            Kind = kind;
+        }
+
         public string Name { get; private set; }
 
         public ParameterType Type { get; private set; }
+
+        public ParameterKind Kind { get; private set; }
     }
 }

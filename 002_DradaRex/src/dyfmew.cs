@@ -1,0 +1,114 @@
+using System.Collections;
+using System.Collections.Generic;
+using DradaRex.PrintModule.Core.Shtrih;
+
+/// <summary>Владелец строк таблицы ФР (таблица)</summary>
+internal interface dyfmbt
+{
+}
+
+/// <summary>Таблица ФР, строки которой перечисляются</summary>
+internal interface dyfmbs
+{
+}
+
+/// <summary>Поле строки таблицы ФР: номер, название, размер и значение байтами</summary>
+internal interface dyfmdc : DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.TableField
+{
+    byte Number { get; }
+
+    string Code { get; }
+}
+
+/// <summary>Числовое поле строки таблицы ФР: с диапазоном значений</summary>
+internal interface dyfmcz : dyfmdc, DradaRex.PrintModule.Core.Shtrih.Core.NumericTableField
+{
+}
+
+/// <summary>
+/// Строка таблицы ФР: поля с номером, названием, размером, диапазоном, значением по умолчанию и кодом
+/// (поля с кодом находятся и по коду).
+/// </summary>
+internal abstract class dyfmew : IEnumerable<StorageField>
+{
+    private readonly Dictionary<byte, StorageField> fields = new Dictionary<byte, StorageField>();
+    private readonly Dictionary<string, StorageField> codes = new Dictionary<string, StorageField>();
+
+    protected dyfmew(dyfmbt owner, byte number)
+    {
+        Owner = owner;
+        pjvxwv = number;
+    }
+
+    /// <summary>Таблица строки</summary>
+    public dyfmbt Owner { get; private set; }
+
+    /// <summary>Номер строки</summary>
+    public byte pjvxwv { get; private set; }
+
+    /// <summary>Число полей с номерами</summary>
+    public byte FieldCount
+    {
+        get { return (byte)fields.Count; }
+    }
+
+    /// <summary>Поле по номеру (null, если его нет)</summary>
+    public dyfmdc this[byte number]
+    {
+        get
+        {
+            StorageField field;
+            return fields.TryGetValue(number, out field) ? field : null;
+        }
+    }
+
+    /// <summary>Поле по коду (null, если его нет)</summary>
+    public StorageField this[string code]
+    {
+        get
+        {
+            StorageField field;
+            return code != null && codes.TryGetValue(code, out field) ? field : null;
+        }
+    }
+
+    /// <summary>Числовое поле: в 1 байт — ByteField, шире — UIntField</summary>
+    protected dyfmcz prvhil(byte number, string name, byte size, uint min, uint max, uint defaultValue, string code = null)
+    {
+        NumericField field = size == 1
+            ? (NumericField)new ByteField(this, number, name, size, min, max, (byte)defaultValue, code)
+            : new UIntField(this, number, name, size, min, max, defaultValue, code);
+        return (dyfmcz)Add(field);
+    }
+
+    /// <summary>Текстовое поле</summary>
+    protected dyfmdc prvhil(byte number, string name, byte size, string defaultValue)
+    {
+        return Add(new TextData(this, number, name, size, defaultValue, null));
+    }
+
+    /// <summary>Постоянное поле без номера, доступное только по коду</summary>
+    protected dyfmdc prvhil(string name, byte value, string code)
+    {
+        return Add(new AsciiStaticString(this, name, value, code));
+    }
+
+    private StorageField Add(StorageField field)
+    {
+        if (field.Number != 0)
+            fields.Add(field.Number, field);
+        if (field.Code != null)
+            codes.Add(field.Code, field);
+        return field;
+    }
+
+    public IEnumerator<StorageField> GetEnumerator()
+    {
+        return fields.Values.GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+}

@@ -1,0 +1,42 @@
+using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
+
+/// <summary>
+/// Таблица ФР из строк одного вида (<see cref="dyfmew"/>), пронумерованных с 1 (rouman — строки по номерам).
+/// </summary>
+internal abstract class dyfmfe<T> : TableCollection<T>, Table where T : dyfmew
+{
+    protected dyfmfe(string name)
+        : base(name)
+    {
+    }
+
+    /// <summary>Строки по номерам</summary>
+    protected System.Collections.Generic.Dictionary<ushort, T> rouman
+    {
+        get { return tables; }
+    }
+
+    /// <summary>Вид таблицы</summary>
+    public abstract byte yoyhei { get; }
+
+    public override byte Kind
+    {
+        get { return yoyhei; }
+    }
+
+    public ushort RowCount
+    {
+        get { return TableCount; }
+    }
+
+    public byte FieldCount
+    {
+        get { return tables.Values.First().FieldCount; }
+    }
+
+    TableField Table.GetField(ushort row, byte field)
+    {
+        return GetField(row, field);
+    }
+}

@@ -1,0 +1,70 @@
+using System.Linq;
+using System.Text;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.DAL.Entities;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>Таблицы ФР на кассе, запущенной из службы касс: структура, чтение и запись, хранение в базе кассы.</summary>
+    [Collection("Print module data")]
+    public class TablesTests : IClassFixture<CashboxFixture>
+    {
+        private readonly CashboxFixture _cashbox;
+
+        public TablesTests(CashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        private byte[] Send(string hex)
+        {
+            return _cashbox.Send(hex);
+        }
+
+        [Fact]
+        public void TableAndFieldStructure_AnswerNameRowsFieldsAndRange()
+        {
+            var table = Send("2D 1E 00 00 00 01");
+            Assert.Equal(new byte[] { 0x2D, 0 }, table.Take(2).ToArray());
+            Assert.Equal(new byte[] { 1, 0, 40 }, table.Skip(2 + 40).ToArray());
+
+            var field = Send("2E 1E 00 00 00 01 01");
+            Assert.Equal(new byte[] { 0x2E, 0 }, field.Take(2).ToArray());
+            Assert.Equal("#61946", Encoding.ASCII.GetString(field, 2, 40).TrimEnd('\0'));
+            // числовое поле в 1 байт, от 1 до 99
+            Assert.Equal(new byte[] { 0, 1, 1, 99 }, field.Skip(2 + 40).ToArray());
+        }
+
+        [Fact]
+        public void WrittenValue_IsReadBack_AfterStopAndStart_AndKeptInTheCashboxDatabase()
+        {
+            Assert.Equal(new byte[] { 0x1F, 0, 1 }, Send("1F 1E 00 00 00 01 01 00 01"));
+            Assert.Equal(new byte[] { 0x1E, 0 }, Send("1E 1E 00 00 00 01 01 00 01 05"));
+            Assert.Equal(new byte[] { 0x1F, 0, 5 }, Send("1F 1E 00 00 00 01 01 00 01"));
+
+            _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
+            Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
+            Assert.Equal(new byte[] { 0x1F, 0, 5 }, Send("1F 1E 00 00 00 01 01 00 01"));
+
+            var stored = _cashbox.Database().Get<TableFieldValue>().ToArray().Single(v => v.TableNumber == 1 && v.RowNumber == 1 && v.FieldNumber == 1);
+            Assert.Equal(new byte[] { 5 }, stored.Value);
+            Assert.Equal(new byte[] { 0x1E, 0 }, Send("1E 1E 00 00 00 01 01 00 01 01"));
+        }
+
+        [Fact]
+        public void UnknownTableRowOrField_ValueOutOfRange_AndWrongPassword_AreRefused()
+        {
+            Assert.Equal(new byte[] { 0x2D, 0x5D }, Send("2D 1E 00 00 00 63"));
+            Assert.Equal(new byte[] { 0x2E, 0x33 }, Send("2E 1E 00 00 00 01 29"));
+            Assert.Equal(new byte[] { 0x1F, 0x5D }, Send("1F 1E 00 00 00 63 01 00 01"));
+            Assert.Equal(new byte[] { 0x1F, 0x33 }, Send("1F 1E 00 00 00 01 02 00 01"));
+            Assert.Equal(new byte[] { 0x1F, 0x33 }, Send("1F 1E 00 00 00 01 01 00 29"));
+            // поле 1 таблицы 1: от 1 до 99
+            Assert.Equal(new byte[] { 0x1E, 0x33 }, Send("1E 1E 00 00 00 01 01 00 01 64"));
+            Assert.Equal(new byte[] { 0x1F, 0, 1 }, Send("1F 1E 00 00 00 01 01 00 01"));
+            Assert.Equal(new byte[] { 0x1E, 0x4F }, Send("1E 63 00 00 00 01 01 00 01 05"));
+            Assert.Equal(new byte[] { 0x2D, 0x4F }, Send("2D 63 00 00 00 01"));
+        }
+    }
+}
