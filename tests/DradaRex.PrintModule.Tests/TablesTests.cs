@@ -66,5 +66,15 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x1E, 0x4F }, Send("1E 63 00 00 00 01 01 00 01 05"));
             Assert.Equal(new byte[] { 0x2D, 0x4F }, Send("2D 63 00 00 00 01"));
         }
+
+        [Fact]
+        public void ExchangeParameters_AreTheCashboxPortSettings()
+        {
+            // порт 0: скорость 115200 (код 6), тайм-аут 100 мс
+            Assert.Equal(new byte[] { 0x15, 0, 6, 100 }, Send("15 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x15, 0x33 }, Send("15 1E 00 00 00 01"));
+            Assert.Equal(new byte[] { 0x14, 0 }, Send("14 1E 00 00 00 00 06 64"));
+            Assert.Equal(new byte[] { 0x14, 0x33 }, Send("14 1E 00 00 00 00"));
+        }
     }
 }

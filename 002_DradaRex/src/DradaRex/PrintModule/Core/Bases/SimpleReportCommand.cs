@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradaRex.PrintModule.Core.Bases.Content;
+using DradaRex.PrintModule.Core.LowFunctions;
 using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Base;
@@ -27,6 +28,39 @@ namespace DradaRex.PrintModule.Core.Bases
     internal class FrConditionState
     {
         public byte Mode { get; set; }
+    }
+
+    /// <summary>
+    /// Как поле встроенной команды читается из кадра.
+    /// </summary>
+    internal enum DataHelperType
+    {
+        /// <summary>Число из байтов кадра</summary>
+        Parsable
+    }
+
+    /// <summary>
+    /// Поле встроенной команды ФР.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    internal class FrPropAttribute : Attribute
+    {
+        public FrPropAttribute(string name, DataHelperType type)
+        {
+            Name = name;
+            Type = type;
+        }
+
+        public string Name { get; private set; }
+
+        public DataHelperType Type { get; private set; }
+    }
+
+    /// <summary>
+    /// Ответ встроенной команды без своих полей.
+    /// </summary>
+    internal class EmptyResponseCollection : ResponseCollection
+    {
     }
 
     /// <summary>
@@ -72,14 +106,43 @@ namespace DradaRex.PrintModule.Core.Bases
                 if (operatorNumber == null)
                     return new ShtrihCommandStruct(Request, ResultCode.InvalidPassword);
                 Response.OperatorNumber = operatorNumber.Value;
+                ExtractParams();
             }
             catch (ShtrihCommandException e)
             {
                 return new ShtrihCommandStruct(Request, e.ResultCode);
             }
             ExecuteCase();
+            ProcessRequest();
+            if (Message != null)
+                return new ShtrihCommandStruct(Request.CommandCode, new[] { Message.Code });
             var answer = GetAnswer();
             return new ShtrihCommandStruct(answer.Command, answer.Data);
+        }
+
+        /// <summary>Ошибка, которой команда ответит вместо ответа (null — ответ <see cref="GetAnswer"/>)</summary>
+        protected Messages.Message Message { get; private set; }
+
+        /// <summary>Читает параметры команды после пароля</summary>
+        protected virtual void ExtractParams()
+        {
+        }
+
+        /// <summary>Следующий байт параметров после пароля</summary>
+        protected byte ExtractIntFromPassword()
+        {
+            return Device.GetByte();
+        }
+
+        /// <summary>Проверяет запрос</summary>
+        protected virtual void ProcessRequest()
+        {
+        }
+
+        /// <summary>Команда ответит ошибкой</summary>
+        protected void AddMessage(Messages.Message message)
+        {
+            Message = message;
         }
 
         /// <summary>Выполняет команду</summary>

@@ -8,6 +8,9 @@ namespace DradaRex.PrintModule.Core.LowFunctions
         /// <summary>Ошибок нет</summary>
         public static readonly Message NoError = new Message(0x00);
 
+        /// <summary>Порт с таким номером у ФР нет (некорректные параметры)</summary>
+        public static readonly Message PortUnavailable = new Message(0x33);
+
         internal sealed class Message
         {
             public Message(byte code)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Enums;
+using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Base;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
@@ -33,6 +34,8 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
+        var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
+        InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() }

@@ -1,6 +1,7 @@
+using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih.Base;
 
-namespace DradaRex.PrintModule.Core.Serial
+namespace DradaRex.PrintModule.Core
 {
     /// <summary>
     /// Устройство, которому COM-порт передаёт команды по очереди: ФР и его показатели состояния.
@@ -14,5 +15,8 @@ namespace DradaRex.PrintModule.Core.Serial
 
         /// <summary>Показатели состояния ФР</summary>
         public DeviceMetrics DeviceMetrics { get; private set; }
+
+        /// <summary>Параметры обмена по порту</summary>
+        public ExchangeParameters InfoExchange { get; protected set; }
     }
 }
