@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="GetByte"/>) и собирают ответ (<see cref="Append(byte)"/> … <see cref="Append()"/>) через него.
     /// </summary>
-    internal class ShtrihDevice : FiscalRegister
+    internal partial class ShtrihDevice : FiscalRegister, IShtrihInProc
     {
         private readonly ShtrihCommandFactory _factory;
         private readonly List<byte> _answer = new List<byte>();
@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public ShtrihDevice(InterceptorType interceptorType)
         {
             InterceptorType = interceptorType;
-            DeviceState = new DeviceState();
+            DeviceState = new ShtrihDeviceState();
             _factory = new ShtrihCommandFactory(this);
         }
 

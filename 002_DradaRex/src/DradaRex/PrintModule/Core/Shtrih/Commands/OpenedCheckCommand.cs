@@ -3,7 +3,7 @@ using DradaRex.PrintModule.Core.Shtrih.HelpObjects;
 
 namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
-    internal abstract class OpenedCheckCommand : RequestCommand
+    internal abstract partial class OpenedCheckCommand : RequestCommand
     {
         public string AccountingAttribute { get; set; }
 

@@ -4,7 +4,7 @@ using DradaRex.PrintModule.Core.Shtrih.Enums;
 namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
     [Command(CommandCode.Storno, "Сторно", InterceptorType.None, "1.12")]
-    internal class OpenedReturnRececeryCommand : RequestCommand, IInterceptCommand
+    internal partial class OpenedReturnRececeryCommand : RequestCommand, IInterceptCommand
     {
         public OpenedReturnRececeryCommand(IShtrihInProc parent, CommandMessage data) :
             base(parent, data)

@@ -36,7 +36,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
     /// <summary>
     /// Код ошибки в ответе ФР.
     /// </summary>
-    internal sealed class ResultCode
+    internal sealed partial class ResultCode
     {
         /// <summary>Ошибок нет</summary>
         public static readonly ResultCode Ok = new ResultCode(0x00);

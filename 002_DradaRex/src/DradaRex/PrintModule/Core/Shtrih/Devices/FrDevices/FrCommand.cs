@@ -52,6 +52,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
             _position = 0;
         }
 
+        /// <summary>В запросе остались непрочитанные параметры</summary>
+        public bool HasData
+        {
+            get { return _position < _requestData.Length; }
+        }
+
         /// <summary>Следующий байт параметров запроса</summary>
         public byte GetByte()
         {

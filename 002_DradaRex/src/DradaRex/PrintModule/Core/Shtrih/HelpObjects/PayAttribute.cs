@@ -1,0 +1,9 @@
+namespace DradaRex.PrintModule.Core.Shtrih.HelpObjects
+{
+    /// <summary>
+    /// Признак способа расчёта позиции.
+    /// </summary>
+    internal enum PayAttribute
+    {
+    }
+}
