@@ -25,6 +25,7 @@ namespace DradaRex.PrintModule.Tests
         public const string Cashbox = "SWK00001";
         public static readonly string DevicePort = "/dev/ttyUSB9" + Process.GetCurrentProcess().Id;
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
+        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
         private readonly Process _socat, _cloud;
 
         public CashboxFixture()
@@ -68,12 +69,8 @@ namespace DradaRex.PrintModule.Tests
 
         internal SerialPortOnUnix Pos { get; private set; }
 
-        internal CashboxApplicationContext Service { get; private set; }
-
-        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
-
         /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
-        public byte[] Send(string hex, bool badLrc = false)
+        internal byte[] Send(string hex, bool badLrc = false)
         {
             var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
             var pos = Pos;
@@ -90,6 +87,8 @@ namespace DradaRex.PrintModule.Tests
             pos.Write(Ack);
             return reply;
         }
+
+        internal CashboxApplicationContext Service { get; private set; }
 
         /// <summary>База кассы (файл SQLite в каталоге данных)</summary>
         internal CashboxRepository Database()
@@ -130,7 +129,7 @@ namespace DradaRex.PrintModule.Tests
     [Collection("Print module data")]
     public class ShtrihEmulatorTests : IClassFixture<CashboxFixture>
     {
-        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
+        private const byte Enq = 0x05, Nak = 0x15;
         private readonly CashboxFixture _cashbox;
 
         public ShtrihEmulatorTests(CashboxFixture cashbox)
