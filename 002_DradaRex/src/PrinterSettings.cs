@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-abstract class PrinterSettings : IEnumerable<IComm.ParameterSetting.IBaseVariable>
+abstract partial class PrinterSettings : IEnumerable<IComm.ParameterSetting.IBaseVariable>
 {
     private readonly Dictionary<string, IComm.ParameterSetting.IBaseVariable> _paramList_str;
     private readonly Dictionary<byte, IComm.ParameterSetting.IBaseVariable> _paramList_num;

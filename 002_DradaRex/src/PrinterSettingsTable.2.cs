@@ -1,4 +1,4 @@
-internal class PrinterSettingsTable : DeviceTable
+internal partial class PrinterSettingsTable
 {
     public PrinterSettingsTable(DeviceDriver driver, byte tableNumber) : base(driver, tableNumber)
     {

@@ -1,4 +1,4 @@
-internal class PrinterSettingsTable : SettingsTable {
+internal partial class PrinterSettingsTable : SettingsTable {
     public PrinterSettingsTable(PrinterDevice device, byte tableNumber) : base(device, tableNumber) {
         SettingField firstField = AddField((byte)1, StringDecoder.Decode("", 61723), 1, 1u, 99u, 1, StringDecoder.Decode("", 63614));
         SettingField secondField = AddField((byte)2, StringDecoder.Decode("", 62188), 1, 0u, 1u, 1, StringDecoder.Decode("", 63044));

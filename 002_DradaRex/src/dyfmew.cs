@@ -25,6 +25,11 @@ internal interface dyfmcz : dyfmdc, DradaRex.PrintModule.Core.Shtrih.Core.Numeri
 {
 }
 
+/// <summary>Числовое поле таблицы настроек</summary>
+internal interface SettingField : dyfmcz
+{
+}
+
 /// <summary>
 /// Строка таблицы ФР: поля с номером, названием, размером, диапазоном, значением по умолчанию и кодом
 /// (поля с кодом находятся и по коду).
@@ -38,6 +43,12 @@ internal abstract class dyfmew : IEnumerable<StorageField>
     {
         Owner = owner;
         pjvxwv = number;
+    }
+
+    /// <summary>Строка без таблицы (набор настроек устройства)</summary>
+    protected dyfmew()
+        : this(null, 0)
+    {
     }
 
     /// <summary>Таблица строки</summary>
@@ -93,12 +104,47 @@ internal abstract class dyfmew : IEnumerable<StorageField>
         return Add(new AsciiStaticString(this, name, value, code));
     }
 
+    #region Те же поля под именами таблиц настроек
+
+    /// <summary>Числовое поле</summary>
+    protected SettingField AddField(int number, string name, int size, long min, long max, long defaultValue, string code = null)
+    {
+        return (SettingField)prvhil((byte)number, name, (byte)size, (uint)min, (uint)max, (uint)defaultValue, code);
+    }
+
+    /// <summary>Числовое поле во весь диапазон своего размера, по умолчанию 0</summary>
+    protected SettingField AddField(int number, string name, int size)
+    {
+        return AddField(number, name, size, 0, size >= 4 ? uint.MaxValue : (1L << (8 * size)) - 1, 0);
+    }
+
+    /// <summary>Текстовое поле</summary>
+    protected dyfmdc AddField(int number, string name, int size, string defaultValue)
+    {
+        return prvhil((byte)number, name, (byte)size, defaultValue);
+    }
+
+    /// <summary>Постоянное поле без номера, доступное только по коду</summary>
+    protected dyfmdc AddField(string name, int value, string code)
+    {
+        return prvhil(name, (byte)value, code);
+    }
+
+    /// <summary>Числовое поле-столбец во весь диапазон своего размера</summary>
+    protected SettingField AddColumn(int number, string name, int size)
+    {
+        return AddField(number, name, size);
+    }
+
+    #endregion
+
+    /// <summary>Добавляет поле; поле с тем же номером или кодом, объявленное раньше (в базовой таблице), заменяется</summary>
     private StorageField Add(StorageField field)
     {
         if (field.Number != 0)
-            fields.Add(field.Number, field);
+            fields[field.Number] = field;
         if (field.Code != null)
-            codes.Add(field.Code, field);
+            codes[field.Code] = field;
         return field;
     }
 

@@ -25,7 +25,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     }
 
     /// <summary>Числовое поле: записывается только значение из его диапазона</summary>
-    internal abstract partial class NumericField : dyfmcz
+    internal abstract partial class NumericField : SettingField
     {
         public override void SetValue(byte[] value)
         {
@@ -39,5 +39,11 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// <summary>Строковое поле таблицы ФР</summary>
     internal partial class TextData : StringTableField
     {
+        /// <summary>Текст поля</summary>
+        public string StringValue
+        {
+            get { return Text; }
+            set { Text = value; }
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace DradaRex.Utils.UI.PropertyGrid
 		{
 			try
 			{
-				_installedPrinters = PrinterSettings.InstalledPrinters.OfType<string>().ToArray();
+				_installedPrinters = System.Drawing.Printing.PrinterSettings.InstalledPrinters.OfType<string>().ToArray();
 			}
 			catch (Exception)
 			{

@@ -113,7 +113,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
                 if (string.IsNullOrEmpty(PrinterPath))
                     throw new dyfmpa(dyfmpc.keptlt("", 57788), dyfmpc.keptlt("", 62712));
             }
-            else if (!PrinterSettings.InstalledPrinters.OfType<string>().Contains(PrinterPath))
+            else if (!System.Drawing.Printing.PrinterSettings.InstalledPrinters.OfType<string>().Contains(PrinterPath))
             {
                 throw new dyfmpa(dyfmpc.keptlt("", 58895) + PrinterPath + dyfmpc.keptlt("", 63430), dyfmpc.keptlt("", 62712));
             }

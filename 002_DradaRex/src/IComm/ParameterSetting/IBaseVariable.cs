@@ -1,0 +1,7 @@
+namespace IComm.ParameterSetting
+{
+    /// <summary>Настройка устройства в наборе настроек (PrinterSettings)</summary>
+    internal interface IBaseVariable
+    {
+    }
+}
