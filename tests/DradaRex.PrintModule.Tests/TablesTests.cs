@@ -1,6 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Enums;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
+using DradaRex.PrintModule.Core.Shtrih.Storage.Storages;
 using DradaRex.PrintModule.DAL.Entities;
 using Xunit;
 
@@ -75,6 +80,23 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x15, 0x33 }, Send("15 1E 00 00 00 01"));
             Assert.Equal(new byte[] { 0x14, 0 }, Send("14 1E 00 00 00 00 06 64"));
             Assert.Equal(new byte[] { 0x14, 0x33 }, Send("14 1E 00 00 00 00"));
+        }
+
+        [Fact]
+        public void ValueWrittenByOneCashbox_IsNotSeenByAnother()
+        {
+            var first = Tables("TBL00001");
+            first[1].GetField(1, 1).SetValue(new byte[] { 7 });
+
+            Assert.Equal(new byte[] { 1 }, Tables("TBL00002")[1].GetField(1, 1).GetValue());
+            Assert.Equal(new byte[] { 7 }, Tables("TBL00001")[1].GetField(1, 1).GetValue());
+        }
+
+        /// <summary>Таблицы ФР кассы с её базой, как их собирает ФР кассы (dyfmbf)</summary>
+        private static FrTables Tables(string cashbox)
+        {
+            var storage = new TableFieldValuesTablesStorage(new CashboxRepository(cashbox), EmulatorModelEnum.ShtrihMFr);
+            return new FrTables(storage, EmulatorModelEnum.ShtrihMFr, new Dictionary<byte, Table> { { 1, new GeneralParamsRecord() } });
         }
     }
 }
