@@ -13,8 +13,12 @@ internal static class Log
     public static void Init(DradaRex.PrintModule.AppBase.Services.LogFileAppender appender)
     {
         appender.Configure();
+        Folder = appender.Folder;
         nmdmip.Current = writer;
     }
+
+    /// <summary>Папка файлов журнала.</summary>
+    public static string Folder { get; private set; }
 
     public static void Debug(string format, params object[] args) => writer.Debug(format, args);
 

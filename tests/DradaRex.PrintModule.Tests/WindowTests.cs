@@ -48,12 +48,36 @@ namespace DradaRex.PrintModule.Tests
                 var cashboxes = form.ContextMenu.MenuItems[1];
                 Assert.Equal(4, form.ContextMenu.MenuItems.Count);
                 Assert.True(cashboxes.Visible);
-                Assert.Equal(2, cashboxes.MenuItems.Count);
+                // на кассу: запуск/остановка и её окно состояния
+                Assert.Equal(4, cashboxes.MenuItems.Count);
                 Assert.All(cashboxes.MenuItems.Cast<MenuItem>(), item => Assert.False(item.Checked));
+                Assert.Equal("Status SWK00002", cashboxes.MenuItems[3].Text);
 
                 dyfmat.hweysg.SaveSettings(Settings());
                 form.imanei(dyfmat.hweysg.ykqwjp());
                 Assert.False(form.ContextMenu.MenuItems[1].Visible);
+            }
+        }
+
+        [Fact]
+        public void Status_window_shows_a_stopped_offline_cashbox_with_its_offline_time()
+        {
+            var fiscalNumber = Guid.NewGuid().ToString("N").Substring(0, 12);
+            var repository = new DradaRex.PrintModule.Core.DataRepository(fiscalNumber);
+            repository.Add(new DradaRex.PrintModule.DAL.Entities.Cashbox { Mode = DradaRex.Constants.Enums.WorkModeEnum.Offline, ModeChangedDateTime = DateTime.Now.AddMinutes(-125) });
+            repository.SaveChanges();
+            repository.Reset();
+            new DradaRex.PrintModule.DAL.OfflineOperationsRepository(fiscalNumber).Save(new DradaRex.PrintModule.DAL.Entities.OfflineQueueItems.TicketQueueItem { OfflineNumber = "1", SerializedContent = "{}" });
+
+            using (var form = new StatusForm(fiscalNumber))
+            {
+                form.Show();
+                Control Find(string name) => form.Controls.Find(name, false).Single();
+                Assert.Equal(DradaRex.Resources.CommonResource.Stopped, Find("m_StateLabel").Text);
+                Assert.Equal("Offline", Find("m_ModeLabel").Text);
+                Assert.True(Find("m_OfflineTimeLabel").Visible);
+                Assert.Equal("2 ч 5 мин", Find("m_OfflineTimeLabel").Text);
+                Assert.True(Find("m_ShowLogsButton").Enabled);
             }
         }
 

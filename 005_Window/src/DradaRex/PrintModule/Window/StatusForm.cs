@@ -32,28 +32,28 @@ namespace DradaRex.PrintModule.Window
 
         private void StatusForm_Load(object sender, EventArgs e)
         {
-            var state = dyfmar.todson(m_CashboxName);
+            var state = Core.DradaRexContainer.GetDiagnosticInformation(m_CashboxName);
 
-            m_StateLabel.Text = state.sspfjx ? CommonResource.Running : CommonResource.Stopped;
-            m_ModeLabel.Text = state.sspfjx.GetDisplayName();
-            m_ModeInfoLabel.Text = state.sspfjx.ToString();
+            m_StateLabel.Text = state.IsOnline ? CommonResource.Running : CommonResource.Stopped;
+            m_ModeLabel.Text = state.WorkMode.GetDisplayName();
+            m_ModeInfoLabel.Text = state.ModeChangedDateTime.ToString();
 
-            m_OfflineTimeLabel.Visible = m_OfflineTimeInfoLabel.Visible = state.sspfjx == WorkModeEnum.Offline;
-            if (state.sspfjx.HasValue && state.sspfjx == WorkModeEnum.Offline)
+            m_OfflineTimeLabel.Visible = m_OfflineTimeInfoLabel.Visible = state.WorkMode == WorkModeEnum.Offline;
+            if (state.ModeChangedDateTime.HasValue && state.WorkMode == WorkModeEnum.Offline)
             {
                 var currentTime = DateTime.Now;
-                var offlineTime = currentTime - state.sspfjx.Value;
+                var offlineTime = currentTime - state.ModeChangedDateTime.Value;
 
                 m_OfflineTimeLabel.Text = string.Format(CommonResource.OfflineTime,
                     (int) offlineTime.TotalHours, offlineTime.Minutes);
             }
 
-            m_ShowLogsButton.Enabled = state.sspfjx > 0;
+            m_ShowLogsButton.Enabled = state.QueueSize > 0;
         }
 
         private void ShowLogsButton_Click(object sender, EventArgs e)
         {
-            var logDir = dyfmar.todson(m_CashboxName);
+            var logDir = dyfmar.todson(m_CashboxName) ? Log.Folder : null;
             if (string.IsNullOrEmpty(logDir))
             {
                 MessageBox.Show(CommonResource.CashboxNotRunning, CommonResource.Warning, MessageBoxButtons.OK,

@@ -69,6 +69,8 @@ namespace DradaRex.PrintModule.Window
                         RadioCheck = true,
                         Checked = cashbox.uxovol
                     });
+                    cashboxesMenu.MenuItems.Add(new MenuItem(string.Format("{0} {1}", CommonResource.Status, cashbox.uxovoj),
+                        (_, _) => new StatusForm(cashbox.uxovoj).ShowDialog()));
                 }
             }
 

@@ -28,6 +28,8 @@ namespace DradaRex.PrintModule.AppBase.Services
             this.expirationDays = expirationDays;
         }
 
+        public string Folder => folder;
+
         public string FilePath => Path.Combine(folder, FileName);
 
         /// <summary>Настраивает log4net: один MemoryAppender и один RollingFileAppender.</summary>
