@@ -28,6 +28,14 @@ internal static class ResourceStrings
 internal static class StringResources
 {
     public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+
+    // Сообщения локальной логики (OfflineClientLogic): их .resx нет, текст — имя свойства
+    public static string CommonServerExceptionText => nameof(CommonServerExceptionText) + ": ";
+    public static string OfflineAccessTtlException => nameof(OfflineAccessTtlException) + " ({0})";
+    public static string OfflineAccessTtlIsNull => nameof(OfflineAccessTtlIsNull);
+    public static string OfflineModeNotSupportedExceptionMessage => nameof(OfflineModeNotSupportedExceptionMessage);
+    public static string OfflineMode_UserNotExistsMessage => nameof(OfflineMode_UserNotExistsMessage);
+    public static string VirtualModeNotSupportedExceptionMessage => nameof(VirtualModeNotSupportedExceptionMessage);
 }
 
 internal static class Localizer

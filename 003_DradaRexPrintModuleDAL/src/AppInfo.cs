@@ -25,14 +25,6 @@ namespace DradaRex.PrintModule.DAL
 		public static string BaseDirectory => AppDomain.CurrentDomain.BaseDirectory;
 	}
 
-	/// <summary>
-	/// Журнал хранилища: пишет в журнал программы.
-	/// </summary>
-	internal static class Logger
-	{
-		public static void WriteError(string message) => nmdmip.nwbhey(message, new object[0]);
-	}
-
 	internal static class DbExtension
 	{
 		/// <summary>

@@ -47,8 +47,8 @@ namespace DradaRex.PrintModule.Tests
             dyfmat.hweysg.ykqwjq(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,
-                Cashboxes = new Dictionary<string, CashboxSettings> {
-                    [Cashbox] = new CashboxSettings {
+                Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
+                    [Cashbox] = new Core.Configuration.CashboxSettings {
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
                         Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File } },
                         Fiscalization = new FiscalizationSettings {

@@ -22,6 +22,8 @@ namespace DradaRex.ServiceContracts
         public ApiErrorCode Code { get; set; }
 
         public string Text { get; set; }
+
+        public override string ToString() => Text;
     }
 
     /// <summary>

@@ -104,7 +104,7 @@ namespace DradaRex.PrintModule.Core
     /// <param name="proxySettings">Настройки прокси</param>
     /// <param name="cashboxSettings">Настройки кассы</param>
     /// <param name="syncTimeHandler">Обработчик события синхронизации времени</param>
-    public static bool Start(string fiscalNumber, string[] serverUrls, TimeSpan requestTimeout, ProxyConfiguration proxySettings, CashboxSettings cashboxSettings, SyncTimeHandler syncTimeHandler)
+    public static bool Start(string fiscalNumber, string[] serverUrls, TimeSpan requestTimeout, ProxyConfiguration proxySettings, Configuration.CashboxSettings cashboxSettings, SyncTimeHandler syncTimeHandler)
     {
       if (_container.ContainsKey(fiscalNumber) && _container[fiscalNumber].IsOpen)
         throw new Exception("Касса уже запущена.");

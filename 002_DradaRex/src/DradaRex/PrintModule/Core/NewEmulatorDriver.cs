@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core
         {
             qfclmw = fiscalNumber;
             Credentials = credentials;
-            Client = new dyfmou(serverUrl, requestTimeout, proxySettings, credentials);
+            Client = new dyfmou(fiscalNumber, requestTimeout, credentials);
         }
 
         /// <summary>Номер кассы</summary>

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule;
 using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Services;
@@ -55,25 +56,25 @@ internal class LoginResult
 }
 
 /// <summary>
-/// Облачный клиент кассы: вход кассира, сведения о кассе, состояние связи (pvcwpe).
-/// Запросы — POST JSON {RequestId, Data} на адрес облака из настроек (ApplicationSettings.Hosts), ответ — <see cref="ietgcz{T}"/>.
+/// Облачный клиент кассы под именами, которыми его зовёт эмулятор ФР: вход кассира и сведения о кассе идут через
+/// <see cref="ClientProxyCore"/> (с переключением на ответы без связи), состояние связи — его <see cref="ClientProxyCore.Connection"/>.
 /// </summary>
 internal class dyfmou : IDisposable
 {
-    private readonly string baseUrl;
-    private readonly TimeSpan timeout;
-    private readonly ProxyConfiguration proxy;
-
-    public dyfmou(string serverUrl, TimeSpan requestTimeout, ProxyConfiguration proxySettings, FiscalizationClientSettings credentials)
+    public dyfmou(string fiscalNumber, TimeSpan requestTimeout, FiscalizationClientSettings credentials)
     {
-        baseUrl = serverUrl;
-        timeout = requestTimeout;
-        proxy = proxySettings;
-        pvcwpe = new ConnectionState(this, credentials);
+        var storage = new DataStorage(fiscalNumber, credentials, requestTimeout);
+        Proxy = new ClientProxyCore(new ClientContext(storage), storage.DeviceSettings);
     }
 
+    /// <summary>Клиент облака кассы</summary>
+    public ClientProxyCore Proxy { get; private set; }
+
     /// <summary>Состояние связи с облаком</summary>
-    public ConnectionState pvcwpe { get; private set; }
+    public ConnectionState pvcwpe
+    {
+        get { return Proxy.Connection; }
+    }
 
     public ConnectionState Connection
     {
@@ -83,38 +84,18 @@ internal class dyfmou : IDisposable
     /// <summary>Состояние кассы, полученное из облака</summary>
     public CashboxCurrentState CurrentState { get; private set; }
 
-    /// <summary>Вход кассира; без связи касса остаётся в автономном режиме</summary>
+    /// <summary>Вход кассира; без связи — по пользователю из базы кассы</summary>
     public void nkljgj(string login, string password)
     {
-        ietgcz<LoginResult> response;
-        try
-        {
-            response = Post<LoginResult>(ApiRoutes.Authorize, new { Login = login, Password = password });
-        }
-        catch (WebException e)
-        {
-            nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
-            pvcwpe.Update(WorkModeEnum.Offline);
-            return;
-        }
-
-        if (response.donugd() || response.Data == null || string.IsNullOrEmpty(response.Data.Token))
-            throw new Exception(nmdmkc.tuxgwq(response.Errors.Select(error => error.Text), Environment.NewLine));
-
-        pvcwpe.Credentials.Update(login, password, response.Data.Token);
-        pvcwpe.Update(WorkModeEnum.Online);
+        Proxy.LogIn(login, password);
+        pvcwpe.Credentials.Update(login, password, Proxy.Session.SessionToken);
     }
 
     /// <summary>Сведения облака о кассе (настройки кассы уходят в облако)</summary>
     public ietgcz<ietghw> bsk(string fiscalNumber, string settingsXml)
     {
-        return Post<ietghw>(ApiRoutes.GetCashboxState, new {
-            Token = pvcwpe.Credentials.Token,
-            CashboxUniqueNumber = fiscalNumber,
-            Platform = Environment.OSVersion.ToString(),
-            ProductVersion = typeof(dyfmou).Assembly.GetName().Version.ToString(),
-            Settings = settingsXml
-        });
+        var response = Proxy.GetInformation(fiscalNumber, settingsXml);
+        return new ietgcz<ietghw> { Data = response.Data, Errors = response.Errors };
     }
 
     /// <summary>Запоминает состояние кассы из облака</summary>
@@ -123,65 +104,46 @@ internal class dyfmou : IDisposable
         CurrentState = state;
     }
 
-    /// <summary>Облако отвечает на пинг</summary>
-    public bool Ping()
-    {
-        try
-        {
-            using (var client = CreateClient())
-                client.DownloadString(ApiRoutes.Ping);
-            return true;
-        }
-        catch (WebException)
-        {
-            return false;
-        }
-    }
-
-    private ietgcz<T> Post<T>(string route, object request)
-    {
-        using (var client = CreateClient())
-        {
-            client.Headers.Set(HttpRequestHeader.ContentType, "application/json;charset=utf-8");
-            var json = client.UploadString(route, "POST", JsonConvert.SerializeObject(new { RequestId = Guid.NewGuid(), Data = request }));
-            return JsonConvert.DeserializeObject<ietgcz<T>>(json);
-        }
-    }
-
-    private TimeoutWebClient CreateClient()
-    {
-        var client = new TimeoutWebClient { BaseAddress = baseUrl, Encoding = Encoding.UTF8, Timeout = timeout };
-        if (proxy.Enabled)
-            client.Proxy = new WebProxy { Address = new Uri(proxy.Address), Credentials = new NetworkCredential(proxy.UserName, proxy.Password) };
-        return client;
-    }
-
     public void Dispose()
     {
-        pvcwpe.Dispose();
+        Proxy.Dispose();
     }
 }
 
 /// <summary>
-/// Состояние связи кассы с облаком: режим работы, учётные данные, сведения о кассе и периодические проверки.
+/// Состояние связи кассы с облаком: режим работы (хранится в базе кассы: автономный или стандартный), учётные данные,
+/// сведения о кассе и периодические проверки (<see cref="Synchronizer"/>). Для отправителя автономной очереди — <see cref="ApplicationContext"/>.
 /// </summary>
-internal class ConnectionState : IDisposable
+internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposable
 {
-    private readonly dyfmou client;
-    private readonly List<Timer> timers = new List<Timer>();
+    private readonly DataStorage storage;
 
-    public ConnectionState(dyfmou client, FiscalizationClientSettings credentials)
+    public ConnectionState(DataStorage storage)
     {
-        this.client = client;
-        Credentials = credentials;
-        WorkMode = WorkModeEnum.Offline;
+        this.storage = storage;
+        CashboxUniqueNumber = storage.FiscalNumber;
+        FiscalNumber = storage.FiscalNumber;
         ItemPrices = new HashSet<uint>();
+        base.SetWorkMode(storage.DeviceSettings.Cashbox.Mode == WorkModeEnum.Offline ? WorkModeEnum.Offline : WorkModeEnum.Online);
+        OfflineSupportMode = storage.DeviceSettings.Cashbox.OfflineSupportMode;
     }
 
-    public FiscalizationClientSettings Credentials { get; private set; }
+    public FiscalizationClientSettings Credentials
+    {
+        get { return storage.Credentials; }
+    }
+
+    /// <summary>Проверки связи по таймерам</summary>
+    public Synchronizer Synchronizer { get; set; }
+
+    /// <summary>Отправитель автономной очереди</summary>
+    public IOfflineChecksSender Sender { get; set; }
 
     /// <summary>Режим работы кассы</summary>
-    public WorkModeEnum WorkMode { get; private set; }
+    public WorkModeEnum WorkMode
+    {
+        get { return WorkModeEnum; }
+    }
 
     public WorkModeEnum State
     {
@@ -206,7 +168,33 @@ internal class ConnectionState : IDisposable
 
     public void Update(WorkModeEnum workMode)
     {
-        WorkMode = workMode;
+        SetWorkMode(workMode);
+    }
+
+    /// <summary>Режим работы; смена режима записывается в базу кассы (начало автономного режима — для его срока)</summary>
+    public override void SetWorkMode(WorkModeEnum mode)
+    {
+        var changed = mode != WorkModeEnum;
+        base.SetWorkMode(mode);
+        if (!changed) return;
+
+        var cashbox = storage.DeviceSettings.Cashbox;
+        if (mode == WorkModeEnum.Offline)
+        {
+            cashbox.SetMode(WorkModeEnum.Offline);
+        }
+        else if (mode == WorkModeEnum.Online)
+        {
+            cashbox.SetMode(WorkModeEnum.Standart);
+            cashbox.ResetModeChangedDateTime();
+        }
+        nmdmip.nwbhfb("Касса {0}: режим {1}", FiscalNumber, mode);
+    }
+
+    /// <summary>Через данное время отправляет автономную очередь (касса вернётся в облако, когда очередь опустеет)</summary>
+    public void RetryToOnLine(TimeSpan delay)
+    {
+        if (Sender != null) Sender.RunOnce(delay);
     }
 
     public void biyvps(ietghw information)
@@ -224,48 +212,35 @@ internal class ConnectionState : IDisposable
     public void bemgdd(CashboxCurrentState state)
     {
         if (state != null && state.WorkMode != WorkModeEnum.Online)
-            WorkMode = state.WorkMode;
+            Update(state.WorkMode);
     }
 
+    /// <summary>Поддержка автономного режима из сведений облака; сведения записываются в базу кассы</summary>
     public void ojgnbk(ietghw information)
     {
         OfflineSupportMode = information.OfflineSupportMode;
+        var cashbox = storage.DeviceSettings.Cashbox;
+        cashbox.Initialize(FiscalNumber, new CashboxInfo {
+            Name = cashbox.Name, RegistrationNumber = cashbox.RegistrationNumber, OfflineAllowed = information.OfflineSupportMode != OfflineSupportMode.NoOffline,
+            OfflineSupportMode = information.OfflineSupportMode, OfdProtocolVersion = information.OfdProtocolVersion
+        });
     }
 
     /// <summary>Периодически проверяет связь с облаком</summary>
     public void oqdesg(TimeSpan dueTime, TimeSpan period)
     {
-        timers.Add(new Timer(_ => Update(client.Ping() ? WorkModeEnum.Online : WorkModeEnum.Offline), null, dueTime, period));
+        Synchronizer.StartPing(dueTime, period);
     }
 
     /// <summary>Периодически обновляет сведения облака о кассе</summary>
     public void rxpihj(TimeSpan dueTime, TimeSpan period)
     {
-        timers.Add(new Timer(_ => Refresh(), null, dueTime, period));
-    }
-
-    private void Refresh()
-    {
-        try
-        {
-            var info = client.bsk(FiscalNumber, null);
-            if (!info.donugd())
-            {
-                biyvps(info.Data);
-                client.wkdqeh(info.Data.CurrentState);
-            }
-        }
-        catch (WebException e)
-        {
-            nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
-        }
+        Synchronizer.StartRefresh(dueTime, period);
     }
 
     public void Dispose()
     {
-        foreach (var timer in timers)
-            timer.Dispose();
-        timers.Clear();
+        Synchronizer.Dispose();
     }
 }
 

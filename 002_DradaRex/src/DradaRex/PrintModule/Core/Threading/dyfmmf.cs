@@ -11,6 +11,8 @@ using DradaRex.PrintModule.Devices.Enums;
 
 namespace DradaRex.PrintModule.Core.Threading
 {
+    using CashboxSettings = DradaRex.PrintModule.Core.Configuration.CashboxSettings;
+
     internal class dyfmmf : dyfmme, IDisposable
     {
         private readonly InterceptorType interceptorType;

@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Logic;
+using DradaRex.ServiceContracts.Cashbox;
+using DradaRex.Utils;
+
+namespace DradaRex.PrintModule
+{
+    /// <summary>Сессия кассира: токен, смена, время последнего документа</summary>
+    internal class SessionState : OfflineApplicationContext, ISessionInfo, IEkkaLogic
+    {
+        private readonly DeviceSettings deviceSettings;
+
+        public SessionState(DeviceSettings deviceSettings, DataStorage storage)
+        {
+            this.deviceSettings = deviceSettings;
+            Storage = storage;
+            Mode = WorkModeEnum.Real;
+            LastCommand = new LastCommandInfo { LastCommandDateTime = DateTimeOffset.Now };
+        }
+
+        public DataStorage Storage { get; private set; }
+
+        public string SessionToken
+        {
+            get { return Token; }
+            set { Token = value; }
+        }
+
+        /// <summary>Логин кассира</summary>
+        public string Login { get; private set; }
+
+        /// <summary>Real — боевая касса, Test — тестовая</summary>
+        public WorkModeEnum Mode { get; set; }
+
+        public long? UnitCode
+        {
+            get { return deviceSettings.Cashbox.DefaultUnitCode; }
+        }
+
+        public int ShiftNumber { get; private set; }
+
+        public DateTime? ShiftStart { get; private set; }
+
+        public DateTime? ShiftClose { get; private set; }
+
+        public LastCommandInfo LastCommand { get; private set; }
+
+        public void LogIn(string login)
+        {
+            Login = login;
+        }
+
+        /// <summary>Кассир провёл документ с данной датой</summary>
+        public void EnterCash(DateTime date)
+        {
+            LastCommand.LastCommandDateTime = date;
+        }
+
+        public void UpdateShift(ZReportRequest request)
+        {
+            EnterCash(request.OfflineDate ?? DateTime.Now);
+        }
+
+        public void UpdateShift(int number, DateTime start, DateTime? close)
+        {
+            ShiftNumber = number;
+            ShiftStart = start;
+            ShiftClose = close;
+        }
+    }
+
+    /// <summary>Держит сессию кассира: токен после входа</summary>
+    internal class SessionKeeper : IDisposable
+    {
+        private readonly CashboxService service;
+        private readonly TimeSpan timeout;
+        private readonly SessionState session;
+
+        public SessionKeeper(CashboxService service, TimeSpan timeout, SessionState session)
+        {
+            this.service = service;
+            this.timeout = timeout;
+            this.session = session;
+        }
+
+        public void Start(string token)
+        {
+            session.SessionToken = token;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>Сверяет состояние кассы с облаком: пинг и сведения о кассе по таймерам</summary>
+    internal class Synchronizer : IDisposable
+    {
+        private readonly ConnectionState connection;
+        private readonly SessionState session;
+        private readonly DataStorage storage;
+        private readonly CashboxService service;
+        private readonly List<Timer> timers = new List<Timer>();
+
+        public Synchronizer(ConnectionState connection, SessionState session, DataStorage storage, CashboxService service)
+        {
+            this.connection = connection;
+            this.session = session;
+            this.storage = storage;
+            this.service = service;
+            connection.Synchronizer = this;
+        }
+
+        /// <summary>Облако отвечает на пинг</summary>
+        public bool Ping()
+        {
+            return service.IsConnectionAvailable(storage.OpenSessionTimeout);
+        }
+
+        /// <summary>Периодически проверяет связь: без ответа касса переходит в автономный режим</summary>
+        public void StartPing(TimeSpan dueTime, TimeSpan period)
+        {
+            Add(() =>
+            {
+                if (!Ping())
+                    connection.Update(WorkModeEnum.Offline);
+            }, dueTime, period);
+        }
+
+        /// <summary>Периодически обновляет сведения облака о кассе</summary>
+        public void StartRefresh(TimeSpan dueTime, TimeSpan period)
+        {
+            Add(Refresh, dueTime, period);
+        }
+
+        public void Refresh()
+        {
+            var request = new GetInformationRequest { Token = session.SessionToken, CashboxUniqueNumber = storage.FiscalNumber };
+            var info = service.GetInformation(Newtonsoft.Json.JsonConvert.SerializeObject(request));
+            if (info.HasErrors())
+            {
+                Logger.Warn("Сведения о кассе {0}: {1}", storage.FiscalNumber, CollectionHelper.Join(info.Errors, "; "));
+                return;
+            }
+
+            connection.biyvps(info.Data);
+            connection.ojgnbk(info.Data);
+            if (info.Data.CurrentState != null)
+                session.Mode = info.Data.CurrentState.WorkMode == WorkModeEnum.Test ? WorkModeEnum.Test : WorkModeEnum.Real;
+        }
+
+        private void Add(Action action, TimeSpan dueTime, TimeSpan period)
+        {
+            lock (timers)
+                timers.Add(new Timer(_ => Run(action), null, dueTime, period));
+        }
+
+        private void Run(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Logger.Warn("Касса {0}: облако недоступно: {1}", storage.FiscalNumber, e.Message);
+            }
+        }
+
+        public void Dispose()
+        {
+            lock (timers)
+            {
+                foreach (var timer in timers)
+                    timer.Dispose();
+                timers.Clear();
+            }
+        }
+    }
+
+    /// <summary>Сводка отчётов кассы</summary>
+    internal class ReportStatistics
+    {
+        private readonly DataStorage storage;
+
+        public ReportStatistics(DataStorage storage)
+        {
+            this.storage = storage;
+        }
+    }
+
+    /// <summary>Документы кассы, сделанные без связи: их отправка в облако</summary>
+    internal class DocumentService : IDisposable
+    {
+        private readonly ClientContext context;
+        private readonly SessionState session;
+        private readonly OfflineQueue queue;
+        private readonly CashboxService service;
+
+        public DocumentService(ClientContext context, SessionState session, OfflineQueue queue, CashboxService service)
+        {
+            this.context = context;
+            this.session = session;
+            this.queue = queue;
+            this.service = service;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using DradaRex.PrintModule.Core.Model.Requests;
+
+namespace DradaRex.ServiceContracts.Cashbox
+{
+    /// <summary>Запрос модуля печати к облаку (тело — JSON, даты "yyyy-MM-dd HH:mm:ss")</summary>
+    internal abstract class ApiRequest
+    {
+    }
+
+    /// <summary>Вход кассира</summary>
+    internal class LoginRequest : AuthorizationRequest
+    {
+    }
+
+    /// <summary>Ответ на вход: токен сессии</summary>
+    internal class LoginResponse
+    {
+        public string Token { get; set; }
+    }
+
+    /// <summary>Сведения облака о кассе (настройки кассы уходят в облако)</summary>
+    internal class GetInformationRequest : ApiRequest
+    {
+        public string Token { get; set; }
+
+        public string CashboxUniqueNumber { get; set; }
+
+        public string Platform { get; set; }
+
+        public string ProductVersion { get; set; }
+
+        public string Settings { get; set; }
+    }
+
+    /// <summary>Сведения облака о кассе: поддержка автономного режима, версия протокола ОФД, состояние кассы</summary>
+    internal class GetInformationResponse : ietghw
+    {
+    }
+
+    /// <summary>Ответ на отчёт: смена и необнуляемые суммы</summary>
+    internal class ReportResponse
+    {
+        public long ShiftNumber { get; set; }
+
+        public DateTime StartOn { get; set; }
+
+        public DateTime? CloseOn { get; set; }
+
+        public DateTime StartNonNullable { get; set; }
+
+        public DateTime? StartOfflineMode { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DradaRex.Constants.Enums
+{
+    /// <summary>
+    /// Вид модификатора чека (скидка или наценка)
+    /// </summary>
+    public enum ModifierTypeEnum
+    {
+        Discount = 0,
+        Markup = 1
+    }
+}
