@@ -13,14 +13,14 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="FiscalRegister.GetByte"/>) и собирают ответ (<see cref="DeviceEmulator.Append(byte)"/> … <see cref="DeviceEmulator.Append()"/>) через него.
     /// </summary>
-    internal class ShtrihDevice : DeviceEmulator
+    internal partial class ShtrihDevice : DeviceEmulator, IShtrihInProc
     {
         private readonly ShtrihCommandFactory _factory;
 
         public ShtrihDevice(InterceptorType interceptorType)
         {
             InterceptorType = interceptorType;
-            DeviceState = new DeviceState();
+            DeviceState = new ShtrihDeviceState();
             _factory = new ShtrihCommandFactory(this);
         }
 

@@ -87,6 +87,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
             return Append();
         }
 
+        /// <summary>Собранные данные ответа</summary>
+        public byte[] GetBuffer()
+        {
+            return Append();
+        }
+
         #endregion
     }
 
