@@ -1,3 +1,4 @@
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using System.Linq;
 using DradaRex.PrintModule.Core.Shtrih.Core;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
