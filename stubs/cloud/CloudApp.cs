@@ -16,6 +16,8 @@ public class SeedUser { public string Login { get; set; } public string Password
 
 public class SeedOrganization { public string Xin { get; set; } public string Name { get; set; } public bool VatPayer { get; set; } public string VatNumber { get; set; } public string VatSeria { get; set; } public decimal[] TaxPercents { get; set; } = []; }
 
+public class Section { public string Code { get; set; } public bool IsVAT { get; set; } public byte? Percent { get; set; } }
+
 public class Summary
 {
     public int Count; public decimal Sum, Vat, Change, Taken, Discount, Markup;
@@ -28,6 +30,8 @@ public class CloudCashbox
     public string Name { get; set; } public string Address { get; set; } public OfflineSupportMode OfflineSupportMode { get; set; } = OfflineSupportMode.Automatic;
     public RoundTypeEnum RoundType { get; set; } public OfdInformation Ofd { get; set; } public int ShiftNumber { get; set; } public decimal Cash { get; set; }
     public double? OfflineHoursAgo { get; set; } public string[] Users { get; set; }
+    /// <summary>Смена открыта столько часов назад (для уведомления о закрытии смены); разделы кассы — фискальные настройки для модуля печати</summary>
+    public double? ShiftOpenedHoursAgo { get; set; } public List<Section> Sections { get; set; } = new();
     public DateTime? StartOfflineMode, ShiftOpened, ShiftClosedOn;
     public int DocumentCount, CheckCounter;
     public decimal Deposits, Withdrawals;
@@ -47,14 +51,41 @@ public class CloudState
         var state = JsonSerializer.Deserialize<CloudState>(File.ReadAllText(path), CloudApp.Json);
         foreach (var c in state.Cashboxes.Where(x => x.OfflineHoursAgo.HasValue))
             c.StartOfflineMode = DateTime.Now.AddHours(-c.OfflineHoursAgo.Value);
+        foreach (var c in state.Cashboxes.Where(x => x.ShiftOpenedHoursAgo.HasValue))
+            c.ShiftOpened = DateTime.Now.AddHours(-c.ShiftOpenedHoursAgo.Value);
         return state;
     }
+
+    /// <summary>Срок действия токена модуля печати (параметр --token-lifetime, например 00:03:00)</summary>
+    public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromDays(1);
 
     /// <summary>Токен пользователя: не хранится, вычисляется из логина (переживает перезапуск)</summary>
     public string TokenOf(SeedUser user) =>
         "tk-" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(TokenSecret + "/" + user.Login)))[..24].ToLowerInvariant();
 
-    public SeedUser UserOf(string token) => Users.FirstOrDefault(u => TokenOf(u) == token);
+    /// <summary>Токен модуля печати: JWT (HS256 на TokenSecret) с логином и сроком действия TokenLifetime</summary>
+    public string JwtOf(SeedUser user)
+    {
+        var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        var body = B64(Encoding.UTF8.GetBytes("{\"alg\":\"HS256\",\"typ\":\"JWT\"}")) + "." +
+                   B64(JsonSerializer.SerializeToUtf8Bytes(new { sub = user.Login, iat = now, exp = now + (long)TokenLifetime.TotalSeconds }));
+        return body + "." + B64(HMACSHA256.HashData(Encoding.UTF8.GetBytes(TokenSecret), Encoding.UTF8.GetBytes(body)));
+    }
+
+    /// <summary>Пользователь по токену: вычисленному из логина или JWT с верной подписью и не истёкшим сроком</summary>
+    public SeedUser UserOf(string token)
+    {
+        var parts = (token ?? "").Split('.');
+        if (parts.Length != 3) return Users.FirstOrDefault(u => TokenOf(u) == token);
+        var sign = B64(HMACSHA256.HashData(Encoding.UTF8.GetBytes(TokenSecret), Encoding.UTF8.GetBytes(parts[0] + "." + parts[1])));
+        if (sign != parts[2]) return null;
+        var payload = JsonDocument.Parse(Convert.FromBase64String(parts[1].Replace('-', '+').Replace('_', '/').PadRight((parts[1].Length + 3) / 4 * 4, '='))).RootElement;
+        if (payload.GetProperty("exp").GetInt64() <= DateTimeOffset.UtcNow.ToUnixTimeSeconds()) return null;
+        var login = payload.GetProperty("sub").GetString();
+        return Users.FirstOrDefault(u => u.Login == login);
+    }
+
+    static string B64(byte[] data) => Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_');
 }
 
 public static class CloudApp
@@ -211,6 +242,7 @@ public static class CloudApp
         });
 
         PrintModuleRoutes.Map(app, state);
+        CloudSideRoutes.Map(app, state);
         return app;
     }
 

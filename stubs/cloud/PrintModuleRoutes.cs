@@ -35,7 +35,7 @@ public static class PrintModuleRoutes
         {
             var user = state.Users.FirstOrDefault(x => x.Login == r.Data?.Login && x.Password == r.Data?.Password);
             return user == null ? Fail(ApiErrorCode.InvalidCredentials, "Неверный логин или пароль")
-                : Results.Json(new ApiResult<object>(new { Token = state.TokenOf(user) }), CloudApp.Json);
+                : Results.Json(new ApiResult<object>(new { Token = state.JwtOf(user) }), CloudApp.Json);
         });
 
         app.MapPost("/api/cashbox/state", (ModuleRequest<ModuleCredentials> r) =>
@@ -46,10 +46,12 @@ public static class PrintModuleRoutes
             if (c == null) return Fail(ApiErrorCode.CashboxNotFound, "Касса не найдена: " + r.Data.CashboxUniqueNumber);
             if (c.Users != null && !c.Users.Contains(user.Login)) return Fail(ApiErrorCode.InvalidAccess, "Нет доступа к кассе");
             // сведения для запуска кассы: поддержка автономного режима, версия протокола ОФД, состояние смены
-            var current = new { c.ShiftNumber, ShiftOpened = c.ShiftOpened != null && c.ShiftClosedOn == null, DocumentNumber = c.DocumentCount, c.Cash,
+            var open = c.ShiftOpened != null && c.ShiftClosedOn == null;
+            var current = new { c.ShiftNumber, ShiftOpened = open, ShiftStartedOn = open ? c.ShiftOpened : null, DocumentNumber = c.DocumentCount, c.Cash,
                                 WorkMode = c.StartOfflineMode == null ? WorkModeEnum.Online : WorkModeEnum.Offline };
             return Results.Json(new ApiResult<object>(new { CashboxUniqueNumber = c.UniqueNumber, c.RegistrationNumber, c.Name, c.ShiftNumber,
-                                                            c.OfflineSupportMode, OfdProtocolVersion = OfdProtocolVersion.V202, CurrentState = current }), CloudApp.Json);
+                                                            c.OfflineSupportMode, OfdProtocolVersion = OfdProtocolVersion.V202, CurrentState = current,
+                                                            FiscalSettings = new { c.Sections } }), CloudApp.Json);
         });
 
         app.MapPost("/v1/clientlogs", (ClientLog log) =>

@@ -100,7 +100,7 @@ namespace DradaRex.PrintModule
             ApplicationSettings settings = dyfmat.hweysg.ykqwjp();
             var client = new TimeoutWebClient { BaseAddress = settings.Hosts[0], Encoding = Encoding.UTF8, Timeout = timeout ?? TimeSpan.FromMilliseconds(settings.NetworkTimeout > 0 ? settings.NetworkTimeout : 30000) };
             ProxyConfiguration proxy = settings.Proxy;
-            if (proxy is { Enabled: true })
+            if (proxy.Enabled)
                 client.Proxy = new WebProxy { Address = new Uri(proxy.Address), Credentials = new NetworkCredential(proxy.UserName, proxy.Password) };
             return client;
         }

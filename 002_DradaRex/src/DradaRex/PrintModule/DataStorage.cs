@@ -30,6 +30,9 @@ namespace DradaRex.PrintModule
 
         public DeviceSettings DeviceSettings { get; private set; }
 
+        /// <summary>Состояние связи кассы (его режим ведёт и отправитель автономной очереди)</summary>
+        public ConnectionState Connection { get; set; }
+
         public TimeSpan OpenSessionTimeout { get; private set; }
 
         public TimeSpan TicketTimeout { get; private set; }

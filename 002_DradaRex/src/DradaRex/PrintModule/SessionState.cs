@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Threading;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Logic;
+using DradaRex.PrintModule.DAL;
 using DradaRex.ServiceContracts.Cashbox;
 using DradaRex.Utils;
 
@@ -193,13 +195,18 @@ namespace DradaRex.PrintModule
         }
     }
 
-    /// <summary>Документы кассы, сделанные без связи: их отправка в облако</summary>
+    /// <summary>
+    /// Документы кассы, сделанные без связи: их отправка в облако. Отправитель очереди (<see cref="OfflineChecksSender"/>)
+    /// запускается с кассой и шлёт очередь через <see cref="WebApiClient"/>, пока касса в автономном режиме; пустая очередь возвращает кассу в облако.
+    /// </summary>
     internal class DocumentService : IDisposable
     {
         private readonly ClientContext context;
         private readonly SessionState session;
         private readonly OfflineQueue queue;
         private readonly CashboxService service;
+        private readonly OfflineOperationsRepository repository;
+        private readonly OfflineChecksSender sender;
 
         public DocumentService(ClientContext context, SessionState session, OfflineQueue queue, CashboxService service)
         {
@@ -207,10 +214,34 @@ namespace DradaRex.PrintModule
             this.session = session;
             this.queue = queue;
             this.service = service;
+
+            var settings = dyfmat.hweysg.ykqwjp();
+            WebApi = new WebApiClient(settings.Hosts[0], settings.Proxy);
+            WebApi.LicenseExpired += (sender, result) =>
+            {
+                if (result.HasError(ApiErrorCode.LicenseExpired))
+                    Logger.Warn("Касса {0}: облако отказало в быстрой продаже: лицензия истекла", context.Storage.FiscalNumber);
+            };
+            WebApi.RequireActivateLicenseDialog += (sender, e) => Logger.Warn("Касса {0}: требуется активировать лицензию", context.Storage.FiscalNumber);
+
+            repository = new OfflineOperationsRepository(context.Storage.FiscalNumber);
+            sender = new OfflineChecksSender(context.Storage.Connection, session, repository, new DradaRexWebApiClient(WebApi));
+            context.Storage.Connection.Sender = sender;
+            sender.AutomaticSender(TimeSpan.FromSeconds(10), TimeSpan.FromMinutes(1));
+        }
+
+        /// <summary>Клиент API облака кассы</summary>
+        public WebApiClient WebApi { get; private set; }
+
+        public IOfflineChecksSender Sender
+        {
+            get { return sender; }
         }
 
         public void Dispose()
         {
+            sender.Dispose();
+            WebApi.Dispose();
         }
     }
 }

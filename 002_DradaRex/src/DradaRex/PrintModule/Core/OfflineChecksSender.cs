@@ -14,7 +14,7 @@ using DradaRex.Utils.Logging;
 
 namespace DradaRex.PrintModule.Core
 {
-    internal class OfflineChecksSender : IOfflineChecksSender, IDisposable
+    internal partial class OfflineChecksSender : IOfflineChecksSender, IDisposable
     {
         private readonly OfflineApplicationContext m_offlineCtx;
         private readonly ApplicationContext m_parentCtx;

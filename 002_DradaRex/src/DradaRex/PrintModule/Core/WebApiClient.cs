@@ -21,7 +21,7 @@ namespace DradaRex.PrintModule.Core
 	/// Из-за того, что запросы не асинхронные,
 	/// имеет смысл создавать экземпляр отдельно в каждом потоке
 	/// </summary>
-    internal sealed class WebApiClient : IDisposable
+    internal sealed partial class WebApiClient : IDisposable
     {
         #region Fields
 

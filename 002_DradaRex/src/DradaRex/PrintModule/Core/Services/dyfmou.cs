@@ -121,6 +121,7 @@ internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposabl
     public ConnectionState(DataStorage storage)
     {
         this.storage = storage;
+        storage.Connection = this;
         CashboxUniqueNumber = storage.FiscalNumber;
         FiscalNumber = storage.FiscalNumber;
         ItemPrices = new HashSet<uint>();

@@ -1,0 +1,53 @@
+using System;
+
+namespace DradaRex.Utils.Logging
+{
+    /// <summary>Журнал отправки автономной очереди; пишет в журнал программы</summary>
+    internal static class Logger
+    {
+        public static void WriteLog(string message)
+        {
+            nmdmip.nwbhfb("{0}", message);
+        }
+
+        public static void WriteErrorLog(string format, params object[] args)
+        {
+            nmdmip.nwbhey(format, args);
+        }
+
+        /// <summary>Записи внутри области помечены ею (номер кассы)</summary>
+        public static IDisposable BeginScope(string name)
+        {
+            return nmdmip.Current.BeginScope(name);
+        }
+    }
+
+    /// <summary>Журнал фискализации (токен, уведомления облака); пишет в журнал программы</summary>
+    internal static class NLogLoggingService
+    {
+        public static void Debug(string message)
+        {
+            nmdmip.nwbhfa("{0}", message);
+        }
+
+        public static void Info(string message)
+        {
+            nmdmip.nwbhfb("{0}", message);
+        }
+
+        public static void Error(string message)
+        {
+            nmdmip.nwbhey("{0}", message);
+        }
+
+        public static void Fatal(string message)
+        {
+            nmdmip.Current.Fatal("{0}", message);
+        }
+
+        public static IDisposable BeginScope(string name)
+        {
+            return nmdmip.Current.BeginScope(name);
+        }
+    }
+}
