@@ -1,3 +1,4 @@
+global using DradaRex.Utils.Extentions;
 // Имена, под которыми модуль печати читает скрытые строки. Все они вызывают StringDecoder.Decode.
 
 internal static class dyfmpc
@@ -28,6 +29,14 @@ internal static class ResourceStrings
 internal static class StringResources
 {
     public static string Get(string text, int number) => StringDecoder.Decode(text, number);
+
+    // Сообщения локальной логики (OfflineClientLogic): их .resx нет, текст — имя свойства
+    public static string CommonServerExceptionText => nameof(CommonServerExceptionText) + ": ";
+    public static string OfflineAccessTtlException => nameof(OfflineAccessTtlException) + " ({0})";
+    public static string OfflineAccessTtlIsNull => nameof(OfflineAccessTtlIsNull);
+    public static string OfflineModeNotSupportedExceptionMessage => nameof(OfflineModeNotSupportedExceptionMessage);
+    public static string OfflineMode_UserNotExistsMessage => nameof(OfflineMode_UserNotExistsMessage);
+    public static string VirtualModeNotSupportedExceptionMessage => nameof(VirtualModeNotSupportedExceptionMessage);
 }
 
 internal static class Localizer
@@ -50,9 +59,13 @@ internal static class Strings
     public static string Decrypt(string text, int number) => StringDecoder.Decode(text, number);
 }
 
-internal static class HiddenStringExtensions
+namespace DradaRex.Utils.Extentions
 {
-    public static string Decrypt(this string text, int number) => StringDecoder.Decode(text, number);
+    // Пространство имён, которое файлы подключают ради расширения Decrypt; глобальный using делает его видным и остальным.
+    internal static class HiddenStringExtensions
+    {
+        public static string Decrypt(this string text, int number) => StringDecoder.Decode(text, number);
+    }
 }
 
 internal sealed partial class ProtectedStrings

@@ -11,6 +11,10 @@ internal class nmdmkg
     this.encoding = encoding;
   }
 
+  internal nmdmkg() : this(new vufrwi())
+  {
+  }
+
   internal nmdmkg tghtdo(byte value)
   {
     data.Add(value);
@@ -26,6 +30,14 @@ internal class nmdmkg
   internal nmdmkg tghtdo(byte[] value)
   {
     data.AddRange(value);
+    return this;
+  }
+
+  /// <summary>Число в count байтах, младшим байтом вперёд.</summary>
+  internal nmdmkg tghtdo(ulong value, int count)
+  {
+    for (int i = 0; i < count; i++)
+      data.Add((byte)(value >> (8 * i)));
     return this;
   }
 
