@@ -297,6 +297,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     private void cbPrinterType_SelectedIndexChanged(object sender, System.EventArgs e)
     {
         fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum> printerTypeEnum = (fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>)cbPrinterType.SelectedItem;
+        if (printerTypeEnum == null) { cbPrinterType.SelectedIndex = 0; return; } // Mono снимает выбор, когда SelectedItem задают типом не из списка (File); .NET оставляет прежний
         LoadPrinterSettings(printerTypeEnum.kcmtuj, ResolvePrinterSettings(printerTypeEnum.kcmtuj));
     }
 

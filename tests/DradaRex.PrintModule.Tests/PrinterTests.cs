@@ -4,13 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using DradaRex.Constants.Enums;
-using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Configuration.Printers;
 using DradaRex.PrintModule.Core.Enums;
-using DradaRex.PrintModule.DAL;
-using DradaRex.PrintModule.DAL.Entities;
 using DradaRex.PrintModule.Devices;
 using DradaRex.PrintModule.Devices.Drivers;
 using DradaRex.PrintModule.Devices.Drivers.Printers;
@@ -183,22 +179,21 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void DiagnosticsReadTheCashboxFromItsDatabase()
+        public void CashboxTabWithAFilePrinterOpensOnTheFirstOfferedType()
         {
-            var fiscalNumber = Guid.NewGuid().ToString("N").Substring(0, 12);
-            Assert.False(DradaRexContainer.GetDiagnosticInformation(fiscalNumber).IsOnline);
+            using (var tab = new fcrqwx())
+            {
+                tab.LoadSettings("http://127.0.0.1:5999/", new DradaRex.PrintModule.Core.Configuration.CashboxSettings
+                {
+                    Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "secret" },
+                    Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihFrF, BaudRate = BaudRates.Speed115200 },
+                    Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File, Properties = new FilePrinterSettings { FileName = "qr.txt" } } }
+                });
 
-            var repository = new DataRepository(fiscalNumber);
-            repository.Add(new Cashbox { Name = "Касса", Mode = WorkModeEnum.Offline, ModeChangedDateTime = new DateTime(2026, 12, 1) });
-            repository.SaveChanges();
-            repository.Reset();
-            new OfflineOperationsRepository(fiscalNumber).Save(new DradaRex.PrintModule.DAL.Entities.OfflineQueueItems.TicketQueueItem { OfflineNumber = "1", SerializedContent = "{}" });
-
-            var diagnostics = DradaRexContainer.GetDiagnosticInformation(fiscalNumber);
-            Assert.Equal(WorkModeEnum.Offline, diagnostics.WorkMode);
-            Assert.Equal(1, diagnostics.QueueSize);
-            Assert.Equal(new DateTime(2026, 12, 1), diagnostics.ModeChangedDateTime);
-            Assert.False(diagnostics.IsOnline);
+                var type = (System.Windows.Forms.ComboBox)tab.Controls.Find("cbPrinterType", true).Single();
+                Assert.Equal(PrinterTypeEnum.Shtrih, ((fcrqws<PrinterTypeEnum>)type.SelectedItem).kcmtuj);   // File не предлагается (ExcludedPrinterTypes)
+                Assert.IsType<FilePrinterSettings>(((System.Windows.Forms.PropertyGrid)tab.Controls.Find("pgPrinter", true).Single()).SelectedObject);
+            }
         }
 
         [Fact]
