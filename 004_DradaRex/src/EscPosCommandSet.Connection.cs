@@ -1,6 +1,6 @@
 using System.Linq;
 using DradaRex.PrintModule.Devices.Drivers;
-using DradaRex.PrintModule.Devices.Shared.CommandSet;
+using DradaRex.PrintModule.Devices;
 
 /// <summary>Команды ESC/POS под именами, которыми их зовёт термопринтер (ThermalPrinterCommands), над каналом к принтеру</summary>
 internal partial class EscPosCommandSet

@@ -21,4 +21,10 @@ static class SerialPortExtensions
 		if (port.WriteTimeout != timeOut) port.WriteTimeout = timeOut;
 		port.Write(buffer, 0, buffer.Length);
 	}
+
+	/// <summary>Пишет команду устройства.</summary>
+	public static void WriteCode(this SerialPort port, params byte[] code)
+	{
+		port.Write(code, 0, code.Length);
+	}
 }

@@ -28,6 +28,9 @@ internal static class Log
 
     public static void Error(string format, params object[] args) => writer.Error(format, args);
 
+    /// <summary>Ошибка операции с устройством.</summary>
+    public static void WriteOperationLog(Exception ex) => writer.Error("{0}", ex);
+
     public static void Error(Exception ex) => writer.Error(ex);
 
     /// <summary>ILogger над log4net; область (BeginScope) пишется в свойство события "context".</summary>

@@ -12,3 +12,9 @@ internal static partial class nmdmjm
     return false;
   }
 }
+
+internal static partial class nmdmjm
+{
+  /// <summary>Значение, а если его нет — замена.</summary>
+  internal static T qcmrmw<T>(T value, T fallback) where T : class => value ?? fallback;
+}

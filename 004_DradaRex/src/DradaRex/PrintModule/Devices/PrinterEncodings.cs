@@ -18,3 +18,30 @@ namespace DradaRex.PrintModule.Devices
         }
     }
 }
+
+namespace DradaRex.PrintModule.Devices
+{
+    /// <summary>Кодировки текста принтеров (имя, под которым их зовёт PrinterCommandSet)</summary>
+    internal class EncodingFactory : PrinterEncodings
+    {
+        public static new readonly EncodingFactory Instance = new EncodingFactory();
+    }
+
+    /// <summary>Байты текста в кодировке принтера (двойня nmdmjt.edirin)</summary>
+    internal static class TextEncoding
+    {
+        public static byte[] GetBytes(string text, Encoding encoding)
+        {
+            return nmdmjt.edirin(text, encoding);
+        }
+    }
+
+    /// <summary>Данные штрихкода для GS k (двойня vufrwd.amc)</summary>
+    internal static class BarcodeData
+    {
+        public static byte[] Encode(byte[] data)
+        {
+            return vufrwd.amc(data);
+        }
+    }
+}
