@@ -83,6 +83,17 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void FontParameters_AreTheCashboxPrinterFontSizes()
+        {
+            // принтер кассы — файл: строка 432 точки (B0 01), символ 12 × 25 точек, пустая строка 25 точек
+            Assert.Equal(new byte[] { 0x26, 0, 0xB0, 0x01, 12, 25, 25 }, Send("26 1E 00 00 00 01"));
+            Assert.Equal(new byte[] { 0x26, 0, 0xB0, 0x01, 12, 25, 25 }, Send("26 1E 00 00 00 07"));
+            Assert.Equal(new byte[] { 0x26, 0x72 }, Send("26 1E 00 00 00 08"));
+            Assert.Equal(new byte[] { 0x26, 0x72 }, Send("26 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x26, 0x4F }, Send("26 63 00 00 00 01"));
+        }
+
+        [Fact]
         public void ValueWrittenByOneCashbox_IsNotSeenByAnother()
         {
             var first = Tables("TBL00001");

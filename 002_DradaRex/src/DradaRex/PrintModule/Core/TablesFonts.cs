@@ -58,14 +58,14 @@ namespace DradaRex.PrintModule.Core
         }
 
         public PrinterFont GetFont(byte fontNumber) {
-			((IValidationResult)Validate.That(Fonts.ContainsKey(fontNumber))).OrThrow<ValidationException>(Resources.UnknownFontNumber);
+			((IValidationResult)Validate.That(Fonts.ContainsKey(fontNumber))).OrThrow<ValidationException>(Shtrih.Interceptors.Resources.UnknownFontNumber);
             return Fonts[fontNumber];
         }
 
         protected void LoadTablesFonts(Dictionary<Byte, PrinterFont> fonts) {
             int count = fonts.Count;
-            ((IValidationResult)Validate.That<int>(count).NotLessThan(1)).OrThrow<ValidationException>(Resources.FontTableIsEmpty);
-            ((IValidationResult)Validate.That<int>(count).NotGreaterThan(255)).OrThrow<ValidationException>(Resources.FontTableIsTooLarge);
+            ((IValidationResult)Validate.That<int>(count).NotLessThan(1)).OrThrow<ValidationException>(Shtrih.Interceptors.Resources.FontTableIsEmpty);
+            ((IValidationResult)Validate.That<int>(count).NotGreaterThan(255)).OrThrow<ValidationException>(Shtrih.Interceptors.Resources.FontTableIsTooLarge);
 
             byte lastNumber = fonts.Keys.Max();
             for (byte number = fonts.Keys.Min(); number < lastNumber; number++) {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Drivers;
 using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
@@ -36,6 +37,7 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         feobdi.qfclmw = eapSettings.qfclmw;
         var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
         InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
+        Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer);
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() }

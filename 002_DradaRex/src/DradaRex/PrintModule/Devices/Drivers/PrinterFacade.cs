@@ -24,13 +24,16 @@ namespace DradaRex.PrintModule.Devices.Drivers
         /// <summary>Символов в строке</summary>
         public int CharsPerLine
         {
-            get
-            {
-                if (Printer is IPrinterDevice device) return device.GetFontMetrics(PrinterFont.Regular).CharsPerLine;
-                if (Printer is IPrinter printer) return printer.GetFontMetrics(PrinterFont.Regular).CharsPerLine;
-                if (Printer is vufrwz shtrih) return shtrih.xnpusc(PrinterFont.Regular).CharsPerLine;
-                throw new NotSupportedException();
-            }
+            get { return GetFontMetrics(PrinterFont.Regular).CharsPerLine; }
+        }
+
+        /// <summary>Размеры шрифта на принтере</summary>
+        public IFontMetrics GetFontMetrics(PrinterFont font)
+        {
+            if (Printer is IPrinterDevice device) return device.GetFontMetrics(font);
+            if (Printer is IPrinter printer) return printer.GetFontMetrics(font);
+            if (Printer is vufrwz shtrih) return shtrih.xnpusc(font);
+            throw new NotSupportedException();
         }
 
         public void PrintLine(string text)

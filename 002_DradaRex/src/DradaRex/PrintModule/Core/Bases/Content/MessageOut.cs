@@ -46,6 +46,17 @@ namespace DradaRex.PrintModule.Core.Bases.Content
             return this;
         }
 
+        /// <summary>Код ошибки ответа</summary>
+        public Payload Add(Shtrih.Enums.ResultCode code)
+        {
+            return Add(code.Code);
+        }
+
+        public byte[] GetBytes()
+        {
+            return Bytes;
+        }
+
         public byte[] Bytes
         {
             get { return _bytes.ToArray(); }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
+using DradaRex.PrintModule.Core.Drivers;
+using DradaRex.PrintModule.Core.Shtrih.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.ShtrihEnums;
 
@@ -9,7 +11,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
     /// Эмулируемый ФР как контекст команды: чтение параметров запроса (<see cref="Read()"/>) и сборка данных ответа
     /// (<see cref="Append(byte)"/>, <see cref="Write(byte)"/> … <see cref="ToArray"/>).
     /// </summary>
-    internal abstract class DeviceEmulator : FiscalRegister
+    internal abstract class DeviceEmulator : EmulatorFiscalRegistrator
     {
         private static readonly Encoding TextEncoding = new vufrwi();
         private readonly List<byte> _answer = new List<byte>();
@@ -88,7 +90,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
         }
 
         /// <summary>Собранные данные ответа</summary>
-        public byte[] GetBuffer()
+        public new byte[] GetBuffer()
         {
             return Append();
         }
@@ -99,7 +101,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
     /// <summary>
     /// Кадр команды ФР в семействе команд над эмулятором: ответ — код ошибки и данные.
     /// </summary>
-    internal class CommandFrame : Command
+    internal class CommandFrame : CommandBase
     {
         protected CommandFrame(ushort command, byte[] data)
             : base(command, data)

@@ -15,6 +15,15 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers
         Shtrih4,
         Shtrih5,
         Shtrih6,
-        Shtrih7
+        Shtrih7,
+
+        // Шрифты ФР 1–7 (таблица шрифтов, TablesFonts) под номерами своих значений
+        Font4 = Shtrih1,
+        Font5 = Shtrih2,
+        Font6 = Shtrih3,
+        Font7 = Shtrih4,
+        Font8 = Shtrih5,
+        Font9 = Shtrih6,
+        Font10 = Shtrih7
     }
 }

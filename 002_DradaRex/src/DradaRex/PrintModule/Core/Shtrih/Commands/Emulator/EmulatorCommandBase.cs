@@ -1,0 +1,121 @@
+using System;
+using DradaRex.PrintModule.Core.Drivers;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
+{
+    /// <summary>Результат команды эмулятора: код ошибки и данные ответа</summary>
+    internal class EmulatorCommandResult
+    {
+        public byte Code { get; set; }
+
+        public object Data { get; set; }
+    }
+
+    /// <summary>Направление параметра команды эмулятора</summary>
+    internal enum CommandParameterDirection
+    {
+        Input,
+        Output
+    }
+
+    /// <summary>Параметр команды эмулятора</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    internal class CommandParameterAttribute : Attribute
+    {
+        public CommandParameterAttribute(string name, CommandParameterDirection direction)
+        {
+            Name = name;
+            Direction = direction;
+        }
+
+        public string Name { get; private set; }
+
+        public CommandParameterDirection Direction { get; private set; }
+    }
+
+    /// <summary>
+    /// Команда эмулятора ФР: пароль оператора, параметры (<see cref="DecodeParameters"/>), проверка подрежима
+    /// (<see cref="CheckSubMode"/>), выполнение и ответ (<see cref="Repeat"/>).
+    /// </summary>
+    internal abstract class EmulatorCommand : ShtrihCommand
+    {
+        protected EmulatorCommandResult result;
+
+        protected EmulatorCommand(EmulatorFiscalRegistrator device, CommandBase cmd)
+            : base((ShtrihDevice)device, (ShtrihCommandStruct)cmd)
+        {
+        }
+
+        /// <summary>ФР эмулятора</summary>
+        protected new EmulatorFiscalRegistrator Device
+        {
+            get { return base.Device; }
+        }
+
+        /// <summary>Команда выполняется и без подкладного документа</summary>
+        public virtual bool IgnoreSlipOut
+        {
+            get { return true; }
+        }
+
+        public override ShtrihCommandStruct Execute()
+        {
+            base.Device.BeginRequest(Request);
+            try
+            {
+                if (base.Device.FindOperator(base.Device.GetInt32()) == null)
+                    ResultCode.InvalidPassword.ThrowError();
+                DecodeParameters();
+                CheckSubMode();
+                result = Run();
+            }
+            catch (ShtrihCommandException e)
+            {
+                result = new EmulatorCommandResult { Code = e.ResultCode.Code };
+            }
+            return new ShtrihCommandStruct(Request.CommandCode, Repeat().Data);
+        }
+
+        /// <summary>Следующий байт параметров</summary>
+        protected byte ReadByte()
+        {
+            return base.Device.GetByte();
+        }
+
+        /// <summary>Читает параметры команды</summary>
+        protected virtual void DecodeParameters()
+        {
+        }
+
+        /// <summary>Проверяет, что команда выполнима в подрежиме ФР</summary>
+        protected virtual void CheckSubMode()
+        {
+        }
+
+        /// <summary>Выполняет команду</summary>
+        protected abstract EmulatorCommandResult Run();
+
+        /// <summary>Кадр ответа</summary>
+        protected abstract CommandBase Repeat();
+    }
+
+    /// <summary>
+    /// Команда эмулятора ФР с данными ответа вида <typeparamref name="T"/>.
+    /// </summary>
+    internal abstract class EmulatorCommandBase<T> : EmulatorCommand
+    {
+        protected EmulatorCommandBase(EmulatorFiscalRegistrator device, CommandBase cmd)
+            : base(device, cmd)
+        {
+        }
+
+        protected override EmulatorCommandResult Run()
+        {
+            return Execute();
+        }
+
+        /// <summary>Выполняет команду</summary>
+        protected new abstract EmulatorCommandResult Execute();
+    }
+}
