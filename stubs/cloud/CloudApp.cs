@@ -22,6 +22,9 @@ public class Summary
     public Dictionary<PaymentTypeEnum, decimal> Payments = new();
 }
 
+/// <summary>Чек, зарегистрированный облаком, с вычисленными суммами</summary>
+public record KeptCheck(string CheckNumber, int ShiftNumber, OperationTypeEnum OperationType, decimal Total, decimal Vat, decimal Change, Payment[] Payments, Position[] Positions);
+
 public class CloudCashbox
 {
     public string UniqueNumber { get; set; } public string RegistrationNumber { get; set; } public long IdentityNumber { get; set; }
@@ -32,6 +35,7 @@ public class CloudCashbox
     public int DocumentCount, CheckCounter;
     public decimal Deposits, Withdrawals;
     public Summary[] Ops = Enumerable.Range(0, 4).Select(_ => new Summary()).ToArray();
+    public List<KeptCheck> Checks = new();
     public decimal[] NNStart = new decimal[4];
 }
 
@@ -125,8 +129,12 @@ public static class CloudApp
             }
         });
 
-        app.MapPost("/api/check", (CheckOperationRequest r) =>
+        // Чек: в виде запроса локального сервера или модуля печати ({RequestId, Data: запрос})
+        app.MapPost("/api/check", async (HttpRequest http) =>
         {
+            using var body = await JsonDocument.ParseAsync(http.Body);
+            var json = body.RootElement.TryGetProperty("Data", out var data) ? data : body.RootElement;
+            var r = json.Deserialize<CheckOperationRequest>(Json);
             lock (sync)
             {
                 var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
@@ -158,6 +166,9 @@ public static class CloudApp
                 c.DocumentCount++;
                 c.CheckCounter++;
                 var checkNumber = $"{c.IdentityNumber}{c.CheckCounter:D6}";
+                c.Checks.Add(new KeptCheck(checkNumber, c.ShiftNumber, r.OperationType, total, positions.Sum(x => x.Tax), change, r.Payments, r.Positions));
+                Console.WriteLine($"Чек {checkNumber} ({r.OperationType}), смена {c.ShiftNumber}: итог {total}, НДС {positions.Sum(x => x.Tax)}, сдача {change}, оплаты "
+                                  + string.Join(", ", r.Payments.Select(p => $"{p.PaymentType} {p.Sum}")) + ", позиции " + string.Join(", ", r.Positions.Select(p => $"{p.PositionName} {p.Count}×{p.Price}{(p.IsStorno ? " сторно" : "")}")));
                 return Ok(new CheckOperationResponse
                 {
                     Cashbox = Info(c), DateTime = now, CheckNumber = checkNumber, ShiftNumber = c.ShiftNumber, CheckOrderNumber = c.DocumentCount,

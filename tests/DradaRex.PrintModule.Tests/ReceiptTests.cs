@@ -1,11 +1,15 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace DradaRex.PrintModule.Tests
 {
     /// <summary>
-    /// Чек на кассе, запущенной из службы касс: кадры POS-программы, ответы ФР, чеки в заглушке облака.
+    /// Чеки на кассе, запущенной из службы касс: кадры POS-программы, ответы ФР, регистры и чеки в заглушке облака.
+    /// Виды оплат ФР: 1 — наличные, 2 — карта (настройка кассы PaymentsMapping).
     /// </summary>
     [Collection("Print module data")]
     public class ReceiptTests : IClassFixture<CashboxFixture>
@@ -17,39 +21,103 @@ namespace DradaRex.PrintModule.Tests
             _cashbox = cashbox;
         }
 
-        /// <summary>Позиция: пароль 30, количество ×1000, цена в копейках, отдел, налоговые группы, текст</summary>
+        private byte[] Send(string hex)
+        {
+            return _cashbox.Send(hex);
+        }
+
+        private static string Hex(params byte[][] parts)
+        {
+            return string.Join(" ", parts.SelectMany(part => part).Select(b => b.ToString("X2")));
+        }
+
+        private static byte[] Number(decimal value, int count)
+        {
+            return Enumerable.Range(0, count).Select(i => (byte)((ulong)value >> (8 * i))).ToArray();
+        }
+
+        private static readonly byte[] Password = { 0x1E, 0, 0, 0 };
+
+        /// <summary>Позиция (0x80–0x84): количество ×1000, цена в копейках, отдел, налоговая группа, текст</summary>
         private static string Item(byte code, decimal quantity, decimal price, byte department, byte tax, string text)
         {
-            var bytes = new[] { code, (byte)0x1E, (byte)0, (byte)0, (byte)0 }
-                .Concat(Number((ulong)(quantity * 1000), 5)).Concat(Number((ulong)(price * 100), 5))
-                .Concat(new[] { department, tax, (byte)0, (byte)0, (byte)0 })
-                .Concat(System.Text.Encoding.ASCII.GetBytes(text));
-            return string.Join(" ", bytes.Select(b => b.ToString("X2")));
+            return Hex(new[] { code }, Password, Number(quantity * 1000, 5), Number(price * 100, 5), new[] { department, tax, (byte)0, (byte)0, (byte)0 }, Encoding.ASCII.GetBytes(text));
         }
 
-        private static byte[] Number(ulong value, int count)
+        /// <summary>Закрытие чека (0x85): наличные, оплата вида 2, скидка 0, налоги, текст</summary>
+        private static string Close(decimal cash, decimal card)
         {
-            return Enumerable.Range(0, count).Select(i => (byte)(value >> (8 * i))).ToArray();
+            return Hex(new byte[] { 0x85 }, Password, Number(cash * 100, 5), Number(card * 100, 5), new byte[12], Encoding.ASCII.GetBytes("Thanks"));
         }
 
-        private static decimal Total(byte[] reply)
+        /// <summary>Сумма из 5 байтов ответа после кода, ошибки и оператора</summary>
+        private static decimal Money(byte[] reply)
         {
-            return reply.Skip(3).Take(5).Select((b, i) => (decimal)b * (ulong)(1L << (8 * i))).Sum() / 100;
+            return reply.Skip(3).Select((b, i) => b * (decimal)Math.Pow(256, i)).Sum() / 100;
+        }
+
+        /// <summary>Итоги смены кассы в облаке</summary>
+        private JObject CloudShift()
+        {
+            using (var client = new WebClient { BaseAddress = _cashbox.CloudUrl, Encoding = Encoding.UTF8 })
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "application/json";
+                var token = JObject.Parse(client.UploadString("/api/user/auth", "{\"Login\":\"cashier\",\"Password\":\"secret\"}"))["Data"]["Token"];
+                client.Headers[HttpRequestHeader.ContentType] = "application/json";
+                return (JObject)JObject.Parse(client.UploadString("/Cashbox/GetMobileState", "{\"Token\":\"" + token + "\",\"CashboxUniqueNumber\":\"SWK00001\"}"))["Data"];
+            }
         }
 
         [Fact]
-        public void SaleReceipt_Storno_Subtotal_Cancel()
+        public void SaleReceipt_ClosedWithCashAndCard_IsRegisteredInTheCloud_AndInTheRegisters()
         {
-            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, _cashbox.Send("8D 1E 00 00 00 00"));
-            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send(Item(0x80, 2, 150.50m, 1, 1, "Bread")));
-            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send(Item(0x80, 0.5m, 99.99m, 2, 2, "Milk")));
-            Assert.Equal(351.00m, Total(_cashbox.Send("89 1E 00 00 00")));
-            Assert.Equal(new byte[] { 0x84, 0, 0x1E }, _cashbox.Send(Item(0x84, 1, 150.50m, 1, 1, "Bread")));
-            Assert.Equal(200.50m, Total(_cashbox.Send("89 1E 00 00 00")));
-            Assert.Equal(new byte[] { 0x84, 0x5E }, _cashbox.Send(Item(0x84, 1, 10m, 1, 1, "None")));
-            Assert.Equal(new byte[] { 0x8D, 0x73 }, _cashbox.Send("8D 1E 00 00 00 00"));
-            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, _cashbox.Send("88 1E 00 00 00"));
-            Assert.Equal(new byte[] { 0x89, 0x73 }, _cashbox.Send("89 1E 00 00 00"));
+            var before = CloudShift();
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send("8D 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 2, 150.50m, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 0.5m, 99.99m, 2, 2, "Milk")));
+            Assert.Equal(351.00m, Money(Send("89 1E 00 00 00")));
+            var close = Send(Close(200, 160));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, close.Take(3).ToArray());
+            Assert.Equal(9.00m, Money(close));
+
+            var shift = CloudShift();
+            Assert.Equal((int)before["Sell"]["Count"] + 1, (int)shift["Sell"]["Count"]);
+            var payments = shift["Sell"]["PaymentsByTypesApiModel"].ToDictionary(p => (int)p["Type"], p => (decimal)p["Sum"]);
+            Assert.Equal(160m, payments[1]);                                                   // карта
+            Assert.Equal((decimal)before["SumInCashbox"] + 191m, (decimal)shift["SumInCashbox"]); // наличные без сдачи
+            // денежный регистр 241 — наличность в кассе
+            Assert.Equal(191m, Money(Send("1A 1E 00 00 00 F1")));
+        }
+
+        [Fact]
+        public void ReturnReceipt_Storno_Cancel_AndTheStatesTheyNeed()
+        {
+            // чек возврата продажи: позиция, сторно, закрытие наличными
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send("8D 1E 00 00 00 02"));
+            Assert.Equal(new byte[] { 0x80, 0x73 }, Send(Item(0x80, 1, 10, 1, 1, "Bread")));   // продажа в чеке возврата
+            Assert.Equal(new byte[] { 0x82, 0, 0x1E }, Send(Item(0x82, 3, 10, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x84, 0, 0x1E }, Send(Item(0x84, 1, 10, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x84, 0x5E }, Send(Item(0x84, 1, 55, 1, 1, "Other")));   // такой позиции нет
+            Assert.Equal(20m, Money(Send("89 1E 00 00 00")));
+            Assert.Equal(new byte[] { 0x8D, 0x73 }, Send("8D 1E 00 00 00 00"));                 // чек уже открыт
+            var close = Send(Close(20, 0));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, close);
+
+            // аннулирование открытого чека; после него подытог и закрытие — не в том режиме
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 5, 1, 1, "Tea")));   // продажа открывает чек
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send("88 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x89, 0x73 }, Send("89 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x85, 0x73 }, Send(Close(5, 0)));
+            Assert.Equal(new byte[] { 0x88, 0x73 }, Send("88 1E 00 00 00"));
+        }
+
+        [Fact]
+        public void Close_RefusesTooLittleMoney_AndCardAboveTheTotal()
+        {
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 100, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x85, 0x45 }, Send(Close(50, 40)));
+            Assert.Equal(new byte[] { 0x85, 0x4D }, Send(Close(0, 120)));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(0, 100)));
         }
     }
 }

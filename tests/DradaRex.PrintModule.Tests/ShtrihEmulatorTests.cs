@@ -35,6 +35,7 @@ namespace DradaRex.PrintModule.Tests
             _socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={DevicePort} pty,raw,echo=0,link={PosSide}") { UseShellExecute = false });
 
             var port = FreePort();
+            CloudUrl = $"http://127.0.0.1:{port}";
             var repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repo, "DradaRex.slnx"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             var cloudDir = Directory.GetDirectories(Path.Combine(repo, "stubs/cloud/bin/Debug")).First();
@@ -55,7 +56,7 @@ namespace DradaRex.PrintModule.Tests
                         Fiscalization = new FiscalizationSettings {
                             Login = "cashier", Password = "secret",
                             PaymentsMapping = new PaymentsMapping {
-                                PaymentType2 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
+                                PaymentType2 = new PaymentMapping { Type = PaymentTypeEnum.Card },
                                 PaymentType3 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
                                 PaymentType4 = new PaymentMapping { Type = PaymentTypeEnum.Cash }
                             }
@@ -68,6 +69,9 @@ namespace DradaRex.PrintModule.Tests
         }
 
         internal SerialPortOnUnix Pos { get; private set; }
+
+        /// <summary>Адрес заглушки облака</summary>
+        internal string CloudUrl { get; private set; }
 
         /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
         internal byte[] Send(string hex, bool badLrc = false)

@@ -11,6 +11,8 @@ using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Services;
 using DradaRex.PrintModule.ServiceContracts;
 using DradaRex.ServiceContracts;
+using DradaRex.ServiceContracts.Request;
+using DradaRex.ServiceContracts.Response;
 
 /// <summary>Ответ облака: данные и ошибки</summary>
 internal class ietgcz<T> : ApiResult<T>
@@ -103,6 +105,12 @@ internal class dyfmou : IDisposable
 
         pvcwpe.Credentials.Update(login, password, response.Data.Token);
         pvcwpe.Update(WorkModeEnum.Online);
+    }
+
+    /// <summary>Регистрирует чек в облаке</summary>
+    public ietgcz<CheckOperationResponse> nkljgj(CheckOperationRequest request)
+    {
+        return Post<CheckOperationResponse>(ApiRoutes.TrTiTicket, request);
     }
 
     /// <summary>Сведения облака о кассе (настройки кассы уходят в облако)</summary>

@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="GetByte"/>) и собирают ответ (<see cref="Append(byte)"/> … <see cref="Append()"/>) через него.
     /// </summary>
-    internal partial class ShtrihDevice : FiscalRegister, IShtrihInProc
+    internal partial class ShtrihDevice : DradaRex.Interceptors.ReceiptAndFiscalDeviceContext, IShtrihInProc
     {
         private readonly ShtrihCommandFactory _factory;
         private readonly List<byte> _answer = new List<byte>();

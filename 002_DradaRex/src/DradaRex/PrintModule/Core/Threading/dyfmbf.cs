@@ -17,7 +17,7 @@ internal interface dyfmba
 /// ФР кассы (касса ККТ): эмулируемый регистратор (<see cref="ShtrihDevice"/>) с моделью, сведениями облака (feobdi)
 /// и базой кассы.
 /// </summary>
-internal class dyfmbf : ShtrihDevice, dyfmba
+internal partial class dyfmbf : ShtrihDevice, dyfmba
 {
     private readonly dyfmfx emulator;
     private readonly rywmvu worker;
@@ -30,6 +30,7 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
+        feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>

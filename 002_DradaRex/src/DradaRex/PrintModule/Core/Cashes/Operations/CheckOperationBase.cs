@@ -310,7 +310,7 @@ namespace DradaRex.PrintModule.Core.Cashes.Operations
 
             if (this.FR.IsAsyncPrintEnabled)
             {
-                this.FR.SetMode(SubMode.PrintingOperation);
+                this.FR.SetMode(SubMode.Printing);
                 AsyncUtils.Execute(this.DoMakeCheque, this.ResetMode);
                 return;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
@@ -168,7 +167,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             Sum = Math.Round(Quantity * Price, 2, MidpointRounding.AwayFromZero);
             Department = Client.GetByte();
             TaxGroups = Enumerable.Range(0, 4).Select(i => Client.GetByte()).ToArray();
-            ItemText = Encoding.GetEncoding(1251).GetString(Client.GetByteArray()).TrimEnd('\0', ' ');
+            ItemText = DeviceEncoding.Decode(Client.GetByteArray());
         }
 
         protected override void TransferData()

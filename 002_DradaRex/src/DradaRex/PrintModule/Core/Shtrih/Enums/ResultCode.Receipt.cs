@@ -5,6 +5,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
     /// </summary>
     internal sealed partial class ResultCode
     {
+        /// <summary>Отказ ФН: облако не зарегистрировало документ</summary>
+        public static readonly ResultCode FiscalStorageRefused = new ResultCode(0x03);
+
         /// <summary>Cумма всех типов оплаты меньше итога чека</summary>
         public static readonly ResultCode NotEnoughMoney = new ResultCode(0x45);
 
