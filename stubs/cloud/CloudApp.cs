@@ -65,8 +65,16 @@ public static class CloudApp
 {
     public static readonly JsonSerializerOptions Json = new()
     {
-        PropertyNamingPolicy = null, PropertyNameCaseInsensitive = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull
+        PropertyNamingPolicy = null, PropertyNameCaseInsensitive = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+        Converters = { new LenientDateTime() }
     };
+
+    /// <summary>Даты и в виде ISO 8601, и в виде "yyyy-MM-dd HH:mm:ss", как их пишет модуль печати</summary>
+    class LenientDateTime : JsonConverter<DateTime>
+    {
+        public override DateTime Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => DateTime.Parse(reader.GetString(), System.Globalization.CultureInfo.InvariantCulture);
+        public override void Write(Utf8JsonWriter writer, DateTime value, JsonSerializerOptions options) => writer.WriteStringValue(value);
+    }
 
     static IResult Ok<T>(T data) => Results.Json(new ApiResult<T>(data), Json);
     static IResult Fail(ApiErrorCode code, string text) => Results.Json(ApiResult.Error(code, text), Json);

@@ -1,11 +1,12 @@
 namespace DradaRex.Constants.Enums
 {
     /// <summary>
-    /// Тип скидки/наценки.
+    /// Вид модификатора чека (скидка или наценка)
     /// </summary>
     public enum ModifierTypeEnum
     {
-        Discount,
-        Modifier
+        Discount = 0,
+        Markup = 1,
+        Modifier = Markup
     }
 }

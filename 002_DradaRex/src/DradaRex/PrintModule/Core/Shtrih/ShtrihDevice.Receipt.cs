@@ -4,6 +4,7 @@ using System.Linq;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core.Cashes.Operations;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.PrintModule.Core.Shtrih.Tags;
 
@@ -65,20 +66,8 @@ namespace DradaRex.PrintModule.Core.Shtrih
             return bytes.ToArray();
         }
 
-        /// <summary>Собранные данные ответа</summary>
-        public byte[] GetBuffer()
-        {
-            return Append();
-        }
-
-        /// <summary>Собранные данные ответа</summary>
-        public byte[] ToArray()
-        {
-            return Append();
-        }
-
         /// <summary>Начинает данные ответа с кода ошибки</summary>
-        public ShtrihDevice BeginData(byte resultCode)
+        public DeviceEmulator BeginData(byte resultCode)
         {
             Append();
             return Append(resultCode);

@@ -1,18 +1,16 @@
 using System;
 using System.Linq;
-using System.Net;
-using DradaRex.Constants.Enums;
+using DradaRex.PrintModule;
 using DradaRex.PrintModule.Core.Cashes.Operations;
 using DradaRex.PrintModule.Core.Common;
-using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.PrintModule.Core.Shtrih.Tags;
-using DradaRex.ServiceContracts.Request;
-using DradaRex.ServiceContracts.Response;
+using DradaRex.ServiceContracts.Cashbox.Tickets;
 
 /// <summary>
-/// ФР кассы: закрываемый чек регистрируется в облаке (api/check), виды оплат ФР 2–4 — по настройке кассы (PaymentTypesMap).
+/// ФР кассы: закрываемый чек уходит в облако через клиент кассы (<see cref="ClientProxyCore.SellTicket(UserTicket)"/>,
+/// api/check), виды оплат ФР — по настройке кассы (PaymentTypesMap).
 /// </summary>
 internal partial class dyfmbf
 {
@@ -20,49 +18,47 @@ internal partial class dyfmbf
     {
         var receipt = DeviceState.Receipt;
         var taxes = Tags.GetTags<TaxTypes>().ToDictionary(tax => tax.Number);
-        var request = new CheckOperationRequest {
-            Token = feobdi.hnlvmw.pvcwpe.Credentials.Token,
+        var ticket = new UserTicket {
             CashboxUniqueNumber = feobdi.qfclmw,
-            ExternalCheckNumber = Guid.NewGuid().ToString(),
             OperationType = receipt.OperationType,
+            Date = DateTime.Now,
+            ExternalCheckNumber = Guid.NewGuid().ToString(),
+            Change = check.MoneySumDelta,
             Positions = receipt.Positions.Select(position =>
             {
+                var item = new UserPosition { Name = position.Text, Count = position.Quantity, Price = position.Price, SectionNumber = position.Department };
                 TaxTypes tax;
-                taxes.TryGetValue(position.TaxGroups.FirstOrDefault(), out tax);
-                return new Position {
-                    PositionName = position.Text, Count = position.Quantity, Price = position.Price,
-                    TaxPercent = tax == null ? (decimal?)null : tax.Rate, TaxType = tax == null ? 0 : 100,
-                    Tax = tax == null ? 0 : TaxCalculator.Included(position.Amount, tax.Rate)
-                };
-            }).ToArray(),
+                if (taxes.TryGetValue(position.TaxGroups.FirstOrDefault(), out tax))
+                    item.Taxes.Add(new UserTax { TaxType = (int)tax.Rate, Sum = TaxCalculator.Included(position.Amount, tax.Rate) });
+                return item;
+            }).ToList(),
             Payments = check.MoneyItems.Where(payment => payment.Value > 0)
-                .Select(payment => new Payment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
-                .ToArray(),
-            Change = check.MoneySumDelta,
-            Discount = check.MoneySumExchange < 0 ? -check.MoneySumExchange : (decimal?)null,
-            Markup = check.MoneySumExchange > 0 ? check.MoneySumExchange : (decimal?)null
+                .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
+                .ToList()
         };
+        if (check.MoneySumExchange != 0)
+            ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
 
-        ietgcz<CheckOperationResponse> response;
+        ApiResponse<TicketResponse> response;
         try
         {
-            response = feobdi.hnlvmw.nkljgj(request);
+            response = feobdi.hnlvmw.Proxy.SellTicket(ticket);
         }
-        catch (WebException e)
+        catch (ApiException e)
         {
-            nmdmip.nwbhez("Облако недоступно, чек не зарегистрирован: {0}", e.Message);
+            nmdmip.nwbhez("Чек не зарегистрирован: {0}", e.Message);
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
         }
-        if (response.donugd())
+        if (response.HasErrors())
         {
             nmdmip.nwbhez("Облако не приняло чек: {0}", string.Join("; ", response.Errors.Select(error => error.Text)));
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
         }
 
-        receipt.CheckNumber = response.Data.CheckNumber;
+        receipt.CheckNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
         DeviceMetrics.ShiftNumber = (ushort)response.Data.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
-        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", response.Data.CheckNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
+        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", receipt.CheckNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
     }
 }

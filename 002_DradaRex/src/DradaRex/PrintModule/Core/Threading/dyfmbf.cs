@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Enums;
+using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Base;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Storage.Storages;
 using DradaRex.PrintModule.Core.Threading;
 using DradaRex.PrintModule.Devices.Drivers;
 
@@ -30,6 +34,12 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
+        var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
+        InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
+        Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
+        {
+            { 1, feobdi.djucpv<GeneralParamsRecord>() }
+        });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
 

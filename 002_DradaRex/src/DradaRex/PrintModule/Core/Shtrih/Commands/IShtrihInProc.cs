@@ -29,7 +29,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         /// <summary>Оставшиеся байты параметров</summary>
         byte[] GetByteArray();
 
-        ShtrihDevice Append(byte value);
+        Core.DeviceEmulator Append(byte value);
     }
 
     /// <summary>
@@ -85,5 +85,17 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
 
         /// <summary>Денежные суммы ФР</summary>
         public StatePOS ShtrihV { get; private set; }
+    }
+
+    /// <summary>
+    /// Данные ответа чековой команды.
+    /// </summary>
+    internal static class ShtrihInProcExtensions
+    {
+        /// <summary>Собранные данные ответа</summary>
+        public static byte[] GetBuffer(this Core.DeviceEmulator device)
+        {
+            return device.Append();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
