@@ -14,7 +14,7 @@ using DradaRex.PrintModule.ServiceContracts;
 using DradaRex.ServiceContracts;
 
 /// <summary>Ответ облака: данные и ошибки</summary>
-internal class ietgcz<T> : DradaRex.PrintModule.ApiResult<T>
+internal class ietgcz<T> : DradaRex.ServiceContracts.ApiResult<T>
 {
     /// <summary>Есть ошибки</summary>
     public bool donugd()
