@@ -73,20 +73,7 @@ public static class CloudApp
         builder.Logging.ClearProviders();
         builder.WebHost.UseUrls(url);
         var app = builder.Build();
-        var sync = new object();
-
-        // Находит пользователя и кассу по токену и номеру; при ошибке - ответ с ошибкой
-        IResult Resolve(string token, string cashboxNumber, out SeedUser user, out CloudCashbox cashbox)
-        {
-            cashbox = null;
-            user = state.UserOf(token);
-            if (user == null) return Fail(ApiErrorCode.TokenExpired, "Срок действия токена истёк");
-            if (cashboxNumber == null) return null;
-            cashbox = state.Cashboxes.FirstOrDefault(x => x.UniqueNumber == cashboxNumber);
-            if (cashbox == null) return Fail(ApiErrorCode.CashboxNotFound, "Касса не найдена: " + cashboxNumber);
-            if (cashbox.Users != null && !cashbox.Users.Contains(user.Login)) return Fail(ApiErrorCode.InvalidAccess, "Нет доступа к кассе");
-            return null;
-        }
+        var sync = Sync;
 
         app.MapGet("/", () => Results.Text("OK"));
 
@@ -112,7 +99,7 @@ public static class CloudApp
         {
             lock (sync)
             {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out _, out var c);
+                var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out _, out var c);
                 if (error != null) return error;
                 return Ok(new CashboxMobileStateResponse
                 {
@@ -129,7 +116,7 @@ public static class CloudApp
         {
             lock (sync)
             {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
+                var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
                 if (error != null) return error;
                 if (ShiftTooLong(c)) return Fail(ApiErrorCode.ShiftIsOpenedMoreThan24Hours, "Смена открыта более 24 часов, закройте смену");
                 var type = (int)r.OperationType;
@@ -169,49 +156,71 @@ public static class CloudApp
         });
 
         // Внесение/изъятие: путь облака - корень адреса
-        app.MapPost("/", (MoneyOperationRequest r) =>
-        {
-            lock (sync)
-            {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out _, out var c);
-                if (error != null) return error;
-                if (r.Sum <= 0) return Fail(ApiErrorCode.ValidationError, "Сумма должна быть больше нуля");
-                if (ShiftTooLong(c)) return Fail(ApiErrorCode.ShiftPeriodExceed24HoursYouMustCloseShift, "Смена открыта более 24 часов, закройте смену");
-                var withdrawal = r.OperationType == MoneyPlacementTypeEnum.Withdrawal;
-                if (withdrawal && c.Cash < r.Sum) return Fail(ApiErrorCode.NotEnoughCashInCashbox, $"Недостаточно наличных в кассе: {c.Cash}");
-                var now = DateTime.Now;
-                OpenShift(c, now);
-                if (withdrawal) { c.Cash -= r.Sum; c.Withdrawals += r.Sum; } else { c.Cash += r.Sum; c.Deposits += r.Sum; }
-                c.DocumentCount++;
-                return Ok(new MoneyOperationResponse { Cashbox = Info(c), DateTime = now, Sum = c.Cash, StartOfflineMode = c.StartOfflineMode });
-            }
-        });
-
-        app.MapPost("/api/x-report", (XReportRequest r) =>
-        {
-            lock (sync)
-            {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
-                if (error != null) return error;
-                if (c.ShiftOpened != null && c.ShiftClosedOn == null) c.DocumentCount++;
-                return Ok(Report(state, c, user, r, c.DocumentCount));
-            }
-        });
-
-        app.MapPost("/api/z-report", (ZReportRequest r) =>
-        {
-            lock (sync)
-            {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
-                if (error != null) return error;
-                if (c.ShiftOpened == null || c.ShiftClosedOn != null) return Fail(ApiErrorCode.ShiftAlreadyClosed, "Смена уже закрыта");
-                c.ShiftClosedOn = DateTime.Now;
-                return Ok(Report(state, c, user, r, c.ShiftNumber));
-            }
-        });
+        app.MapPost("/", (MoneyOperationRequest r) => MoneyOperation(state, r));
+        app.MapPost("/api/x-report", (XReportRequest r) => XReport(state, r));
+        app.MapPost("/api/z-report", (ZReportRequest r) => ZReport(state, r));
 
         PrintModuleRoutes.Map(app, state);
         return app;
+    }
+
+    static readonly object Sync = new();
+
+    // Находит пользователя и кассу по токену и номеру; при ошибке - ответ с ошибкой
+    static IResult Resolve(CloudState state, string token, string cashboxNumber, out SeedUser user, out CloudCashbox cashbox)
+    {
+        cashbox = null;
+        user = state.UserOf(token);
+        if (user == null) return Fail(ApiErrorCode.TokenExpired, "Срок действия токена истёк");
+        if (cashboxNumber == null) return null;
+        cashbox = state.Cashboxes.FirstOrDefault(x => x.UniqueNumber == cashboxNumber);
+        if (cashbox == null) return Fail(ApiErrorCode.CashboxNotFound, "Касса не найдена: " + cashboxNumber);
+        if (cashbox.Users != null && !cashbox.Users.Contains(user.Login)) return Fail(ApiErrorCode.InvalidAccess, "Нет доступа к кассе");
+        return null;
+    }
+
+    /// <summary>Внесение или изъятие: изъятие не больше наличных в кассе; первая операция после закрытия открывает смену</summary>
+    internal static IResult MoneyOperation(CloudState state, MoneyOperationRequest r)
+    {
+        lock (Sync)
+        {
+            var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out _, out var c);
+            if (error != null) return error;
+            if (r.Sum <= 0) return Fail(ApiErrorCode.ValidationError, "Сумма должна быть больше нуля");
+            if (ShiftTooLong(c)) return Fail(ApiErrorCode.ShiftPeriodExceed24HoursYouMustCloseShift, "Смена открыта более 24 часов, закройте смену");
+            var withdrawal = r.OperationType == MoneyPlacementTypeEnum.Withdrawal;
+            if (withdrawal && c.Cash < r.Sum) return Fail(ApiErrorCode.NotEnoughCashInCashbox, $"Недостаточно наличных в кассе: {c.Cash}");
+            var now = DateTime.Now;
+            OpenShift(c, now);
+            if (withdrawal) { c.Cash -= r.Sum; c.Withdrawals += r.Sum; } else { c.Cash += r.Sum; c.Deposits += r.Sum; }
+            c.DocumentCount++;
+            return Ok(new MoneyOperationResponse { Cashbox = Info(c), DateTime = now, Sum = c.Cash, StartOfflineMode = c.StartOfflineMode });
+        }
+    }
+
+    /// <summary>X-отчёт по текущей смене</summary>
+    internal static IResult XReport(CloudState state, ReportRequest r)
+    {
+        lock (Sync)
+        {
+            var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
+            if (error != null) return error;
+            if (c.ShiftOpened != null && c.ShiftClosedOn == null) c.DocumentCount++;
+            return Ok(Report(state, c, user, r, c.DocumentCount));
+        }
+    }
+
+    /// <summary>Z-отчёт: закрывает смену; следующий документ откроет новую</summary>
+    internal static IResult ZReport(CloudState state, ReportRequest r, ApiErrorCode closedError = ApiErrorCode.ShiftAlreadyClosed)
+    {
+        lock (Sync)
+        {
+            var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
+            if (error != null) return error;
+            if (c.ShiftOpened == null || c.ShiftClosedOn != null) return Fail(closedError, "Смена уже закрыта");
+            c.ShiftClosedOn = DateTime.Now;
+            return Ok(Report(state, c, user, r, c.ShiftNumber));
+        }
     }
 
     static bool ShiftTooLong(CloudCashbox c) => c.ShiftOpened != null && c.ShiftClosedOn == null && DateTime.Now - c.ShiftOpened.Value > TimeSpan.FromDays(1);

@@ -1,10 +1,12 @@
-// Заменяет маршруты облака, к которым обращается окно модуля печати: проверка логина и пароля кассы (api/authorize),
+// Заменяет маршруты облака, к которым обращается модуль печати: проверка логина и пароля кассы (api/authorize),
+// внесение и выплата (api/moneyoperation), X- и Z-отчёт (api/xreport/extended, api/zreport/extended),
 // проверка номера кассы и сведения о ней при запуске кассы (api/cashbox/state), пинг (api/ping), приём журнала (v1/clientlogs; журналы хранятся в памяти) и сведения об
 // обновлении (api-portal/external-module, XML в том виде, что читает заменитель AutoUpdaterDotNET).
 // Версия модуля, которую держит облако: параметр PrintModuleVersion (например, переменная окружения), иначе 1.0.0.0.
 using System.Security;
 using DradaRex.Constants.Enums;
 using DradaRex.ServiceContracts;
+using DradaRex.ServiceContracts.Request;
 
 namespace DradaRex.CloudStandIn;
 
@@ -48,9 +50,15 @@ public static class PrintModuleRoutes
             // сведения для запуска кассы: поддержка автономного режима, версия протокола ОФД, состояние смены
             var current = new { c.ShiftNumber, ShiftOpened = c.ShiftOpened != null && c.ShiftClosedOn == null, DocumentNumber = c.DocumentCount, c.Cash,
                                 WorkMode = c.StartOfflineMode == null ? WorkModeEnum.Online : WorkModeEnum.Offline };
-            return Results.Json(new ApiResult<object>(new { CashboxUniqueNumber = c.UniqueNumber, c.RegistrationNumber, c.Name, c.ShiftNumber,
+            return Results.Json(new ApiResult<object>(new { CashboxUniqueNumber = c.UniqueNumber, c.RegistrationNumber, c.IdentityNumber, TaxPayerIN = state.Organization.Xin, c.Name, c.ShiftNumber,
                                                             c.OfflineSupportMode, OfdProtocolVersion = OfdProtocolVersion.V202, CurrentState = current }), CloudApp.Json);
         });
+
+        // внесение/выплата, X- и Z-отчёт эмулятора: те же расчёты, что для локального сервера, запрос - в конверте {RequestId, Data};
+        // Z-отчёт при закрытой смене модуль печати ждёт с ошибкой InvalidStatus
+        app.MapPost("/api/moneyoperation", (ModuleRequest<MoneyOperationRequest> r) => CloudApp.MoneyOperation(state, r.Data));
+        app.MapPost("/api/xreport/extended", (ModuleRequest<ReportRequest> r) => CloudApp.XReport(state, r.Data));
+        app.MapPost("/api/zreport/extended", (ModuleRequest<ReportRequest> r) => CloudApp.ZReport(state, r.Data, ApiErrorCode.InvalidStatus));
 
         app.MapPost("/v1/clientlogs", (ClientLog log) =>
         {

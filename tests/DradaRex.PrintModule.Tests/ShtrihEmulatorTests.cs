@@ -25,6 +25,7 @@ namespace DradaRex.PrintModule.Tests
         public const string Cashbox = "SWK00001";
         public static readonly string DevicePort = "/dev/ttyUSB9" + Process.GetCurrentProcess().Id;
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
+        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
         private readonly Process _socat, _cloud;
 
         public CashboxFixture()
@@ -68,6 +69,25 @@ namespace DradaRex.PrintModule.Tests
 
         internal SerialPortOnUnix Pos { get; private set; }
 
+        /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
+        internal byte[] Send(string hex, bool badLrc = false)
+        {
+            var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
+            var pos = Pos;
+            pos.Write(Enq);
+            Assert.Equal(Nak, pos.ReadByte(3000));
+            byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
+            pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
+            var answer = pos.ReadByte(3000);
+            if (answer != Ack) return new[] { answer };
+            Assert.Equal(Stx, pos.ReadByte(3000));
+            var reply = new byte[pos.ReadByte(3000)];
+            for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
+            Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
+            pos.Write(Ack);
+            return reply;
+        }
+
         internal CashboxApplicationContext Service { get; private set; }
 
         private static int FreePort()
@@ -103,7 +123,7 @@ namespace DradaRex.PrintModule.Tests
     [Collection("Print module data")]
     public class ShtrihEmulatorTests : IClassFixture<CashboxFixture>
     {
-        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
+        private const byte Enq = 0x05, Nak = 0x15;
         private readonly CashboxFixture _cashbox;
 
         public ShtrihEmulatorTests(CashboxFixture cashbox)
@@ -111,23 +131,9 @@ namespace DradaRex.PrintModule.Tests
             _cashbox = cashbox;
         }
 
-        /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
         private byte[] Send(string hex, bool badLrc = false)
         {
-            var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
-            var pos = _cashbox.Pos;
-            pos.Write(Enq);
-            Assert.Equal(Nak, pos.ReadByte(3000));
-            byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
-            pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
-            var answer = pos.ReadByte(3000);
-            if (answer != Ack) return new[] { answer };
-            Assert.Equal(Stx, pos.ReadByte(3000));
-            var reply = new byte[pos.ReadByte(3000)];
-            for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
-            Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
-            pos.Write(Ack);
-            return reply;
+            return _cashbox.Send(hex, badLrc);
         }
 
         [Fact]

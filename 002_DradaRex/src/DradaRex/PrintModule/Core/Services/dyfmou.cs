@@ -32,6 +32,15 @@ internal class ietghw
     public TimeSpan? ForcedUpdateTime { get; set; }
 
     public CashboxCurrentState CurrentState { get; set; }
+
+    /// <summary>Регистрационный номер ККТ</summary>
+    public string RegistrationNumber { get; set; }
+
+    /// <summary>Идентификационный (заводской) номер кассы</summary>
+    public uint IdentityNumber { get; set; }
+
+    /// <summary>ИНН налогоплательщика</summary>
+    public ulong TaxPayerIN { get; set; }
 }
 
 /// <summary>Состояние кассы в облаке</summary>
@@ -58,7 +67,7 @@ internal class LoginResult
 /// Облачный клиент кассы: вход кассира, сведения о кассе, состояние связи (pvcwpe).
 /// Запросы — POST JSON {RequestId, Data} на адрес облака из настроек (ApplicationSettings.Hosts), ответ — <see cref="ietgcz{T}"/>.
 /// </summary>
-internal class dyfmou : IDisposable
+internal partial class dyfmou : IDisposable
 {
     private readonly string baseUrl;
     private readonly TimeSpan timeout;

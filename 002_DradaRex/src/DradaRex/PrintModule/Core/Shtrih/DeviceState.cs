@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// <summary>
     /// Состояние эмулируемого ФР.
     /// </summary>
-    internal class DeviceState
+    internal partial class DeviceState
     {
         public DeviceState()
         {
@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// <summary>
     /// Касса, на которую ФР передаёт операции, с её регистрами.
     /// </summary>
-    internal class CasheboxManager
+    internal partial class CasheboxManager
     {
         public CasheboxManager()
         {
@@ -118,7 +118,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// <summary>
     /// Состояние кассы: дата и время ФР, множитель денежных сумм.
     /// </summary>
-    internal class StatePOS
+    internal partial class StatePOS
     {
         private TimeSpan _clockOffset = TimeSpan.Zero;
 

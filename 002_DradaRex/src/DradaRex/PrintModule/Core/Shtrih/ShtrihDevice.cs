@@ -21,6 +21,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             InterceptorType = interceptorType;
             DeviceState = new DeviceState();
+            DeviceState.Attach(DeviceMetrics);
             _factory = new ShtrihCommandFactory(this);
         }
 

@@ -44,6 +44,14 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         DeviceMetrics.ShiftNumber = (ushort)state.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)state.DocumentNumber;
         DeviceMetrics.Mode = state.ShiftOpened ? (byte)2 : DeviceMetrics.ShiftClosedMode;
+        DeviceState.CasheboxManager.Cash = state.Cash;
+        var information = feobdi.hnlvmw.pvcwpe.Information;
+        if (information != null)
+        {
+            DeviceMetrics.SerialNumber = information.IdentityNumber;
+            DeviceMetrics.Inn = information.TaxPayerIN;
+            DeviceState.RegistrationNumber = information.RegistrationNumber;
+        }
         nmdmip.nwbhfb("ФР {0} ({1}): смена {2}, документ {3}", feobdi.qfclmw, emulator.Name, state.ShiftNumber, state.DocumentNumber);
     }
 

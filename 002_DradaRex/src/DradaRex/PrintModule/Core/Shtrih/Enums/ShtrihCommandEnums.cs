@@ -1,3 +1,5 @@
+using DradaRex.Constants.Enums;
+
 namespace DradaRex.PrintModule.Core.Shtrih.Enums
 {
     /// <summary>
@@ -50,6 +52,42 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         /// <summary>Неверный пароль</summary>
         public static readonly ResultCode InvalidPassword = new ResultCode(0x4F);
 
+        /// <summary>Смена открыта – операция невозможна</summary>
+        public static readonly ResultCode ShiftOpened = new ResultCode(0x3C);
+
+        /// <summary>Смена не открыта – операция невозможна</summary>
+        public static readonly ResultCode ShiftNotOpened = new ResultCode(0x3D);
+
+        /// <summary>Не хватает наличности в кассе</summary>
+        public static readonly ResultCode NotEnoughCash = new ResultCode(0x46);
+
+        /// <summary>Смена превысила 24 часа</summary>
+        public static readonly ResultCode ShiftExpired = new ResultCode(0x4E);
+
+        /// <summary>Нет транспортного соединения: облако отказало или недоступно</summary>
+        public static readonly ResultCode ExchangeError = new ResultCode(0x11);
+
+        /// <summary>Код ошибки ФР по ошибке облака</summary>
+        public static ResultCode FromApiError(ApiErrorCode error)
+        {
+            switch (error)
+            {
+                case ApiErrorCode.NotEnoughCashInCashbox:
+                case ApiErrorCode.NotEnoughMoney:
+                    return NotEnoughCash;
+                case ApiErrorCode.ShiftNotOpened:
+                case ApiErrorCode.ShiftClosed:
+                case ApiErrorCode.ShiftAlreadyClosed:
+                    return ShiftNotOpened;
+                case ApiErrorCode.ShiftExpired:
+                case ApiErrorCode.ShiftIsOpenedMoreThan24Hours:
+                case ApiErrorCode.ShiftPeriodExceed24HoursYouMustCloseShift:
+                    return ShiftExpired;
+                default:
+                    return ExchangeError;
+            }
+        }
+
         private ResultCode(byte code)
         {
             Code = code;
@@ -68,7 +106,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
     {
         OpenDocument,
         ShiftClosed,
-        OpenCheck
+        OpenCheck,
+        /// <summary>Смена должна быть открыта</summary>
+        RequireSession,
+        FiscalDay
     }
 
     /// <summary>

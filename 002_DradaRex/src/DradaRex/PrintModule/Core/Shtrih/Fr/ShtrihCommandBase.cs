@@ -10,7 +10,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Fr
     /// <summary>
     /// Устройство, у которого команда семейства запросов состояния спрашивает его состояние.
     /// </summary>
-    internal abstract class AsyncCommunicationQuery
+    internal abstract class AsyncCommunicationQuery : DeviceContext
     {
     }
 
@@ -35,7 +35,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Fr
     /// <summary>
     /// Состояние ФР, о котором спрашивает запрос: читается с устройства перед ответом (<see cref="Read"/>).
     /// </summary>
-    internal abstract class Status
+    internal abstract class Status : ProtocolFrame
     {
         private ShtrihDevice _device;
 

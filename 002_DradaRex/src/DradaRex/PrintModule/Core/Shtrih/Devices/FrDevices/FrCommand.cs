@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
     /// <summary>
     /// Фискальный регистратор, над которым выполняются команды: чтение параметров запроса.
     /// </summary>
-    internal abstract class FiscalRegister : CommandQueue
+    internal abstract partial class FiscalRegister : CommandQueue
     {
         private byte[] _requestData = new byte[0];
         private int _position;
@@ -101,20 +101,30 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
             get { return Device; }
         }
 
+        /// <summary>Состояние, в которое команда переводит ФР</summary>
+        protected RequestFlags? _stateFlag;
+
         public override ShtrihCommandStruct Execute()
         {
             Device.BeginRequest(Request);
+            Command next;
             try
             {
                 if (Device.FindOperator(Device.GetInt32()) == null)
                     return new ShtrihCommandStruct(Request, ResultCode.InvalidPassword);
                 ParseData();
+                var pos = Device.DeviceState.CasheboxManager.StatePOS;
+                if (_requestFlags.Contains(RequestFlags.RequireSession) && !pos.IsSessionOpened)
+                    return new ShtrihCommandStruct(Request, ResultCode.ShiftNotOpened);
+                next = GetNextCommand();
+                if (_stateFlag == RequestFlags.ShiftClosed && pos.IsSessionOpened)
+                    pos.CloseSession(Device.DeviceMetrics.ShiftNumber);
             }
             catch (ShtrihCommandException e)
             {
                 return new ShtrihCommandStruct(Request, e.ResultCode);
             }
-            return new ShtrihCommandStruct(Request.CommandCode, new[] { (byte)GetNextCommand().Status });
+            return new ShtrihCommandStruct(Request.CommandCode, new[] { (byte)next.Status });
         }
 
         /// <summary>Разбирает поля запроса</summary>

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands;
+using DradaRex.PrintModule.Core.Shtrih.OFD.Responses;
+using DradaRex.ServiceContracts;
+using DradaRex.ServiceContracts.Response;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Data
+{
+    /// <summary>
+    /// Отчёты смены ФР: запрос в облако (<see cref="ConnectionHandler"/>) и документы отчётов, собранные из ответов.
+    /// </summary>
+    internal class ShiftReports
+    {
+        private const int DocumentWidth = 40;
+        private readonly List<ietgie> _reports = new List<ietgie>();
+
+        public ShiftReports(dyfmbf kkt)
+        {
+            ConnectionHandler = new ReportConnectionHandler(kkt);
+        }
+
+        /// <summary>Связь ФР с облаком для отчётов</summary>
+        public ReportConnectionHandler ConnectionHandler { get; private set; }
+
+        /// <summary>Отчёты, полученные от облака</summary>
+        public IList<ietgie> Reports
+        {
+            get { return _reports; }
+        }
+
+        /// <summary>Запоминает отчёт облака</summary>
+        public void Add(ietgie report)
+        {
+            if (report != null)
+                _reports.Add(report);
+        }
+
+        /// <summary>Собирает документ последнего отчёта по виду команды и пишет его в журнал</summary>
+        public void Add<TCommand>(TCommand command)
+        {
+            var report = _reports.LastOrDefault();
+            if (report == null)
+                return;
+            var document = new PrintDocument(DocumentWidth, lines => nmdmip.nwbhfb("{0}", string.Join(Environment.NewLine, lines)));
+            var kind = command is CommandSectionReport ? "ОТЧЁТ ПО СЕКЦИЯМ" : command is CommandTaxReport ? "ОТЧЁТ ПО НАЛОГАМ" : command is CommandZReport ? "Z-ОТЧЁТ" : "X-ОТЧЁТ";
+            document.Append(x => x.Center(kind), true);
+            document.Append(x => x.Left("СМЕНА").Right(report.ShiftNumber.ToString()), true);
+            var operations = new[] { Tuple.Create("ПРОДАЖА", report.Sell), Tuple.Create("ПОКУПКА", report.Buy), Tuple.Create("ВОЗВРАТ ПРОДАЖИ", report.ReturnSell), Tuple.Create("ВОЗВРАТ ПОКУПКИ", report.ReturnBuy) };
+            foreach (var operation in operations.Where(item => item.Item2 != null))
+            {
+                var sum = operation.Item2.PaymentsByTypesApiModel == null ? 0 : operation.Item2.PaymentsByTypesApiModel.Sum(payment => payment.Sum);
+                document.Append(x => x.Left(operation.Item1 + " " + operation.Item2.Count).Right(sum.ToString("0.00")), true);
+                if (command is CommandTaxReport)
+                    document.Append(x => x.Left("  НДС").Right(operation.Item2.VAT.ToString("0.00")), true);
+            }
+            document.Append(x => x.Left("ВНЕСЕНИЯ").Right(report.PutMoneySum.ToString("0.00")), true);
+            document.Append(x => x.Left("ИЗЪЯТИЯ").Right(report.TakeMoneySum.ToString("0.00")), true);
+            document.Append(x => x.Left("НАЛИЧНЫЕ В КАССЕ").Right(report.SumInCashbox.ToString("0.00")), true);
+            document.Print();
+        }
+    }
+
+    /// <summary>
+    /// Запросы отчётов ФР в облако: X-отчёт и Z-отчёт, закрывающий смену ФР.
+    /// </summary>
+    internal class ReportConnectionHandler
+    {
+        private readonly dyfmbf _kkt;
+
+        public ReportConnectionHandler(dyfmbf kkt)
+        {
+            _kkt = kkt;
+        }
+
+        /// <summary>Последний X-отчёт</summary>
+        public ietgie XReportResult { get; private set; }
+
+        /// <summary>Последний Z-отчёт</summary>
+        public ietgie ZReportResult { get; private set; }
+
+        /// <summary>X-отчёт; без ответа облака отчёта нет</summary>
+        public void XReport()
+        {
+            var response = Send(client => client.nkljgj(new ietgob { CashboxUniqueNumber = _kkt.feobdi.qfclmw, Token = Token, OfflineDate = DateTime.Now, ExternalCheckNumber = Guid.NewGuid().ToString() }));
+            XReportResult = response.donugd() ? null : response.Data;
+            if (XReportResult != null)
+                XReportResult.Type = ReportTypeEnum.XReport;
+        }
+
+        /// <summary>Z-отчёт: облако закрывает смену, ФР закрывает свою</summary>
+        public ZreportResponse ZReport()
+        {
+            var response = new ZreportResponse(Send(client => client.nkljgj(new ietgoc { CashboxUniqueNumber = _kkt.feobdi.qfclmw, Token = Token, OfflineDate = DateTime.Now, ExternalCheckNumber = Guid.NewGuid().ToString() })));
+            ZReportResult = response.Completed() ? null : response.Data;
+            var manager = _kkt.DeviceState.CasheboxManager;
+            if (ZReportResult != null)
+            {
+                ZReportResult.Type = ReportTypeEnum.ZReport;
+                var sums = ZReportResult.EndNonNullable;
+                manager.CloseSession((ushort)ZReportResult.ShiftNumber, (decimal)sums.Sell, (decimal)sums.Buy, (decimal)sums.ReturnSell, (decimal)sums.ReturnBuy);
+            }
+            else if (response.HasError(ApiErrorCode.InvalidStatus))
+            {
+                // в облаке смена не открыта (в ней не было документов): ФР закрывает свою
+                manager.StatePOS.CloseSession(_kkt.DeviceMetrics.ShiftNumber);
+            }
+            return response;
+        }
+
+        private string Token
+        {
+            get { return _kkt.feobdi.hnlvmw.pvcwpe.Credentials.Token; }
+        }
+
+        /// <summary>Запрос в облако; недоступное облако — ответ с ошибкой сети</summary>
+        private ietgcz<ietgie> Send(Func<dyfmou, ietgcz<ietgie>> request)
+        {
+            try
+            {
+                return request(_kkt.feobdi.hnlvmw);
+            }
+            catch (WebException e)
+            {
+                nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
+                var response = new ietgcz<ietgie>();
+                response.AddError(ApiErrorCode.NetworkError, e.Message);
+                return response;
+            }
+        }
+    }
+}

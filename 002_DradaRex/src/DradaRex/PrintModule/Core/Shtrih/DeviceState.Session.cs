@@ -1,0 +1,101 @@
+using System;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Base;
+
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    partial class DeviceState
+    {
+        /// <summary>Показатели ФР: режим, смена, заводской номер, ИНН</summary>
+        public DeviceMetrics Metrics { get; private set; }
+
+        /// <summary>Регистрационный номер ККТ из сведений облака о кассе</summary>
+        public string RegistrationNumber { get; set; }
+
+        /// <summary>Регистры ФН: итоги, ИНН, регистрационный номер, смена</summary>
+        public RegisterSet Registers
+        {
+            get { return new RegisterSet(this); }
+        }
+
+        /// <summary>ЭКЛЗ эмулируемого ФР всегда на месте</summary>
+        public bool IsEklzAvailable
+        {
+            get { return true; }
+        }
+
+        /// <summary>Связывает состояние с показателями ФР</summary>
+        public void Attach(DeviceMetrics metrics)
+        {
+            Metrics = metrics;
+            CasheboxManager.StatePOS.Metrics = metrics;
+        }
+    }
+
+    partial class CasheboxManager
+    {
+        /// <summary>Денежный регистр «наличные в кассе»</summary>
+        public const byte CashInDrawerRegister = 241;
+
+        /// <summary>Денежный регистр «внесения за смену»</summary>
+        public const byte ShiftDepositsRegister = 242;
+
+        /// <summary>Денежный регистр «выплаты за смену»</summary>
+        public const byte ShiftWithdrawalsRegister = 243;
+
+        /// <summary>Наличные в кассе</summary>
+        public decimal Cash
+        {
+            get { return GetCashRegValue(CashInDrawerRegister).Value; }
+            set { CashRegisters[CashInDrawerRegister] = value; }
+        }
+
+        /// <summary>Проводит внесение или выплату, принятую облаком; наличные в кассе — из его ответа</summary>
+        public void PlaceMoney(MoneyPlacementTypeEnum type, decimal sum, decimal cashAfter)
+        {
+            var register = type == MoneyPlacementTypeEnum.Withdrawal ? ShiftWithdrawalsRegister : ShiftDepositsRegister;
+            CashRegisters[register] = GetCashRegValue(register).Value + sum;
+            Cash = cashAfter;
+            if (!StatePOS.IsSessionOpened)
+                StatePOS.OpenSession(DateTime.Now);
+        }
+
+        /// <summary>Закрывает смену: регистры смены обнуляются, необнуляемые суммы — из отчёта</summary>
+        public void CloseSession(ushort shiftNumber, decimal sell, decimal buy, decimal returnSell, decimal returnBuy)
+        {
+            CashRegisters.Remove(ShiftDepositsRegister);
+            CashRegisters.Remove(ShiftWithdrawalsRegister);
+            Sums.Sell = sell;
+            Sums.Buy = buy;
+            Sums.ReturnSell = returnSell;
+            Sums.ReturnBuy = returnBuy;
+            StatePOS.CloseSession(shiftNumber);
+        }
+    }
+
+    partial class StatePOS
+    {
+        /// <summary>Режим ФР: 2 — смена открыта, 3 — открыта более 24 часов, 8 — открыт документ</summary>
+        internal DeviceMetrics Metrics { get; set; }
+
+        /// <summary>Смена открыта</summary>
+        public bool IsSessionOpened
+        {
+            get { return Metrics.Mode == 2 || Metrics.Mode == 3 || Metrics.Mode == 8; }
+        }
+
+        /// <summary>Открывает смену</summary>
+        public void OpenSession(DateTime dateTime)
+        {
+            Metrics.Mode = 2;
+            nmdmip.nwbhfb("Смена открыта {0:dd.MM.yyyy HH:mm}", dateTime);
+        }
+
+        /// <summary>Закрывает смену с её номером</summary>
+        public void CloseSession(ushort shiftNumber)
+        {
+            Metrics.Mode = DeviceMetrics.ShiftClosedMode;
+            Metrics.ShiftNumber = shiftNumber;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+
+namespace DradaRex.PrintModule.Core.Shtrih.Enums
+{
+    /// <summary>
+    /// Режим ФР, в котором выполняется команда ФН или ЭКЛЗ.
+    /// </summary>
+    internal enum DeviceMode
+    {
+        /// <summary>Любой режим</summary>
+        Any,
+        /// <summary>ФР фискализирован</summary>
+        Fiscal,
+        SessionClosed,
+        SessionOpened,
+        /// <summary>Смена открыта более 24 часов</summary>
+        SessionExpired,
+        OpenedDocument,
+        /// <summary>Печатается отчёт смены</summary>
+        SessionReport
+    }
+
+    /// <summary>
+    /// Флаги состояния ЭКЛЗ.
+    /// </summary>
+    [Flags]
+    internal enum EklzFlags : byte
+    {
+        Default = 0x00,
+        Registered = 0x01,
+        SessionOpen = 0x02,
+        DocumentOpen = 0x04,
+        Error = 0x80
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>
+    /// Смена, внесение и выплата, отчёты и запросы ФН на кассе, запущенной как из меню в трее, со своей заглушкой облака.
+    /// </summary>
+    [Collection("Print module data")]
+    public class ShiftAndReportTests : IClassFixture<CashboxFixture>
+    {
+        private readonly CashboxFixture _cashbox;
+
+        public ShiftAndReportTests(CashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        private byte[] Send(string hex)
+        {
+            return _cashbox.Send(hex);
+        }
+
+        [Fact]
+        public void FiscalStorageQueries_AnswerFromTheRegister()
+        {
+            Assert.Equal(new byte[] { 0xFF, 0x01, 0 }, Send("FF 01 1E 00 00 00"));
+            var totals = Send("FF 09 1E 00 00 00");
+            Assert.Equal(3 + 5 + 12 + 20 + 3 + 12 + 12, totals.Length);
+            Assert.Equal("600400000001", System.Text.Encoding.ASCII.GetString(totals, 3 + 5 + 12, 12));
+            Assert.Equal(new byte[] { 0xFE, 0 }, Send("FE 1E 00 00 00").Take(2).ToArray());
+            Assert.Equal(2 + 5 + 3 + 2 + 4 + 5 + 1, Send("AD 1E 00 00 00").Length);
+            // начать закрытие смены при закрытой смене: 3D
+            Assert.Equal(new byte[] { 0xFF, 0x42, 0x3D }, Send("FF 42 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0xFF, 0x41, 0, 0x1E }, Send("FF 41 1E 00 00 00"));
+        }
+
+        /// <summary>Режим ФР из короткого запроса состояния</summary>
+        private byte Mode()
+        {
+            return Send("10 1E 00 00 00")[5];
+        }
+
+        [Fact]
+        public void OpenShift_XReport_ZReport_CloseTheShiftInTheCloud()
+        {
+            Assert.Equal(new byte[] { 0xE0, 0, 0x1E }, Send("E0 1E 00 00 00"));
+            Assert.Equal(2, Mode());
+            Assert.Equal(new byte[] { 0x40, 0 }, Send("40 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
+            Assert.Equal(4, Mode());
+            var shift = BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36);
+            // второй Z-отчёт при закрытой смене: 3D, смена в облаке не меняется
+            Assert.Equal(new byte[] { 0x41, 0x3D }, Send("41 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x40, 0x3D }, Send("40 1E 00 00 00"));
+            Assert.Equal(shift, BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36));
+        }
+
+        [Fact]
+        public void SectionAndTaxReports_NeedAnOpenShift()
+        {
+            Assert.Equal(new byte[] { 0xE0, 0, 0x1E }, Send("E0 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x42, 0 }, Send("42 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x43, 0 }, Send("43 1E 00 00 00"));
+            Assert.Equal(2, Mode());
+            Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x42, 0x3D }, Send("42 1E 00 00 00"));
+        }
+    }
+}
