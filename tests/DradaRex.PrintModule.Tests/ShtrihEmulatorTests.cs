@@ -25,7 +25,6 @@ namespace DradaRex.PrintModule.Tests
         public const string Cashbox = "SWK00001";
         public static readonly string DevicePort = "/dev/ttyUSB9" + Process.GetCurrentProcess().Id;
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
-        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
         private readonly Process _socat, _cloud;
 
         public CashboxFixture()
@@ -48,8 +47,8 @@ namespace DradaRex.PrintModule.Tests
             dyfmat.hweysg.ykqwjq(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,
-                Cashboxes = new Dictionary<string, CashboxSettings> {
-                    [Cashbox] = new CashboxSettings {
+                Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
+                    [Cashbox] = new Core.Configuration.CashboxSettings {
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
                         Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File } },
                         Fiscalization = new FiscalizationSettings {
@@ -69,8 +68,12 @@ namespace DradaRex.PrintModule.Tests
 
         internal SerialPortOnUnix Pos { get; private set; }
 
+        internal CashboxApplicationContext Service { get; private set; }
+
+        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
+
         /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
-        internal byte[] Send(string hex, bool badLrc = false)
+        public byte[] Send(string hex, bool badLrc = false)
         {
             var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
             var pos = Pos;
@@ -88,7 +91,11 @@ namespace DradaRex.PrintModule.Tests
             return reply;
         }
 
-        internal CashboxApplicationContext Service { get; private set; }
+        /// <summary>База кассы (файл SQLite в каталоге данных)</summary>
+        internal CashboxRepository Database()
+        {
+            return new CashboxRepository(Cashbox);
+        }
 
         private static int FreePort()
         {
@@ -123,7 +130,7 @@ namespace DradaRex.PrintModule.Tests
     [Collection("Print module data")]
     public class ShtrihEmulatorTests : IClassFixture<CashboxFixture>
     {
-        private const byte Enq = 0x05, Nak = 0x15;
+        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
         private readonly CashboxFixture _cashbox;
 
         public ShtrihEmulatorTests(CashboxFixture cashbox)

@@ -123,7 +123,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             {
                 return request(_kkt.feobdi.hnlvmw);
             }
-            catch (WebException e)
+            catch (ApiException e)
             {
                 nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
                 var response = new ietgcz<ietgie>();

@@ -13,6 +13,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
     }
 
     /// <summary>
+    /// Направление параметра команды ФР.
+    /// </summary>
+    internal enum ParameterKind
+    {
+        Input,
+        Output
+    }
+
+    /// <summary>
     /// К какой логике относится команда ФР.
     /// </summary>
     internal enum CommandLogicType
@@ -107,6 +116,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         OpenDocument,
         ShiftClosed,
         OpenCheck,
+        RequireConnection,
+        NoFiscalDay,
+        PaperPresent,
+        PrinterReady,
+        ActiveDocument,
+        FnReady,
         /// <summary>Смена должна быть открыта</summary>
         RequireSession,
         FiscalDay
