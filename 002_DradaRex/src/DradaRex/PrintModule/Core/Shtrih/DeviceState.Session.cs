@@ -84,17 +84,17 @@ namespace DradaRex.PrintModule.Core.Shtrih
             get { return Metrics.Mode == 2 || Metrics.Mode == 3 || Metrics.Mode == 8; }
         }
 
-        /// <summary>Открывает смену</summary>
-        public void OpenSession(DateTime dateTime)
+        /// <summary>Режим ФР в его показателях</summary>
+        private void SetMode(byte mode)
         {
-            Metrics.Mode = 2;
-            nmdmip.nwbhfb("Смена открыта {0:dd.MM.yyyy HH:mm}", dateTime);
+            if (Metrics != null)
+                Metrics.Mode = mode;
         }
 
         /// <summary>Закрывает смену с её номером</summary>
         public void CloseSession(ushort shiftNumber)
         {
-            Metrics.Mode = DeviceMetrics.ShiftClosedMode;
+            CloseSession();
             Metrics.ShiftNumber = shiftNumber;
         }
     }
