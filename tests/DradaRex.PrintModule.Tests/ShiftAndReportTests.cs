@@ -67,5 +67,26 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
             Assert.Equal(new byte[] { 0x42, 0x3D }, Send("42 1E 00 00 00"));
         }
+
+        /// <summary>Наличные в кассе (денежный регистр 241), в копейках</summary>
+        private long Cash()
+        {
+            var reply = Send("1A 1E 00 00 00 F1");
+            return reply.Skip(3).Select((b, i) => (long)b << (8 * i)).Sum();
+        }
+
+        [Fact]
+        public void CashInAndOut_MoveTheCashInTheDrawer_AndACashOutAboveItIsRefused()
+        {
+            var cash = Cash();
+            Assert.Equal(new byte[] { 0x50, 0, 0x1E }, Send("50 1E 00 00 00 10 27 00 00 00"));   // 100.00
+            Assert.Equal(cash + 10000, Cash());
+            Assert.Equal(2, Mode());
+            Assert.Equal(new byte[] { 0x51, 0, 0x1E }, Send("51 1E 00 00 00 B8 0B 00 00 00"));   // 30.00
+            Assert.Equal(cash + 7000, Cash());
+            // выплата больше наличных в кассе: облако отказывает, ФР отвечает 46
+            Assert.Equal(new byte[] { 0x51, 0x46 }, Send("51 1E 00 00 00 40 42 0F 00 00"));
+            Assert.Equal(cash + 7000, Cash());
+        }
     }
 }

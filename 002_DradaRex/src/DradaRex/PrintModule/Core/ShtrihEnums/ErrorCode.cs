@@ -11,6 +11,15 @@ namespace DradaRex.PrintModule.Core.ShtrihEnums
         /// <summary>Некорректные параметры в команде</summary>
         InvalidParameter = 0x33,
 
+        /// <summary>Открыт чек – операция невозможна</summary>
+        ReceiptOpened = 0x4A,
+
+        /// <summary>Ожидание команды продолжения печати</summary>
+        AwaitingContinuePrint = 0x58,
+
+        /// <summary>Нет чековой ленты</summary>
+        NoPaper = 0x6B,
+
         /// <summary>Неверный пароль</summary>
         InvalidPassword = 0x4F,
 

@@ -28,8 +28,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
             Device.BeginRequest(Request);
             try
             {
-                if (Device.FindOperator(Device.GetInt32()) == null)
+                var operatorNumber = Device.FindOperator(Device.GetInt32());
+                if (operatorNumber == null)
                     SetError(ErrorCode.InvalidPassword);
+                OperatorNumber = operatorNumber.Value;
                 ReadRequest();
                 CheckDeviceState();
                 Validate();
@@ -45,6 +47,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
             }
             return new ShtrihCommandStruct(Request.CommandCode, BuildResponse().Data);
         }
+
+        /// <summary>Номер оператора по паролю запроса</summary>
+        protected byte OperatorNumber { get; private set; }
 
         /// <summary>Читает параметры запроса</summary>
         protected virtual void ReadRequest()
