@@ -21,6 +21,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             InterceptorType = interceptorType;
             DeviceState = new ShtrihDeviceState();
+            DeviceState.Attach(DeviceMetrics);
             _factory = new ShtrihCommandFactory(this);
         }
 

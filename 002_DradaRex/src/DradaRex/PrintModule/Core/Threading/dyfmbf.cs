@@ -31,6 +31,7 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
     {
         emulator = eapEmulator;
         worker = eapWorker;
+        ControlManager = eapControlManager;
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
@@ -42,6 +43,9 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
+
+    /// <summary>Устройства кассы: принтер и денежный ящик</summary>
+    public dyfmge ControlManager { get; private set; }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>
     public dyfmgi feobdi { get; set; }
@@ -55,6 +59,14 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         DeviceMetrics.ShiftNumber = (ushort)state.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)state.DocumentNumber;
         DeviceMetrics.Mode = state.ShiftOpened ? (byte)2 : DeviceMetrics.ShiftClosedMode;
+        DeviceState.CasheboxManager.Cash = state.Cash;
+        var information = feobdi.hnlvmw.pvcwpe.Information;
+        if (information != null)
+        {
+            DeviceMetrics.SerialNumber = information.IdentityNumber;
+            DeviceMetrics.Inn = information.TaxPayerIN;
+            DeviceState.RegistrationNumber = information.RegistrationNumber;
+        }
         nmdmip.nwbhfb("ФР {0} ({1}): смена {2}, документ {3}", feobdi.qfclmw, emulator.Name, state.ShiftNumber, state.DocumentNumber);
     }
 

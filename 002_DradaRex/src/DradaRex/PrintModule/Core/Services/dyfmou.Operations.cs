@@ -1,0 +1,57 @@
+using System;
+using Newtonsoft.Json;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule;
+using DradaRex.PrintModule.Core.Model.Requests;
+using DradaRex.PrintModule.Core.Model.Responses;
+using DradaRex.PrintModule.ServiceContracts;
+using DradaRex.ServiceContracts.Response;
+
+/// <summary>Запрос X-отчёта</summary>
+internal class ietgob : DradaRex.PrintModule.XReportRequest
+{
+}
+
+/// <summary>Запрос Z-отчёта (закрытие смены)</summary>
+internal class ietgoc : DradaRex.PrintModule.ZReportRequest
+{
+}
+
+/// <summary>Отчёт облака: смена, итоги по типам операций, необнуляемые суммы</summary>
+internal class ietgie : ZXReportResponse
+{
+    public ReportTypeEnum Type { get; set; }
+}
+
+internal partial class dyfmou
+{
+    /// <summary>X-отчёт</summary>
+    public ietgcz<ietgie> nkljgj(ietgob request)
+    {
+        return Send<ietgie>(ApiRoutes.PrintXExtended, request);
+    }
+
+    /// <summary>Z-отчёт: облако закрывает смену</summary>
+    public ietgcz<ietgie> nkljgj(ietgoc request)
+    {
+        return Send<ietgie>(ApiRoutes.PrintZExtended, request);
+    }
+
+    /// <summary>Внесение или выплата; в ответе — наличные в кассе после операции</summary>
+    public ietgcz<MoneyPlacementResponse> PlaceMoney(string cashboxUniqueNumber, MoneyPlacementTypeEnum type, decimal sum)
+    {
+        return Send<MoneyPlacementResponse>(ApiRoutes.MoneyOperation, new MoneyPlacementRequest {
+            Token = pvcwpe.Credentials.Token,
+            CashboxUniqueNumber = cashboxUniqueNumber,
+            ExternalCheckNumber = Guid.NewGuid().ToString(),
+            Sum = sum,
+            OperationType = type
+        });
+    }
+
+    private static ietgcz<T> Send<T>(string route, object request) where T : class, new()
+    {
+        var response = CashboxService.Post<T>(route, JsonConvert.SerializeObject(request), null);
+        return new ietgcz<T> { Data = response.Data, Errors = response.Errors };
+    }
+}
