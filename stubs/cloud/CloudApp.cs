@@ -16,11 +16,16 @@ public class SeedUser { public string Login { get; set; } public string Password
 
 public class SeedOrganization { public string Xin { get; set; } public string Name { get; set; } public bool VatPayer { get; set; } public string VatNumber { get; set; } public string VatSeria { get; set; } public decimal[] TaxPercents { get; set; } = []; }
 
+public class Section { public string Code { get; set; } public bool IsVAT { get; set; } public byte? Percent { get; set; } }
+
 public class Summary
 {
     public int Count; public decimal Sum, Vat, Change, Taken, Discount, Markup;
     public Dictionary<PaymentTypeEnum, decimal> Payments = new();
 }
+
+/// <summary>Чек, зарегистрированный облаком, с вычисленными суммами</summary>
+public record KeptCheck(string CheckNumber, int ShiftNumber, OperationTypeEnum OperationType, decimal Total, decimal Vat, decimal Change, Payment[] Payments, Position[] Positions);
 
 public class CloudCashbox
 {
@@ -28,10 +33,13 @@ public class CloudCashbox
     public string Name { get; set; } public string Address { get; set; } public OfflineSupportMode OfflineSupportMode { get; set; } = OfflineSupportMode.Automatic;
     public RoundTypeEnum RoundType { get; set; } public OfdInformation Ofd { get; set; } public int ShiftNumber { get; set; } public decimal Cash { get; set; }
     public double? OfflineHoursAgo { get; set; } public string[] Users { get; set; }
+    /// <summary>Смена открыта столько часов назад (для уведомления о закрытии смены); разделы кассы — фискальные настройки для модуля печати</summary>
+    public double? ShiftOpenedHoursAgo { get; set; } public List<Section> Sections { get; set; } = new();
     public DateTime? StartOfflineMode, ShiftOpened, ShiftClosedOn;
     public int DocumentCount, CheckCounter;
     public decimal Deposits, Withdrawals;
     public Summary[] Ops = Enumerable.Range(0, 4).Select(_ => new Summary()).ToArray();
+    public List<KeptCheck> Checks = new();
     public decimal[] NNStart = new decimal[4];
 }
 
@@ -47,22 +55,57 @@ public class CloudState
         var state = JsonSerializer.Deserialize<CloudState>(File.ReadAllText(path), CloudApp.Json);
         foreach (var c in state.Cashboxes.Where(x => x.OfflineHoursAgo.HasValue))
             c.StartOfflineMode = DateTime.Now.AddHours(-c.OfflineHoursAgo.Value);
+        foreach (var c in state.Cashboxes.Where(x => x.ShiftOpenedHoursAgo.HasValue))
+            c.ShiftOpened = DateTime.Now.AddHours(-c.ShiftOpenedHoursAgo.Value);
         return state;
     }
+
+    /// <summary>Срок действия токена модуля печати (параметр --token-lifetime, например 00:03:00)</summary>
+    public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromDays(1);
 
     /// <summary>Токен пользователя: не хранится, вычисляется из логина (переживает перезапуск)</summary>
     public string TokenOf(SeedUser user) =>
         "tk-" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(TokenSecret + "/" + user.Login)))[..24].ToLowerInvariant();
 
-    public SeedUser UserOf(string token) => Users.FirstOrDefault(u => TokenOf(u) == token);
+    /// <summary>Токен модуля печати: JWT (HS256 на TokenSecret) с логином и сроком действия TokenLifetime</summary>
+    public string JwtOf(SeedUser user)
+    {
+        var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        var body = B64(Encoding.UTF8.GetBytes("{\"alg\":\"HS256\",\"typ\":\"JWT\"}")) + "." +
+                   B64(JsonSerializer.SerializeToUtf8Bytes(new { sub = user.Login, iat = now, exp = now + (long)TokenLifetime.TotalSeconds }));
+        return body + "." + B64(HMACSHA256.HashData(Encoding.UTF8.GetBytes(TokenSecret), Encoding.UTF8.GetBytes(body)));
+    }
+
+    /// <summary>Пользователь по токену: вычисленному из логина или JWT с верной подписью и не истёкшим сроком</summary>
+    public SeedUser UserOf(string token)
+    {
+        var parts = (token ?? "").Split('.');
+        if (parts.Length != 3) return Users.FirstOrDefault(u => TokenOf(u) == token);
+        var sign = B64(HMACSHA256.HashData(Encoding.UTF8.GetBytes(TokenSecret), Encoding.UTF8.GetBytes(parts[0] + "." + parts[1])));
+        if (sign != parts[2]) return null;
+        var payload = JsonDocument.Parse(Convert.FromBase64String(parts[1].Replace('-', '+').Replace('_', '/').PadRight((parts[1].Length + 3) / 4 * 4, '='))).RootElement;
+        if (payload.GetProperty("exp").GetInt64() <= DateTimeOffset.UtcNow.ToUnixTimeSeconds()) return null;
+        var login = payload.GetProperty("sub").GetString();
+        return Users.FirstOrDefault(u => u.Login == login);
+    }
+
+    static string B64(byte[] data) => Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_');
 }
 
 public static class CloudApp
 {
     public static readonly JsonSerializerOptions Json = new()
     {
-        PropertyNamingPolicy = null, PropertyNameCaseInsensitive = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull
+        PropertyNamingPolicy = null, PropertyNameCaseInsensitive = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+        Converters = { new LenientDateTime() }
     };
+
+    /// <summary>Даты и в виде ISO 8601, и в виде "yyyy-MM-dd HH:mm:ss", как их пишет модуль печати</summary>
+    class LenientDateTime : JsonConverter<DateTime>
+    {
+        public override DateTime Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => DateTime.Parse(reader.GetString(), System.Globalization.CultureInfo.InvariantCulture);
+        public override void Write(Utf8JsonWriter writer, DateTime value, JsonSerializerOptions options) => writer.WriteStringValue(value);
+    }
 
     static IResult Ok<T>(T data) => Results.Json(new ApiResult<T>(data), Json);
     static IResult Fail(ApiErrorCode code, string text) => Results.Json(ApiResult.Error(code, text), Json);
@@ -73,20 +116,7 @@ public static class CloudApp
         builder.Logging.ClearProviders();
         builder.WebHost.UseUrls(url);
         var app = builder.Build();
-        var sync = new object();
-
-        // Находит пользователя и кассу по токену и номеру; при ошибке - ответ с ошибкой
-        IResult Resolve(string token, string cashboxNumber, out SeedUser user, out CloudCashbox cashbox)
-        {
-            cashbox = null;
-            user = state.UserOf(token);
-            if (user == null) return Fail(ApiErrorCode.TokenExpired, "Срок действия токена истёк");
-            if (cashboxNumber == null) return null;
-            cashbox = state.Cashboxes.FirstOrDefault(x => x.UniqueNumber == cashboxNumber);
-            if (cashbox == null) return Fail(ApiErrorCode.CashboxNotFound, "Касса не найдена: " + cashboxNumber);
-            if (cashbox.Users != null && !cashbox.Users.Contains(user.Login)) return Fail(ApiErrorCode.InvalidAccess, "Нет доступа к кассе");
-            return null;
-        }
+        var sync = Sync;
 
         app.MapGet("/", () => Results.Text("OK"));
 
@@ -112,7 +142,7 @@ public static class CloudApp
         {
             lock (sync)
             {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out _, out var c);
+                var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out _, out var c);
                 if (error != null) return error;
                 return Ok(new CashboxMobileStateResponse
                 {
@@ -125,11 +155,15 @@ public static class CloudApp
             }
         });
 
-        app.MapPost("/api/check", (CheckOperationRequest r) =>
+        // Чек: в виде запроса локального сервера или модуля печати ({RequestId, Data: запрос})
+        app.MapPost("/api/check", async (HttpRequest http) =>
         {
+            using var body = await JsonDocument.ParseAsync(http.Body);
+            var json = body.RootElement.TryGetProperty("Data", out var data) ? data : body.RootElement;
+            var r = json.Deserialize<CheckOperationRequest>(Json);
             lock (sync)
             {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
+                var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
                 if (error != null) return error;
                 if (ShiftTooLong(c)) return Fail(ApiErrorCode.ShiftIsOpenedMoreThan24Hours, "Смена открыта более 24 часов, закройте смену");
                 var type = (int)r.OperationType;
@@ -158,6 +192,9 @@ public static class CloudApp
                 c.DocumentCount++;
                 c.CheckCounter++;
                 var checkNumber = $"{c.IdentityNumber}{c.CheckCounter:D6}";
+                c.Checks.Add(new KeptCheck(checkNumber, c.ShiftNumber, r.OperationType, total, positions.Sum(x => x.Tax), change, r.Payments, r.Positions));
+                Console.WriteLine($"Чек {checkNumber} ({r.OperationType}), смена {c.ShiftNumber}: итог {total}, НДС {positions.Sum(x => x.Tax)}, сдача {change}, оплаты "
+                                  + string.Join(", ", r.Payments.Select(p => $"{p.PaymentType} {p.Sum}")) + ", позиции " + string.Join(", ", r.Positions.Select(p => $"{p.PositionName} {p.Count}×{p.Price}{(p.IsStorno ? " сторно" : "")}")));
                 return Ok(new CheckOperationResponse
                 {
                     Cashbox = Info(c), DateTime = now, CheckNumber = checkNumber, ShiftNumber = c.ShiftNumber, CheckOrderNumber = c.DocumentCount,
@@ -169,49 +206,72 @@ public static class CloudApp
         });
 
         // Внесение/изъятие: путь облака - корень адреса
-        app.MapPost("/", (MoneyOperationRequest r) =>
-        {
-            lock (sync)
-            {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out _, out var c);
-                if (error != null) return error;
-                if (r.Sum <= 0) return Fail(ApiErrorCode.ValidationError, "Сумма должна быть больше нуля");
-                if (ShiftTooLong(c)) return Fail(ApiErrorCode.ShiftPeriodExceed24HoursYouMustCloseShift, "Смена открыта более 24 часов, закройте смену");
-                var withdrawal = r.OperationType == MoneyPlacementTypeEnum.Withdrawal;
-                if (withdrawal && c.Cash < r.Sum) return Fail(ApiErrorCode.NotEnoughCashInCashbox, $"Недостаточно наличных в кассе: {c.Cash}");
-                var now = DateTime.Now;
-                OpenShift(c, now);
-                if (withdrawal) { c.Cash -= r.Sum; c.Withdrawals += r.Sum; } else { c.Cash += r.Sum; c.Deposits += r.Sum; }
-                c.DocumentCount++;
-                return Ok(new MoneyOperationResponse { Cashbox = Info(c), DateTime = now, Sum = c.Cash, StartOfflineMode = c.StartOfflineMode });
-            }
-        });
-
-        app.MapPost("/api/x-report", (XReportRequest r) =>
-        {
-            lock (sync)
-            {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
-                if (error != null) return error;
-                if (c.ShiftOpened != null && c.ShiftClosedOn == null) c.DocumentCount++;
-                return Ok(Report(state, c, user, r, c.DocumentCount));
-            }
-        });
-
-        app.MapPost("/api/z-report", (ZReportRequest r) =>
-        {
-            lock (sync)
-            {
-                var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);
-                if (error != null) return error;
-                if (c.ShiftOpened == null || c.ShiftClosedOn != null) return Fail(ApiErrorCode.ShiftAlreadyClosed, "Смена уже закрыта");
-                c.ShiftClosedOn = DateTime.Now;
-                return Ok(Report(state, c, user, r, c.ShiftNumber));
-            }
-        });
+        app.MapPost("/", (MoneyOperationRequest r) => MoneyOperation(state, r));
+        app.MapPost("/api/x-report", (XReportRequest r) => XReport(state, r));
+        app.MapPost("/api/z-report", (ZReportRequest r) => ZReport(state, r));
 
         PrintModuleRoutes.Map(app, state);
+        CloudSideRoutes.Map(app, state);
         return app;
+    }
+
+    static readonly object Sync = new();
+
+    // Находит пользователя и кассу по токену и номеру; при ошибке - ответ с ошибкой
+    static IResult Resolve(CloudState state, string token, string cashboxNumber, out SeedUser user, out CloudCashbox cashbox)
+    {
+        cashbox = null;
+        user = state.UserOf(token);
+        if (user == null) return Fail(ApiErrorCode.TokenExpired, "Срок действия токена истёк");
+        if (cashboxNumber == null) return null;
+        cashbox = state.Cashboxes.FirstOrDefault(x => x.UniqueNumber == cashboxNumber);
+        if (cashbox == null) return Fail(ApiErrorCode.CashboxNotFound, "Касса не найдена: " + cashboxNumber);
+        if (cashbox.Users != null && !cashbox.Users.Contains(user.Login)) return Fail(ApiErrorCode.InvalidAccess, "Нет доступа к кассе");
+        return null;
+    }
+
+    /// <summary>Внесение или изъятие: изъятие не больше наличных в кассе; первая операция после закрытия открывает смену</summary>
+    internal static IResult MoneyOperation(CloudState state, MoneyOperationRequest r)
+    {
+        lock (Sync)
+        {
+            var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out _, out var c);
+            if (error != null) return error;
+            if (r.Sum <= 0) return Fail(ApiErrorCode.ValidationError, "Сумма должна быть больше нуля");
+            if (ShiftTooLong(c)) return Fail(ApiErrorCode.ShiftPeriodExceed24HoursYouMustCloseShift, "Смена открыта более 24 часов, закройте смену");
+            var withdrawal = r.OperationType == MoneyPlacementTypeEnum.Withdrawal;
+            if (withdrawal && c.Cash < r.Sum) return Fail(ApiErrorCode.NotEnoughCashInCashbox, $"Недостаточно наличных в кассе: {c.Cash}");
+            var now = DateTime.Now;
+            OpenShift(c, now);
+            if (withdrawal) { c.Cash -= r.Sum; c.Withdrawals += r.Sum; } else { c.Cash += r.Sum; c.Deposits += r.Sum; }
+            c.DocumentCount++;
+            return Ok(new MoneyOperationResponse { Cashbox = Info(c), DateTime = now, Sum = c.Cash, StartOfflineMode = c.StartOfflineMode });
+        }
+    }
+
+    /// <summary>X-отчёт по текущей смене</summary>
+    internal static IResult XReport(CloudState state, ReportRequest r)
+    {
+        lock (Sync)
+        {
+            var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
+            if (error != null) return error;
+            if (c.ShiftOpened != null && c.ShiftClosedOn == null) c.DocumentCount++;
+            return Ok(Report(state, c, user, r, c.DocumentCount));
+        }
+    }
+
+    /// <summary>Z-отчёт: закрывает смену; следующий документ откроет новую</summary>
+    internal static IResult ZReport(CloudState state, ReportRequest r, ApiErrorCode closedError = ApiErrorCode.ShiftAlreadyClosed)
+    {
+        lock (Sync)
+        {
+            var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
+            if (error != null) return error;
+            if (c.ShiftOpened == null || c.ShiftClosedOn != null) return Fail(closedError, "Смена уже закрыта");
+            c.ShiftClosedOn = DateTime.Now;
+            return Ok(Report(state, c, user, r, c.ShiftNumber));
+        }
     }
 
     static bool ShiftTooLong(CloudCashbox c) => c.ShiftOpened != null && c.ShiftClosedOn == null && DateTime.Now - c.ShiftOpened.Value > TimeSpan.FromDays(1);

@@ -171,12 +171,14 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public void OpenSession(DateTime dateTime)
         {
             SessionOpened = dateTime;
+            SetMode(2);
         }
 
         /// <summary>Закрывает смену</summary>
         public void CloseSession()
         {
             SessionOpened = null;
+            SetMode(Base.DeviceMetrics.ShiftClosedMode);
         }
     }
 }

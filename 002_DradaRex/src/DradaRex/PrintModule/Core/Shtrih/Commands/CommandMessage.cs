@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
     /// <summary>
     /// Кадр чековой команды ФР: запрос (база запроса <see cref="ShtrihCommandStruct"/>) или ответ — код ошибки и данные.
     /// </summary>
-    internal class CommandMessage : CommandFrame
+    internal class CommandMessage : Core.CommandFrame
     {
         protected CommandMessage(ushort command, byte[] data)
             : base(command, data)

@@ -41,7 +41,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
     /// <summary>
     /// Фискальный регистратор, над которым выполняются команды: чтение параметров запроса.
     /// </summary>
-    internal abstract class FiscalRegister : CommandQueue
+    internal abstract partial class FiscalRegister : CommandQueue
     {
         private byte[] _requestData = new byte[0];
         private int _position;
@@ -141,14 +141,20 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
             get { return Device; }
         }
 
+        /// <summary>Состояние, в которое команда переводит ФР</summary>
+        protected RequestFlags? _stateFlag;
+
         public override ShtrihCommandStruct Execute()
         {
             Device.BeginRequest(Request);
+            var pos = Device.DeviceState.CasheboxManager.StatePOS;
             try
             {
                 if (Device.FindOperator(Device.GetInt32()) == null)
                     return new ShtrihCommandStruct(Request, ResultCode.InvalidPassword);
                 ParseData();
+                if (_requestFlags.Contains(RequestFlags.RequireSession) && !pos.IsSessionOpened)
+                    return new ShtrihCommandStruct(Request, ResultCode.ShiftNotOpened);
                 CheckState();
                 CheckParameters();
                 UpdateState();
@@ -162,6 +168,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
                 return new ShtrihCommandStruct(Request.CommandCode, new[] { (byte)e.Status });
             }
             var next = GetNextCommand();
+            if (_stateFlag == RequestFlags.ShiftClosed && pos.IsSessionOpened)
+                pos.CloseSession(Device.DeviceMetrics.ShiftNumber);
             Dump(next);
             return new ShtrihCommandStruct(Request.CommandCode, next.Data);
         }
