@@ -3,9 +3,9 @@ using DradaRex.PrintModule.Core.Drivers.PiritDriver;
 
 namespace DradaRex.PrintModule.Core
 {
-    public static class Models
+    public static class KnownModels
     {
-        static Models()
+        static KnownModels()
         {
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core.PITCTAProtocol
 {

@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Text;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.PITCTAProtocol;
+using DradaRex.PrintModule.Core.PITCTAProtocol.CVPAT;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>Входы протокольных частей, которые программа сама не вызывает: байты на входе — результат на выходе.</summary>
+    public class ProtocolFrontEndTests
+    {
+        // запись PITCTA: тип и длина данных (little-endian), затем данные
+        private static byte[] Record(ushort type, params byte[] data) =>
+            BitConverter.GetBytes(type).Concat(BitConverter.GetBytes((ushort)data.Length)).Concat(data).ToArray();
+
+        [Fact]
+        public void Pitcta_records_are_parsed_by_their_type()
+        {
+            // TOS: код сообщения (big-endian), номер в 6 байтах big-endian, 7 символов кода
+            var number = BitConverter.GetBytes(12345678901234UL).Take(6).Reverse();
+            var tos = (TOSMessageRecord)PITCTAProtocolCommandHandler.Handle(Record(1162, new byte[] { 0x01, 0x02 }.Concat(number).Concat(Encoding.ASCII.GetBytes("ABC1234")).ToArray()));
+            Assert.Equal(0x0102, tos.MessageCode);
+            var message = (TOSMessageString)tos.TOSMessage;
+            Assert.Equal("12345678901234", message.Number);
+            Assert.Equal("ABC1234", message.Code);
+            Assert.Equal(BitConverter.GetBytes((short)123), message.Bytes);
+
+            var bdi = (BDIElementAttributeRecord)PITCTAProtocolCommandHandler.Handle(Record(1228, Encoding.GetEncoding(1251).GetBytes("Итого")));
+            Assert.Equal("Итого", bdi.CharData);
+
+            var bin = (OutputBinInformationRecord)PITCTAProtocolCommandHandler.Handle(Record(2108, 3));
+            Assert.Equal(3, bin.OutputBin);
+            Assert.Equal("{\"RecordType\":2108,\"OutputBin\":\"3\"}", bin.ToString());
+
+            Assert.IsType<BeginDatumShippingRecord>(PITCTAProtocolCommandHandler.Handle(Record(BeginDatumShippingRecord.RecordType)));
+            Assert.Null(PITCTAProtocolCommandHandler.Handle(Record(999, 1, 2)));
+        }
+
+        [Fact]
+        public void Pitcta_records_shorter_than_they_say_are_refused()
+        {
+            Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(new byte[] { 0x3C, 0x08 }));
+            Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(Record(2108, 3).Take(4).ToArray()));
+            // у сообщения TOS нет даже кода сообщения
+            Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(Record(1162, 1)));
+        }
+
+        [Fact]
+        public void Pirit_models_are_found_by_model_code_and_by_1C_number()
+        {
+            Assert.Equal(11, KnownModels.FindByID(0xA6L).Id1C);
+            Assert.Equal(0xA6L, KnownModels.FindByID((byte)11).Id);
+            Assert.Null(KnownModels.FindByID(0xFFFFL));
+        }
+    }
+}
