@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Text;
 using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Emulator;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.PrintModule.Core.PITCTAProtocol;
 using DradaRex.PrintModule.Core.PITCTAProtocol.CVPAT;
 using Xunit;
@@ -45,6 +47,29 @@ namespace DradaRex.PrintModule.Tests
             Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(Record(2108, 3).Take(4).ToArray()));
             // у сообщения TOS нет даже кода сообщения
             Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(Record(1162, 1)));
+        }
+
+        [Fact]
+        public void Command_processor_answers_a_packet_with_the_register_reply_after_the_command_code()
+        {
+            var session = new DeviceSession(new Core.Shtrih.ShtrihDevice(InterceptorType.None));
+            var processor = new CommandProcessor(session);
+
+            // гудок с паролем оператора 30: ошибок нет, номер оператора
+            Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, processor.Process(new byte[] { 0x13, 0x1E, 0x00, 0x00, 0x00 }));
+            // неизвестная команда: ФР отвечает ошибкой 0x37
+            Assert.Equal(new byte[] { 0xFA, 0x37 }, processor.Process(new byte[] { 0xFA, 0x1E, 0x00, 0x00, 0x00 }));
+            Assert.Same(DeviceState.Initial, session.State);
+        }
+
+        [Fact]
+        public void Command_processor_answers_error_33_when_the_command_fails()
+        {
+            var processor = new CommandProcessor(new DeviceSession(new Core.Shtrih.ShtrihDevice(InterceptorType.None)));
+
+            // гудок без пароля оператора: ФР не может прочитать параметры
+            Assert.Equal(new byte[] { 0x13, 0x33 }, processor.Process(new byte[] { 0x13 }));
+            Assert.Throws<ArgumentException>(() => processor.Process(new byte[0]));
         }
 
         [Fact]

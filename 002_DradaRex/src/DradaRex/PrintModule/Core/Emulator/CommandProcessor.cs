@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core.Emulator
 {
@@ -30,7 +31,7 @@ namespace DradaRex.PrintModule.Core.Emulator
 			Packet requestPacket = new Packet(request);
 			Packet responsePacket = Execute(requestPacket);
 
-			List<byte> result = new List<byte>(requestPacket.Code);
+			List<byte> result = new List<byte> { requestPacket.Code };
 			result.AddRange(responsePacket.Data);
 			return result.ToArray();
 		}
