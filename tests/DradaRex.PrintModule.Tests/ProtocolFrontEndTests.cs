@@ -73,6 +73,14 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void X_report_command_text_is_its_header_in_hex()
+        {
+            var command = new Core.Commands.XReportCommand();
+            var header = new[] { command.Address, command.Reserved, command.CommandGroup, command.CommandCode, command.DataLength, command.Flags };
+            Assert.Equal(string.Join(" ", header.Select(b => b.ToString("X2"))), command.CommandText);
+        }
+
+        [Fact]
         public void Pirit_models_are_found_by_model_code_and_by_1C_number()
         {
             Assert.Equal(11, KnownModels.FindByID(0xA6L).Id1C);
