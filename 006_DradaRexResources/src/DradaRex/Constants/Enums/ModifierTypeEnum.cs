@@ -6,6 +6,7 @@ namespace DradaRex.Constants.Enums
     public enum ModifierTypeEnum
     {
         Discount = 0,
-        Markup = 1
+        Markup = 1,
+        Modifier = Markup
     }
 }

@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="FiscalRegister.GetByte"/>) и собирают ответ (<see cref="DeviceEmulator.Append(byte)"/> … <see cref="DeviceEmulator.Append()"/>) через него.
     /// </summary>
-    internal partial class ShtrihDevice : DeviceEmulator, IShtrihInProc
+    internal partial class ShtrihDevice : DradaRex.Interceptors.ReceiptAndFiscalDeviceContext, IShtrihInProc
     {
         private readonly ShtrihCommandFactory _factory;
 
@@ -21,6 +21,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             InterceptorType = interceptorType;
             DeviceState = new ShtrihDeviceState();
+            DeviceState.Attach(DeviceMetrics);
             _factory = new ShtrihCommandFactory(this);
         }
 

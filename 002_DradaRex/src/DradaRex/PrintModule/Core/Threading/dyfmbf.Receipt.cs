@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using DradaRex.PrintModule;
+using DradaRex.PrintModule.Core.Cashes.Operations;
+using DradaRex.PrintModule.Core.Common;
+using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Tags;
+using DradaRex.ServiceContracts.Cashbox.Tickets;
+
+/// <summary>
+/// ФР кассы: закрываемый чек уходит в облако через клиент кассы (<see cref="ClientProxyCore.SellTicket(UserTicket)"/>,
+/// api/check), виды оплат ФР — по настройке кассы (PaymentTypesMap).
+/// </summary>
+internal partial class dyfmbf
+{
+    protected internal override void RegisterReceipt(CheckOperationBase check)
+    {
+        var receipt = DeviceState.Receipt;
+        var taxes = Tags.GetTags<TaxTypes>().ToDictionary(tax => tax.Number);
+        var ticket = new UserTicket {
+            CashboxUniqueNumber = feobdi.qfclmw,
+            OperationType = receipt.OperationType,
+            Date = DateTime.Now,
+            ExternalCheckNumber = Guid.NewGuid().ToString(),
+            Change = check.MoneySumDelta,
+            Positions = receipt.Positions.Select(position =>
+            {
+                var item = new UserPosition { Name = position.Text, Count = position.Quantity, Price = position.Price, SectionNumber = position.Department };
+                TaxTypes tax;
+                if (taxes.TryGetValue(position.TaxGroups.FirstOrDefault(), out tax))
+                    item.Taxes.Add(new UserTax { TaxType = (int)tax.Rate, Sum = TaxCalculator.Included(position.Amount, tax.Rate) });
+                return item;
+            }).ToList(),
+            Payments = check.MoneyItems.Where(payment => payment.Value > 0)
+                .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
+                .ToList()
+        };
+        if (check.MoneySumExchange != 0)
+            ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
+
+        ApiResponse<TicketResponse> response;
+        try
+        {
+            response = feobdi.hnlvmw.Proxy.SellTicket(ticket);
+        }
+        catch (ApiException e)
+        {
+            nmdmip.nwbhez("Чек не зарегистрирован: {0}", e.Message);
+            throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
+        }
+        if (response.HasErrors())
+        {
+            nmdmip.nwbhez("Облако не приняло чек: {0}", string.Join("; ", response.Errors.Select(error => error.Text)));
+            throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
+        }
+
+        receipt.CheckNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
+        DeviceMetrics.ShiftNumber = (ushort)response.Data.ShiftNumber;
+        DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
+        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", receipt.CheckNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
+        base.RegisterReceipt(check);
+    }
+}
