@@ -60,5 +60,14 @@ namespace DradaRex.PrintModule
         {
             return (byte)~value;
         }
+
+        /// <summary>Биты в обратном порядке</summary>
+        public static byte ReverseBits(byte value)
+        {
+            byte result = 0;
+            for (int i = 0; i < 8; i++)
+                if ((value & (1 << i)) != 0) result |= (byte)(0x80 >> i);
+            return result;
+        }
     }
 }

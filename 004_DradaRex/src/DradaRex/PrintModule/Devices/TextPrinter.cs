@@ -13,7 +13,7 @@ using DradaRex.PrintModule.Devices.Enums;
 
 namespace DradaRex.PrintModule.Devices
 {
-    internal class TextPrinter : PrinterDevice, IDisposable, IImagePrinter
+    internal partial class TextPrinter : PrinterDevice, IDisposable, IImagePrinter
     {
         protected class PrinterStatus
         {
@@ -294,7 +294,7 @@ namespace DradaRex.PrintModule.Devices
 
             _symbolLength = 576F / 8F;
 
-            List<string> installedPrinters = PrinterSettings.InstalledPrinters.OfType<string>().ToList();
+            List<string> installedPrinters = System.Drawing.Printing.PrinterSettings.InstalledPrinters.OfType<string>().ToList();
 
             if (!installedPrinters.Any())
                 throw new DeviceException(@"Установите сначала принтер. Для запуска бонусной программы необходимо наличие минимум 1 принтера в системе");

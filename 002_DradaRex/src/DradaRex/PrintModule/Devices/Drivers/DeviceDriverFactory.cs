@@ -251,7 +251,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			WindowsPrinterSettings printerSettings = ObjectHelper.Cast<WindowsPrinterSettings>(configuration.PrinterSettings);
 			FiscalRegistrar = null;
 
-			PrinterDevice = new WindowsPrinter(printerSettings.PrinterName, printerSettings.BillWidth, printerSettings.FontName, printerSettings.FontSize);
+			PrinterDevice = new TextPrinter(printerSettings.PrinterName, printerSettings.BillWidth, printerSettings.FontName, printerSettings.FontSize);
 			CashDrawer = new EmptyDrawer();
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using DradaRex.PrintModule.Devices;
 using DradaRex.PrintModule.Devices.Drivers.Printers;
 using DradaRex.PrintModule.Devices.Enums;
 using ZXing;
@@ -41,6 +42,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             if (Printer is IPrinterDevice device) device.PrintText(PrinterFont.Regular, text);
             else if (Printer is IPrinter printer) printer.PrintLine(PrinterFont.Regular, text);
             else if (Printer is vufrwz shtrih) shtrih.xnpusd(PrinterFont.Regular, text);
+            else if (Printer is TextPrinter windows) windows.PrintText(PrinterFont.Regular, text);
             else throw new NotSupportedException();
         }
 
@@ -51,6 +53,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             else if (Printer is IPrinter printer && printer.CanPrintQr()) printer.PrintQrCode(text, size);
             else if (Printer is vufrwz shtrih && shtrih.xnpusp()) shtrih.xnpusq(text, size);
             else if (Printer is vufrwz graphics) PrintGraphics(graphics, text, size);
+            else if (Printer is IImagePrinter image && !string.IsNullOrEmpty(text)) image.PrintBarcode(QrImage(text, 60 + 40 * (int)size));
             else PrintLine(text);
         }
 
@@ -59,6 +62,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             if (Printer is IPrinterDevice device) device.Cut();
             else if (Printer is IPrinter printer) printer.FeedAndCut(CutMode.Full);
             else if (Printer is vufrwz shtrih) shtrih.xnpush(vufrxa.olrbbk);
+            else if (Printer is TextPrinter windows) windows.PrintRelease(new PrintPageSettings());
         }
 
         /// <summary>Изображение QR-кода в строки графики ФР (по 1 байту на 8 точек) и их печать; пустой текст не печатается, как командой принтера</summary>
@@ -67,9 +71,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             if (string.IsNullOrEmpty(text))
                 return;
             int width = Math.Min(printer.xnpusi(), 8 * 40);
-            int side = Math.Min(width, 60 + 40 * (int)size);
-            var writer = new BarcodeWriter { Format = BarcodeFormat.QR_CODE, Options = new QrCodeEncodingOptions { Width = side, Height = side, Margin = 0 } };
-            using (Bitmap bitmap = writer.Write(text))
+            using (Bitmap bitmap = QrImage(text, Math.Min(width, 60 + 40 * (int)size)))
             {
                 int offset = (width - bitmap.Width) / 2;
                 for (int y = 0; y < bitmap.Height; y++)
@@ -87,6 +89,13 @@ namespace DradaRex.PrintModule.Devices.Drivers
                 }
                 printer.xnpusk(1, (short)bitmap.Height);
             }
+        }
+
+        /// <summary>QR-код изображением side×side точек</summary>
+        private static Bitmap QrImage(string text, int side)
+        {
+            var writer = new BarcodeWriter { Format = BarcodeFormat.QR_CODE, Options = new QrCodeEncodingOptions { Width = side, Height = side, Margin = 0 } };
+            return writer.Write(text);
         }
 
         public void Dispose()

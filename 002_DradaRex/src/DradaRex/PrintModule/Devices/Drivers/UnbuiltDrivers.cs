@@ -1,5 +1,5 @@
 // Классы, которые фабрика драйверов (DeviceDriverFactory) называет для принтеров ПРИМ, NCR 7197, МЁБИУС, АУРА, NCR 7167,
-// OPOS, TG2480H, Windows и USB ESC/POS. Их драйверы не собраны (в первом коммите их нет под этими именами, часть ждёт
+// OPOS, TG2480H и USB ESC/POS. Их драйверы не собраны (в первом коммите их нет под этими именами, часть ждёт
 // issue 15), поэтому канал каждого такого принтера отказывает с NotSupportedException, как фабрика для неизвестного типа.
 using System;
 using System.IO;
@@ -55,7 +55,6 @@ namespace DradaRex.PrintModule.Devices.Drivers
 
     internal class OposPrinter : UnbuiltDevice { public OposPrinter(string logicName, int commandTimeout, int reconnectsCount, int reconnectTimeout, DirectoryInfo temporaryFiles) { throw new NotSupportedException("OPos"); } }
     internal class Tg2480HPrinter : UnbuiltDevice { public Tg2480HPrinter(IPort port, byte printWidth, bool useFontA, bool useLessCpi, bool disableLoop, bool holdTicketInMouth, TimeSpan retractTimeout) { throw new NotSupportedException("CustomTG2480H"); } }
-    internal class WindowsPrinter : UnbuiltDevice { public WindowsPrinter(string printerName, int billWidth, string fontName, float fontSize) { throw new NotSupportedException("WindowsPrinter"); } }
     internal class UsbChannel : UnbuiltChannel { public UsbChannel(string printerPath) : base("UsbEscPosPrinter") { } }
     internal class BufferedUsbChannel : UnbuiltChannel { public BufferedUsbChannel(string printerPath, int bufferTimeout) : base("UsbEscPosPrinter") { } }
 }

@@ -1,0 +1,17 @@
+using System.Drawing;
+
+namespace DradaRex.Utils
+{
+    /// <summary>Изображения для печати</summary>
+    internal static class ImageExtensions
+    {
+        /// <summary>Изображение, растянутое до размера size</summary>
+        public static Bitmap ResizeImage(this Bitmap image, Size size)
+        {
+            var result = new Bitmap(size.Width, size.Height);
+            using (var graphics = Graphics.FromImage(result))
+                graphics.DrawImage(image, 0, 0, size.Width, size.Height);
+            return result;
+        }
+    }
+}
