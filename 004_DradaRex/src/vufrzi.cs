@@ -67,10 +67,10 @@ internal static class vufrzn
         return (mode & 0x0F).ToString();
     }
 
-    /// <summary>Подрежим как текст</summary>
+    /// <summary>Подрежим как текст (ShtrihPrinterStateHelper; неизвестный — числом)</summary>
     public static string yotlfx(byte submode)
     {
-        return submode.ToString();
+        return DradaRex.PrintModule.Devices.ShtrihPrinterStateHelper.ToShortString(submode) ?? submode.ToString();
     }
 }
 

@@ -23,10 +23,13 @@ internal class nmdmkk<T>
   {
     get
     {
-      if ((DateTime.Now - computed).TotalMilliseconds > lifetime) Refresh();
+      if (computed == DateTime.MinValue || (DateTime.Now - computed).TotalMilliseconds > lifetime) Refresh();
       return value;
     }
   }
+
+  /// <summary>Значение уже вычислялось.</summary>
+  internal bool IsComputed => computed != DateTime.MinValue;
 
   private void Refresh()
   {

@@ -2,9 +2,15 @@ using System;
 
 namespace DradaRex.PrintModule.Devices
 {
-    /// <summary>Значение, которое вычисляется заново, когда старше срока (мс); читаемая двойня nmdmkk</summary>
-    internal class CachedValue<T> : nmdmkk<T>
+    /// <summary>Значение, которое вычисляется заново, когда старше срока (мс), или один раз; читаемая двойня nmdmkk</summary>
+    internal class CachedValue<T> : nmdmkk<T>, IDisposable
     {
+        /// <summary>Значение, вычисляемое один раз при первом чтении</summary>
+        public CachedValue(Func<T> factory)
+            : base(double.PositiveInfinity, factory, false)
+        {
+        }
+
         public CachedValue(double lifetime, Func<T> factory, bool computeNow)
             : base(lifetime, factory, computeNow)
         {
@@ -13,6 +19,13 @@ namespace DradaRex.PrintModule.Devices
         public T Value
         {
             get { return tgrgyx; }
+        }
+
+        /// <summary>Освобождает значение, если оно вычислялось</summary>
+        public void Dispose()
+        {
+            if (IsComputed && Value is IDisposable disposable)
+                disposable.Dispose();
         }
     }
 }
