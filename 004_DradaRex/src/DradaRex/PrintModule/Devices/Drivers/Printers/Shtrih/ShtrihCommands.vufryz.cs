@@ -2,8 +2,8 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih.Enums;
 
 namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
 {
-    /// <summary>Команды ФР под именами, которыми их зовёт принтер ФР (vufrzb)</summary>
-    public partial class ShtrihCommands : vufryz
+    /// <summary>Команды ФР под именами, которыми их зовёт принтер ФР (vufrzb, ShtrihBaseValueProvider)</summary>
+    public partial class ShtrihCommands : vufryz, Shtrih_FR
     {
         byte[] vufryz.rloupl(byte table, ushort row, byte field) { return ReadTable(table, row, field); }
 
@@ -32,5 +32,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         void vufryz.rloupm(short repeatCount, byte[] data) { PrintGraphicLine(repeatCount, data); }
 
         void vufryz.aop() { Beep(); }
+
+        byte[] Shtrih_FR.CheckRealTimeClockError(byte table, ushort row, byte field) { return ReadTable(table, row, field); }
     }
 }

@@ -1,0 +1,6 @@
+/// <summary>Команды ФР ШТРИХ для принтера с параметрами модели (ShtrihBaseValueProvider)</summary>
+internal interface Shtrih_FR : vufryz
+{
+    /// <summary>Поле таблицы ФР (команда 0x1F)</summary>
+    byte[] CheckRealTimeClockError(byte table, ushort row, byte field);
+}
