@@ -29,3 +29,24 @@ namespace DradaRex.PrintModule.Devices
         }
     }
 }
+
+namespace DradaRex.PrintModule.Devices
+{
+    /// <summary>Значение, вычисляемое один раз при первом чтении и освобождаемое с ним (двойня CachedValue)</summary>
+    internal class CPublisher<T> : CachedValue<T>
+    {
+        public CPublisher(Func<T> factory)
+            : base(factory)
+        {
+        }
+    }
+
+    /// <summary>Значение, создаваемое при первом чтении</summary>
+    internal class CLazyPublisher<T> : CPublisher<T>
+    {
+        public CLazyPublisher(Func<T> factory)
+            : base(factory)
+        {
+        }
+    }
+}
