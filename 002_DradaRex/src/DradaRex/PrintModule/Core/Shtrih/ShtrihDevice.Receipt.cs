@@ -46,10 +46,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public byte[] GetByteArray()
         {
-            var bytes = new List<byte>();
-            while (HasData)
-                bytes.Add(GetByte());
-            return bytes.ToArray();
+            return GetBytes();
         }
     }
 }

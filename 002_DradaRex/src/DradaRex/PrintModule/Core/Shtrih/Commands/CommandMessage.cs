@@ -1,5 +1,6 @@
 using DradaRex.PrintModule.Core.Shtrih.Core;
 using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 

@@ -39,28 +39,28 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
                 _reports.Add(report);
         }
 
-        /// <summary>Собирает документ последнего отчёта по виду команды и пишет его в журнал</summary>
+        /// <summary>Собирает документ последнего отчёта по виду команды и пишет его в журнал (печать из ФР ещё не подключена)</summary>
         public void Add<TCommand>(TCommand command)
         {
             var report = _reports.LastOrDefault();
             if (report == null)
                 return;
-            var document = new PrintDocument(DocumentWidth, lines => nmdmip.nwbhfb("{0}", string.Join(Environment.NewLine, lines)));
+            var document = new List<string>();
             var kind = command is CommandSectionReport ? "ОТЧЁТ ПО СЕКЦИЯМ" : command is CommandTaxReport ? "ОТЧЁТ ПО НАЛОГАМ" : command is CommandZReport ? "Z-ОТЧЁТ" : "X-ОТЧЁТ";
-            document.Append(x => x.Center(kind), true);
-            document.Append(x => x.Left("СМЕНА").Right(report.ShiftNumber.ToString()), true);
+            document.Add(new LineBuilder().Center(kind).Build(DocumentWidth));
+            document.Add(new LineBuilder().Left("СМЕНА").Right(report.ShiftNumber.ToString()).Build(DocumentWidth));
             var operations = new[] { Tuple.Create("ПРОДАЖА", report.Sell), Tuple.Create("ПОКУПКА", report.Buy), Tuple.Create("ВОЗВРАТ ПРОДАЖИ", report.ReturnSell), Tuple.Create("ВОЗВРАТ ПОКУПКИ", report.ReturnBuy) };
             foreach (var operation in operations.Where(item => item.Item2 != null))
             {
                 var sum = operation.Item2.PaymentsByTypesApiModel == null ? 0 : operation.Item2.PaymentsByTypesApiModel.Sum(payment => payment.Sum);
-                document.Append(x => x.Left(operation.Item1 + " " + operation.Item2.Count).Right(sum.ToString("0.00")), true);
+                document.Add(new LineBuilder().Left(operation.Item1 + " " + operation.Item2.Count).Right(sum.ToString("0.00")).Build(DocumentWidth));
                 if (command is CommandTaxReport)
-                    document.Append(x => x.Left("  НДС").Right(operation.Item2.VAT.ToString("0.00")), true);
+                    document.Add(new LineBuilder().Left("  НДС").Right(operation.Item2.VAT.ToString("0.00")).Build(DocumentWidth));
             }
-            document.Append(x => x.Left("ВНЕСЕНИЯ").Right(report.PutMoneySum.ToString("0.00")), true);
-            document.Append(x => x.Left("ИЗЪЯТИЯ").Right(report.TakeMoneySum.ToString("0.00")), true);
-            document.Append(x => x.Left("НАЛИЧНЫЕ В КАССЕ").Right(report.SumInCashbox.ToString("0.00")), true);
-            document.Print();
+            document.Add(new LineBuilder().Left("ВНЕСЕНИЯ").Right(report.PutMoneySum.ToString("0.00")).Build(DocumentWidth));
+            document.Add(new LineBuilder().Left("ИЗЪЯТИЯ").Right(report.TakeMoneySum.ToString("0.00")).Build(DocumentWidth));
+            document.Add(new LineBuilder().Left("НАЛИЧНЫЕ В КАССЕ").Right(report.SumInCashbox.ToString("0.00")).Build(DocumentWidth));
+            nmdmip.nwbhfb("{0}", string.Join(Environment.NewLine, document));
         }
     }
 
