@@ -34,6 +34,12 @@ namespace DradaRex.PrintModule.Tests
             // начать закрытие смены при закрытой смене: 3D
             Assert.Equal(new byte[] { 0xFF, 0x42, 0x3D }, Send("FF 42 1E 00 00 00"));
             Assert.Equal(new byte[] { 0xFF, 0x41, 0, 0x1E }, Send("FF 41 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0xFF, 0x40, 0, 0x1E }, Send("FF 40 1E 00 00 00"));
+            Assert.Equal(1 + 32, Send("F7 1E 00 00 00 01").Length);
+            // тип устройства: версия протокола 1.12 и название модели эмулятора
+            var type = Send("FC 1E 00 00 00");
+            Assert.Equal(new byte[] { 0xFC, 0, 0, 0, 1, 12 }, type.Take(6).ToArray());
+            Assert.Equal("ШТРИХ-М-ФР", System.Text.Encoding.GetEncoding(1251).GetString(type, 8, type.Length - 8));
         }
 
         /// <summary>Режим ФР из короткого запроса состояния</summary>

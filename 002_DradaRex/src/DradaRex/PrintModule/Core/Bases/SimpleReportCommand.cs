@@ -19,7 +19,8 @@ namespace DradaRex.PrintModule.Core.Bases
     {
         None = 0,
         ShiftOpened = 1,
-        CaseCoverOpened = 2
+        CaseCoverOpened = 2,
+        NotPaperOut = 4
     }
 
     /// <summary>

@@ -32,4 +32,15 @@ namespace DradaRex.PrintModule.Core.LowFunctions
             nmdmip.nwbhfa("{0}", message);
         }
     }
+
+    /// <summary>
+    /// Строки ответа ФР в байтах кодировки устройства.
+    /// </summary>
+    internal static class BitConverterExtension
+    {
+        public static byte[] GetLittleBytes(string value, Shtrih.Base.DeviceMetrics metrics)
+        {
+            return System.Text.Encoding.GetEncoding(1251).GetBytes(value ?? "");
+        }
+    }
 }

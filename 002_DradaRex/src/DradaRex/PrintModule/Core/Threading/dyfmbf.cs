@@ -30,6 +30,7 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         : base(eapInterceptorType)
     {
         emulator = eapEmulator;
+        DeviceMetrics.DeviceName = eapEmulator.Name;
         worker = eapWorker;
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;

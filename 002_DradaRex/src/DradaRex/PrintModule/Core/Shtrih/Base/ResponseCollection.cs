@@ -68,6 +68,33 @@ namespace DradaRex.PrintModule.Core.Shtrih.Base
         /// <summary>ИНН</summary>
         public ulong Inn { get; set; }
 
+        /// <summary>Тип устройства: 0 — ККТ</summary>
+        public byte DeviceType { get; set; }
+
+        /// <summary>Подтип устройства</summary>
+        public byte DeviceSubType { get; set; }
+
+        /// <summary>Версия протокола</summary>
+        public int Major
+        {
+            get { return DeviceFirmwareMajor; }
+        }
+
+        /// <summary>Подверсия протокола</summary>
+        public int Minor
+        {
+            get { return DeviceFirmwareMinor; }
+        }
+
+        /// <summary>Модель устройства</summary>
+        public byte DeviceModel { get; set; }
+
+        /// <summary>Язык устройства: 0 — русский</summary>
+        public byte Language { get; set; }
+
+        /// <summary>Название устройства (модель эмулятора)</summary>
+        public string DeviceName { get; set; }
+
         public static explicit operator ushort(DeviceMetrics metrics)
         {
             return (ushort)metrics.Flags;
