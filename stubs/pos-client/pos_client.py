@@ -71,8 +71,9 @@ def main(argv):
             return 1 if not bad_lrc else 0
         reply = read_frame(fd, timeout)
         print("reply:", reply.hex(" "))
-        if len(reply) >= 2:
-            print("command %02x, error code %02x" % (reply[0], reply[1]))
+        code = 2 if reply[0] == 0xFF else 1  # extended commands: FF xx
+        if len(reply) > code:
+            print("command %s, error code %02x" % (reply[:code].hex(" "), reply[code]))
         return 0
     finally:
         os.close(fd)

@@ -93,6 +93,11 @@ namespace DradaRex.PrintModule.Tests
             // выплата больше наличных в кассе: облако отказывает, ФР отвечает 46
             Assert.Equal(new byte[] { 0x51, 0x46 }, Send("51 1E 00 00 00 40 42 0F 00 00"));
             Assert.Equal(cash + 7000, Cash());
+            // с открытым чеком денежные операции невозможны: 4A
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send("8D 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x50, 0x4A }, Send("50 1E 00 00 00 10 27 00 00 00"));
+            Assert.Equal(0, Send("88 1E 00 00 00")[1]);
+            Assert.Equal(cash + 7000, Cash());
         }
     }
 }
