@@ -25,6 +25,7 @@ namespace DradaRex.PrintModule.Tests
         public const string Cashbox = "SWK00001";
         public static readonly string DevicePort = "/dev/ttyUSB9" + Process.GetCurrentProcess().Id;
         public readonly string PosSide = "/tmp/pos-side-" + Process.GetCurrentProcess().Id;
+        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
         private readonly Process _socat, _cloud;
 
         public CashboxFixture()
@@ -34,6 +35,7 @@ namespace DradaRex.PrintModule.Tests
             _socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={DevicePort} pty,raw,echo=0,link={PosSide}") { UseShellExecute = false });
 
             var port = FreePort();
+            CloudUrl = $"http://127.0.0.1:{port}";
             var repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repo, "DradaRex.slnx"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             var cloudDir = Directory.GetDirectories(Path.Combine(repo, "stubs/cloud/bin/Debug")).First();
@@ -50,11 +52,11 @@ namespace DradaRex.PrintModule.Tests
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
                     [Cashbox] = new Core.Configuration.CashboxSettings {
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
-                        Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File } },
+                        Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File, Properties = new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings() } },
                         Fiscalization = new FiscalizationSettings {
                             Login = "cashier", Password = "secret",
                             PaymentsMapping = new PaymentsMapping {
-                                PaymentType2 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
+                                PaymentType2 = new PaymentMapping { Type = PaymentTypeEnum.Card },
                                 PaymentType3 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
                                 PaymentType4 = new PaymentMapping { Type = PaymentTypeEnum.Cash }
                             }
@@ -68,7 +70,35 @@ namespace DradaRex.PrintModule.Tests
 
         internal SerialPortOnUnix Pos { get; private set; }
 
+        /// <summary>Адрес заглушки облака</summary>
+        internal string CloudUrl { get; private set; }
+
+        /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
+        internal byte[] Send(string hex, bool badLrc = false)
+        {
+            var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
+            var pos = Pos;
+            pos.Write(Enq);
+            Assert.Equal(Nak, pos.ReadByte(3000));
+            byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
+            pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
+            var answer = pos.ReadByte(3000);
+            if (answer != Ack) return new[] { answer };
+            Assert.Equal(Stx, pos.ReadByte(3000));
+            var reply = new byte[pos.ReadByte(3000)];
+            for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
+            Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
+            pos.Write(Ack);
+            return reply;
+        }
+
         internal CashboxApplicationContext Service { get; private set; }
+
+        /// <summary>База кассы (файл SQLite в каталоге данных)</summary>
+        internal CashboxRepository Database()
+        {
+            return new CashboxRepository(Cashbox);
+        }
 
         private static int FreePort()
         {
@@ -103,7 +133,7 @@ namespace DradaRex.PrintModule.Tests
     [Collection("Print module data")]
     public class ShtrihEmulatorTests : IClassFixture<CashboxFixture>
     {
-        private const byte Stx = 0x02, Enq = 0x05, Ack = 0x06, Nak = 0x15;
+        private const byte Enq = 0x05, Nak = 0x15;
         private readonly CashboxFixture _cashbox;
 
         public ShtrihEmulatorTests(CashboxFixture cashbox)
@@ -111,23 +141,9 @@ namespace DradaRex.PrintModule.Tests
             _cashbox = cashbox;
         }
 
-        /// <summary>Посылает кадр как POS-программа (ENQ, STX LEN DATA LRC) и возвращает данные кадра ответа</summary>
         private byte[] Send(string hex, bool badLrc = false)
         {
-            var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
-            var pos = _cashbox.Pos;
-            pos.Write(Enq);
-            Assert.Equal(Nak, pos.ReadByte(3000));
-            byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
-            pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
-            var answer = pos.ReadByte(3000);
-            if (answer != Ack) return new[] { answer };
-            Assert.Equal(Stx, pos.ReadByte(3000));
-            var reply = new byte[pos.ReadByte(3000)];
-            for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
-            Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
-            pos.Write(Ack);
-            return reply;
+            return _cashbox.Send(hex, badLrc);
         }
 
         [Fact]

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
 using DradaRex.PrintModule.Core.Enums;
+using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Base;
+using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Storage.Storages;
 using DradaRex.PrintModule.Core.Threading;
 using DradaRex.PrintModule.Devices.Drivers;
 
@@ -17,7 +21,7 @@ internal interface dyfmba
 /// ФР кассы (касса ККТ): эмулируемый регистратор (<see cref="ShtrihDevice"/>) с моделью, сведениями облака (feobdi)
 /// и базой кассы.
 /// </summary>
-internal class dyfmbf : ShtrihDevice, dyfmba
+internal partial class dyfmbf : ShtrihDevice, dyfmba
 {
     private readonly dyfmfx emulator;
     private readonly rywmvu worker;
@@ -30,6 +34,13 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
+        var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
+        InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
+        Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
+        {
+            { 1, feobdi.djucpv<GeneralParamsRecord>() }
+        });
+        feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>
@@ -68,21 +79,39 @@ internal class dyfmgg
 {
 }
 
-/// <summary>Управление устройствами кассы: настройки принтера для модели эмулятора</summary>
+/// <summary>Управление устройствами кассы: принтер и денежный ящик из настроек, созданные фабрикой драйверов при запуске кассы</summary>
 internal class dyfmge
 {
     /// <summary>Настройки принтера кассы</summary>
     public DeviceDriversConfiguration coongw { get; private set; }
 
+    /// <summary>Принтер и ящик кассы (null, если принтер — эмулятор)</summary>
+    public DeviceDriverFactory Devices { get; private set; }
+
     public void lrakxs(EmulatorModelEnum eapModel, DeviceDriversConfiguration eapDeviceConfig, dyfmgi eapEmulatorSettings)
     {
         coongw = eapDeviceConfig;
+        if (eapDeviceConfig.Printer == DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator)
+            return;
+        var devices = new DeviceDriverFactory();
+        try
+        {
+            devices.Initialize(eapModel, eapDeviceConfig, new ServiceContext());
+        }
+        catch
+        {
+            devices.Dispose();
+            throw;
+        }
+        Devices = devices;
     }
 
     /// <summary>Освобождает устройства</summary>
     public void lrakxs()
     {
         coongw = null;
+        if (Devices != null) Devices.Dispose();
+        Devices = null;
     }
 }
 
