@@ -3,6 +3,8 @@ using System.Linq;
 using System.Text;
 using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Emulator;
+using DradaRex.PrintModule.Core.Modes;
+using DradaRex.PrintModule.Core.Modes.Requests.Transaction.Closes.Close;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.PrintModule.Core.PITCTAProtocol;
 using DradaRex.PrintModule.Core.PITCTAProtocol.CVPAT;
@@ -70,6 +72,37 @@ namespace DradaRex.PrintModule.Tests
             // гудок без пароля оператора: ФР не может прочитать параметры
             Assert.Equal(new byte[] { 0x13, 0x33 }, processor.Process(new byte[] { 0x13 }));
             Assert.Throws<ArgumentException>(() => processor.Process(new byte[0]));
+        }
+
+        // FF 0C «передать произвольную TLV структуру» с тегом 1192 и значением "abc"
+        private static readonly byte[] TlvRequest = { 0xFF, 0x0C, 0xA8, 0x04, 0x03, 0x00, 0x61, 0x62, 0x63 };
+
+        private static byte[] Send(Core.Modes.Core core, byte[] request) =>
+            new SendArbitraryTlvStructure(core, new Frame(request)).TransmitStream().ToArray();
+
+        [Fact]
+        public void Mode_request_with_an_open_receipt_takes_the_tlv_and_answers_no_error()
+        {
+            var core = new Core.Modes.Core(new Version(1, 16)) { Mode = DeviceMode.ReceiptOpened };
+            var request = new SendArbitraryTlvStructure(core, new Frame(TlvRequest));
+
+            Assert.Equal(new byte[] { 0xFF, 0x0C, 0x00 }, request.TransmitStream().ToArray());
+            Assert.Equal(1192, request.TransactionLine.Tag);
+            Assert.Equal(new byte[] { 0x61, 0x62, 0x63 }, request.TransactionLine.Value);
+            Assert.Single(core.Journal.Entries);
+        }
+
+        [Fact]
+        public void Mode_request_answers_its_fault_when_a_check_fails()
+        {
+            // не тот режим: команда не поддерживается в данном режиме
+            Assert.Equal(new byte[] { 0xFF, 0x0C, 0x73 }, Send(new Core.Modes.Core(new Version(1, 16)) { Mode = DeviceMode.ShiftOpened }, TlvRequest));
+            // протокол старше, чем нужен команде
+            Assert.Equal(new byte[] { 0xFF, 0x0C, 0x37 }, Send(new Core.Modes.Core(new Version(1, 15)) { Mode = DeviceMode.ReceiptOpened }, TlvRequest));
+            // длина TLV не совпадает со значением: запрос снят с журнала
+            var core = new Core.Modes.Core(new Version(1, 16)) { Mode = DeviceMode.ReceiptOpened };
+            Assert.Equal(new byte[] { 0xFF, 0x0C, 0x33 }, Send(core, TlvRequest.Take(8).ToArray()));
+            Assert.Empty(core.Journal.Entries);
         }
 
         [Fact]

@@ -17,7 +17,18 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         SessionExpired,
         OpenedDocument,
         /// <summary>Печатается отчёт смены</summary>
-        SessionReport
+        SessionReport,
+        /// <summary>Смена открыта (режимы протокола с JSON-запросами)</summary>
+        ShiftOpened,
+        OfflineShiftOpened,
+        TrainingShiftOpened,
+        ServiceShiftOpened,
+        /// <summary>Смена заблокирована</summary>
+        ShiftBlocked,
+        /// <summary>Смена истекла</summary>
+        ShiftExpired,
+        /// <summary>Открыт чек</summary>
+        ReceiptOpened
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core.Modes.Requests.Transaction.Closes.Close
