@@ -15,11 +15,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     /// </summary>
     internal class ShiftReports
     {
-        private const int DocumentWidth = 40;
         private readonly List<ietgie> _reports = new List<ietgie>();
+        private readonly dyfmbf _kkt;
 
         public ShiftReports(dyfmbf kkt)
         {
+            _kkt = kkt;
             ConnectionHandler = new ReportConnectionHandler(kkt);
         }
 
@@ -39,28 +40,28 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
                 _reports.Add(report);
         }
 
-        /// <summary>Собирает документ последнего отчёта по виду команды и пишет его в журнал (печать из ФР ещё не подключена)</summary>
+        /// <summary>Собирает документ последнего отчёта по виду команды и печатает его на принтере кассы</summary>
         public void Add<TCommand>(TCommand command)
         {
             var report = _reports.LastOrDefault();
-            if (report == null)
+            if (report == null || _kkt.ControlManager.Devices == null)
                 return;
-            var document = new List<string>();
+            var document = new PrintDocument(_kkt.ControlManager.Devices.Printer);
             var kind = command is CommandSectionReport ? "ОТЧЁТ ПО СЕКЦИЯМ" : command is CommandTaxReport ? "ОТЧЁТ ПО НАЛОГАМ" : command is CommandZReport ? "Z-ОТЧЁТ" : "X-ОТЧЁТ";
-            document.Add(new LineBuilder().Center(kind).Build(DocumentWidth));
-            document.Add(new LineBuilder().Left("СМЕНА").Right(report.ShiftNumber.ToString()).Build(DocumentWidth));
+            document.Append(x => x.Center(kind), true);
+            document.Append(x => x.Left("СМЕНА").Right(report.ShiftNumber.ToString()), true);
             var operations = new[] { Tuple.Create("ПРОДАЖА", report.Sell), Tuple.Create("ПОКУПКА", report.Buy), Tuple.Create("ВОЗВРАТ ПРОДАЖИ", report.ReturnSell), Tuple.Create("ВОЗВРАТ ПОКУПКИ", report.ReturnBuy) };
             foreach (var operation in operations.Where(item => item.Item2 != null))
             {
                 var sum = operation.Item2.PaymentsByTypesApiModel == null ? 0 : operation.Item2.PaymentsByTypesApiModel.Sum(payment => payment.Sum);
-                document.Add(new LineBuilder().Left(operation.Item1 + " " + operation.Item2.Count).Right(sum.ToString("0.00")).Build(DocumentWidth));
+                document.Append(x => x.Left(operation.Item1 + " " + operation.Item2.Count).Right(sum.ToString("0.00")), true);
                 if (command is CommandTaxReport)
-                    document.Add(new LineBuilder().Left("  НДС").Right(operation.Item2.VAT.ToString("0.00")).Build(DocumentWidth));
+                    document.Append(x => x.Left("  НДС").Right(operation.Item2.VAT.ToString("0.00")), true);
             }
-            document.Add(new LineBuilder().Left("ВНЕСЕНИЯ").Right(report.PutMoneySum.ToString("0.00")).Build(DocumentWidth));
-            document.Add(new LineBuilder().Left("ИЗЪЯТИЯ").Right(report.TakeMoneySum.ToString("0.00")).Build(DocumentWidth));
-            document.Add(new LineBuilder().Left("НАЛИЧНЫЕ В КАССЕ").Right(report.SumInCashbox.ToString("0.00")).Build(DocumentWidth));
-            nmdmip.nwbhfb("{0}", string.Join(Environment.NewLine, document));
+            document.Append(x => x.Left("ВНЕСЕНИЯ").Right(report.PutMoneySum.ToString("0.00")), true);
+            document.Append(x => x.Left("ИЗЪЯТИЯ").Right(report.TakeMoneySum.ToString("0.00")), true);
+            document.Append(x => x.Left("НАЛИЧНЫЕ В КАССЕ").Right(report.SumInCashbox.ToString("0.00")), true);
+            document.Print();
         }
     }
 
