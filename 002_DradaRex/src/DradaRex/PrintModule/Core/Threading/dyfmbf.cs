@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Drivers;
 using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
@@ -21,7 +22,7 @@ internal interface dyfmba
 /// ФР кассы (касса ККТ): эмулируемый регистратор (<see cref="ShtrihDevice"/>) с моделью, сведениями облака (feobdi)
 /// и базой кассы.
 /// </summary>
-internal class dyfmbf : ShtrihDevice, dyfmba
+internal partial class dyfmbf : ShtrihDevice, dyfmba
 {
     private readonly dyfmfx emulator;
     private readonly rywmvu worker;
@@ -32,16 +33,22 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         emulator = eapEmulator;
         DeviceMetrics.DeviceName = eapEmulator.Name;
         worker = eapWorker;
+        ControlManager = eapControlManager;
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
         var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
         InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
+        Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer);
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() }
         });
+        feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
+
+    /// <summary>Устройства кассы: принтер и денежный ящик</summary>
+    public dyfmge ControlManager { get; private set; }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>
     public dyfmgi feobdi { get; set; }
