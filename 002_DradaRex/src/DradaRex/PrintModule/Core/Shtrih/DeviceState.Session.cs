@@ -34,9 +34,6 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
     partial class CasheboxManager
     {
-        /// <summary>Денежный регистр «наличные в кассе»</summary>
-        public const byte CashInDrawerRegister = 241;
-
         /// <summary>Денежный регистр «внесения за смену»</summary>
         public const byte ShiftDepositsRegister = 242;
 
@@ -46,8 +43,8 @@ namespace DradaRex.PrintModule.Core.Shtrih
         /// <summary>Наличные в кассе</summary>
         public decimal Cash
         {
-            get { return GetCashRegValue(CashInDrawerRegister).Value; }
-            set { CashRegisters[CashInDrawerRegister] = value; }
+            get { return GetCashRegValue(ShtrihDevice.CashRegister).Value; }
+            set { CashRegisters[ShtrihDevice.CashRegister] = value; }
         }
 
         /// <summary>Проводит внесение или выплату, принятую облаком; наличные в кассе — из его ответа</summary>
