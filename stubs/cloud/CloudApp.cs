@@ -143,6 +143,11 @@ public static class CloudApp
             using var body = await JsonDocument.ParseAsync(http.Body);
             var json = body.RootElement.TryGetProperty("Data", out var data) ? data : body.RootElement;
             var r = json.Deserialize<CheckOperationRequest>(Json);
+            // скидка/наценка модуля печати: Sum и Type (0 — скидка, 1 — наценка) вместо AffectedSum
+            if (json.TryGetProperty("TicketModifiers", out var modifiers) && modifiers.ValueKind == JsonValueKind.Array)
+                r.TicketModifiers = modifiers.EnumerateArray().Select(m => m.TryGetProperty("Sum", out var sum)
+                    ? new TicketModifier { AffectedSum = (m.TryGetProperty("Type", out var t) && t.GetInt32() == 0 ? -1 : 1) * sum.GetDecimal() }
+                    : m.Deserialize<TicketModifier>(Json)).ToArray();
             lock (sync)
             {
                 var error = Resolve(r.Token, r.CashboxUniqueNumber, out var user, out var c);

@@ -44,10 +44,10 @@ namespace DradaRex.PrintModule.Tests
             return Hex(new[] { code }, Password, Number(quantity * 1000, 5), Number(price * 100, 5), new[] { department, tax, (byte)0, (byte)0, (byte)0 }, Encoding.ASCII.GetBytes(text));
         }
 
-        /// <summary>Закрытие чека (0x85): наличные, оплата вида 2, скидка 0, налоги, текст</summary>
-        private static string Close(decimal cash, decimal card)
+        /// <summary>Закрытие чека (0x85): наличные, оплата вида 2, виды 3 и 4, скидка в сотых долях процента, налоги, текст</summary>
+        private static string Close(decimal cash, decimal card, decimal discountPercent = 0)
         {
-            return Hex(new byte[] { 0x85 }, Password, Number(cash * 100, 5), Number(card * 100, 5), new byte[12], Encoding.ASCII.GetBytes("Thanks"));
+            return Hex(new byte[] { 0x85 }, Password, Number(cash * 100, 5), Number(card * 100, 5), new byte[10], Number(discountPercent * 100, 2), new byte[4], Encoding.ASCII.GetBytes("Thanks"));
         }
 
         /// <summary>Сумма из 5 байтов ответа после кода, ошибки и оператора</summary>
@@ -112,12 +112,29 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Close_RefusesTooLittleMoney_AndCardAboveTheTotal()
+        public void Close_RefusesTooLittleMoney_AndCardAboveTheTotal_AndTakesTheDiscountOffTheTotal()
         {
             Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 100, 1, 1, "Bread")));
             Assert.Equal(new byte[] { 0x85, 0x45 }, Send(Close(50, 40)));
             Assert.Equal(new byte[] { 0x85, 0x4D }, Send(Close(0, 120)));
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(0, 100)));
+
+            // скидка 10 % на чек: к оплате 90, облако считает тот же итог
+            var before = (decimal)CloudShift()["SumInCashbox"];
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 100, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x85, 0x45 }, Send(Close(89, 0, 10)));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(90, 0, 10)));
+            Assert.Equal(before + 90, (decimal)CloudShift()["SumInCashbox"]);
+        }
+
+        [Fact]
+        public void ExtendedCommands_UnconfirmedDocuments_Tlv_MarkBinding()
+        {
+            Assert.Equal(new byte[] { 0xFF, 0x3F, 0, 0, 0 }, Send("FF 3F 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0xFF, 0x4D, 0 }, Send("FF 4D 1E 00 00 00 BE 04 01 00 31"));
+            // код маркировки приходит с длиной и в обратном порядке байтов; ответ — длина и код
+            Assert.Equal(new byte[] { 0xFF, 0x67, 0, 3, 0x43, 0x42, 0x41 }, Send("FF 67 1E 00 00 00 03 41 42 43"));
+            Assert.Equal(new byte[] { 0xFF, 0x67, 0x33 }, Send("FF 67 1E 00 00 00 05 41 42 43"));
         }
     }
 }

@@ -59,6 +59,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 return;
             if (Receipt == null)
                 OpenReceipt(command.OperationType);
+            var modifier = command as ItemBaseCommand;
+            if (modifier != null)
+            {
+                Receipt.Modifiers.Add(new ReceiptModifier { Type = modifier.ModifierType, Sum = modifier.Amount });
+                return;
+            }
             var position = new ReceiptPosition {
                 Quantity = command.Quantity, Price = command.Price, Amount = Math.Abs(command.Amount),
                 Department = command.Department, TaxGroups = command.TaxGroups, Text = command.ItemText
@@ -101,16 +107,24 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             OperationType = operationType;
             Positions = new List<ReceiptPosition>();
+            Modifiers = new List<ReceiptModifier>();
         }
 
         public OperationTypeEnum OperationType { get; private set; }
 
         public List<ReceiptPosition> Positions { get; private set; }
 
-        /// <summary>Итог чека</summary>
+        /// <summary>Скидки и наценки</summary>
+        public List<ReceiptModifier> Modifiers { get; private set; }
+
+        /// <summary>Итог чека: позиции, скидки и наценки</summary>
         public decimal TotalSum
         {
-            get { return Positions.Sum(position => position.Amount); }
+            get
+            {
+                return Positions.Sum(position => position.Amount)
+                       + Modifiers.Sum(modifier => modifier.Type == ModifierTypeEnum.Discount ? -modifier.Sum : modifier.Sum);
+            }
         }
 
         /// <summary>Номер чека в облаке</summary>

@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public ShtrihClientInfo ClientInfo
         {
-            get { return _clientInfo ?? (_clientInfo = new ShtrihClientInfo(DeviceState.CasheboxManager.StatePOS)); }
+            get { return _clientInfo ?? (_clientInfo = new ShtrihClientInfo(this)); }
         }
 
         public int LenReply

@@ -36,6 +36,7 @@ internal partial class dyfmbf
                 .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
                 .ToList()
         };
+        ticket.Modifiers.AddRange(receipt.Modifiers.Select(modifier => new UserModifier { Sum = modifier.Sum, Type = modifier.Type }));
         if (check.MoneySumExchange != 0)
             ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
 

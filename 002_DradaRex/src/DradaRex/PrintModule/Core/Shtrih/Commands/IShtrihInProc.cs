@@ -65,12 +65,25 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
     /// </summary>
     internal class ShtrihClientInfo
     {
-        public ShtrihClientInfo(StatePOS statePos)
+        private readonly ShtrihDevice _device;
+
+        public ShtrihClientInfo(ShtrihDevice device)
         {
-            ShtrihPrinter = new ShtrihPrinterInfo(statePos);
+            _device = device;
+            ShtrihPrinter = new ShtrihPrinterInfo(device.DeviceState.CasheboxManager.StatePOS);
         }
 
         public ShtrihPrinterInfo ShtrihPrinter { get; private set; }
+
+        /// <summary>Значение поля таблицы 1 ФР по коду поля</summary>
+        public int this[string code]
+        {
+            get
+            {
+                var record = _device.Tables == null ? null : _device.Tables[1] as ShtrihRecord;
+                return record == null ? 0 : record[code];
+            }
+        }
     }
 
     internal class ShtrihPrinterInfo
@@ -96,6 +109,20 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         public static byte[] GetBuffer(this Core.DeviceEmulator device)
         {
             return device.Append();
+        }
+
+        /// <summary>Добавляет байты</summary>
+        public static Core.DeviceEmulator Append(this Core.DeviceEmulator device, byte[] value)
+        {
+            foreach (var b in value)
+                device.Append(b);
+            return device;
+        }
+
+        /// <summary>Добавляет 2 байта (младший первым)</summary>
+        public static Core.DeviceEmulator Append(this Core.DeviceEmulator device, short value)
+        {
+            return device.Append((ushort)value);
         }
     }
 }

@@ -38,6 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             }
 
             Text = BytesConverter.Reverse(Text, true);
+            Mark = new MarkCode(Text);
         }
 
         protected override CommandMessage DefaultMessage()

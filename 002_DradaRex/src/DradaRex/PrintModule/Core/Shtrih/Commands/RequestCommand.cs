@@ -154,7 +154,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         public byte Department { get; private set; }
 
         /// <summary>Номера налоговых групп (0 — нет)</summary>
-        public byte[] TaxGroups { get; private set; }
+        public byte[] TaxGroups { get; protected set; }
 
         /// <summary>Текст позиции</summary>
         public string ItemText { get; private set; }
