@@ -14,7 +14,7 @@ using DradaRex.PrintModule.ServiceContracts;
 using DradaRex.ServiceContracts;
 
 /// <summary>Ответ облака: данные и ошибки</summary>
-internal class ietgcz<T> : DradaRex.ServiceContracts.ApiResult<T>
+internal class ietgcz<T> : DradaRex.PrintModule.ApiResult<T>
 {
     /// <summary>Есть ошибки</summary>
     public bool donugd()
@@ -121,6 +121,7 @@ internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposabl
     public ConnectionState(DataStorage storage)
     {
         this.storage = storage;
+        storage.Connection = this;
         CashboxUniqueNumber = storage.FiscalNumber;
         FiscalNumber = storage.FiscalNumber;
         ItemPrices = new HashSet<uint>();

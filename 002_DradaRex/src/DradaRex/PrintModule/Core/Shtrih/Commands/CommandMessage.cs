@@ -1,4 +1,6 @@
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using System.Linq;
+using DradaRex.PrintModule.Core.Shtrih.Core;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
@@ -7,7 +9,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
     /// <summary>
     /// Кадр чековой команды ФР: запрос (база запроса <see cref="ShtrihCommandStruct"/>) или ответ — код ошибки и данные.
     /// </summary>
-    internal class CommandMessage : Core.CommandFrame
+    internal class CommandMessage : CommandFrame
     {
         protected CommandMessage(ushort command, byte[] data)
             : base(command, data)

@@ -1,3 +1,5 @@
+using DradaRex.PrintModule.Core.Shtrih.Core;
+
 namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
     /// <summary>
@@ -29,7 +31,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         /// <summary>Оставшиеся байты параметров</summary>
         byte[] GetByteArray();
 
-        Core.DeviceEmulator Append(byte value);
+        DeviceEmulator Append(byte value);
     }
 
     /// <summary>
