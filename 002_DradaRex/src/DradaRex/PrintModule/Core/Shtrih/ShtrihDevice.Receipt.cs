@@ -109,7 +109,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         /// <summary>
         /// Закрывает чек с оплатами: суммы позиций в денежные регистры отделов, наличные в кассе, суммы операций,
-        /// число чеков; ФР — в режим открытой смены.
+        /// число чеков; смена открыта, ФР — в режиме открытой смены.
         /// </summary>
         protected internal virtual void RegisterReceipt(CheckOperationBase check)
         {
@@ -132,6 +132,9 @@ namespace DradaRex.PrintModule.Core.Shtrih
             ushort count;
             manager.OperRegisters.TryGetValue((byte)(CheckCountRegister + type), out count);
             manager.OperRegisters[(byte)(CheckCountRegister + type)] = (ushort)(count + 1);
+            // первый документ открывает смену
+            if (!manager.StatePOS.SessionOpened.HasValue)
+                manager.StatePOS.OpenSession(DateTime.Now);
             DeviceMetrics.Mode = 2;
             DeviceState.CloseReceipt();
         }
