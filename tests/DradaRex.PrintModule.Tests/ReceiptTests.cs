@@ -84,6 +84,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal((int)before["Sell"]["Count"] + 1, (int)shift["Sell"]["Count"]);
             var payments = shift["Sell"]["PaymentsByTypesApiModel"].ToDictionary(p => (int)p["Type"], p => (decimal)p["Sum"]);
             Assert.Equal(160m, payments[1]);                                                   // карта
+            Assert.Equal((decimal)before["Sell"]["VAT"] + 32.25m, (decimal)shift["Sell"]["VAT"]);  // 12 % в 301.00 группы 1, 0 % группы 2
             Assert.Equal((decimal)before["SumInCashbox"] + 191m, (decimal)shift["SumInCashbox"]); // наличные без сдачи
             // денежный регистр 241 — наличность в кассе
             Assert.Equal(191m, Money(Send("1A 1E 00 00 00 F1")));
