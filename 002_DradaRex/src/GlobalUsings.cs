@@ -10,3 +10,4 @@ global using PrimModelEnumTypeConverter = DradaRex.Utils.UI.PropertyGrid.EnumTyp
 global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
+global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
