@@ -126,6 +126,11 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x85, 0x45 }, Send(Close(89, 0, 10)));
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(90, 0, 10)));
             Assert.Equal(before + 90, (decimal)CloudShift()["SumInCashbox"]);
+
+            // облако отказывает (возврат больше наличных в кассе): ошибка 03, чек остаётся открытым
+            Assert.Equal(new byte[] { 0x82, 0, 0x1E }, Send(Item(0x82, 1, 99999, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x85, 0x03 }, Send(Close(99999, 0)));
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send("88 1E 00 00 00"));
         }
 
         [Fact]

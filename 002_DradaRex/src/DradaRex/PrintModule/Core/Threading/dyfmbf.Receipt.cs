@@ -45,7 +45,7 @@ internal partial class dyfmbf
         {
             response = feobdi.hnlvmw.Proxy.SellTicket(ticket);
         }
-        catch (ApiException e)
+        catch (Exception e) when (e is ApiException || e is PrintModuleException)
         {
             nmdmip.nwbhez("Чек не зарегистрирован: {0}", e.Message);
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
