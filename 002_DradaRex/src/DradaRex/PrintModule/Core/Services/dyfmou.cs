@@ -14,7 +14,7 @@ using DradaRex.PrintModule.ServiceContracts;
 using DradaRex.ServiceContracts;
 
 /// <summary>Ответ облака: данные и ошибки</summary>
-internal class ietgcz<T> : DradaRex.PrintModule.ApiResult<T>
+internal class ietgcz<T> : DradaRex.ServiceContracts.ApiResult<T>
 {
     /// <summary>Есть ошибки</summary>
     public bool donugd()
@@ -33,6 +33,15 @@ internal class ietghw
     public TimeSpan? ForcedUpdateTime { get; set; }
 
     public CashboxCurrentState CurrentState { get; set; }
+
+    /// <summary>Регистрационный номер ККТ</summary>
+    public string RegistrationNumber { get; set; }
+
+    /// <summary>Идентификационный (заводской) номер кассы</summary>
+    public uint IdentityNumber { get; set; }
+
+    /// <summary>ИНН налогоплательщика</summary>
+    public ulong TaxPayerIN { get; set; }
 }
 
 /// <summary>Состояние кассы в облаке</summary>
@@ -59,7 +68,7 @@ internal class LoginResult
 /// Облачный клиент кассы под именами, которыми его зовёт эмулятор ФР: вход кассира и сведения о кассе идут через
 /// <see cref="ClientProxyCore"/> (с переключением на ответы без связи), состояние связи — его <see cref="ClientProxyCore.Connection"/>.
 /// </summary>
-internal class dyfmou : IDisposable
+internal partial class dyfmou : IDisposable
 {
     public dyfmou(string fiscalNumber, TimeSpan requestTimeout, FiscalizationClientSettings credentials)
     {

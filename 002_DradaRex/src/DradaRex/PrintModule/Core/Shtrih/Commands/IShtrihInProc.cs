@@ -31,7 +31,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         /// <summary>Оставшиеся байты параметров</summary>
         byte[] GetByteArray();
 
-        DeviceEmulator Append(byte value);
+        Core.DeviceEmulator Append(byte value);
     }
 
     /// <summary>
