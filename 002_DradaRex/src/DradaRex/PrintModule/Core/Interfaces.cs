@@ -45,8 +45,8 @@ namespace DradaRex.PrintModule.Core
 
     public interface IItemCollection : IEnumerable
     {
-        void AddItem(object item);
-        void RemoveItem(object item);
+        void Add(object item);
+        void Remove(object item);
     }
 
     internal interface IShtrihTable : IItemCollection

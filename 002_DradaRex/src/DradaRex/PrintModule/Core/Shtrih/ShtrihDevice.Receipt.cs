@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Cashes.Operations;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Core;
@@ -116,7 +117,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             var receipt = DeviceState.Receipt;
             var manager = DeviceState.CasheboxManager;
             var type = (int)receipt.OperationType;
-            foreach (var position in receipt.Positions)
+            foreach (var position in receipt.OfType<SaleItem>())
                 AddTo(manager.CashRegisters, (byte)(type * 16 + Math.Max(1, Math.Min(16, (int)position.Department)) - 1), position.Amount);
             var cash = check.MoneyItems.Where(m => m.Type.Number == 1).Sum(m => m.Value) - check.MoneySumDelta;
             var cashIn = receipt.OperationType == OperationTypeEnum.Sell || receipt.OperationType == OperationTypeEnum.ReturnBuy;

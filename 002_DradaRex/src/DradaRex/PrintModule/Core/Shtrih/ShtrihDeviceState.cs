@@ -1,4 +1,5 @@
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core;
 
 namespace DradaRex.PrintModule.Core.Shtrih
 {
@@ -10,7 +11,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         /// <summary>Состояние документа перед открытием чека</summary>
         public DeviceState LastState { get; private set; }
 
-        public override Receipt OpenReceipt(OperationTypeEnum operationType)
+        public override Transaction OpenReceipt(OperationTypeEnum operationType)
         {
             LastState = new DeviceState { MessageType = MessageType };
             return base.OpenReceipt(operationType);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DradaRex.PrintModule;
+using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Cashes.Operations;
 using DradaRex.PrintModule.Core.Common;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
@@ -24,7 +25,7 @@ internal partial class dyfmbf
             Date = DateTime.Now,
             ExternalCheckNumber = Guid.NewGuid().ToString(),
             Change = check.MoneySumDelta,
-            Positions = receipt.Positions.Select(position =>
+            Positions = receipt.OfType<SaleItem>().Select(position =>
             {
                 var item = new UserPosition { Name = position.Text, Count = position.Quantity, Price = position.Price, SectionNumber = position.Department };
                 TaxTypes tax;
@@ -36,7 +37,7 @@ internal partial class dyfmbf
                 .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
                 .ToList()
         };
-        ticket.Modifiers.AddRange(receipt.Modifiers.Select(modifier => new UserModifier { Sum = modifier.Sum, Type = modifier.Type }));
+        ticket.Modifiers.AddRange(receipt.OfType<AdjustmentItem>().Select(modifier => new UserModifier { Sum = Math.Abs(modifier.Amount), Type = modifier.Type }));
         if (check.MoneySumExchange != 0)
             ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
 
@@ -56,10 +57,10 @@ internal partial class dyfmbf
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
         }
 
-        receipt.CheckNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
+        var checkNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
         DeviceMetrics.ShiftNumber = (ushort)response.Data.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
-        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", receipt.CheckNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
+        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
     }
 }

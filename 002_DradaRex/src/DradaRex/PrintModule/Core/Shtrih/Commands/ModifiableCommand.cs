@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DradaRex.Constants.Enums;
 
 namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
@@ -12,11 +11,11 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         protected ModifiableCommand(IShtrihInProc parent, CommandMessage data)
             : base(parent, data)
         {
-            Modifiers = new List<ReceiptModifier>();
+            Modifiers = new List<AdjustmentItem>();
         }
 
         /// <summary>Модификаторы команды; Target — позиция, к которой модификатор привязан</summary>
-        public List<ReceiptModifier> Modifiers { get; private set; }
+        public List<AdjustmentItem> Modifiers { get; private set; }
 
         /// <summary>Скидка/наценка передаётся в чек самой командой, а не как позиция</summary>
         protected override void TransferData()
@@ -34,19 +33,6 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         protected virtual void ParseExtraFields()
         {
         }
-    }
-
-    /// <summary>
-    /// Скидка или наценка чека.
-    /// </summary>
-    internal class ReceiptModifier
-    {
-        public ModifierTypeEnum Type { get; set; }
-
-        public decimal Sum { get; set; }
-
-        /// <summary>Позиция, к которой привязан модификатор; null — на чек</summary>
-        public ReceiptPosition Target { get; set; }
     }
 
     /// <summary>

@@ -75,7 +75,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             var state = Client.DeviceState;
             return TargetMessageTypes.Contains(MessageType.Shtrih)
                    || TargetMessageTypes.Contains(state.MessageType)
-                   || TargetMessageTypes.Contains(MessageType.OpenedNotEmpty) && state.NotEmptyReceiptIsPrinted && state.Receipt.Positions.Any();
+                   || TargetMessageTypes.Contains(MessageType.OpenedNotEmpty) && state.NotEmptyReceiptIsPrinted && state.Receipt.ItemCount > 0;
         }
 
         /// <summary>Отвечает кодом ошибки: команда не выполняется</summary>
