@@ -11,3 +11,4 @@ global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosMod
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
+global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;

@@ -133,6 +133,28 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send("88 1E 00 00 00"));
         }
 
+        /// <summary>Скидка/наценка (0x86, 0x87, сторно 0x8A, 0x8B): сумма в копейках, налоговые группы, текст</summary>
+        private static string Modifier(byte code, decimal sum)
+        {
+            return Hex(new[] { code }, Password, Number(sum * 100, 5), new byte[4], Encoding.ASCII.GetBytes("Promo"));
+        }
+
+        [Fact]
+        public void DiscountsAndMarkups_ChangeTheTotal_AndReachTheCloud()
+        {
+            Assert.Equal(new byte[] { 0x86, 0x73 }, Send(Modifier(0x86, 10)));                  // чек не открыт
+            var before = (decimal)CloudShift()["SumInCashbox"];
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 100, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(Modifier(0x86, 10)));
+            Assert.Equal(90m, Money(Send("89 1E 00 00 00")));
+            Assert.Equal(new byte[] { 0x87, 0, 0x1E }, Send(Modifier(0x87, 5)));
+            Assert.Equal(95m, Money(Send("89 1E 00 00 00")));
+            Assert.Equal(new byte[] { 0x8A, 0, 0x1E }, Send(Modifier(0x8A, 10)));             // сторно скидки
+            Assert.Equal(105m, Money(Send("89 1E 00 00 00")));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(105, 0)));
+            Assert.Equal(before + 105, (decimal)CloudShift()["SumInCashbox"]);
+        }
+
         [Fact]
         public void ExtendedCommands_UnconfirmedDocuments_Tlv_MarkBinding()
         {

@@ -7,6 +7,9 @@ namespace DradaRex.Constants.Enums
     {
         Discount = 0,
         Markup = 1,
-        Modifier = Markup
+        Modifier = Markup,
+        Charge = Markup,
+        Minus = Discount,
+        Plus = Markup
     }
 }

@@ -65,8 +65,9 @@ namespace DradaRex.PrintModule.Core.Shtrih
             var modifier = command as ItemBaseCommand;
             if (modifier != null)
             {
-                var sign = modifier.ModifierType == ModifierTypeEnum.Discount ? -1 : 1;
-                Receipt.Add(new AdjustmentItem { Type = modifier.ModifierType, Amount = sign * modifier.Amount });
+                var signed = modifier as ModifierCommand;
+                var amount = signed != null ? signed.Summa : modifier.ModifierType == ModifierTypeEnum.Discount ? -modifier.Amount : modifier.Amount;
+                Receipt.Add(new AdjustmentItem { Type = modifier.ModifierType, Amount = amount });
                 return;
             }
             var position = new SaleItem {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DradaRex.Constants.Enums;
 using DradaRex.PrintModule;
 using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Cashes.Operations;
@@ -37,7 +38,8 @@ internal partial class dyfmbf
                 .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
                 .ToList()
         };
-        ticket.Modifiers.AddRange(receipt.OfType<AdjustmentItem>().Select(modifier => new UserModifier { Sum = Math.Abs(modifier.Amount), Type = modifier.Type }));
+        ticket.Modifiers.AddRange(receipt.OfType<AdjustmentItem>().Where(modifier => modifier.Amount != 0)
+            .Select(modifier => new UserModifier { Sum = Math.Abs(modifier.Amount), Type = modifier.Amount < 0 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup }));
         if (check.MoneySumExchange != 0)
             ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
 
