@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="FiscalRegister.GetByte"/>) и собирают ответ (<see cref="DeviceEmulator.Append(byte)"/> … <see cref="DeviceEmulator.Append()"/>) через него.
     /// </summary>
-    internal partial class ShtrihDevice : DradaRex.Interceptors.ReceiptAndFiscalDeviceContext, IShtrihInProc
+    internal partial class ShtrihDevice : ShtrihPrinter, IShtrihInProc
     {
         private readonly ShtrihCommandFactory _factory;
 

@@ -1,0 +1,87 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>
+    /// Команды печати ФР на кассе, запущенной как из меню в трее, с принтером File: что получил принтер (файл в каталоге данных).
+    /// </summary>
+    [Collection("Print module data")]
+    public class RegisterPrintTests : IClassFixture<CashboxFixture>
+    {
+        private readonly CashboxFixture _cashbox;
+        private readonly string _file = Path.Combine(TestFolder.Root, "#61769");
+
+        public RegisterPrintTests(CashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        /// <summary>Посылает кадр и возвращает ответ и строки, дописанные принтером</summary>
+        private byte[] Send(string hex, out string[] printed)
+        {
+            var before = File.Exists(_file) ? File.ReadAllLines(_file).Length : 0;
+            var reply = _cashbox.Send(hex);
+            printed = File.Exists(_file) ? File.ReadAllLines(_file).Skip(before).ToArray() : new string[0];
+            return reply;
+        }
+
+        private static string Hex(string text)
+        {
+            return string.Join(" ", Encoding.GetEncoding(1251).GetBytes(text).Select(b => b.ToString("X2")));
+        }
+
+        [Fact]
+        public void TextLines_ReachThePrinterInOrder()
+        {
+            string[] printed;
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Send("17 1E 00 00 00 01 " + Hex("Первая строка"), out printed));
+            Assert.Equal("Первая строка".PadRight(36), Assert.Single(printed));
+            Assert.Equal(new byte[] { 0x12, 0, 0x1E }, Send("12 1E 00 00 00 01 " + Hex("Жирная"), out printed));
+            Assert.Equal(new[] { "BOLD ON", "Жирная".PadRight(36), "BOLD OFF" }, printed.Select(line => line.Trim() == "Жирная" ? line : line.Trim()));
+            Assert.Equal(new byte[] { 0x2F, 0, 0x1E }, Send("2F 1E 00 00 00 01 02 " + Hex("Шрифт 2"), out printed));
+            Assert.Equal("Шрифт 2".PadRight(36), Assert.Single(printed));
+        }
+
+        [Fact]
+        public void Graphics_LoadedLinesPrintAsAnImage()
+        {
+            string[] printed;
+            var line = string.Join(" ", Enumerable.Repeat("FF", 40));
+            Assert.Equal(new byte[] { 0xC0, 0, 0x1E }, Send("C0 1E 00 00 00 01 " + line, out printed));
+            Assert.Empty(printed);
+            Assert.Equal(new byte[] { 0xC4, 0, 0x1E }, Send("C4 1E 00 00 00 02 00 " + line, out printed));
+            Assert.Equal(new byte[] { 0xC1, 0, 0x1E }, Send("C1 1E 00 00 00 01 02", out printed));
+            var image = Assert.Single(printed).Trim();
+            Assert.StartsWith("IMAGE ", image);
+            using (var bitmap = new System.Drawing.Bitmap(Path.Combine(TestFolder.Root, image.Substring(6) + ".png")))
+                Assert.Equal(2, bitmap.Height);
+            Assert.Equal(new byte[] { 0xC3, 0, 0x1E }, Send("C3 1E 00 00 00 01 00 02 00", out printed));
+            Assert.StartsWith("IMAGE ", Assert.Single(printed).Trim());
+            Assert.Equal(new byte[] { 0xC5, 0, 0x1E }, Send("C5 1E 00 00 00 03 00 " + line, out printed));
+            Assert.StartsWith("IMAGE ", Assert.Single(printed).Trim());
+        }
+
+        [Fact]
+        public void PrintErrors_FontAndGraphicsOutOfRangeAndMissingParameters()
+        {
+            string[] printed;
+            // шрифт вне таблицы шрифтов ФР (1–7)
+            Assert.Equal(new byte[] { 0x2F, 0x33, 0x1E }, Send("2F 1E 00 00 00 01 09 41", out printed));
+            Assert.Equal(new byte[] { 0x2F, 0x33, 0x1E }, Send("2F 1E 00 00 00 01 00 41", out printed));
+            // строки графики 0 и за 1200, конец раньше начала
+            Assert.Equal(new byte[] { 0xC1, 0x33, 0x1E }, Send("C1 1E 00 00 00 00 01", out printed));
+            Assert.Equal(new byte[] { 0xC4, 0x33, 0x1E }, Send("C4 1E 00 00 00 B1 04 " + string.Join(" ", Enumerable.Repeat("00", 40)), out printed));
+            Assert.Equal(new byte[] { 0xC3, 0x33, 0x1E }, Send("C3 1E 00 00 00 02 00 01 00", out printed));
+            Assert.Empty(printed);
+            // данных графики меньше 40 байт, тип отрезки не 0 и не 1
+            Assert.Equal(new byte[] { 0xC0, 0x33, 0x1E }, Send("C0 1E 00 00 00 01 FF", out printed));
+            Assert.Equal(new byte[] { 0x25, 0x33, 0x1E }, Send("25 1E 00 00 00 02", out printed));
+            Assert.Equal(new byte[] { 0x25, 0, 0x1E }, Send("25 1E 00 00 00 01", out printed));
+            // неверный пароль
+            Assert.Equal(new byte[] { 0x17, 0x4F, 0 }, Send("17 63 00 00 00 01 41", out printed));
+        }
+    }
+}
