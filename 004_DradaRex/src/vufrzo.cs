@@ -12,7 +12,7 @@ internal class vufrzo : System.Exception
 }
 
 /// <summary>Код ответа ФР ШТРИХ и его текст</summary>
-internal class vufrzp
+internal partial class vufrzp
 {
     /// <summary>Ошибок нет</summary>
     public static readonly vufrzp wqgiut = new vufrzp(0);

@@ -65,6 +65,20 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void FeedCutAndDrawer_ReachThePrinter()
+        {
+            string[] printed;
+            Assert.Equal(new byte[] { 0x29, 0, 0x1E }, Send("29 1E 00 00 00 02 03", out printed));
+            Assert.Equal("FEED 3", Assert.Single(printed).Trim());
+            // только контрольная лента: чековая не протягивается
+            Assert.Equal(new byte[] { 0x29, 0, 0x1E }, Send("29 1E 00 00 00 01 03", out printed));
+            Assert.Empty(printed);
+            Assert.Equal(new byte[] { 0x25, 0, 0x1E }, Send("25 1E 00 00 00 00", out printed));
+            Assert.Equal(new byte[] { 0x28, 0, 0x1E }, Send("28 1E 00 00 00 00", out printed));
+            Assert.Equal(new byte[] { 0x28, 0x4F }, Send("28 63 00 00 00 00", out printed));
+        }
+
+        [Fact]
         public void PrintErrors_FontAndGraphicsOutOfRangeAndMissingParameters()
         {
             string[] printed;

@@ -31,12 +31,12 @@ namespace DradaRex.PrintModule.Core.Commands
         }
 
         /// <summary>
-        /// Returns the status vufrzp.wqgiut.yyfrqu whenever wftrst returns normally; this method
+        /// Returns the status vufrzp.wqgiut.hcqsvx whenever wftrst returns normally; this method
         /// does not check the drawer call's outcome.
         /// </summary>
         protected override dyfmfy ygxerq() {
             acnmkx.feobdi.wftrst(DrawerNumber);
-            return new dyfmfy() { nqrqxw = vufrzp.wqgiut.yyfrqu };
+            return new dyfmfy() { nqrqxw = vufrzp.wqgiut.hcqsvx };
         }
     }
 }

@@ -121,6 +121,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
             Run(facade => facade.PrintImage(Enumerable.Repeat(data, repeat).ToList()));
         }
 
+        /// <summary>Протяжка чековой ленты</summary>
+        public void Feed(byte lines)
+        {
+            Run(facade => facade.Feed(lines));
+        }
+
         public void Cut(PaperCutType type)
         {
             Run(facade => facade.Cut(type == PaperCutType.Partial ? PrinterCutMode.Partial : PrinterCutMode.Full));

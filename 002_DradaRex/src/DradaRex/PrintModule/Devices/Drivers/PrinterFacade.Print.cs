@@ -46,6 +46,14 @@ namespace DradaRex.PrintModule.Devices.Drivers
             else if (printer is vufrwz shtrihPrinter) shtrihPrinter.xnpusk(1, (short)lines.Count);
         }
 
+        public static void Feed(this PrinterFacade facade, byte lines)
+        {
+            var printer = facade.Printer;
+            if (printer is IPrinterDevice device) device.FeedLines(lines);
+            else if (printer is IPrinter line) line.FeedLines(lines);
+            else if (printer is vufrwz shtrih) shtrih.xnpuse(lines);
+        }
+
         public static void Cut(this PrinterFacade facade, CutMode mode)
         {
             var printer = facade.Printer;

@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
     /// <summary>
     /// Кадр команды печати ФР: запрос или ответ (код ошибки, номер оператора). Звено цепочки запроса
-    /// между Context и <see cref="ShtrihCommandStruct"/>.
+    /// между Context и dyfmfz (кадр команд ленты и ящика, над ним — <see cref="ShtrihCommandStruct"/>).
     /// </summary>
     internal class CashDesc : DradaRex.Interceptors.Context
     {

@@ -88,7 +88,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
             }
             return new dyfmfy
             {
-                nqrqxw = vufrzp.wqgiut.yyfrqu
+                nqrqxw = vufrzp.wqgiut.hcqsvx
             };
         }
 
