@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using DradaRex.PrintModule.Devices.Drivers.Printers;
 using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinters.Specific;
@@ -6,7 +7,7 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinter
 namespace DradaRex.PrintModule.Devices.Drivers
 {
     /// <summary>
-    /// Печать команд ФР на принтере кассы: строка шрифтом, жирная строка, строки графики (по 1 биту на точку), отрезка.
+    /// Печать команд ФР на принтере кассы: строка шрифтом, жирная строка, строки графики (по 1 биту на точку, младший бит — левая точка), протяжка, отрезка.
     /// </summary>
     internal static class PrinterFacadePrintExtensions
     {
@@ -16,6 +17,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             if (printer is IPrinterDevice device) device.PrintText(font, text);
             else if (printer is IPrinter line) line.PrintLine(font, text);
             else if (printer is vufrwz shtrih) shtrih.xnpusd(font, text);
+            else if (printer is TextPrinter windows) windows.PrintText(font, text);
         }
 
         public static void PrintBoldLine(this PrinterFacade facade, string text)
@@ -44,6 +46,16 @@ namespace DradaRex.PrintModule.Devices.Drivers
             if (printer is FilePrinter filePrinter) filePrinter.PrintImageLines(1, (short)lines.Count);
             else if (printer is EscPosThermalPrinter escPosPrinter) escPosPrinter.PrintImageLines(1, (short)lines.Count);
             else if (printer is vufrwz shtrihPrinter) shtrihPrinter.xnpusk(1, (short)lines.Count);
+            else if (printer is IImagePrinter image)
+            {
+                using (var bitmap = new Bitmap(lines.Max(line => line.Length) * 8, lines.Count))
+                {
+                    for (int y = 0; y < lines.Count; y++)
+                        for (int x = 0; x < lines[y].Length * 8; x++)
+                            bitmap.SetPixel(x, y, (lines[y][x / 8] & (1 << (x % 8))) != 0 ? Color.Black : Color.White);
+                    image.PrintBarcode(bitmap);
+                }
+            }
         }
 
         public static void Feed(this PrinterFacade facade, byte lines)
@@ -60,6 +72,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             if (printer is IPrinterDevice device) device.Cut();
             else if (printer is IPrinter line) line.FeedAndCut(mode);
             else if (printer is vufrwz shtrih) shtrih.xnpush(mode == CutMode.Partial ? vufrxa.olrbbl : vufrxa.olrbbk);
+            else if (printer is TextPrinter windows) windows.PrintRelease(new PrintPageSettings());
         }
     }
 }
