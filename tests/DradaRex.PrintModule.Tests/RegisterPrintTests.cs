@@ -1,6 +1,10 @@
 using System.IO;
 using System.Linq;
 using System.Text;
+using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Configuration.Printers;
+using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinters.ConfigurationDescriptions;
+using DradaRex.PrintModule.Devices.Enums;
 using Xunit;
 
 namespace DradaRex.PrintModule.Tests
@@ -76,6 +80,42 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x25, 0, 0x1E }, Send("25 1E 00 00 00 00", out printed));
             Assert.Equal(new byte[] { 0x28, 0, 0x1E }, Send("28 1E 00 00 00 00", out printed));
             Assert.Equal(new byte[] { 0x28, 0x4F }, Send("28 63 00 00 00 00", out printed));
+        }
+
+        [Fact]
+        public void EscPosPrinter_GetsTheLineTheDrawerPulseAndTheCut()
+        {
+            var settings = dyfmat.hweysg.ykqwjp();
+            var cashbox = settings.Cashboxes[CashboxFixture.Cashbox];
+            var file = cashbox.Devices;
+            using (var printer = new CapturedPrinter("escpos"))
+            {
+                cashbox.Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.SerialEscPosPrinter, Properties = new SerialEscPosPrinterSettings { Connection = printer.Connection, Model = new EpsonTMModelDescription() } } };
+                try
+                {
+                    Restart(settings);
+                    Assert.Equal(new byte[] { 0x17, 0, 0x1E }, _cashbox.Send("17 1E 00 00 00 02 " + Hex("Hello")));
+                    Assert.Equal(new byte[] { 0x28, 0, 0x1E }, _cashbox.Send("28 1E 00 00 00 01"));
+                    Assert.Equal(new byte[] { 0x25, 0, 0x1E }, _cashbox.Send("25 1E 00 00 00 00"));
+                    string text = "";
+                    for (int i = 0; i < 30 && !text.Contains("\x1dV"); i++, System.Threading.Thread.Sleep(100))
+                        text = Encoding.ASCII.GetString(printer.Bytes);
+                    int line = text.IndexOf("Hello"), drawer = text.IndexOf("\x1bp\x01"), cut = text.LastIndexOf("\x1dV");
+                    Assert.True(line >= 0 && line < drawer && drawer < cut);
+                }
+                finally
+                {
+                    cashbox.Devices = file;
+                    Restart(settings);
+                }
+            }
+        }
+
+        private void Restart(ApplicationSettings settings)
+        {
+            dyfmat.hweysg.ykqwjq(settings);
+            _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
+            Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
         }
 
         [Fact]
