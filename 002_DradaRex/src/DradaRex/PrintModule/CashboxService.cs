@@ -73,7 +73,7 @@ namespace DradaRex.PrintModule
         }
 
         /// <summary>Отправляет JSON запроса в облако и читает ответ</summary>
-        public static ApiResponse<T> Post<T>(string route, string requestData, TimeSpan? timeout) where T : class, new()
+        public static ApiResponse<T> Post<T>(string route, string requestData, TimeSpan? timeout, string token = null) where T : class, new()
         {
             string json;
             try
@@ -81,6 +81,8 @@ namespace DradaRex.PrintModule
                 using (var client = CreateClient(timeout))
                 {
                     client.Headers.Set(HttpRequestHeader.ContentType, "application/json;charset=utf-8");
+                    if (token != null)
+                        client.Headers.Set(Core.Consts.TokenHeaderName, token);
                     json = client.UploadString(route, "POST", "{\"RequestId\":\"" + Guid.NewGuid() + "\",\"Data\":" + requestData + "}");
                 }
             }

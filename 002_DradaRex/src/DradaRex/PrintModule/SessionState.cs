@@ -4,6 +4,9 @@ using System.Threading;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Fiscalization;
+using DradaRex.PrintModule.ServiceContracts;
+using DradaRex.ServiceContracts.DTO.Fiscalization.Authenticate.Request;
 using DradaRex.PrintModule.Core.Logic;
 using DradaRex.PrintModule.DAL;
 using DradaRex.ServiceContracts.Cashbox;
@@ -25,6 +28,16 @@ namespace DradaRex.PrintModule
         }
 
         public DataStorage Storage { get; private set; }
+
+        /// <summary>Вход кассира в базе кассы (токен обновляет <see cref="TokenRefresher"/>)</summary>
+        public AuthenticationDataStorage Authentication { get; set; }
+
+        /// <summary>Токен сессии: последний сохранённый обновлением токена, иначе полученный при входе</summary>
+        public override string Token
+        {
+            get { return Authentication != null && Authentication.Token != null ? Authentication.Token : base.Token; }
+            set { base.Token = value; }
+        }
 
         public string SessionToken
         {
@@ -75,12 +88,13 @@ namespace DradaRex.PrintModule
         }
     }
 
-    /// <summary>Держит сессию кассира: токен после входа</summary>
+    /// <summary>Держит сессию кассира: после входа токен обновляется до истечения срока (<see cref="TokenRefresher"/>)</summary>
     internal class SessionKeeper : IDisposable
     {
         private readonly CashboxService service;
         private readonly TimeSpan timeout;
         private readonly SessionState session;
+        private TokenRefresher refresher;
 
         public SessionKeeper(CashboxService service, TimeSpan timeout, SessionState session)
         {
@@ -92,10 +106,19 @@ namespace DradaRex.PrintModule
         public void Start(string token)
         {
             session.SessionToken = token;
+            if (refresher == null)
+            {
+                var credentials = session.Storage.Credentials;
+                session.Authentication = new AuthenticationDataStorage(new DataRepository(session.Storage.FiscalNumber));
+                refresher = new TokenRefresher(new FiscalizationApiClient(ApiRoutes.Authorize, timeout),
+                    new AuthenticateRequest { Login = credentials.Login, Password = credentials.Password }, session.Authentication);
+            }
+            refresher.StartTokenRefresh(token);
         }
 
         public void Dispose()
         {
+            if (refresher != null) refresher.Dispose();
         }
     }
 
@@ -107,6 +130,7 @@ namespace DradaRex.PrintModule
         private readonly DataStorage storage;
         private readonly CashboxService service;
         private readonly List<Timer> timers = new List<Timer>();
+        private ClosingSessionNotifier notifier;
 
         public Synchronizer(ConnectionState connection, SessionState session, DataStorage storage, CashboxService service)
         {
@@ -137,6 +161,41 @@ namespace DradaRex.PrintModule
         public void StartRefresh(TimeSpan dueTime, TimeSpan period)
         {
             Add(Refresh, dueTime, period);
+        }
+
+        /// <summary>
+        /// Сведения облака о кассе получены (при запуске или по таймеру): они и фискальные настройки — в базу кассы,
+        /// уведомление о закрытии открытой смены — за час до её 24 часов.
+        /// </summary>
+        public void OnInformation(ietghw information)
+        {
+            var cashbox = storage.DeviceSettings.Cashbox;
+            cashbox.Initialize(storage.FiscalNumber, new CashboxInfo {
+                Name = cashbox.Name, RegistrationNumber = cashbox.RegistrationNumber, OfflineAllowed = information.OfflineSupportMode != OfflineSupportMode.NoOffline,
+                OfflineSupportMode = information.OfflineSupportMode, OfdProtocolVersion = information.OfdProtocolVersion
+            });
+
+            var response = information as GetInformationResponse;
+            if (response != null && response.FiscalSettings != null)
+            {
+                new FiscalSettingsUpdater(new DataRepository(storage.FiscalNumber)).Update(response.FiscalSettings);
+                Logger.Info("Касса {0}: фискальные настройки обновлены, разделов {1}", storage.FiscalNumber, response.FiscalSettings.Sections.Count);
+            }
+
+            var state = information.CurrentState;
+            if (state == null) return;
+            if (!state.ShiftOpened || state.ShiftStartedOn == null)
+            {
+                if (notifier != null) notifier.Dispose();
+                notifier = null;
+            }
+            else if (notifier == null && session.Authentication != null)
+            {
+                var dueTime = state.ShiftStartedOn.Value.AddHours(23) - DateTime.Now;
+                notifier = new ClosingSessionNotifier(session.LastCommand, storage.DeviceSettings.Cashbox, session.Authentication,
+                    new FiscalizationApiClient(FiscalizationApiClient.CloseSessionRoute, storage.OpenSessionTimeout));
+                notifier.Start(dueTime < TimeSpan.Zero ? TimeSpan.Zero : dueTime, TimeSpan.FromHours(1));
+            }
         }
 
         public void Refresh()
@@ -175,6 +234,7 @@ namespace DradaRex.PrintModule
 
         public void Dispose()
         {
+            if (notifier != null) notifier.Dispose();
             lock (timers)
             {
                 foreach (var timer in timers)

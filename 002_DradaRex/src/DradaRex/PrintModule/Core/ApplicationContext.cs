@@ -19,7 +19,7 @@ namespace DradaRex.PrintModule.Core
     /// <summary>Сессия, от имени которой отправляется автономная очередь</summary>
     internal class OfflineApplicationContext
     {
-        public string Token { get; set; }
+        public virtual string Token { get; set; }
     }
 
     /// <summary>Время последней команды кассы</summary>

@@ -10,7 +10,7 @@ using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core
 {
-	internal class CashboxSettings
+	internal partial class CashboxSettings
 	{
 		public CashboxSettings(DataRepository repository)
 		{

@@ -1,5 +1,6 @@
 using System;
 using DradaRex.PrintModule.Core.Model.Requests;
+using DradaRex.ServiceContracts.DTO.Fiscalization.GetFiscalSettings.Response;
 
 namespace DradaRex.ServiceContracts.Cashbox
 {
@@ -36,6 +37,8 @@ namespace DradaRex.ServiceContracts.Cashbox
     /// <summary>Сведения облака о кассе: поддержка автономного режима, версия протокола ОФД, состояние кассы</summary>
     internal class GetInformationResponse : ietghw
     {
+        /// <summary>Фискальные настройки кассы (разделы)</summary>
+        public FiscalSettings FiscalSettings { get; set; }
     }
 
     /// <summary>Ответ на отчёт: смена и необнуляемые суммы</summary>

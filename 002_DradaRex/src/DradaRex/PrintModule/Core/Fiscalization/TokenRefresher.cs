@@ -43,7 +43,7 @@ namespace DradaRex.PrintModule.Core.Fiscalization
 			try
 			{
 				var tokenObject = JwtBuilder.Create()
-					.WithAlgorithm(new HMACSHA256Algorithm())
+					.WithAlgorithm(new HMACSHA256Algorithm()).DoNotVerifySignature().WithJsonSerializer(new JWT.Serializers.JsonNetSerializer())
 					.Decode<JwtToken>(token);
 
 				var expSpan = TimeSpan.FromSeconds(tokenObject.Exp - epoch);

@@ -42,6 +42,9 @@ internal class CashboxCurrentState
 
     public bool ShiftOpened { get; set; }
 
+    /// <summary>Начало открытой смены</summary>
+    public DateTime? ShiftStartedOn { get; set; }
+
     public int DocumentNumber { get; set; }
 
     public decimal Cash { get; set; }
@@ -201,12 +204,13 @@ internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposabl
     public void biyvps(ietghw information)
     {
         Information = information;
+        Synchronizer.OnInformation(information);
     }
 
     public void biyvps(string fiscalNumber, ietghw information)
     {
         FiscalNumber = fiscalNumber;
-        Information = information;
+        biyvps(information);
     }
 
     /// <summary>Режим по состоянию кассы в облаке</summary>
@@ -216,15 +220,10 @@ internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposabl
             Update(state.WorkMode);
     }
 
-    /// <summary>Поддержка автономного режима из сведений облака; сведения записываются в базу кассы</summary>
+    /// <summary>Поддержка автономного режима из сведений облака</summary>
     public void ojgnbk(ietghw information)
     {
         OfflineSupportMode = information.OfflineSupportMode;
-        var cashbox = storage.DeviceSettings.Cashbox;
-        cashbox.Initialize(FiscalNumber, new CashboxInfo {
-            Name = cashbox.Name, RegistrationNumber = cashbox.RegistrationNumber, OfflineAllowed = information.OfflineSupportMode != OfflineSupportMode.NoOffline,
-            OfflineSupportMode = information.OfflineSupportMode, OfdProtocolVersion = information.OfdProtocolVersion
-        });
     }
 
     /// <summary>Периодически проверяет связь с облаком</summary>

@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Utils
 	{
 		public static void ThrowError(this ErrorFactory errorFactory, ApiErrorCode code, string message)
 		{
-			errorFactory.Throw<ApiErrorException>(code, message);
+			errorFactory.Throw<Exceptions.ApiErrorException>(code, message);
 		}
 
 		public static void ThrowError(this ErrorFactory errorFactory, PrintModuleErrorCode code)

@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.DAL.Entities;
+using DradaRex.PrintModule.DAL.Entities.OfflineQueueItems;
+using DradaRex.ServiceContracts.Cashbox.Tickets;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>
+    /// Облачная часть модуля печати против заменителя облака (stubs/cloud, отдельный процесс, который можно остановить и запустить):
+    /// токены живут час и четыре секунды, так что обновление токена (за час до срока) наступает через четыре секунды.
+    /// </summary>
+    public sealed class CloudFixture : IDisposable
+    {
+        private const string Seed = @"{ ""Users"": [ { ""Login"": ""cashier"", ""Password"": ""secret"", ""FullName"": ""Кассир"", ""Code"": 1 } ],
+          ""Cashboxes"": [
+            { ""UniqueNumber"": ""CL001"", ""RegistrationNumber"": ""1"", ""IdentityNumber"": 1, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 },
+            { ""UniqueNumber"": ""CL002"", ""RegistrationNumber"": ""2"", ""IdentityNumber"": 2, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1, ""ShiftOpenedHoursAgo"": 22.999,
+              ""Sections"": [ { ""Code"": ""1"", ""IsVAT"": true, ""Percent"": 12 }, { ""Code"": ""2"", ""IsVAT"": false } ] },
+            { ""UniqueNumber"": ""CL003"", ""RegistrationNumber"": ""3"", ""IdentityNumber"": 3, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 },
+            { ""UniqueNumber"": ""CL004"", ""RegistrationNumber"": ""4"", ""IdentityNumber"": 4, ""OfflineSupportMode"": 3, ""ShiftNumber"": 1 },
+            { ""UniqueNumber"": ""CL005"", ""RegistrationNumber"": ""5"", ""IdentityNumber"": 5, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 } ] }";
+
+        private readonly string _seed = Path.Combine(TestFolder.Root, "cloud-seed.json");
+        private readonly int _port = FreePort();
+        private Process _cloud;
+
+        public CloudFixture()
+        {
+            File.WriteAllText(_seed, Seed);
+            Directory.CreateDirectory(Path.Combine(TestFolder.Root, nmdmfu.rouahu));
+            dyfmat.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            StartCloud();
+        }
+
+        public string Url => $"http://127.0.0.1:{_port}/";
+
+        public void StartCloud()
+        {
+            var repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repo, "DradaRex.slnx"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+            var cloudDir = Directory.GetDirectories(Path.Combine(repo, "stubs/cloud/bin/Debug")).First();
+            _cloud = Process.Start(new ProcessStartInfo("dotnet", $"DradaRex.CloudStandIn.dll --seed {_seed} --urls http://127.0.0.1:{_port} --token-lifetime 01:00:04")
+                { WorkingDirectory = cloudDir, UseShellExecute = false, RedirectStandardOutput = true });
+            _cloud.BeginOutputReadLine();
+            for (int i = 0; i < 100 && !Listening(); i++) Thread.Sleep(100);
+        }
+
+        public void StopCloud()
+        {
+            if (!_cloud.HasExited) _cloud.Kill();
+            _cloud.WaitForExit();
+            for (int i = 0; i < 50 && Listening(); i++) Thread.Sleep(100);
+        }
+
+        /// <summary>Касса, как её облачную часть запускает DradaRexContainer.Start и dyfmmf: вход кассира и сведения о кассе</summary>
+        internal dyfmou StartCashbox(string number, string password = "secret")
+        {
+            var driver = new NewEmulatorDriver(Url, TimeSpan.FromSeconds(3), default(ProxyConfiguration), number, new FiscalizationClientSettings { Login = "cashier", Password = "secret" });
+            var client = driver.Client;
+            client.nkljgj("cashier", password);
+            var info = client.bsk(number, null);
+            Assert.False(info.donugd());
+            client.pvcwpe.biyvps(number, info.Data);
+            client.pvcwpe.ojgnbk(info.Data);
+            return client;
+        }
+
+        /// <summary>GET на заменитель облака</summary>
+        public JArray Get(string path)
+        {
+            using (var web = new WebClient())
+                return JArray.Parse(web.DownloadString(Url + path));
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private bool Listening()
+        {
+            try { using (new TcpClient("127.0.0.1", _port)) return true; }
+            catch (SocketException) { return false; }
+        }
+
+        public void Dispose()
+        {
+            StopCloud();
+        }
+    }
+
+    [Collection("Print module data")]
+    public class CloudSideTests : IClassFixture<CloudFixture>
+    {
+        private readonly CloudFixture _cloud;
+
+        public CloudSideTests(CloudFixture cloud)
+        {
+            _cloud = cloud;
+            dyfmat.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+        }
+
+        private static UserTicket Receipt(string cashbox, decimal price) => new UserTicket {
+            CashboxUniqueNumber = cashbox, OperationType = OperationTypeEnum.Sell, Date = DateTime.Now, ExternalCheckNumber = Guid.NewGuid().ToString(),
+            Positions = { new UserPosition { Name = "Хлеб", Count = 1, Price = price, SectionNumber = 1 } },
+            Payments = { new UserPayment { PaymentType = PaymentTypeEnum.Cash, Sum = price } }
+        };
+
+        private static bool Wait(Func<bool> condition, int seconds)
+        {
+            for (int i = 0; i < seconds * 10 && !condition(); i++) Thread.Sleep(100);
+            return condition();
+        }
+
+        [Fact]
+        public void OfflineQueue_ReceiptsWithoutTheCloud_AreAnsweredQueued_AndUploadedWithTheirOfflineNumbers()
+        {
+            using (var client = _cloud.StartCashbox("CL001"))
+            {
+                _cloud.StopCloud();
+                string[] numbers;
+                try
+                {
+                    numbers = new[] { 100m, 250m }.Select(price => client.Proxy.SellTicket(Receipt("CL001", price))).Select(r =>
+                    {
+                        Assert.False(r.HasErrors());
+                        return r.Data.OfflineNumber;
+                    }).ToArray();
+                    Assert.Equal(WorkModeEnum.Offline, client.pvcwpe.WorkMode);
+                    Assert.Equal(2, DradaRexContainer.GetDiagnosticInformation("CL001").QueueSize);
+                }
+                finally
+                {
+                    _cloud.StartCloud();
+                }
+
+                client.pvcwpe.RetryToOnLine(TimeSpan.Zero);
+                Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 20));
+                Thread.Sleep(500); // отправитель закрывает файл базы после пустой очереди
+                Assert.Equal(0, DradaRexContainer.GetDiagnosticInformation("CL001").QueueSize);
+                var uploaded = _cloud.Get("api/offlineOperation?cashbox=CL001");
+                Assert.Equal(numbers, uploaded.Select(x => (string)x["OfflineNumber"]).ToArray());
+                Assert.All(uploaded, x => Assert.True((bool)x["Accepted"]));
+            }
+        }
+
+        [Fact]
+        public void TokenRefresh_AnHourBeforeExpiry_GivesANewTokenTheCloudAccepts()
+        {
+            using (var client = _cloud.StartCashbox("CL003"))
+            {
+                var first = client.Proxy.Session.SessionToken;
+                Assert.True(Wait(() => client.Proxy.Session.SessionToken != first, 15));
+                Assert.False(client.bsk("CL003", null).donugd());
+                var user = new DataRepository("CL003").Query<User>().Single(x => x.UserName == "cashier");
+                Assert.Equal(client.Proxy.Session.SessionToken, user.Token);
+            }
+        }
+
+        [Fact]
+        public void ClosingSessionNotice_ArrivesAnHourBeforeTheShiftLimit_AndFiscalSettingsAreStored()
+        {
+            using (var client = _cloud.StartCashbox("CL002"))
+            {
+                Assert.True(Wait(() => _cloud.Get("api/cashbox/closing-session").Any(x => (string)x["CashboxUniqueNumber"] == "CL002"), 15));
+
+                var sections = new DataRepository("CL002").Query<SectionSettings>().OrderBy(x => x.Code).ToArray();
+                Assert.Equal(new[] { "1", "2" }, sections.Select(x => x.Code));
+                Assert.Equal(new byte?[] { 12, null }, sections.Select(x => x.TaxPercent));
+                Assert.Equal(new[] { true, false }, sections.Select(x => x.IsVAT));
+            }
+        }
+
+        [Fact]
+        public void Licence_FastSaleIsRefused_AndTheActivationDialogIsAskedFor()
+        {
+            using (var client = _cloud.StartCashbox("CL003"))
+            {
+                var api = client.Proxy.Documents.WebApi;
+                var dialog = 0;
+                api.RequireActivateLicenseDialog += (sender, e) => dialog++;
+                var error = Assert.Throws<WebApiClientException>(() => api.AuthorizeFastSale("{}"));
+                Assert.Equal(ApiErrorCode.LicenseExpired, error.Code);
+                Assert.Equal(1, dialog);
+            }
+        }
+
+        [Fact]
+        public void OfflineRules_WrongPassword_TimeLimit_AndACashboxWithoutOfflineMode_AreRefused()
+        {
+            var wrong = Assert.ThrowsAny<ApiException>(() => _cloud.StartCashbox("CL005", "bad"));
+            Assert.Contains("Неверный логин или пароль", wrong.Message);
+
+            using (var client = _cloud.StartCashbox("CL005"))
+            using (var noOffline = _cloud.StartCashbox("CL004"))
+            {
+                _cloud.StopCloud();
+                try
+                {
+                    Assert.ThrowsAny<ApiException>(() => client.nkljgj("cashier", "bad"));
+                    client.nkljgj("cashier", "secret");
+
+                    client.Proxy.Connection.Update(WorkModeEnum.Offline);
+                    client.Proxy.Connection.Update(WorkModeEnum.Offline);
+                    new DradaRex.PrintModule.Core.CashboxSettings(new DataRepository("CL005")).SetModeChangedDateTime(DateTime.Now.AddHours(-73));
+                    var late = Assert.Throws<DradaRex.PrintModule.Core.Logic.CommonServerException>(() => client.Proxy.SellTicket(Receipt("CL005", 10)));
+                    Assert.Equal(ApiErrorCode.OfflineClient_OfflineTtlExceed, late.ErrorCode);
+
+                    var refused = Assert.ThrowsAny<ApiException>(() => noOffline.Proxy.SellTicket(Receipt("CL004", 10)));
+                    Assert.Equal(ApiErrorCode.OfflineClient_OfflineModeNotSupported, refused.ErrorCode);
+                }
+                finally
+                {
+                    _cloud.StartCloud();
+                }
+            }
+        }
+    }
+}
