@@ -21,7 +21,7 @@ internal interface dyfmba
 /// ФР кассы (касса ККТ): эмулируемый регистратор (<see cref="ShtrihDevice"/>) с моделью, сведениями облака (feobdi)
 /// и базой кассы.
 /// </summary>
-internal class dyfmbf : ShtrihDevice, dyfmba
+internal partial class dyfmbf : ShtrihDevice, dyfmba
 {
     private readonly dyfmfx emulator;
     private readonly rywmvu worker;
@@ -40,6 +40,7 @@ internal class dyfmbf : ShtrihDevice, dyfmba
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() }
         });
+        feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>
