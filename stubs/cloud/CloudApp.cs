@@ -25,7 +25,7 @@ public class Summary
 }
 
 /// <summary>Чек, зарегистрированный облаком, с вычисленными суммами</summary>
-public record KeptCheck(string CheckNumber, int ShiftNumber, OperationTypeEnum OperationType, decimal Total, decimal Vat, decimal Change, Payment[] Payments, Position[] Positions);
+public record KeptCheck(string CheckNumber, int ShiftNumber, OperationTypeEnum OperationType, decimal Total, decimal Vat, decimal Change, Payment[] Payments, Position[] Positions, string OfflineNumber = null);
 
 public class CloudCashbox
 {
@@ -210,8 +210,8 @@ public static class CloudApp
                 c.DocumentCount++;
                 c.CheckCounter++;
                 var checkNumber = $"{c.IdentityNumber}{c.CheckCounter:D6}";
-                c.Checks.Add(new KeptCheck(checkNumber, c.ShiftNumber, r.OperationType, total, positions.Sum(x => x.Tax), change, r.Payments, r.Positions));
-                Console.WriteLine($"Чек {checkNumber} ({r.OperationType}), смена {c.ShiftNumber}: итог {total}, НДС {positions.Sum(x => x.Tax)}, сдача {change}, оплаты "
+                c.Checks.Add(new KeptCheck(checkNumber, c.ShiftNumber, r.OperationType, total, positions.Sum(x => x.Tax), change, r.Payments, r.Positions, r.OfflineNumber));
+                Console.WriteLine($"Чек {checkNumber} ({r.OperationType}{(r.OfflineNumber == null ? "" : ", автономный " + r.OfflineNumber)}), смена {c.ShiftNumber}: итог {total}, НДС {positions.Sum(x => x.Tax)}, сдача {change}, оплаты "
                                   + string.Join(", ", r.Payments.Select(p => $"{p.PaymentType} {p.Sum}")) + ", позиции " + string.Join(", ", r.Positions.Select(p => $"{p.PositionName} {p.Count}×{p.Price}{(p.IsStorno ? " сторно" : "")}")));
                 return Ok(new CheckOperationResponse
                 {

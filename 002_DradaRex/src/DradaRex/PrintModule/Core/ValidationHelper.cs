@@ -16,7 +16,7 @@ namespace DradaRex.PrintModule.Core
         /// </summary>
         /// <param name="cashboxCode">код кассы</param>
         /// <param name="cashBoxSettings">настройки кассы</param>
-        public static void ValidateCashboxSettings(string cashboxCode, CashboxSettings cashBoxSettings)
+        public static void ValidateCashboxSettings(string cashboxCode, Configuration.CashboxSettings cashBoxSettings)
         {
             cashboxCode.Validate(cashBoxSettings.Fiscalization);
 
@@ -68,7 +68,7 @@ namespace DradaRex.PrintModule.Core
         /// Провалидировать группировку портов (имя порта для выдачи доп. документа и имя порта эмулятора не должны иметь одинаковых значений в кассах)
         /// </summary>
         /// <param name="cashboxesList">Список касс для фискализации</param>
-        public static void ValidateDuplicatedPorts(Dictionary<string, CashboxSettings> cashboxesList)
+        public static void ValidateDuplicatedPorts(Dictionary<string, Configuration.CashboxSettings> cashboxesList)
         {
             var errors = new List<string>();
 
@@ -130,7 +130,7 @@ namespace DradaRex.PrintModule.Core
         /// <summary>
         /// Проверить, что логины фискализации касс не повторяются
         /// </summary>
-        public static void ValidateDuplicatedLogins(Dictionary<string, CashboxSettings> cashboxesList)
+        public static void ValidateDuplicatedLogins(Dictionary<string, Configuration.CashboxSettings> cashboxesList)
         {
             var result = cashboxesList.Values.Select(x => x.Fiscalization.Login.ToUpperInvariant())
                 .GroupBy(x => x)

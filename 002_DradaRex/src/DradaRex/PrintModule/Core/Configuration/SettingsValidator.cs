@@ -21,19 +21,13 @@ namespace DradaRex.PrintModule.Core.Configuration
 
         public static void ValidateProxyAddress(string address)
         {
-            if (string.IsNullOrWhiteSpace(address) || !Uri.TryCreate(address, UriKind.Absolute, out _))
-                throw new SettingsValidationException("Некорректный url для прокси, был задан: " + address + ". Должно начаться с http", "Proxy");
+            ValidationHelper.ValidateProxyUrl(address);
         }
 
-        /// <summary>Номер кассы и её фискализация (двойня — dyfmaw.qlmwkc).</summary>
+        /// <summary>Номер кассы и её фискализация (двойня — dyfmaw.qlmwkc): проверка первой версии, <see cref="ValidationHelper"/>.</summary>
         public static void ValidateFiscalization(string cashboxNumber, FiscalizationSettings settings)
         {
-            if (string.IsNullOrWhiteSpace(cashboxNumber))
-                throw new SettingsValidationException("Не указан уникальный номер кассы", "CashboxCode");
-            if (string.IsNullOrWhiteSpace(settings.Login))
-                throw new SettingsValidationException("Не указан логин фискализации", "Login");
-            if (string.IsNullOrWhiteSpace(settings.Password))
-                throw new SettingsValidationException("Не указан пароль фискализации", "Password");
+            cashboxNumber.Validate(settings);
         }
 
         public static void ValidateCashbox(string cashboxNumber, CashboxSettings settings)
@@ -56,17 +50,21 @@ namespace DradaRex.PrintModule.Core.Configuration
             }
         }
 
-        /// <summary>Настройки эмулятора и принтера каждой кассы.</summary>
+        /// <summary>Настройки эмулятора и принтера каждой кассы (<see cref="ValidationHelper.ValidateCashboxSettings"/>; принтер без настроек — только эмулятор).</summary>
         public static void ValidateCashboxSettings(Dictionary<string, CashboxSettings> cashboxes)
         {
             foreach (var cashbox in cashboxes)
             {
+                if (cashbox.Value.Devices.Printer.Properties != null)
+                {
+                    ValidationHelper.ValidateCashboxSettings(cashbox.Key, cashbox.Value);
+                    continue;
+                }
                 var emulator = cashbox.Value.Emulator;
                 if (string.IsNullOrEmpty(emulator.PortName))
                     throw new SettingsValidationException("Не указан порт эмулятора кассы " + cashbox.Key, "PortName");
                 if (emulator.Timeout < 0)
                     throw new SettingsValidationException("Таймаут эмулятора не может быть отрицательным", "Timeout");
-                cashbox.Value.Devices.Printer.Properties?.Validate();
             }
         }
     }

@@ -185,6 +185,8 @@ internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposabl
         var cashbox = storage.DeviceSettings.Cashbox;
         if (mode == WorkModeEnum.Offline)
         {
+            if (cashbox.Mode != WorkModeEnum.Offline)
+                cashbox.ResetModeChangedDateTime();
             cashbox.SetMode(WorkModeEnum.Offline);
         }
         else if (mode == WorkModeEnum.Online)
