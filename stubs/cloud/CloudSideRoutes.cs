@@ -10,7 +10,7 @@ using DradaRex.ServiceContracts;
 
 namespace DradaRex.CloudStandIn;
 
-public record UploadedOperation(string CashboxUniqueNumber, string Kind, string OfflineNumber, string OfflineDate, bool Accepted, string Answer);
+public record UploadedOperation(int Batch, string CashboxUniqueNumber, string Kind, string OfflineNumber, string OfflineDate, bool Accepted, string Answer);
 
 public record ClosingSessionNotice(string CashboxUniqueNumber, DateTimeOffset LastCommandDateTime, DateTimeOffset SystemDateTime, DateTime Received);
 
@@ -23,6 +23,7 @@ public static class CloudSideRoutes
     public static readonly List<ClosingSessionNotice> Notices = new();
 
     static readonly HttpClient Self = new();
+    static int batches;
 
     static IResult Fail(ApiErrorCode code, string text) => Results.Json(ApiResult.Error(code, text), CloudApp.Json);
 
@@ -34,6 +35,7 @@ public static class CloudSideRoutes
             var token = (string)batch?["Token"];
             if (state.UserOf(token) == null) return Fail(ApiErrorCode.TokenExpired, "Срок действия токена истёк");
             var cashbox = (string)batch["CashboxUniqueNumber"];
+            var number = Interlocked.Increment(ref batches);
             var baseUrl = $"{request.Scheme}://{request.Host}";
 
             async Task Send(string kind, string path, JsonNode item)
@@ -42,9 +44,9 @@ public static class CloudSideRoutes
                 var answer = await Self.PostAsync(baseUrl + path, JsonContent.Create(item));
                 var text = await answer.Content.ReadAsStringAsync();
                 var accepted = JsonNode.Parse(text)?["Errors"] is not JsonArray { Count: > 0 };
-                var operation = new UploadedOperation(cashbox, kind, (string)item["OfflineNumber"], (string)item["OfflineDate"], accepted, text);
+                var operation = new UploadedOperation(number, cashbox, kind, (string)item["OfflineNumber"], (string)item["OfflineDate"], accepted, text);
                 lock (Uploaded) Uploaded.Add(operation);
-                Console.WriteLine($"Автономный пакет кассы {cashbox}: {kind} {operation.OfflineNumber} от {operation.OfflineDate}: {(accepted ? "принят" : "отклонён")} {text}");
+                Console.WriteLine($"Автономный пакет {number} кассы {cashbox}: {kind} {operation.OfflineNumber} от {operation.OfflineDate}: {(accepted ? "принят" : "отклонён")} {text}");
             }
 
             foreach (var check in batch["Checks"]?.AsArray() ?? new JsonArray()) await Send("check", "/api/check", check!.DeepClone());

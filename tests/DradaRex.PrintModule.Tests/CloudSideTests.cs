@@ -30,7 +30,9 @@ namespace DradaRex.PrintModule.Tests
               ""Sections"": [ { ""Code"": ""1"", ""IsVAT"": true, ""Percent"": 12 }, { ""Code"": ""2"", ""IsVAT"": false } ] },
             { ""UniqueNumber"": ""CL003"", ""RegistrationNumber"": ""3"", ""IdentityNumber"": 3, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 },
             { ""UniqueNumber"": ""CL004"", ""RegistrationNumber"": ""4"", ""IdentityNumber"": 4, ""OfflineSupportMode"": 3, ""ShiftNumber"": 1 },
-            { ""UniqueNumber"": ""CL005"", ""RegistrationNumber"": ""5"", ""IdentityNumber"": 5, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 } ] }";
+            { ""UniqueNumber"": ""CL005"", ""RegistrationNumber"": ""5"", ""IdentityNumber"": 5, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 },
+            { ""UniqueNumber"": ""CL006"", ""RegistrationNumber"": ""6"", ""IdentityNumber"": 6, ""OfflineSupportMode"": 1, ""ShiftNumber"": 1 },
+            { ""UniqueNumber"": ""CL007"", ""RegistrationNumber"": ""7"", ""IdentityNumber"": 7, ""OfflineSupportMode"": 2, ""ShiftNumber"": 1 } ] }";
 
         private readonly string _seed = Path.Combine(TestFolder.Root, "cloud-seed.json");
         private readonly int _port = FreePort();
@@ -229,6 +231,51 @@ namespace DradaRex.PrintModule.Tests
                 {
                     _cloud.StartCloud();
                 }
+            }
+        }
+    
+        [Fact]
+        public void OnlineOfflineSwitch_AnAutomaticCashboxRefusesAReceiptWhenTheCloudIsAway_APingCashboxQueuesIt()
+        {
+            using (var automatic = _cloud.StartCashbox("CL006"))
+            using (var ping = _cloud.StartCashbox("CL007"))
+            {
+                _cloud.StopCloud();
+                try
+                {
+                    var refused = Assert.ThrowsAny<ApiException>(() => automatic.Proxy.SellTicket(Receipt("CL006", 10)));
+                    Assert.Equal(ApiErrorCode.InternalDeviceError, refused.ErrorCode);
+                    Assert.Equal(0, automatic.Proxy.OfflineQueue.Count);
+
+                    Assert.False(ping.Proxy.SellTicket(Receipt("CL007", 10)).HasErrors());
+                    Assert.Equal(WorkModeEnum.Offline, ping.pvcwpe.WorkMode);
+                    Assert.Equal(WorkModeEnum.Offline, new DradaRex.PrintModule.Core.CashboxSettings(new DataRepository("CL007")).Mode);
+                    Assert.Equal(1, ping.Proxy.OfflineQueue.Count);
+                }
+                finally
+                {
+                    _cloud.StartCloud();
+                }
+            }
+        }
+
+        [Fact]
+        public void Upload_SendsTheQueueInBatchesOfFifty()
+        {
+            using (var client = _cloud.StartCashbox("CL007"))
+            {
+                var storage = new DataStorage("CL007", client.pvcwpe.Credentials, TimeSpan.FromSeconds(3));
+                var ticket = Newtonsoft.Json.JsonConvert.SerializeObject(new { CashboxUniqueNumber = "CL007", OperationType = 0, OfflineDate = DateTime.Now,
+                    Positions = new[] { new { PositionName = "Хлеб", Count = 1, Price = 10, TaxType = 100 } }, Payments = new[] { new { Sum = 10, PaymentType = 0 } } });
+                var queued = client.Proxy.OfflineQueue.Count;
+                for (int i = queued; i < 51; i++)
+                    storage.Add(new TicketQueueItem { SerializedContent = ticket, OfflineNumber = "B" + i });
+                client.pvcwpe.Update(WorkModeEnum.Offline);
+
+                client.pvcwpe.RetryToOnLine(TimeSpan.Zero);
+                Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 30));
+                var batches = _cloud.Get("api/offlineOperation?cashbox=CL007").GroupBy(x => (int)x["Batch"]).Select(x => x.Count()).ToArray();
+                Assert.Equal(new[] { 50, 1 }, batches);
             }
         }
     }
