@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Drivers;
 using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Serial;
 using DradaRex.PrintModule.Core.Shtrih;
@@ -31,17 +32,22 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
     {
         emulator = eapEmulator;
         worker = eapWorker;
+        ControlManager = eapControlManager;
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
         var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
         InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
+        Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer);
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() }
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
     }
+
+    /// <summary>Устройства кассы: принтер и денежный ящик</summary>
+    public dyfmge ControlManager { get; private set; }
 
     /// <summary>Сведения кассы: облачный клиент, номер кассы, таблицы тегов</summary>
     public dyfmgi feobdi { get; set; }
@@ -55,6 +61,14 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         DeviceMetrics.ShiftNumber = (ushort)state.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)state.DocumentNumber;
         DeviceMetrics.Mode = state.ShiftOpened ? (byte)2 : DeviceMetrics.ShiftClosedMode;
+        DeviceState.CasheboxManager.Cash = state.Cash;
+        var information = feobdi.hnlvmw.pvcwpe.Information;
+        if (information != null)
+        {
+            DeviceMetrics.SerialNumber = information.IdentityNumber;
+            DeviceMetrics.Inn = information.TaxPayerIN;
+            DeviceState.RegistrationNumber = information.RegistrationNumber;
+        }
         nmdmip.nwbhfb("ФР {0} ({1}): смена {2}, документ {3}", feobdi.qfclmw, emulator.Name, state.ShiftNumber, state.DocumentNumber);
     }
 

@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using System.Text;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Emulator;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.PITCTAProtocol;
+using DradaRex.PrintModule.Core.PITCTAProtocol.CVPAT;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>Входы протокольных частей, которые программа сама не вызывает: байты на входе — результат на выходе.</summary>
+    public class ProtocolFrontEndTests
+    {
+        // запись PITCTA: тип и длина данных (little-endian), затем данные
+        private static byte[] Record(ushort type, params byte[] data) =>
+            BitConverter.GetBytes(type).Concat(BitConverter.GetBytes((ushort)data.Length)).Concat(data).ToArray();
+
+        [Fact]
+        public void Pitcta_records_are_parsed_by_their_type()
+        {
+            // TOS: код сообщения (big-endian), номер в 6 байтах big-endian, 7 символов кода
+            var number = BitConverter.GetBytes(12345678901234UL).Take(6).Reverse();
+            var tos = (TOSMessageRecord)PITCTAProtocolCommandHandler.Handle(Record(1162, new byte[] { 0x01, 0x02 }.Concat(number).Concat(Encoding.ASCII.GetBytes("ABC1234")).ToArray()));
+            Assert.Equal(0x0102, tos.MessageCode);
+            var message = (TOSMessageString)tos.TOSMessage;
+            Assert.Equal("12345678901234", message.Number);
+            Assert.Equal("ABC1234", message.Code);
+            Assert.Equal(BitConverter.GetBytes((short)123), message.Bytes);
+
+            var bdi = (BDIElementAttributeRecord)PITCTAProtocolCommandHandler.Handle(Record(1228, Encoding.GetEncoding(1251).GetBytes("Итого")));
+            Assert.Equal("Итого", bdi.CharData);
+
+            var bin = (OutputBinInformationRecord)PITCTAProtocolCommandHandler.Handle(Record(2108, 3));
+            Assert.Equal(3, bin.OutputBin);
+            Assert.Equal("{\"RecordType\":2108,\"OutputBin\":\"3\"}", bin.ToString());
+
+            Assert.IsType<BeginDatumShippingRecord>(PITCTAProtocolCommandHandler.Handle(Record(BeginDatumShippingRecord.RecordType)));
+            Assert.Null(PITCTAProtocolCommandHandler.Handle(Record(999, 1, 2)));
+        }
+
+        [Fact]
+        public void Pitcta_records_shorter_than_they_say_are_refused()
+        {
+            Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(new byte[] { 0x3C, 0x08 }));
+            Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(Record(2108, 3).Take(4).ToArray()));
+            // у сообщения TOS нет даже кода сообщения
+            Assert.Throws<ArgumentException>(() => PITCTAProtocolCommandHandler.Handle(Record(1162, 1)));
+        }
+
+        [Fact]
+        public void Command_processor_answers_a_packet_with_the_register_reply_after_the_command_code()
+        {
+            var session = new DeviceSession(new Core.Shtrih.ShtrihDevice(InterceptorType.None));
+            var processor = new CommandProcessor(session);
+
+            // гудок с паролем оператора 30: ошибок нет, номер оператора
+            Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, processor.Process(new byte[] { 0x13, 0x1E, 0x00, 0x00, 0x00 }));
+            // неизвестная команда: ФР отвечает ошибкой 0x37
+            Assert.Equal(new byte[] { 0xFA, 0x37 }, processor.Process(new byte[] { 0xFA, 0x1E, 0x00, 0x00, 0x00 }));
+            Assert.Same(DeviceState.Initial, session.State);
+        }
+
+        [Fact]
+        public void Command_processor_answers_error_33_when_the_command_fails()
+        {
+            var processor = new CommandProcessor(new DeviceSession(new Core.Shtrih.ShtrihDevice(InterceptorType.None)));
+
+            // гудок без пароля оператора: ФР не может прочитать параметры
+            Assert.Equal(new byte[] { 0x13, 0x33 }, processor.Process(new byte[] { 0x13 }));
+            Assert.Throws<ArgumentException>(() => processor.Process(new byte[0]));
+        }
+
+        [Fact]
+        public void X_report_command_text_is_its_header_in_hex()
+        {
+            var command = new Core.Commands.XReportCommand();
+            var header = new[] { command.Address, command.Reserved, command.CommandGroup, command.CommandCode, command.DataLength, command.Flags };
+            Assert.Equal(string.Join(" ", header.Select(b => b.ToString("X2"))), command.CommandText);
+        }
+
+        [Fact]
+        public void Pirit_models_are_found_by_model_code_and_by_1C_number()
+        {
+            Assert.Equal(11, KnownModels.FindByID(0xA6L).Id1C);
+            Assert.Equal(0xA6L, KnownModels.FindByID((byte)11).Id);
+            Assert.Null(KnownModels.FindByID(0xFFFFL));
+        }
+    }
+}
