@@ -278,5 +278,23 @@ namespace DradaRex.PrintModule.Tests
                 Assert.Equal(new[] { 50, 1 }, batches);
             }
         }
+    
+        [Fact]
+        public void ClosingSessionNotice_IsRetriedWhenTheCloudIsAway()
+        {
+            using (var client = _cloud.StartCashbox("CL003"))
+            {
+                var notifier = new DradaRex.PrintModule.Core.Fiscalization.ClosingSessionNotifier(client.Proxy.Session.LastCommand, client.Proxy.Session.Storage.DeviceSettings.Cashbox,
+                    client.Proxy.Session.Authentication, new DradaRex.PrintModule.Core.Fiscalization.FiscalizationApiClient(DradaRex.PrintModule.Core.Fiscalization.FiscalizationApiClient.CloseSessionRoute, TimeSpan.FromSeconds(3)));
+                using (notifier)
+                {
+                    _cloud.StopCloud();
+                    notifier.Start(TimeSpan.Zero, Timeout.InfiniteTimeSpan);
+                    Thread.Sleep(500);
+                    _cloud.StartCloud();
+                    Assert.True(Wait(() => _cloud.Get("api/cashbox/closing-session").Any(x => (string)x["CashboxUniqueNumber"] == "CL003"), 12));
+                }
+            }
+        }
     }
 }
