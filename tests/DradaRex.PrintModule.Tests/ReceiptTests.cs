@@ -91,6 +91,21 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Reprint_PrintsACopyOfTheLastClosedReceipt_AndNotOfAnOpenOne()
+        {
+            var file = System.IO.Path.Combine(TestFolder.Root, "#61769");
+            Send(Item(0x80, 3, 2.50m, 1, 1, "Copy"));
+            Assert.Equal(new byte[] { 0x8C, 0x73 }, Send("8C 1E 00 00 00"));                   // чек открыт
+            Send(Close(10, 0));
+            var before = System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file).Length : 0;
+            Assert.Equal(new byte[] { 0x8C, 0 }, Send("8C 1E 00 00 00"));
+            var printed = System.IO.File.ReadAllLines(file).Skip(before).Select(line => line.Trim()).ToArray();
+            Assert.Contains("Copy", printed);
+            Assert.Contains("3 x 2.50 = 7.50", printed);
+            Assert.Contains("ИТОГ =7.50", printed);
+        }
+
+        [Fact]
         public void ReturnReceipt_Storno_Cancel_AndTheStatesTheyNeed()
         {
             // чек возврата продажи: позиция, сторно, закрытие наличными

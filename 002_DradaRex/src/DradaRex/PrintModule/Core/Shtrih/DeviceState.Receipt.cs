@@ -23,6 +23,15 @@ namespace DradaRex.PrintModule.Core.Shtrih
             get { return _transaction.IsOpen ? _transaction : null; }
         }
 
+        /// <summary>Элементы последнего закрытого чека (для повтора документа 0x8C); null — чек не закрывался</summary>
+        public IList<TransactionItem> LastReceipt { get; private set; }
+
+        /// <summary>Повтор документа недоступен: нет закрытого чека</summary>
+        public bool HasNotShownMoneyOrActionsMsg
+        {
+            get { return LastReceipt == null; }
+        }
+
         /// <summary>Чек открыт</summary>
         public bool NotEmptyReceiptIsPrinted
         {
@@ -97,6 +106,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public void CloseReceipt()
         {
             _transaction.Add(new TransactionEndItem());
+            LastReceipt = _transaction.ToList();
             _transaction.Close();
             MessageType = MessageType.CheckPrinted;
         }

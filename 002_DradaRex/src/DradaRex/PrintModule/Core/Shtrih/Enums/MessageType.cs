@@ -32,11 +32,11 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         /// <summary>Открыт чек, в котором есть позиции</summary>
         OpenedNotEmpty,
 
-        /// <summary>Документ закрыт</summary>
-        Closed,
-
         /// <summary>В любом состоянии</summary>
-        Shtrih
+        Shtrih,
+
+        /// <summary>Документ закрыт: то же, что закрытый чек</summary>
+        Closed = CheckPrinted
     }
 
     /// <summary>

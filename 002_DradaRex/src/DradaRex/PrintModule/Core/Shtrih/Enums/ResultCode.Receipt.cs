@@ -17,6 +17,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         /// <summary>Вносимая безналичной оплатой сумма больше суммы чека</summary>
         public static readonly ResultCode NonCashExceedsAmount = new ResultCode(0x4D);
 
+        /// <summary>Повтор документа недоступен: после запуска не закрыто ни одного чека</summary>
+        public static readonly ResultCode UnavaliableInProgress = new ResultCode(0x73);
+
         /// <summary>Некорректная операция</summary>
         public static readonly ResultCode InvalidOperation = new ResultCode(0x5E);
 
