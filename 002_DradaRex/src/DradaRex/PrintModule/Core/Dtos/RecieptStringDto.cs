@@ -1,0 +1,9 @@
+namespace DradaRex.PrintModule.Core.Dtos
+{
+	/// <summary>
+	/// Строка чека.
+	/// </summary>
+	internal class RecieptStringDto
+	{
+	}
+}
