@@ -53,7 +53,10 @@ namespace DradaRex.PrintModule.Tests
         {
             Assert.Equal(new byte[] { 0xE0, 0, 0x1E }, Send("E0 1E 00 00 00"));
             Assert.Equal(2, Mode());
+            // X-отчёт считается в операционном регистре 152
+            var xReports = BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3);
             Assert.Equal(new byte[] { 0x40, 0 }, Send("40 1E 00 00 00"));
+            Assert.Equal(xReports + 1, BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3));
             Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
             Assert.Equal(4, Mode());
             var shift = BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36);

@@ -23,6 +23,40 @@ internal class ietgie : ZXReportResponse
     public ReportTypeEnum Type { get; set; }
 }
 
+/// <summary>Необнуляемые суммы по типам операций</summary>
+internal class ietghj
+{
+    public decimal Sell { get; set; }
+
+    public decimal Buy { get; set; }
+
+    public decimal ReturnSell { get; set; }
+
+    public decimal ReturnBuy { get; set; }
+}
+
+/// <summary>Состояние связи под именами, которыми его зовут отчёты: номер кассы, токен, необнуляемые суммы последнего отчёта облака</summary>
+internal partial class ConnectionState
+{
+    public string hrsgtg
+    {
+        get { return CashboxUniqueNumber; }
+    }
+
+    public string scitay
+    {
+        get { return Credentials.Token; }
+    }
+
+    public decimal gavfvj { get; set; }
+
+    public decimal gavfvk { get; set; }
+
+    public decimal gavfvl { get; set; }
+
+    public decimal gavfvm { get; set; }
+}
+
 internal partial class dyfmou
 {
     /// <summary>X-отчёт</summary>

@@ -123,7 +123,7 @@ internal partial class dyfmou : IDisposable
 /// Состояние связи кассы с облаком: режим работы (хранится в базе кассы: автономный или стандартный), учётные данные,
 /// сведения о кассе и периодические проверки (<see cref="Synchronizer"/>). Для отправителя автономной очереди — <see cref="ApplicationContext"/>.
 /// </summary>
-internal class ConnectionState : ApplicationContext, IConnectionInfo, IDisposable
+internal partial class ConnectionState : ApplicationContext, IConnectionInfo, IDisposable
 {
     private readonly DataStorage storage;
 

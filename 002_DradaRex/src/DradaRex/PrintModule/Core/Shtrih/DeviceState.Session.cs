@@ -56,18 +56,6 @@ namespace DradaRex.PrintModule.Core.Shtrih
             if (!StatePOS.IsSessionOpened)
                 StatePOS.OpenSession(DateTime.Now);
         }
-
-        /// <summary>Закрывает смену: регистры смены обнуляются, необнуляемые суммы — из отчёта</summary>
-        public void CloseSession(ushort shiftNumber, decimal sell, decimal buy, decimal returnSell, decimal returnBuy)
-        {
-            CashRegisters.Remove(ShiftDepositsRegister);
-            CashRegisters.Remove(ShiftWithdrawalsRegister);
-            Sums.Sell = sell;
-            Sums.Buy = buy;
-            Sums.ReturnSell = returnSell;
-            Sums.ReturnBuy = returnBuy;
-            StatePOS.CloseSession(shiftNumber);
-        }
     }
 
     partial class StatePOS

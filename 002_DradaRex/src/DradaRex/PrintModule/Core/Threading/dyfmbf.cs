@@ -27,6 +27,9 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
     private readonly dyfmfx emulator;
     private readonly rywmvu worker;
 
+    /// <summary>База кассы</summary>
+    public rywmvu Worker { get { return worker; } }
+
     public dyfmbf(InterceptorType eapInterceptorType, dyfmfx eapEmulator, dyfmgg eapControlModeObserver, dyfmgi eapEmulatorSettings, dyfmnp eapSettings, dyfmge eapControlManager, dyfmme eapDriver, bool enableProto, bool useXZReportForPrintInfo, rywmvu eapWorker, PrintingFormatSettings printingFormatSettings)
         : base(eapInterceptorType)
     {

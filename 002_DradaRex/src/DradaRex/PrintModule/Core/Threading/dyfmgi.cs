@@ -12,9 +12,19 @@ internal class dyfmgi : IDisposable
 {
     private readonly Dictionary<Type, object> tables = new Dictionary<Type, object>();
 
+    private readonly rywmvu worker;
+
     public dyfmgi(EmulatorModelEnum eapModel, rywmvu eapWorker)
     {
         Model = eapModel;
+        worker = eapWorker;
+    }
+
+    /// <summary>Сохраняет базу кассы</summary>
+    public void igsnph()
+    {
+        if (worker != null)
+            worker.igsnph();
     }
 
     public EmulatorModelEnum Model { get; private set; }

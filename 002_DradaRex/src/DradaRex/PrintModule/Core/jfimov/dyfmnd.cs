@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.DAL.Entities.Registers;
-using DradaRex.PrintModule.Devices.Models;
+using DradaRex.PrintModule.Devices;
 
 namespace DradaRex.PrintModule.Core.jfimov;
 

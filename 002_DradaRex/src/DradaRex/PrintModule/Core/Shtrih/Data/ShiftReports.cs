@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.jfimov;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands;
 using DradaRex.PrintModule.Core.Shtrih.OFD.Responses;
 using DradaRex.ServiceContracts;
@@ -83,54 +84,66 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         /// <summary>Последний Z-отчёт</summary>
         public ietgie ZReportResult { get; private set; }
 
-        /// <summary>X-отчёт; без ответа облака отчёта нет</summary>
+        /// <summary>X-отчёт (<see cref="dyfmnd"/>); без ответа облака отчёта нет</summary>
         public void XReport()
         {
-            var response = Send(client => client.nkljgj(new ietgob { CashboxUniqueNumber = _kkt.feobdi.qfclmw, Token = Token, OfflineDate = DateTime.Now, ExternalCheckNumber = Guid.NewGuid().ToString() }));
-            XReportResult = response.donugd() ? null : response.Data;
-            if (XReportResult != null)
-                XReportResult.Type = ReportTypeEnum.XReport;
-        }
-
-        /// <summary>Z-отчёт: облако закрывает смену, ФР закрывает свою</summary>
-        public ZreportResponse ZReport()
-        {
-            var response = new ZreportResponse(Send(client => client.nkljgj(new ietgoc { CashboxUniqueNumber = _kkt.feobdi.qfclmw, Token = Token, OfflineDate = DateTime.Now, ExternalCheckNumber = Guid.NewGuid().ToString() })));
-            ZReportResult = response.Completed() ? null : response.Data;
-            var manager = _kkt.DeviceState.CasheboxManager;
-            if (ZReportResult != null)
-            {
-                ZReportResult.Type = ReportTypeEnum.ZReport;
-                var sums = ZReportResult.EndNonNullable;
-                manager.CloseSession((ushort)ZReportResult.ShiftNumber, (decimal)sums.Sell, (decimal)sums.Buy, (decimal)sums.ReturnSell, (decimal)sums.ReturnBuy);
-            }
-            else if (response.HasError(ApiErrorCode.InvalidStatus))
-            {
-                // в облаке смена не открыта (в ней не было документов): ФР закрывает свою
-                manager.StatePOS.CloseSession(_kkt.DeviceMetrics.ShiftNumber);
-            }
-            return response;
-        }
-
-        private string Token
-        {
-            get { return _kkt.feobdi.hnlvmw.pvcwpe.Credentials.Token; }
-        }
-
-        /// <summary>Запрос в облако; недоступное облако — ответ с ошибкой сети</summary>
-        private ietgcz<ietgie> Send(Func<dyfmou, ietgcz<ietgie>> request)
-        {
+            var report = new dyfmnd(_kkt.feobdi.hnlvmw, Registers, _kkt.Worker);
             try
             {
-                return request(_kkt.feobdi.hnlvmw);
+                report.CreateXReport();
+            }
+            catch (Exception e) when (e is ApiException || e is InvalidOperationException)
+            {
+                nmdmip.nwbhez("X-отчёт не получен: {0}", e.Message);
+            }
+            XReportResult = report.Report;
+            Remember(XReportResult);
+        }
+
+        /// <summary>Z-отчёт (<see cref="dyfmne"/>): облако закрывает смену, ФР закрывает свою</summary>
+        public ZreportResponse ZReport()
+        {
+            var report = new dyfmne(_kkt, _kkt.feobdi.hnlvmw, Registers, new dyfmmz(_kkt));
+            ZreportResponse response;
+            try
+            {
+                response = new ZreportResponse((ietgcz<ietgie>)report.CloseShift());
             }
             catch (ApiException e)
             {
                 nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
-                var response = new ietgcz<ietgie>();
+                response = new ZreportResponse(new ietgcz<ietgie>());
                 response.AddError(ApiErrorCode.NetworkError, e.Message);
-                return response;
             }
+            ZReportResult = report.Report;
+            Remember(ZReportResult);
+            var pos = _kkt.DeviceState.CasheboxManager.StatePOS;
+            if (ZReportResult != null)
+                pos.CloseSession((ushort)ZReportResult.ShiftNumber);
+            else if (response.HasError(ApiErrorCode.InvalidStatus))
+            {
+                // в облаке смена не открыта (в ней не было документов): ФР закрывает свою
+                pos.CloseSession(_kkt.DeviceMetrics.ShiftNumber);
+            }
+            return response;
+        }
+
+        /// <summary>Регистры ФР для отчётов</summary>
+        private dyfmna Registers
+        {
+            get { return new dyfmna(_kkt.DeviceState.CasheboxManager); }
+        }
+
+        /// <summary>Необнуляемые суммы последнего отчёта облака</summary>
+        private void Remember(ietgie report)
+        {
+            if (report == null || report.EndNonNullable == null)
+                return;
+            var totals = _kkt.feobdi.hnlvmw.pvcwpe;
+            totals.gavfvj = (decimal)report.EndNonNullable.Sell;
+            totals.gavfvk = (decimal)report.EndNonNullable.Buy;
+            totals.gavfvl = (decimal)report.EndNonNullable.ReturnSell;
+            totals.gavfvm = (decimal)report.EndNonNullable.ReturnBuy;
         }
     }
 }

@@ -1,0 +1,9 @@
+/// <summary>Вид регистров и строк документа ФР</summary>
+internal enum dyfmls
+{
+    /// <summary>Регистры смены: обнуляются Z-отчётом</summary>
+    xplprm,
+
+    /// <summary>Счётчики документов</summary>
+    xplpro
+}

@@ -1,0 +1,68 @@
+using System;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.DAL.Entities.Registers;
+
+/// <summary>
+/// Регистры ФР, как их видят операции кассы с облаком (X- и Z-отчёт): операционные регистры (ynljqb — их номера),
+/// необнуляемые суммы и регистры смены. Хранятся в регистрах эмулятора (<see cref="CasheboxManager"/>).
+/// </summary>
+internal class dyfmna
+{
+    private readonly CasheboxManager manager;
+
+    public dyfmna(CasheboxManager manager)
+    {
+        this.manager = manager;
+        ynljqb = new OperationRegisterNumbers();
+    }
+
+    /// <summary>Номера операционных регистров</summary>
+    public OperationRegisterNumbers ynljqb { get; private set; }
+
+    /// <summary>Операционный регистр по номеру</summary>
+    public T bqr<T>(byte number) where T : OperationRegister, new()
+    {
+        return new T { Number = number, Value = manager.GetOperReg(number).Value };
+    }
+
+    /// <summary>Прибавляет value к операционному регистру</summary>
+    public T wkdqeh<T>(Func<dyfmna, T> register, ushort value) where T : OperationRegister
+    {
+        var item = register(this);
+        item.Value += value;
+        manager.OperRegisters[item.Number] = item.Value;
+        return item;
+    }
+
+    /// <summary>Необнуляемые суммы по типам операций</summary>
+    public void wkdqeh(double sell, double buy, double returnSell, double returnBuy)
+    {
+        manager.Sums.Sell = (decimal)sell;
+        manager.Sums.Buy = (decimal)buy;
+        manager.Sums.ReturnSell = (decimal)returnSell;
+        manager.Sums.ReturnBuy = (decimal)returnBuy;
+    }
+
+    /// <summary>Обнуляет регистры вида kind (регистры смены — внесения и выплаты за смену)</summary>
+    public void wkdqeh(dyfmls kind)
+    {
+        if (kind != dyfmls.xplprm)
+            return;
+        manager.CashRegisters.Remove(CasheboxManager.ShiftDepositsRegister);
+        manager.CashRegisters.Remove(CasheboxManager.ShiftWithdrawalsRegister);
+    }
+
+    /// <summary>Номера операционных регистров по разделу документа и виду регистра</summary>
+    internal class OperationRegisterNumbers
+    {
+        /// <summary>Счётчик X-отчётов</summary>
+        public const byte XReportCount = 152;
+
+        public byte epkrkx(dyfmlt section, dyfmls kind)
+        {
+            if (section == dyfmlt.aroyge && kind == dyfmls.xplpro)
+                return XReportCount;
+            throw new ArgumentOutOfRangeException(nameof(section));
+        }
+    }
+}
