@@ -57,6 +57,9 @@ internal static class rywmxn
 internal static class Strings
 {
     public static string Decrypt(string text, int number) => StringDecoder.Decode(text, number);
+
+    // Текст ресурса по имени (файл ресурсов не поставлен: значение записи — её имя, как у скрытых ключей CommonResource).
+    public static string GetString(string name, params object[] args) => name;
 }
 
 namespace DradaRex.Utils.Extentions

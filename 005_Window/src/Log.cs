@@ -30,6 +30,8 @@ internal static class Log
 
     public static void Error(Exception ex) => writer.Error(ex);
 
+    public static void Exception(Exception ex) => writer.Error(ex);
+
     /// <summary>ILogger над log4net; область (BeginScope) пишется в свойство события "context".</summary>
     private sealed class Log4NetLogger : ILogger
     {

@@ -7,6 +7,8 @@ using DradaRex.PrintModule.Devices.Enums;
 using DradaRex.PrintModule.Devices.Drivers.Printers;
 using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinters.Specific;
 using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih;
+using DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100;
+using DradaRex.PrintModule.Devices.Drivers.PosPrinters;
 using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Devices.Drivers
@@ -226,7 +228,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			FiscalRegistrar = null;
 
 			DirectoryInfo temporaryFilesPath = new DirectoryInfo(Path.Combine(dataDirectory, "PrintModule\\Temp\\Escpos"));
-			PrinterDevice = new OposPrinter(printerSettings.LogicName, printerSettings.CommandTimeout, printerSettings.ReconnectsCount, printerSettings.ReconnectTimeout, temporaryFilesPath);
+			PrinterDevice = new DradaRexReceiptPrinter(printerSettings.LogicName, printerSettings.CommandTimeout, printerSettings.ReconnectsCount, printerSettings.ReconnectTimeout, temporaryFilesPath);
 			CashDrawer = new EmptyDrawer();
 		}
 
@@ -261,7 +263,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			var port = new SerialPrinterPort(printerSettings.Connection);
 			FiscalRegistrar = null;
 
-			PrinterDevice = new Tg2480HPrinter(port, printerSettings.PrintWidth, printerSettings.UseFontA, printerSettings.UseLessCpi, printerSettings.DisableLoop, printerSettings.HoldTicketInMouth, TimeSpan.FromSeconds(printerSettings.RetractTimeout));
+			PrinterDevice = new Descriptor(new PrinterPort(port), printerSettings.PrintWidth, printerSettings.UseFontA, printerSettings.UseLessCpi, printerSettings.DisableLoop, printerSettings.HoldTicketInMouth, TimeSpan.FromSeconds(printerSettings.RetractTimeout));
 			CashDrawer = new EmptyDrawer();
 		}
 

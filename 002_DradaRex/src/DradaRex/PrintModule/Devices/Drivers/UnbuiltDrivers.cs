@@ -1,8 +1,7 @@
-// Классы, которые фабрика драйверов (DeviceDriverFactory) называет для принтеров ПРИМ, NCR 7197, МЁБИУС, АУРА, NCR 7167,
-// OPOS, TG2480H, Windows и USB ESC/POS. Их драйверы не собраны (в первом коммите их нет под этими именами, часть ждёт
-// issue 15), поэтому канал каждого такого принтера отказывает с NotSupportedException, как фабрика для неизвестного типа.
+// Классы, которые фабрика драйверов (DeviceDriverFactory) называет для принтеров ПРИМ, NCR 7197, МЁБИУС, АУРА, NCR 7167
+// и Windows. Их драйверов в первом коммите нет, поэтому канал каждого такого принтера отказывает с NotSupportedException,
+// как фабрика для неизвестного типа.
 using System;
-using System.IO;
 using DradaRex.PrintModule.Devices.Enums;
 
 namespace DradaRex.PrintModule.Devices.Drivers
@@ -53,9 +52,5 @@ namespace DradaRex.PrintModule.Devices.Drivers
     internal class Ncr7167Printer : UnbuiltDevice { public Ncr7167Printer(Ncr7167Protocol protocol) { } }
     internal class Ncr7167CashDrawer : UnbuiltDevice { public Ncr7167CashDrawer(Ncr7167Channel channel, Func<byte> pin) { } }
 
-    internal class OposPrinter : UnbuiltDevice { public OposPrinter(string logicName, int commandTimeout, int reconnectsCount, int reconnectTimeout, DirectoryInfo temporaryFiles) { throw new NotSupportedException("OPos"); } }
-    internal class Tg2480HPrinter : UnbuiltDevice { public Tg2480HPrinter(IPort port, byte printWidth, bool useFontA, bool useLessCpi, bool disableLoop, bool holdTicketInMouth, TimeSpan retractTimeout) { throw new NotSupportedException("CustomTG2480H"); } }
     internal class WindowsPrinter : UnbuiltDevice { public WindowsPrinter(string printerName, int billWidth, string fontName, float fontSize) { throw new NotSupportedException("WindowsPrinter"); } }
-    internal class UsbChannel : UnbuiltChannel { public UsbChannel(string printerPath) : base("UsbEscPosPrinter") { } }
-    internal class BufferedUsbChannel : UnbuiltChannel { public BufferedUsbChannel(string printerPath, int bufferTimeout) : base("UsbEscPosPrinter") { } }
 }

@@ -27,6 +27,12 @@ namespace DradaRex.PrintModule.Devices
         public short Number { get; private set; }
 
         public byte[] Data { get; private set; }
+
+        /// <summary>Слот графической палитры принтера: номер строки</summary>
+        public short Slot
+        {
+            get { return Number; }
+        }
     }
 
     /// <summary>Полоса растра: не больше заданного числа строк</summary>

@@ -16,7 +16,7 @@ using Encoder = System.Drawing.Imaging.Encoder;
 
 namespace DradaRex.PrintModule.Devices.Drivers.PosPrinters
 {
-	internal class DradaRexReceiptPrinter : IReceiptPrinter
+	internal partial class DradaRexReceiptPrinter : IReceiptPrinter
 	{
 		private readonly byte[][] bitImages;
 		private readonly PrinterBridge rawPrinter;

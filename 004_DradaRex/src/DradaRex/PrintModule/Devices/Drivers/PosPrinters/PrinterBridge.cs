@@ -3,7 +3,7 @@ using System.Threading;
 
 using Microsoft.PointOfService;
 
-using DradaRex.Utils.Logger.Core;
+using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Devices.Drivers.PosPrinters
 {

@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
     /// <summary>
     /// Драйвер чекового принтера с презентером
     /// </summary>
-    class Descriptor : BaseDescriptor, IDisposable, IPrinter
+    partial class Descriptor : BaseDescriptor, IDisposable, IPrinter
     {
         #region /1 Инициализация объекта
 

@@ -1,0 +1,182 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using DradaRex.PrintModule.Core.Configuration;
+using DradaRex.PrintModule.Core.Configuration.Printers;
+using DradaRex.PrintModule.Core.Enums;
+using DradaRex.PrintModule.Devices;
+using DradaRex.PrintModule.Devices.Drivers;
+using DradaRex.PrintModule.Devices.Drivers.Printers;
+using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinters.ConfigurationDescriptions;
+using DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100;
+using DradaRex.PrintModule.Devices.Enums;
+using Microsoft.PointOfService;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>
+    /// Устройство ESC/POS за заглушками LibUsbDotNet и POS for .NET: stubs/printer-capture на порту TCP этой машины,
+    /// который называют настройки LIBUSB_DEVICES и POS_DEVICES.
+    /// </summary>
+    internal sealed class NetworkPrinter : IDisposable
+    {
+        private readonly Process _capture;
+
+        public NetworkPrinter(params string[] options)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Output = Path.Combine(TestFolder.Root, "device-" + Port);
+            var repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repo, "DradaRex.slnx"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+            _capture = Process.Start(new ProcessStartInfo("python3", $"{repo}/stubs/printer-capture/printer_capture.py escpos tcp:{Port} {Output} {string.Join(" ", options)}") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int i = 0; i < 50; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) break; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+        }
+
+        public int Port { get; private set; }
+
+        public string Output { get; private set; }
+
+        public byte[] Bytes => File.ReadAllBytes(Output);
+
+        public void Dispose()
+        {
+            if (!_capture.HasExited) _capture.Kill();
+        }
+    }
+
+    [Collection("Print module data")]
+    public class DeviceDriverTests
+    {
+        private static void TestPrint(PrinterTypeEnum type, IPrinterSettings settings)
+        {
+            dyfmar.todson(new PrinterConfiguration { Type = type, Properties = settings }, EmulatorModelEnum.ShtrihFrF, QRSizeEnum.Medium);
+        }
+
+        private static bool Contains(byte[] data, params byte[] part)
+        {
+            return data.Length >= part.Length && Enumerable.Range(0, data.Length - part.Length + 1).Any(i => data.Skip(i).Take(part.Length).SequenceEqual(part));
+        }
+
+        private static readonly byte[] Date = System.Text.Encoding.ASCII.GetBytes(DateTime.Now.ToString("dd.MM.yy"));
+
+        [Fact]
+        public void UsbEscPosTestPrintGoesToTheDeviceFoundByVendorAndProduct()
+        {
+            using (var device = new NetworkPrinter())
+            {
+                Environment.SetEnvironmentVariable("LIBUSB_DEVICES", "0416:5011=127.0.0.1:" + device.Port);
+                TestPrint(PrinterTypeEnum.UsbEscPosPrinter, new UsbEscPosPrinterSettings { PrinterPath = "0416:5011", Model = new EpsonTMModelDescription(), BufferTimeoutInMs = 20 });
+                Thread.Sleep(300);
+
+                var bytes = device.Bytes;
+                Assert.Equal(new byte[] { 0x1B, 0x40 }, bytes.Take(2));
+                Assert.True(Contains(bytes, Date));
+                Assert.Equal(new byte[] { 0x1D, 0x56, 0x01 }, bytes.Skip(bytes.Length - 3));
+
+                var missing = Assert.ThrowsAny<IOException>(() => TestPrint(PrinterTypeEnum.UsbEscPosPrinter, new UsbEscPosPrinterSettings { PrinterPath = "0416:5012", Model = new EpsonTMModelDescription() }));
+                Assert.Contains("0416:5012", missing.Message);
+            }
+        }
+
+        [Fact]
+        public void UsbChannelReadsTheDeviceStatusAfterTheBufferedWrites()
+        {
+            using (var device = new NetworkPrinter("--no-paper"))
+            {
+                Environment.SetEnvironmentVariable("LIBUSB_DEVICES", "0416:5013=127.0.0.1:" + device.Port);
+                using (var channel = new BufferedUsbChannel("0416:5013", 1000))
+                {
+                    channel.Write(new byte[] { 0x1B, 0x40 });
+                    channel.Write(new byte[] { 0x10, 0x04, 0x04 });
+                    Assert.Equal(new byte[] { 0x7E }, channel.Read(1));                                     // датчики рулона: бумаги нет
+                }
+                Assert.Equal(new byte[] { 0x1B, 0x40, 0x10, 0x04, 0x04 }, device.Bytes);
+            }
+        }
+
+        [Fact]
+        public void Tg2480HTestPrintConfiguresThePresenterAndPresentsTheTicket()
+        {
+            using (var printer = new CapturedPrinter("escpos"))
+            {
+                TestPrint(PrinterTypeEnum.CustomTG2480H, new Tg2480HSettings { Connection = printer.Connection, RetractTimeout = 0 });
+                Thread.Sleep(300);
+
+                var bytes = printer.Bytes;
+                Assert.Equal(new byte[] { 0x1B, 0x74, 0, 0x1B, 0x40 }, bytes.Take(5));                            // таблица 437, сброс
+                Assert.True(Contains(bytes, 0x1B, 0x74, 7));                                                 // таблица 7: cp866
+                Assert.True(Contains(bytes, 0x1D, 0x57, 0x60, 0x02));                                       // ширина печати 76 мм × 8 точек
+                Assert.True(Contains(bytes, 0x1D, 0x65, 20));                                               // презентер: втягивать чек
+                Assert.True(Contains(bytes, Date));
+                Assert.Equal(new byte[] { 0x1D, 0x56, 0x00, 0x1D, 0x65, 0x03, 12 }, bytes.Skip(bytes.Length - 7));   // отрезка, чек в презентер
+            }
+        }
+
+        [Fact]
+        public void Tg2480HStatusIsReadFromItsFullStatusBytes()
+        {
+            using (var printer = new CapturedPrinter("escpos", "--no-paper"))
+            using (var descriptor = new Descriptor(new PrinterPort(new SerialPrinterPort(printer.Connection)), 80, true, false, false, false, TimeSpan.Zero))
+            {
+                Assert.True(descriptor.IsPaperOut);
+                Assert.True(descriptor.IsPaperNearEnd);
+                Assert.True(descriptor.IsConnected);
+                Assert.False(descriptor.IsReady);
+                Assert.Equal(new byte[] { 0x10, 0x04, 20 }, printer.Bytes.Skip(printer.Bytes.Length - 3));
+            }
+        }
+
+        [Fact]
+        public void TspStatusBytesDecodePaperUserAndErrorFlags()
+        {
+            var status = new DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100.DeviceStatus(new byte[] { 0x10, 0x0F, 0x20, 0x03, 0x40, 0x01 });
+            Assert.True(status.PaperStatus.TicketPresent);
+            Assert.False(status.PaperStatus.PaperOut);
+            Assert.True(status.UserStatus.CoverOpen && status.UserStatus.Spooling);
+            Assert.True(status.RecoverableErrors.PaperJam);
+            Assert.True(status.UnrecoverableErrors.CutterError);
+            Assert.False(status.UnrecoverableErrors.HardwareError);
+        }
+
+        [Fact]
+        public void OposTestPrintPrintsLinesAndCutsThroughThePosPrinter()
+        {
+            using (var device = new NetworkPrinter())
+            {
+                Environment.SetEnvironmentVariable("POS_DEVICES", "ReceiptPrinter=127.0.0.1:" + device.Port);
+                TestPrint(PrinterTypeEnum.OPos, new PosPrinterSettings { LogicName = "ReceiptPrinter", CommandTimeout = 1 });
+                Thread.Sleep(300);
+
+                var bytes = device.Bytes;
+                Assert.Equal(new byte[] { 0x1B, 0x40 }, bytes.Take(2));
+                Assert.True(Contains(bytes, Date));
+                Assert.True(Contains(bytes, System.Text.Encoding.ASCII.GetBytes(new string('*', 42) + "\n")));   // строка во всю ширину: 42 символа
+                Assert.Equal(new byte[] { 0x1D, 0x56, 0x00 }, bytes.Skip(bytes.Length - 3));                       // полная отрезка
+            }
+        }
+
+        [Fact]
+        public void OposPrinterWithoutPaperRefusesToPrint()
+        {
+            using (var device = new NetworkPrinter("--no-paper"))
+            {
+                Environment.SetEnvironmentVariable("POS_DEVICES", "EmptyPrinter=127.0.0.1:" + device.Port);
+                var error = Assert.Throws<PosControlException>(() => TestPrint(PrinterTypeEnum.OPos, new PosPrinterSettings { LogicName = "EmptyPrinter", CommandTimeout = 1 }));
+                Assert.Equal(ErrorCode.Extended, error.ErrorCode);
+                Assert.False(Contains(device.Bytes, Date));
+            }
+        }
+    }
+}
