@@ -52,6 +52,12 @@ internal class nmdmgi
     if (!passed) throw (TException)Activator.CreateInstance(typeof(TException), message, inner);
   }
 
+  /// <summary>Бросает TException(message, null).</summary>
+  internal void ypqhpq<TException>(string message) where TException : Exception
+  {
+    ypqhpq<TException>(message, null);
+  }
+
   /// <summary>Бросает nmdmfw(message, inner).</summary>
   internal void kpgvjp(string message, Exception inner)
   {
