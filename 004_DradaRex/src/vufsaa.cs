@@ -8,7 +8,7 @@ using DradaRex.PrintModule.Devices.Drivers;
 /// Порт принтера на последовательном порту: открывается при первой записи (<see cref="ruvdxh"/>),
 /// пишет команды (<see cref="ruvdxi"/>) и читает ответы по байту (<see cref="ahnhwo()"/>).
 /// </summary>
-internal abstract class vufsaa : IPort
+internal abstract class vufsaa : DradaRex.PrintModule.Devices.Drivers.IPort
 {
     private readonly PortState state;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -54,6 +55,28 @@ namespace DradaRex.PrintModule.Tests
         {
             if (!_capture.HasExited) _capture.Kill();
         }
+    }
+
+    /// <summary>Порт устройства Wincor, который хранит записанное и отдаёт заданные байты</summary>
+    internal sealed class ScriptedWincorPort : DradaRex.PrintModule.Devices.IPort
+    {
+        public readonly List<byte> Written = new List<byte>();
+        public readonly Queue<byte> Replies = new Queue<byte>();
+
+        public void Close() { }
+
+        public void Write(int timeout, byte[] data) => Written.AddRange(data);
+
+        public int ReadByte(int timeout) => Replies.Count > 0 ? Replies.Dequeue() : throw new TimeoutException();
+    }
+
+    internal sealed class ScriptedWincorChannel : WincorChannel
+    {
+        public readonly ScriptedWincorPort Port = new ScriptedWincorPort();
+
+        public ScriptedWincorChannel() : base(new SerialPortConfiguration()) { }
+
+        protected override DradaRex.PrintModule.Devices.IPort CreatePortWrapper() => Port;
     }
 
     [Collection("Print module data")]
@@ -163,6 +186,23 @@ namespace DradaRex.PrintModule.Tests
 
             Assert.Throws<nmdmfw>(() => new nmdmag.vufryn(new byte[] { 0x80, 0x00 }));                     // байт 1 без бита 7
             Assert.Throws<nmdmfw>(() => new nmdmag.vufryn(new byte[] { 0x88 }));                            // байт 0: бит 3 должен быть снят
+        }
+
+        [Fact]
+        public void WincorFramesStuffDleAndEtxAndCheckTheAnswersXor()
+        {
+            const byte STX = 2, ETX = 3, EOT = 4, ENQ = 5, ACK = 6, DLE = 16, NAK = 21;
+            var channel = new ScriptedWincorChannel();
+            foreach (var b in new byte[] { ACK, ACK, ENQ, STX, 0x01, DLE, ETX, 0x02, ETX, 0x13, EOT }) channel.Port.Replies.Enqueue(b);
+
+            Assert.Equal(new byte[] { 0x01, ETX, 0x02 }, channel.Send(new byte[] { 0x85, ETX, DLE }));
+            Assert.Equal(new byte[] { ENQ, STX, 0x85, DLE, ETX, DLE, DLE, ETX, 0x95, EOT, ACK, ACK }, channel.Port.Written);   // кадр: XOR данных и ETX
+
+            channel.Port.Written.Clear();
+            foreach (var b in new byte[] { ACK, ACK, ENQ, STX, 0x01, ETX, 0x7F }) channel.Port.Replies.Enqueue(b);                // неверная сумма
+            Assert.Null(channel.Send(new byte[] { 0x85 }));
+            Assert.Equal(NAK, channel.Port.Written.Last());
+            channel.Dispose();
         }
 
         [Fact]
