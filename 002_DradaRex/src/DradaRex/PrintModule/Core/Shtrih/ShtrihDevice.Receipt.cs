@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Cashes.Operations;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Core;
@@ -42,7 +43,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public ShtrihClientInfo ClientInfo
         {
-            get { return _clientInfo ?? (_clientInfo = new ShtrihClientInfo(DeviceState.CasheboxManager.StatePOS)); }
+            get { return _clientInfo ?? (_clientInfo = new ShtrihClientInfo(this)); }
         }
 
         public int LenReply
@@ -60,10 +61,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public byte[] GetByteArray()
         {
-            var bytes = new List<byte>();
-            while (HasData)
-                bytes.Add(GetByte());
-            return bytes.ToArray();
+            return GetBytes();
         }
 
         /// <summary>Начинает данные ответа с кода ошибки</summary>
@@ -112,14 +110,14 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         /// <summary>
         /// Закрывает чек с оплатами: суммы позиций в денежные регистры отделов, наличные в кассе, суммы операций,
-        /// число чеков; ФР — в режим открытой смены.
+        /// число чеков; смена открыта, ФР — в режиме открытой смены.
         /// </summary>
         protected internal virtual void RegisterReceipt(CheckOperationBase check)
         {
             var receipt = DeviceState.Receipt;
             var manager = DeviceState.CasheboxManager;
             var type = (int)receipt.OperationType;
-            foreach (var position in receipt.Positions)
+            foreach (var position in receipt.OfType<SaleItem>())
                 AddTo(manager.CashRegisters, (byte)(type * 16 + Math.Max(1, Math.Min(16, (int)position.Department)) - 1), position.Amount);
             var cash = check.MoneyItems.Where(m => m.Type.Number == 1).Sum(m => m.Value) - check.MoneySumDelta;
             var cashIn = receipt.OperationType == OperationTypeEnum.Sell || receipt.OperationType == OperationTypeEnum.ReturnBuy;
@@ -135,6 +133,9 @@ namespace DradaRex.PrintModule.Core.Shtrih
             ushort count;
             manager.OperRegisters.TryGetValue((byte)(CheckCountRegister + type), out count);
             manager.OperRegisters[(byte)(CheckCountRegister + type)] = (ushort)(count + 1);
+            // первый документ открывает смену
+            if (!manager.StatePOS.SessionOpened.HasValue)
+                manager.StatePOS.OpenSession(DateTime.Now);
             DeviceMetrics.Mode = 2;
             DeviceState.CloseReceipt();
         }

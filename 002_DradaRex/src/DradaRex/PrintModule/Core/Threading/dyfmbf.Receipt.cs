@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using DradaRex.Constants.Enums;
 using DradaRex.PrintModule;
+using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Cashes.Operations;
 using DradaRex.PrintModule.Core.Common;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
@@ -24,7 +26,7 @@ internal partial class dyfmbf
             Date = DateTime.Now,
             ExternalCheckNumber = Guid.NewGuid().ToString(),
             Change = check.MoneySumDelta,
-            Positions = receipt.Positions.Select(position =>
+            Positions = receipt.OfType<SaleItem>().Select(position =>
             {
                 var item = new UserPosition { Name = position.Text, Count = position.Quantity, Price = position.Price, SectionNumber = position.Department };
                 TaxTypes tax;
@@ -36,6 +38,8 @@ internal partial class dyfmbf
                 .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
                 .ToList()
         };
+        ticket.Modifiers.AddRange(receipt.OfType<AdjustmentItem>().Where(modifier => modifier.Amount != 0)
+            .Select(modifier => new UserModifier { Sum = Math.Abs(modifier.Amount), Type = modifier.Amount < 0 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup }));
         if (check.MoneySumExchange != 0)
             ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
 
@@ -44,7 +48,7 @@ internal partial class dyfmbf
         {
             response = feobdi.hnlvmw.Proxy.SellTicket(ticket);
         }
-        catch (ApiException e)
+        catch (Exception e) when (e is ApiException || e is PrintModuleException)
         {
             nmdmip.nwbhez("Чек не зарегистрирован: {0}", e.Message);
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
@@ -55,10 +59,10 @@ internal partial class dyfmbf
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
         }
 
-        receipt.CheckNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
+        var checkNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
         DeviceMetrics.ShiftNumber = (ushort)response.Data.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
-        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", receipt.CheckNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
+        nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
     }
 }
