@@ -1,5 +1,5 @@
-// Классы, которые фабрика драйверов (DeviceDriverFactory) называет для принтеров ПРИМ, NCR 7197, МЁБИУС, АУРА, NCR 7167
-// и Windows. Их драйверов в первом коммите нет, поэтому канал каждого такого принтера отказывает с NotSupportedException,
+// Классы, которые фабрика драйверов (DeviceDriverFactory) называет для принтеров ПРИМ, NCR 7197, МЁБИУС, АУРА
+// и NCR 7167. Их драйверов в первом коммите нет, поэтому канал каждого такого принтера отказывает с NotSupportedException,
 // как фабрика для неизвестного типа.
 using System;
 using DradaRex.PrintModule.Devices.Enums;
@@ -51,6 +51,4 @@ namespace DradaRex.PrintModule.Devices.Drivers
     internal class Ncr7167Protocol { public Ncr7167Protocol(Ncr7167Channel channel) { } }
     internal class Ncr7167Printer : UnbuiltDevice { public Ncr7167Printer(Ncr7167Protocol protocol) { } }
     internal class Ncr7167CashDrawer : UnbuiltDevice { public Ncr7167CashDrawer(Ncr7167Channel channel, Func<byte> pin) { } }
-
-    internal class WindowsPrinter : UnbuiltDevice { public WindowsPrinter(string printerName, int billWidth, string fontName, float fontSize) { throw new NotSupportedException("WindowsPrinter"); } }
 }
