@@ -39,7 +39,8 @@ namespace DradaRex.PrintModule.Devices
         EightDotDoubleDensity = 1,
         TwentyFourDotSingleDensity = 32,
         TwentyFourDotDoubleDensity = 33,
-        DoubleDensity24Dot = TwentyFourDotDoubleDensity
+        DoubleDensity24Dot = TwentyFourDotDoubleDensity,
+        Dots24DoubleDensity = TwentyFourDotDoubleDensity
     }
 
     /// <summary>Режим печати (ESC !): шрифт B, жирный, двойная высота и ширина, подчёркивание</summary>

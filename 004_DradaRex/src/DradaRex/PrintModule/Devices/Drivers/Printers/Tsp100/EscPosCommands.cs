@@ -245,13 +245,6 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
         Condensed = 1
     }
 
-    /// <summary>Датчики, останавливающие печать (ESC K n)</summary>
-    internal enum SensorMode : byte
-    {
-        Disabled = 0,
-        Enabled = 1
-    }
-
     /// <summary>Направление печати (ESC U n)</summary>
     internal enum PrintDirection : byte
     {
@@ -263,31 +256,5 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
     {
         Full,
         Partial
-    }
-
-    internal enum Justification : byte
-    {
-        Left = 0,
-        Center = 1,
-        Right = 2
-    }
-
-    internal enum CharacterFont : byte
-    {
-        FontA = 0,
-        FontB = 1
-    }
-
-    internal enum CharacterScale : byte
-    {
-        Normal = 0,
-        Double = 1
-    }
-
-    /// <summary>Режим растра (ESC * m)</summary>
-    internal enum BitImageMode : byte
-    {
-        Dots8SingleDensity = 0,
-        Dots24DoubleDensity = 33
     }
 }
