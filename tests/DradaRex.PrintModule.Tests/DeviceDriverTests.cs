@@ -162,6 +162,25 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Tg2480HPrintsTheQrCodeImageAsBandsOf24DotColumns()
+        {
+            var port = new RecordingPort();
+            var facade = new PrinterFacade(new Descriptor(new PrinterPort(port), 80, true, false, false, false, TimeSpan.Zero));
+            port.Written.Clear();
+
+            facade.PrintQrCode("abc", QRSizeEnum.Small);
+
+            var bytes = port.Written.ToArray();
+            int bands = Enumerable.Range(0, bytes.Length - 2).Count(i => bytes[i] == 0x1B && bytes[i + 1] == 0x2A && bytes[i + 2] == 33);
+            Assert.Equal(new byte[] { 0x1B, 0x55, 1, 0x1B, 0x33, 0, 0x1B, 0x2A, 33 }, bytes.Take(9));              // в одну сторону, полоса ESC * 33
+            Assert.Equal(3, bands);                                                                        // 60 строк: 3 полосы по 24 точки
+            Assert.Equal(64, bytes[9] | bytes[10] << 8);                                                   // 60 точек в ширину, до целых байтов
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 0x7F, 0xFE }, bytes.Skip(11 + 8 * 3).Take(6));            // столбцы 8 и 9: поле, левый край углового узора
+            Assert.Equal(0x0A, bytes[11 + 64 * 3]);                                                        // по 3 байта на столбец, затем LF
+            Assert.Equal(new byte[] { 0x1B, 0x33, 0, 0x1B, 0x55, 0 }, bytes.Skip(bytes.Length - 6));      // снова в обе стороны
+        }
+
+        [Fact]
         public void TspStatusBytesDecodePaperUserAndErrorFlags()
         {
             var status = new DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100.DeviceStatus(new byte[] { 0x10, 0x0F, 0x20, 0x03, 0x40, 0x01 });

@@ -3,7 +3,10 @@ using System.Linq;
 
 namespace DradaRex.PrintModule.Devices
 {
-    /// <summary>Растр изображения по блокам строк (<see cref="MonochromeImage"/> с полосами как блоками)</summary>
+    /// <summary>
+    /// Растр изображения по блокам строк (<see cref="MonochromeImage"/> с полосами как блоками) в строках графической палитры
+    /// принтера: младший бит байта — левая точка, как строки графики, которые принтеру передаёт модуль.
+    /// </summary>
     internal class ImageRasterizer : MonochromeImage
     {
         public ImageRasterizer(int blockLines, int width, DefaultDithering dithering)
@@ -13,7 +16,18 @@ namespace DradaRex.PrintModule.Devices
 
         public IEnumerable<ImageBlock> Blocks
         {
-            get { return Bands.Select(band => new ImageBlock(band.Lines)); }
+            get { return Bands.Select(band => new ImageBlock(band.Lines.Select(line => new ImageLine(line.Number, line.Data.Select(ReverseBits).ToArray())).ToList())); }
+        }
+
+        private static byte ReverseBits(byte value)
+        {
+            byte result = 0;
+            for (int bit = 0; bit < 8; bit++)
+            {
+                if ((value & (1 << bit)) != 0)
+                    result |= (byte)(0x80 >> bit);
+            }
+            return result;
         }
     }
 

@@ -1,10 +1,16 @@
+using System.Drawing;
 using DradaRex.PrintModule.Devices.Enums;
 
 namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
 {
-    /// <summary>Принтер с презентером как принтер кассы (<see cref="PrinterFacade"/>) и его состояние</summary>
-    partial class Descriptor
+    /// <summary>Принтер с презентером как принтер кассы (<see cref="PrinterFacade"/>): строки, QR-код изображением, отрезка, состояние</summary>
+    partial class Descriptor : IImagePrinter
     {
+        public void PrintBarcode(Bitmap image)
+        {
+            PrintImage(image);
+        }
+
         public void PrintLine(PrinterFont font, string text)
         {
             PrintString(font, text);
