@@ -31,6 +31,7 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         : base(eapInterceptorType)
     {
         emulator = eapEmulator;
+        DeviceMetrics.DeviceName = eapEmulator.Name;
         worker = eapWorker;
         ControlManager = eapControlManager;
         feobdi = eapEmulatorSettings;
