@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>
     /// ФР для команд печати (0x17, 0x12, 0x2F, 0x25, 0xC0–0xC5): режим ФР и принтер ФР (<see cref="Printer"/>),
-    /// печатающий на принтере кассы. Звено цепочки устройства между ReceiptAndFiscalDeviceContext и <see cref="ShtrihDevice"/>.
+    /// печатающий на принтере кассы. Звено цепочки устройства между ReceiptAndFiscalDeviceContext и FiscalDriver.
     /// </summary>
     internal abstract class ShtrihPrinter : DradaRex.Interceptors.ReceiptAndFiscalDeviceContext
     {
