@@ -23,6 +23,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             DeviceState = new ShtrihDeviceState();
             DeviceState.Attach(DeviceMetrics);
             _factory = new ShtrihCommandFactory(this);
+            InitializeInterceptors();
         }
 
         /// <summary>Перехватчик кассы</summary>
@@ -37,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             var request = new ShtrihCommandStruct(requestData);
             var command = _factory.CreateCommand(request);
             nmdmip.nwbhfa("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
-            return command.Execute().ToArray();
+            return (Intercept(command) ?? command.Execute()).ToArray();
         }
 
         #region Чтение запроса

@@ -113,9 +113,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
                             Section = PrintContext.Current.GetDictionary<SectionDictionary>().First(),
                             Name = positionName,
                             Quantity =
-                                NumberParser.ParseDecimal(match.Groups[@"Кол-во"].Value),
+                                NumberParser.ParseDecimal(match.Groups[3].Value),
                             Price =
-                                NumberParser.ParseDecimal(match.Groups[@"Цена"].Value),
+                                NumberParser.ParseDecimal(match.Groups[2].Value),
                             Payments = new PaymentEntry[0]
                         };
 
@@ -128,9 +128,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
                     case ParserState.Discount:
                     {
                         var match = discountRegex.Match(line);
-                        var amount = NumberParser.ParseDecimal(match.Groups[@"Сумма"].Value);
+                        var amount = NumberParser.ParseDecimal(match.Groups[2].Value);
                         var sign = match.Groups[1].Value;
-                        var text = match.Groups[2].Value;
+                        var text = match.Groups[3].Value;
 
                         if (amount != decimal.Zero)
                         {

@@ -1,0 +1,46 @@
+using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Interceptors;
+using DradaRex.PrintModule.Core.Shtrih.Port;
+
+namespace DradaRex.PrintModule.Core.Shtrih
+{
+    /// <summary>
+    /// Перехватчики кассы (<see cref="InterceptorsRegistry"/>): создаются при старте кассы по её типу перехватчика
+    /// и видят каждую команду до её выполнения.
+    /// </summary>
+    internal partial class ShtrihDevice
+    {
+        private readonly InterceptorsRegistry _interceptors = new InterceptorsRegistry();
+        private PrintContext _printContext;
+
+        /// <summary>Перехватчики кассы</summary>
+        public InterceptorsRegistry Interceptors
+        {
+            get { return _interceptors; }
+        }
+
+        private void InitializeInterceptors()
+        {
+            _printContext = new PrintContext(this);
+            _interceptors.Initialize(new InterceptorContext(InterceptorType, this));
+        }
+
+        /// <summary>Отдаёт команду перехватчикам; ответ с кодом ошибки, если перехватчик её отверг, иначе null</summary>
+        private ShtrihCommandStruct Intercept(ShtrihCommand command)
+        {
+            PrintContext.Current = _printContext;
+            _printContext.CurrentCommand = _printContext.View(command);
+            try
+            {
+                foreach (var interceptor in _interceptors.Interceptors)
+                    interceptor.Intercept(_printContext.CurrentCommand);
+                return null;
+            }
+            catch (ShtrihCommandException e)
+            {
+                nmdmip.nwbhez("Перехватчик отверг команду 0x{0:X2}: {1}", command.Request.CommandCode, e.Message);
+                return new ShtrihCommandStruct(command.Request, e.ResultCode);
+            }
+        }
+    }
+}

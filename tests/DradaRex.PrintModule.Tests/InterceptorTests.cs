@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using System.Text;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.Core.Shtrih.Drivers;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Interceptors;
+using DradaRex.PrintModule.Core.Shtrih.Port;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>
+    /// Перехватчики POS-программ: ФР с типом перехватчика из настроек кассы создаёт свои перехватчики,
+    /// и строки чека (0x17) становятся позициями чека ФР: денежные регистры отделов (0–15 продажи) и наличность (241).
+    /// </summary>
+    public class InterceptorTests
+    {
+        private static readonly Encoding Cp1251 = Encoding.GetEncoding(1251);
+
+        private static byte[] Send(ShtrihDevice device, params byte[] frame)
+        {
+            return device.Execute(frame);
+        }
+
+        private static byte[] Password(byte code, params byte[] data)
+        {
+            return new byte[] { code, 0x1E, 0, 0, 0 }.Concat(data).ToArray();
+        }
+
+        /// <summary>Строка чека 0x17: пароль, флаги (1 — чековая лента), текст</summary>
+        private static byte[] Line(ShtrihDevice device, string text)
+        {
+            return Send(device, Password(0x17, 1).Concat(Cp1251.GetBytes(text)).ToArray());
+        }
+
+        private static byte[] Money(decimal value, int count)
+        {
+            return Enumerable.Range(0, count).Select(i => (byte)((ulong)(value * 100) >> (8 * i))).ToArray();
+        }
+
+        /// <summary>Закрытие 0x85 наличными</summary>
+        private static byte[] Close(ShtrihDevice device, decimal cash)
+        {
+            return Send(device, Password(0x85, Money(cash, 5).Concat(new byte[26]).ToArray()));
+        }
+
+        /// <summary>Денежный регистр (0x1A)</summary>
+        private static decimal Register(ShtrihDevice device, byte number)
+        {
+            var reply = Send(device, Password(0x1A, number));
+            return reply.Skip(3).Select((b, i) => b * (decimal)Math.Pow(256, i)).Sum() / 100;
+        }
+
+        [Fact]
+        public void Each_interceptor_is_created_for_the_cashboxes_of_its_type()
+        {
+            Assert.Empty(new ShtrihDevice(InterceptorType.None).Interceptors.Interceptors);
+            Assert.IsType<Adk>(new ShtrihDevice(InterceptorType.Adk).Interceptors.Interceptors.Single());
+            var obveLin = Assert.IsType<ObveLinCheckPrintInterceptor>(new ShtrihDevice(InterceptorType.ObveLin).Interceptors.Interceptors.Single());
+            Assert.NotNull(obveLin.DriverContext.Device);
+            var frontol = new ShtrihDevice(InterceptorType.FrontolV1Template);
+            Assert.Same(frontol, Assert.IsType<FrontolV1TemplateInterceptor>(frontol.Interceptors.Interceptors.Single()).Port.Device);
+        }
+
+        [Fact]
+        public void FrontolV1_turns_the_printed_receipt_into_positions_with_quantity_times_price_and_the_discount()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV1Template);
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send(device, Password(0x8D, 0)));
+            Line(device, "ООО Ромашка");
+            Line(device, "<VER:1.0>");
+            Line(device, "Хлеб");
+            Line(device, "<D:000175.25*2 = 150.50>");
+            Line(device, "-эк=10.50 скидка");
+            Line(device, "<D:Молоко>");
+            Line(device, "<D:000240.00*0.5 = 20.00>");
+            Line(device, "<VER:1.0>");
+            Line(device, "Спасибо");
+            var close = Close(device, 160);
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, close);        // без сдачи: итог 150.50 − 10.50 + 20.00
+
+            Assert.Equal(170.50m, Register(device, 0));                                // позиции в отделе 1: 2 × 75.25 + 0.5 × 40.00
+            Assert.Equal(160m, Register(device, ShtrihDevice.CashRegister));
+        }
+
+        [Fact]
+        public void FrontolV1_corrects_the_total_to_the_payment_refuses_an_unexpected_line_and_follows_the_cancel()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV1Template);
+            Send(device, Password(0x8D, 0));
+            // строка позиции сразу после открытия чека шаблону не ожидается: 0x33, строка не выполняется
+            Assert.Equal(new byte[] { 0x17, 0x33 }, Line(device, "<D:000110.00*1 = 10.00>"));
+            Line(device, "Касса 1");
+            Line(device, "<VER:1.0>");
+            Line(device, "Чай");
+            Line(device, "<D:000110.00*3 = 30.00>");
+            // оплачено меньше итога строк: разница 0.50 уходит скидкой
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 29.50m));
+            Assert.Equal(29.50m, Register(device, ShtrihDevice.CashRegister));
+
+            // аннулирование: чек ФР закрыт, строки следующего чека собираются заново
+            Send(device, Password(0x8D, 0));
+            Line(device, "Касса 1");
+            Line(device, "<VER:1.0>");
+            Line(device, "Кофе");
+            Line(device, "<D:000150.00*1 = 50.00>");
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send(device, Password(0x88)));
+            Assert.Equal(new byte[] { 0x89, 0x73 }, Send(device, Password(0x89)));
+            Assert.Equal(30m, Register(device, 0));
+        }
+    }
+}
