@@ -20,16 +20,16 @@ namespace DradaRex.PrintModule.Core
 
     /// <summary>
     /// ФР, на котором выполняются скидки и наценки чека (звено цепочки устройства между
-    /// ShtrihPrinter и ShtrihDevice).
+    /// <see cref="ReceiptAndFiscalDeviceContext"/> и ShtrihDevice).
     /// </summary>
-    internal abstract class FiscalDriver : Shtrih.ShtrihPrinter
+    internal abstract class FiscalDriver : ReceiptAndFiscalDeviceContext
     {
     }
 
     /// <summary>
-    /// Кадр запроса скидки/наценки (звено цепочки запроса между CashDesc и ShtrihCommandStruct).
+    /// Кадр запроса скидки/наценки (звено цепочки запроса между <see cref="Context"/> и ShtrihCommandStruct).
     /// </summary>
-    internal class SumTable : Shtrih.Commands.CashDesc
+    internal class SumTable : Context
     {
         protected SumTable(ushort command, byte[] data)
             : base(command, data)

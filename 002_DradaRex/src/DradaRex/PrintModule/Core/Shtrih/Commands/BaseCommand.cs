@@ -8,9 +8,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
     /// <summary>
     /// Кадр команды печати ФР: запрос или ответ (код ошибки, номер оператора). Звено цепочки запроса
-    /// между Context и SumTable.
+    /// между SumTable и dyfmfz (кадр команд ленты и ящика, над ним — <see cref="ShtrihCommandStruct"/>).
     /// </summary>
-    internal class CashDesc : DradaRex.Interceptors.Context
+    internal class CashDesc : SumTable
     {
         public CashDesc(ushort command, byte[] data)
             : base(command, data)
