@@ -134,8 +134,9 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0xC0, 0x33, 0x1E }, Send("C0 1E 00 00 00 01 FF", out printed));
             Assert.Equal(new byte[] { 0x25, 0x33, 0x1E }, Send("25 1E 00 00 00 02", out printed));
             Assert.Equal(new byte[] { 0x25, 0, 0x1E }, Send("25 1E 00 00 00 01", out printed));
-            // неверный пароль
+            // неверный пароль; пароль длиннее двух байт не обрезается
             Assert.Equal(new byte[] { 0x17, 0x4F, 0 }, Send("17 63 00 00 00 01 41", out printed));
+            Assert.Equal(new byte[] { 0x17, 0x4F, 0 }, Send("17 1E 00 01 00 01 41", out printed));
         }
     }
 }

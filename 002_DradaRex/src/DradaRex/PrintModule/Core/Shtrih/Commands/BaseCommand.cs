@@ -72,7 +72,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             CashDesc response;
             try
             {
-                var operatorNumber = base.Device.FindOperator(RawReader.ReadInt16(4));
+                var operatorNumber = base.Device.FindOperator(BitConverter.ToInt32(RawReader.ReadBytes(4), 0));
                 if (operatorNumber == null)
                     RaiseError(ResultCode.InvalidPassword);
                 Kkm.OperatorNumber = operatorNumber.Value;
