@@ -48,6 +48,14 @@ namespace DradaRex.PrintModule.Tests
 
         public string Url => $"http://127.0.0.1:{_port}/";
 
+        /// <summary>Перезапускает облако с изменённой копией начальных данных</summary>
+        public void RestartCloud(Func<string, string> change)
+        {
+            StopCloud();
+            File.WriteAllText(_seed, change(Seed));
+            StartCloud();
+        }
+
         public void StartCloud()
         {
             var repo = AppDomain.CurrentDomain.BaseDirectory;
@@ -186,6 +194,17 @@ namespace DradaRex.PrintModule.Tests
                 Assert.Equal(new[] { "1", "2" }, sections.Select(x => x.Code));
                 Assert.Equal(new byte?[] { 12, null }, sections.Select(x => x.TaxPercent));
                 Assert.Equal(new[] { true, false }, sections.Select(x => x.IsVAT));
+
+                try
+                {
+                    _cloud.RestartCloud(seed => seed.Replace(@"""Percent"": 12", @"""Percent"": 16"));
+                    client.Proxy.Synchronizer.Refresh();
+                    Assert.Equal((byte?)16, new DataRepository("CL002").Query<SectionSettings>().Single(x => x.Code == "1").TaxPercent);
+                }
+                finally
+                {
+                    _cloud.RestartCloud(seed => seed);
+                }
             }
         }
 
