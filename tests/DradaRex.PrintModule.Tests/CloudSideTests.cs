@@ -237,8 +237,7 @@ namespace DradaRex.PrintModule.Tests
                     Assert.ThrowsAny<ApiException>(() => client.nkljgj("cashier", "bad"));
                     client.nkljgj("cashier", "secret");
 
-                    client.Proxy.Connection.Update(WorkModeEnum.Offline);
-                    client.Proxy.Connection.Update(WorkModeEnum.Offline);
+                    Assert.False(client.Proxy.SellTicket(Receipt("CL005", 10)).HasErrors());
                     new DradaRex.PrintModule.Core.CashboxSettings(new DataRepository("CL005")).SetModeChangedDateTime(DateTime.Now.AddHours(-73));
                     var late = Assert.Throws<DradaRex.PrintModule.Core.Logic.CommonServerException>(() => client.Proxy.SellTicket(Receipt("CL005", 10)));
                     Assert.Equal(ApiErrorCode.OfflineClient_OfflineTtlExceed, late.ErrorCode);
