@@ -148,6 +148,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
         {
             Device.BeginRequest(Request);
             var pos = Device.DeviceState.CasheboxManager.StatePOS;
+            Command next;
             try
             {
                 if (Device.FindOperator(Device.GetInt32()) == null)
@@ -158,6 +159,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
                 CheckState();
                 CheckParameters();
                 UpdateState();
+                next = GetNextCommand();
             }
             catch (ShtrihCommandException e)
             {
@@ -167,7 +169,6 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
             {
                 return new ShtrihCommandStruct(Request.CommandCode, new[] { (byte)e.Status });
             }
-            var next = GetNextCommand();
             if (_stateFlag == RequestFlags.ShiftClosed && pos.IsSessionOpened)
                 pos.CloseSession(Device.DeviceMetrics.ShiftNumber);
             Dump(next);
