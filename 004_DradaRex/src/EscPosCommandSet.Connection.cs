@@ -6,7 +6,7 @@ using DradaRex.PrintModule.Devices;
 internal partial class EscPosCommandSet
 {
     public EscPosCommandSet(IDeviceConnection connection)
-        : this((vufsaa)connection)
+        : this(DeviceConnectionPort.For(connection))
     {
     }
 

@@ -51,8 +51,7 @@ internal abstract class vufsaa : IPort
         ruvdxi(request);
         try
         {
-            blcyjc.ReadTimeout = blcyjc.CommandTimeout;
-            return new BitArray(new[] { ahnhwo() });
+            return new BitArray(Read(1));
         }
         catch (TimeoutException)
         {
@@ -74,7 +73,7 @@ internal abstract class vufsaa : IPort
         return result;
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         state.Close();
     }

@@ -132,7 +132,7 @@ namespace DradaRex.PrintModule.Devices
     /// <summary>
     /// 通訊提供者。
     /// </summary>
-    abstract class Provider : IDisposable
+    abstract partial class Provider : IDisposable
     {
         /// <summary>
         /// 寫入裝置串流。

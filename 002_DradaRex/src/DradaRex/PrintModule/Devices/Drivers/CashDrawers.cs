@@ -7,7 +7,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
     internal class EscPosCashDrawer : CashDrawer, ICashDrawer
     {
         public EscPosCashDrawer(IPort port, Func<byte> pin, Func<byte> onTime, Func<byte> offTime)
-            : base((vufsaa)port, onTime, offTime)
+            : base(DeviceConnectionPort.For(port), onTime, offTime)
         {
         }
 

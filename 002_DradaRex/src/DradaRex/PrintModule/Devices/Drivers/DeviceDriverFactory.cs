@@ -104,11 +104,11 @@ namespace DradaRex.PrintModule.Devices.Drivers
 			IPort port;
 			if (printerSettings.BufferTimeoutInMs == 0)
 			{
-				port = new SerialPrinterPort(printerSettings.Connection);
+				port = new CommunicationProvider(printerSettings.Connection);
 			}
 			else
 			{
-				port = new BufferedSerialPortChannel(printerSettings.Connection, printerSettings.BufferTimeoutInMs);
+				port = new DelayCommunicationProvider(printerSettings.Connection, printerSettings.BufferTimeoutInMs);
 			}
 
 			CashDrawer = new EscPosCashDrawer(port,
@@ -258,7 +258,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
 		private void CreateTg2480HPrinter(DeviceDriversConfiguration configuration)
 		{
 			Tg2480HSettings printerSettings = ObjectHelper.Cast<Tg2480HSettings>(configuration.PrinterSettings);
-			var port = new SerialPrinterPort(printerSettings.Connection);
+			var port = new CommunicationProvider(printerSettings.Connection);
 			FiscalRegistrar = null;
 
 			PrinterDevice = new Tg2480HPrinter(port, printerSettings.PrintWidth, printerSettings.UseFontA, printerSettings.UseLessCpi, printerSettings.DisableLoop, printerSettings.HoldTicketInMouth, TimeSpan.FromSeconds(printerSettings.RetractTimeout));
