@@ -4,7 +4,7 @@ using DradaRex.PrintModule.Devices.Drivers;
 namespace DradaRex.PrintModule.Devices
 {
     /// <summary>Поставщик связи как порт принтера, который фабрика драйверов отдаёт принтеру и денежному ящику</summary>
-    abstract partial class Provider : IPort
+    abstract partial class Provider : Drivers.IPort
     {
         public event EventHandler Reconnected;
 

@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// по её коду, выполняет её и отдаёт данные кадра ответа. Команды читают параметры запроса
     /// (<see cref="FiscalRegister.GetByte"/>) и собирают ответ (<see cref="DeviceEmulator.Append(byte)"/> … <see cref="DeviceEmulator.Append()"/>) через него.
     /// </summary>
-    internal partial class ShtrihDevice : FiscalDriver, IShtrihInProc
+    internal partial class ShtrihDevice : ShtrihPrinter, IShtrihInProc
     {
         private readonly ShtrihCommandFactory _factory;
 
@@ -23,6 +23,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             DeviceState = new ShtrihDeviceState();
             DeviceState.Attach(DeviceMetrics);
             _factory = new ShtrihCommandFactory(this);
+            InitializeInterceptors();
         }
 
         /// <summary>Перехватчик кассы</summary>
@@ -37,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             var request = new ShtrihCommandStruct(requestData);
             var command = _factory.CreateCommand(request);
             nmdmip.nwbhfa("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
-            return command.Execute().ToArray();
+            return (Intercept(command) ?? command.Execute()).ToArray();
         }
 
         #region Чтение запроса
