@@ -57,7 +57,11 @@ namespace DradaRex.PrintModule.Tests
             var xReports = BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3);
             Assert.Equal(new byte[] { 0x40, 0 }, Send("40 1E 00 00 00"));
             Assert.Equal(xReports + 1, BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3));
+            // внесения за смену (денежный регистр 242) Z-отчёт обнуляет
+            Assert.Equal(new byte[] { 0x50, 0, 0x1E }, Send("50 1E 00 00 00 10 27 00 00 00"));
+            Assert.NotEqual(0, Send("1A 1E 00 00 00 F2")[3]);
             Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0, 0, 0, 0, 0, 0 }, Send("1A 1E 00 00 00 F2"));
             Assert.Equal(4, Mode());
             var shift = BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36);
             // второй Z-отчёт при закрытой смене: 3D, смена в облаке не меняется
