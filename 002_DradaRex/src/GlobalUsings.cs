@@ -12,6 +12,7 @@ global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosMod
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
 global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
-// Ответ облака без данных и его ошибка под именами, которыми их зовут операции кассы (jfimov).
+// Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (jfimov).
 global using ietgcy = DradaRex.ServiceContracts.ApiResult;
 global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
+global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;

@@ -23,18 +23,6 @@ internal class ietgie : ZXReportResponse
     public ReportTypeEnum Type { get; set; }
 }
 
-/// <summary>Необнуляемые суммы по типам операций</summary>
-internal class ietghj
-{
-    public decimal Sell { get; set; }
-
-    public decimal Buy { get; set; }
-
-    public decimal ReturnSell { get; set; }
-
-    public decimal ReturnBuy { get; set; }
-}
-
 /// <summary>Состояние связи под именами, которыми его зовут отчёты: номер кассы, токен, необнуляемые суммы последнего отчёта облака</summary>
 internal partial class ConnectionState
 {
