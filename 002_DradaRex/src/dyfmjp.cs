@@ -11,6 +11,6 @@ internal class dyfmjp : dyfmho {
 		protected override dyfmfz ygxero() {
 			// Chained order is wqgiut.yyfrqu, then xssiuj, then a zero of width 6; the cast throws
 			// if rmhjoi isn't a dyfmev.
-			return new dyfmfz(this.acnmkx.lhjddj, this.acnmkx.tghtdo(vufrzp.wqgiut.yyfrqu).tghtdo(((dyfmev)rmhjoi).xssiuj).tghtdo(0ul, 6).tghtdo());
+			return new dyfmfz(this.acnmkx.lhjddj, this.acnmkx.tghtdo(vufrzp.wqgiut.hcqsvx).tghtdo(((dyfmev)rmhjoi).xssiuj).tghtdo(0ul, 6).tghtdo());
 		}
 }

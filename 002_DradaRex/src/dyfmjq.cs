@@ -10,6 +10,6 @@ internal class dyfmjq : dyfmhq {
 
 		protected override dyfmfz ygxero() {
 			// Same chain as code 26, but the trailing zero has width 2, not 6.
-			return new dyfmfz(this.acnmkx.lhjddj, this.acnmkx.tghtdo(vufrzp.wqgiut.yyfrqu).tghtdo(((dyfmev)rmhjoi).xssiuj).tghtdo(0ul, 2).tghtdo());
+			return new dyfmfz(this.acnmkx.lhjddj, this.acnmkx.tghtdo(vufrzp.wqgiut.hcqsvx).tghtdo(((dyfmev)rmhjoi).xssiuj).tghtdo(0ul, 2).tghtdo());
 		}
 }

@@ -110,4 +110,33 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(30m, Register(device, 0));
         }
     }
+
+    /// <summary>Касса с перехватчиком Quaneria</summary>
+    public sealed class QuaneriaCashboxFixture : CashboxFixture
+    {
+        public QuaneriaCashboxFixture()
+            : base(InterceptorType.Quaneria)
+        {
+        }
+    }
+
+    /// <summary>Команды, которые фабрика команд берёт для перехватчика кассы вместо общих</summary>
+    [Collection("Print module data")]
+    public class InterceptorCommandTests : IClassFixture<QuaneriaCashboxFixture>
+    {
+        private readonly QuaneriaCashboxFixture _cashbox;
+
+        public InterceptorCommandTests(QuaneriaCashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        [Fact]
+        public void Quaneria_reads_its_money_and_operation_registers_as_zero()
+        {
+            Assert.Equal(new byte[] { 0x50, 0, 0x1E }, _cashbox.Send("50 1E 00 00 00 10 27 00 00 00"));    // внесение 100.00
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0, 0, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 F1"));
+            Assert.Equal(new byte[] { 0x1B, 0, 0x1E, 0, 0 }, _cashbox.Send("1B 1E 00 00 00 94"));
+        }
+    }
 }

@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Tests
     /// Касса, запущенная как из меню в трее (служба касс → DradaRexContainer.Start): облако — заглушка stubs/cloud на 127.0.0.1,
     /// COM-порт — пара псевдотерминалов (socat): сторона эмулятора /dev/ttyUSB9<pid>, сторона POS-программы — файл во /tmp.
     /// </summary>
-    public sealed class CashboxFixture : IDisposable
+    public class CashboxFixture : IDisposable
     {
         public const string Cashbox = "SWK00001";
         public static readonly string DevicePort = "/dev/ttyUSB9" + Process.GetCurrentProcess().Id;
@@ -29,6 +29,12 @@ namespace DradaRex.PrintModule.Tests
         private readonly Process _socat, _cloud;
 
         public CashboxFixture()
+            : this(InterceptorType.None)
+        {
+        }
+
+        /// <summary>Касса с перехватчиком POS-программы</summary>
+        internal CashboxFixture(InterceptorType interceptor)
         {
             File.Delete(DevicePort);
             File.Delete(PosSide);
@@ -51,6 +57,7 @@ namespace DradaRex.PrintModule.Tests
                 NetworkTimeout = 5000,
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
                     [Cashbox] = new Core.Configuration.CashboxSettings {
+                        Interceptor = interceptor,
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
                         Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File, Properties = new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings() } },
                         Fiscalization = new FiscalizationSettings {
