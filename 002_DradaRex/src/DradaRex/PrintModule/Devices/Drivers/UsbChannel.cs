@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Threading;
 using DradaRex.Utils;
 using LibUsbDotNet;
@@ -12,9 +11,8 @@ namespace DradaRex.PrintModule.Devices.Drivers
     /// <summary>
     /// Канал USB-принтера ESC/POS через LibUsbDotNet: устройство по коду производителя и продукта из пути принтера
     /// ("VVVV:PPPP", шестнадцатеричные, как <see cref="UsbVendorProduct"/>), запись в конечную точку 2, чтение из 1.
-    /// Это порт принтера ESC/POS (<see cref="vufsaa"/>), как его ждут принтер и денежный ящик, но без последовательного порта.
     /// </summary>
-    internal class UsbChannel : vufsaa, IPort
+    internal class UsbChannel : IPort
     {
         private const int TransferTimeout = 2000;
 
@@ -23,15 +21,15 @@ namespace DradaRex.PrintModule.Devices.Drivers
         private UsbEndpointReader reader;
         private UsbEndpointWriter writer;
 
-        public UsbChannel(string printerPath) : base(new SerialPortConfiguration())
+        public UsbChannel(string printerPath)
         {
             this.printerPath = printerPath;
             Open();
         }
 
-        public new event EventHandler Reconnected;
+        public event EventHandler Reconnected;
 
-        public new bool IsOpen
+        public bool IsOpen
         {
             get { return device != null && device.IsOpen; }
         }
@@ -58,18 +56,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             Reconnected?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Последовательного порта нет: пишет и читает канал USB</summary>
-        protected override SerialPort ruvdxh()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override void ruvdxi(params byte[] data)
-        {
-            Write(data);
-        }
-
-        public new virtual void Write(byte[] data)
+        public virtual void Write(byte[] data)
         {
             Send(data);
         }
@@ -82,7 +69,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
                 throw new IOException("USB " + printerPath + ": " + error + " " + UsbDevice.LastErrorString);
         }
 
-        public override byte[] Read(int count)
+        public virtual byte[] Read(int count)
         {
             var buffer = new byte[count];
             int read;
@@ -92,7 +79,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             return buffer;
         }
 
-        public new virtual void Dispose()
+        public virtual void Dispose()
         {
             if (device == null)
                 return;
