@@ -277,11 +277,6 @@ namespace DradaRex.PrintModule
 
             var settings = dyfmat.hweysg.ykqwjp();
             WebApi = new WebApiClient(settings.Hosts[0], settings.Proxy);
-            WebApi.LicenseExpired += (sender, result) =>
-            {
-                if (result.HasError(ApiErrorCode.LicenseExpired))
-                    Logger.Warn("Касса {0}: облако отказало в быстрой продаже: лицензия истекла", context.Storage.FiscalNumber);
-            };
             WebApi.RequireActivateLicenseDialog += (sender, e) => Logger.Warn("Касса {0}: требуется активировать лицензию", context.Storage.FiscalNumber);
 
             repository = new OfflineOperationsRepository(context.Storage.FiscalNumber);
