@@ -1,3 +1,5 @@
+using System.IO.Ports;
+
 namespace DradaRex.PrintModule.Devices
 {
     class PrintingDeviceResponse
@@ -117,6 +119,35 @@ namespace DradaRex.PrintModule.Devices
         {
             get { return _bit7; }
             set { _bit7 = value; }
+        }
+    }
+
+    /// <summary>Обёртка порта: открывает его при первом обмене (PrepareSerialPort), пишет команду и читает ответ по байту</summary>
+    abstract class CommunicationPortWrapperBase
+    {
+        private SerialPort _port;
+
+        protected abstract SerialPort PrepareSerialPort();
+
+        private SerialPort Port
+        {
+            get { return _port ?? (_port = PrepareSerialPort()); }
+        }
+
+        protected void DiscardBuffers()
+        {
+            Port.DiscardInBuffer();
+            Port.DiscardOutBuffer();
+        }
+
+        protected void SendCommand(byte[] command)
+        {
+            Port.Write(command, 0, command.Length);
+        }
+
+        protected byte ReadByte()
+        {
+            return (byte)Port.ReadByte();
         }
     }
 }

@@ -77,6 +77,15 @@ namespace DradaRex.PrintModule.Devices
 
         #endregion
 
+        private byte _sequenceByte;
+
+        /// <summary>Номер следующего кадра порта (SerialPortWrapper): 0x20…0x7F по кругу</summary>
+        public byte GetSequenceByte()
+        {
+            _sequenceByte = (byte)(_sequenceByte < 0x20 || _sequenceByte >= 0x7F ? 0x20 : _sequenceByte + 1);
+            return _sequenceByte;
+        }
+
         public void Validate()
         {
             if (string.IsNullOrEmpty(PortName))

@@ -89,12 +89,12 @@ namespace DradaRex.PrintModule.Devices
         {
             var ctrl = inputValue.First();
             var sequence = inputValue.Skip(1).First();
-            var address = inputValue.Reverse().Skip(4).First();
+            var address = Enumerable.Reverse(inputValue).Skip(4).First();
 
-            var checkSum = inputValue.Reverse().Take(4).ToArray();
+            var checkSum = Enumerable.Reverse(inputValue).Take(4).ToArray();
             var messageBytes = inputValue.Skip(2).Take(inputValue.Length - 7).ToArray();
 
-            if (CheckSum.GetCheckSum(inputValue.Take(inputValue.Length - 4)) != BufferParsing.StringToByte(Encoding.ASCII.GetString(checkSum.Reverse().ToArray())).ToByte())
+            if (CheckSum.GetCheckSum(inputValue.Take(inputValue.Length - 4)) != BufferParsing.StringToByte(Encoding.ASCII.GetString(Enumerable.Reverse(checkSum).ToArray())).ToByte())
                 throw new NotSupportedException();
             
             return ExtractMessageLines(messageBytes, 0x1C).ToArray();
