@@ -86,11 +86,24 @@ namespace DradaRex.PrintModule.Tests
             var data = hex.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray();
             var pos = Pos;
             pos.Write(Enq);
-            Assert.Equal(Nak, pos.ReadByte(3000));
+            // ACK на ENQ: ФР не дождался подтверждения прошлого ответа (медленная машина) и держит его — забрать, как POS-программа
+            byte ready;
+            for (int i = 0; (ready = pos.ReadByte(3000)) == Ack && i < 3; i++)
+            {
+                ReadAnswer(pos);
+                pos.Write(Enq);
+            }
+            Assert.Equal(Nak, ready);
             byte lrc = (byte)data.Aggregate(data.Length, (x, b) => x ^ b);
             pos.Write(new[] { Stx, (byte)data.Length }.Concat(data).Concat(new[] { (byte)(badLrc ? ~lrc : lrc) }).ToArray());
             var answer = pos.ReadByte(3000);
             if (answer != Ack) return new[] { answer };
+            return ReadAnswer(pos);
+        }
+
+        /// <summary>Кадр ответа (STX LEN DATA LRC), подтверждённый ACK</summary>
+        private static byte[] ReadAnswer(SerialPortOnUnix pos)
+        {
             Assert.Equal(Stx, pos.ReadByte(3000));
             var reply = new byte[pos.ReadByte(3000)];
             for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
