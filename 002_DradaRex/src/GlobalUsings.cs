@@ -16,6 +16,7 @@ global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
 global using ietgcy = DradaRex.ServiceContracts.ApiResult;
 global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
+global using dyfmoy = global::ConnectionState;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;

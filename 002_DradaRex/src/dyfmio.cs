@@ -251,6 +251,16 @@ internal class dyfmko {
 		get { return device.Printer; }
 	}
 
+	/// <summary>Облачный клиент кассы</summary>
+	public dyfmou hnlvmw {
+		get { return device.feobdi.hnlvmw; }
+	}
+
+	/// <summary>Множитель денежных регистров: копеек в рубле</summary>
+	public decimal RegisterMultiplier {
+		get { return device.DeviceState.CasheboxManager.StatePOS.RegisterMultiplier; }
+	}
+
 	public static bool operator ==(dyfmko state, SubMode subMode) {
 		return state.device.DeviceMetrics.SubMode == subMode;
 	}

@@ -139,4 +139,40 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x1B, 0, 0x1E, 0, 0 }, _cashbox.Send("1B 1E 00 00 00 94"));
         }
     }
+    /// <summary>Касса с перехватчиком ObveLin</summary>
+    public sealed class ObveLinCashboxFixture : CashboxFixture
+    {
+        public ObveLinCashboxFixture()
+            : base(InterceptorType.ObveLin)
+        {
+        }
+    }
+
+    /// <summary>Запрос суммы записей в ФП (0x62) у кассы ObveLin: необнуляемые суммы последнего отчёта облака</summary>
+    [Collection("Print module data")]
+    public class ObveLinCommandTests : IClassFixture<ObveLinCashboxFixture>
+    {
+        private readonly ObveLinCashboxFixture _cashbox;
+
+        public ObveLinCommandTests(ObveLinCashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        [Fact]
+        public void ObveLin_answers_the_fiscal_memory_sums_of_the_last_report()
+        {
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, _cashbox.Send("8D 1E 00 00 00 00"));
+            // 2 × 150.50, оплата 400.00 наличными
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 D0 07 00 00 00 CA 3A 00 00 00 01 01 00 00 00 42 72 65 61 64"));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 40 9C 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 21))).Take(3).ToArray());
+            Assert.Equal(new byte[] { 0x40, 0 }, _cashbox.Send("40 1E 00 00 00"));
+            var sums = _cashbox.Send("62 1E 00 00 00 00");
+            Assert.Equal(new byte[] { 0x62, 0, 0x1E }, sums.Take(3).ToArray());
+            Assert.Equal(3 + 8 + 6 + 6 + 6, sums.Length);
+            Assert.Equal(30100L, BitConverter.ToInt64(sums, 3));
+            // кассир (оператор 1) не старший кассир: неверный пароль
+            Assert.Equal(new byte[] { 0x62, 0x4F }, _cashbox.Send("62 01 00 00 00 00"));
+        }
+    }
 }

@@ -43,7 +43,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
         protected override dyfmfz ygxero()
         {
             dyfmoy totals = acnmkx.feobdi.hnlvmw.pvcwpe;
-            return new dyfmfz(acnmkx.lhjddj, acnmkx.tghtdo(vufrzp.wqgiut.yyfrqu).tghtdo(rmhjoi.xssiuj).tghtdo((ulong)(totals.gavfvj * acnmkx.feobdi.hnlvmw.pvcwpe.hrsgtc), 8).tghtdo((ulong)(totals.gavfvk * acnmkx.feobdi.hnlvmw.pvcwpe.hrsgtc), 6).tghtdo((ulong)(totals.gavfvl * acnmkx.feobdi.hnlvmw.pvcwpe.hrsgtc), 6).tghtdo((ulong)(totals.gavfvm * acnmkx.feobdi.hnlvmw.pvcwpe.hrsgtc), 6).tghtdo());
+            return new dyfmfz(acnmkx.lhjddj, acnmkx.tghtdo(vufrzp.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo((ulong)(totals.gavfvj * acnmkx.feobdi.RegisterMultiplier), 8).tghtdo((ulong)(totals.gavfvk * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvl * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvm * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo());
         }
     }
 }
