@@ -5,5 +5,10 @@ internal enum dyfmls
     xplprm,
 
     /// <summary>Счётчики документов</summary>
-    xplpro
+    xplpro,
+
+    // Виды чека в раскладке чековой ленты (dyfmmi, PrintCommand.ChequeType)
+    xplprl,
+    xplprn,
+    xplprp
 }

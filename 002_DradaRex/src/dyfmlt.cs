@@ -2,5 +2,23 @@
 internal enum dyfmlt
 {
     /// <summary>Отчёт без гашения (X-отчёт)</summary>
-    aroyge
+    aroyge,
+
+    // Разделы раскладки чека (dyfmmi, SectionCommand)
+    aroygb,
+    aroygc,
+    aroygd,
+    aroygf,
+    aroygg,
+    aroygh,
+    aroygi,
+    aroygj,
+    aroygk,
+    aroygm,
+    aroygn,
+    aroygo,
+    aroygp,
+
+    /// <summary>Пустой раздел: им раскладка дополняется до 256 команд</summary>
+    aroygq
 }

@@ -9,9 +9,15 @@ namespace DradaRex.PrintModule
     {
         public static string Wrap(string text, int width, string newLine)
         {
+            return Wrap(text, width, newLine, new[] { ' ' });
+        }
+
+        /// <summary>Перенос по словам, разделённым separators</summary>
+        public static string Wrap(string text, int width, string newLine, char[] separators)
+        {
             var result = new List<string>();
             var line = new StringBuilder();
-            foreach (var word in (text ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var word in (text ?? "").Split(separators, StringSplitOptions.RemoveEmptyEntries))
             {
                 if (line.Length > 0 && line.Length + 1 + word.Length > width)
                 {
@@ -23,6 +29,13 @@ namespace DradaRex.PrintModule
             }
             if (line.Length > 0) result.Add(line.ToString());
             return string.Join(newLine, result);
+        }
+
+        /// <summary>Текст без пробелов по краям; null — пустой</summary>
+        public static string TrimToNull(string text)
+        {
+            text = text == null ? null : text.Trim();
+            return string.IsNullOrEmpty(text) ? null : text;
         }
 
         /// <summary>Строки текста (разделители \r\n, \n, \r)</summary>

@@ -74,5 +74,21 @@ namespace DradaRex.Resources
         internal static string FileName => ResourceManager.GetString("FileName", Culture);
 
         internal static string FileNameDescription => ResourceManager.GetString("FileNameDescription", Culture);
+
+        internal static string CashboxCodeSRC => ResourceManager.GetString("CashboxCodeSRC", Culture);
+
+        internal static string CashboxOFDIN => ResourceManager.GetString("CashboxOFDIN", Culture);
+
+        internal static string CashboxSN => ResourceManager.GetString("CashboxSN", Culture);
+
+        internal static string CheckChange => ResourceManager.GetString("CheckChange", Culture);
+
+        internal static string DiscountStorno => ResourceManager.GetString("DiscountStorno", Culture);
+
+        internal static string MarkupStorno => ResourceManager.GetString("MarkupStorno", Culture);
+
+        internal static string XReport => ResourceManager.GetString("XReport", Culture);
+
+        internal static string ZReport => ResourceManager.GetString("ZReport", Culture);
     }
 }

@@ -17,6 +17,12 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers
         Shtrih6,
         Shtrih7,
 
+        // Сжатый шрифт строк позиций чека (CheckTemplateCooker); принтер печатает его своим шрифтом по умолчанию
+        Small,
+
+        // Обычный шрифт под вторым именем (dyfmmg)
+        Normal = Regular,
+
         // Шрифты ФР 1–7 (таблица шрифтов, TablesFonts) под номерами своих значений
         Font4 = Shtrih1,
         Font5 = Shtrih2,

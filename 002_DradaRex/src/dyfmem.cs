@@ -1,0 +1,5 @@
+/// <summary>Вид оплаты (строка чека с видом оплаты): номер</summary>
+internal class dyfmem
+{
+    public int Id { get; set; }
+}
