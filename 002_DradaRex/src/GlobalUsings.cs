@@ -17,6 +17,9 @@ global using ietgcy = DradaRex.ServiceContracts.ApiResult;
 global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 global using dyfmoy = global::ConnectionState;
+// Итоги операции в отчёте облака под именем, которым их зовёт печать X- и Z-отчёта.
+global using StringHelper = DradaRex.Utils.StringHelper;
+global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTypeSummaryApiModel;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;

@@ -42,6 +42,15 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal("ШТРИХ-М-ФР", System.Text.Encoding.GetEncoding(1251).GetString(type, 8, type.Length - 8));
         }
 
+        /// <summary>Строки, которые принтер кассы (файл) напечатал, пока шла команда</summary>
+        private string[] Printed(string hex, byte[] reply)
+        {
+            var file = System.IO.Path.Combine(TestFolder.Root, "#61769");
+            var before = System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file).Length : 0;
+            Assert.Equal(reply, Send(hex));
+            return System.IO.File.ReadAllLines(file).Skip(before).Select(line => line.Trim()).ToArray();
+        }
+
         /// <summary>Режим ФР из короткого запроса состояния</summary>
         private byte Mode()
         {
@@ -55,12 +64,16 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(2, Mode());
             // X-отчёт считается в операционном регистре 152
             var xReports = BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3);
-            Assert.Equal(new byte[] { 0x40, 0 }, Send("40 1E 00 00 00"));
+            // X-отчёт печатается в разметке сборщика X- и Z-отчёта: заголовок, необнуляемые суммы, наличные в кассе
+            var printed = Printed("40 1E 00 00 00", new byte[] { 0x40, 0 });
+            Assert.Contains("X-ОТЧЁТ", printed);
+            Assert.Contains(printed, line => line.StartsWith("ПРОДАЖ "));
+            Assert.Contains(printed, line => line.StartsWith("CASHINCASHBOX "));
             Assert.Equal(xReports + 1, BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3));
             // внесения за смену (денежный регистр 242) Z-отчёт обнуляет
             Assert.Equal(new byte[] { 0x50, 0, 0x1E }, Send("50 1E 00 00 00 10 27 00 00 00"));
             Assert.NotEqual(0, Send("1A 1E 00 00 00 F2")[3]);
-            Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
+            Assert.Contains("Z-ОТЧЁТ", Printed("41 1E 00 00 00", new byte[] { 0x41, 0 }));
             Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0, 0, 0, 0, 0, 0 }, Send("1A 1E 00 00 00 F2"));
             Assert.Equal(4, Mode());
             var shift = BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36);
@@ -74,8 +87,12 @@ namespace DradaRex.PrintModule.Tests
         public void SectionAndTaxReports_NeedAnOpenShift()
         {
             Assert.Equal(new byte[] { 0xE0, 0, 0x1E }, Send("E0 1E 00 00 00"));
-            Assert.Equal(new byte[] { 0x42, 0 }, Send("42 1E 00 00 00"));
-            Assert.Equal(new byte[] { 0x43, 0 }, Send("43 1E 00 00 00"));
+            // отчёт по секциям: заголовок (строка принтера его обрезает)
+            Assert.Contains(Printed("42 1E 00 00 00", new byte[] { 0x42, 0 }), line => line.Length > 0 && DradaRex.Resources.CommonResource.ReportSections.ToUpper().StartsWith(line));
+            // отчёт по налогам: НДС по видам операций
+            var taxes = Printed("43 1E 00 00 00", new byte[] { 0x43, 0 });
+            Assert.Contains(taxes, line => line.Length > 0 && DradaRex.Resources.CommonResource.ReportTaxes.ToUpper().StartsWith(line));
+            Assert.Equal(4, taxes.Count(line => line.Contains(DradaRex.Resources.CommonResource.VAT)));
             Assert.Equal(2, Mode());
             Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
             Assert.Equal(new byte[] { 0x42, 0x3D }, Send("42 1E 00 00 00"));

@@ -90,5 +90,17 @@ namespace DradaRex.Resources
         internal static string XReport => ResourceManager.GetString("XReport", Culture);
 
         internal static string ZReport => ResourceManager.GetString("ZReport", Culture);
+
+        internal static string XIN => ResourceManager.GetString("XIN", Culture);
+
+        internal static string ReportZXShiftNumber => ResourceManager.GetString("ReportZXShiftNumber", Culture);
+
+        internal static string SellsTotalCount => ResourceManager.GetString("SellsTotalCount", Culture);
+
+        internal static string PurchasesTotalCount => ResourceManager.GetString("PurchasesTotalCount", Culture);
+
+        internal static string SellsTotalReturn => ResourceManager.GetString("SellsTotalReturn", Culture);
+
+        internal static string PurchasesTotalReturn => ResourceManager.GetString("PurchasesTotalReturn", Culture);
     }
 }

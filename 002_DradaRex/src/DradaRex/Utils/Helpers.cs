@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 
@@ -24,6 +25,30 @@ namespace DradaRex.Utils
         public static string Format(string format, params object[] args)
         {
             return string.Format(format, args);
+        }
+
+        /// <summary>Строки текста</summary>
+        public static string[] SplitLines(string text)
+        {
+            return (text ?? string.Empty).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+        }
+
+        /// <summary>Текст по строкам не длиннее width: слова (разделённые splitter) соединены separator, строки — переводом строки</summary>
+        public static string Wrap(string text, int width, string separator, char splitter = ' ')
+        {
+            var lines = new List<string>();
+            var line = string.Empty;
+            foreach (var word in (text ?? string.Empty).Split(new[] { splitter }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (line.Length > 0 && line.Length + separator.Length + word.Length > width)
+                {
+                    lines.Add(line);
+                    line = string.Empty;
+                }
+                line = line.Length == 0 ? word : line + separator + word;
+            }
+            lines.Add(line);
+            return string.Join("\n", lines);
         }
     }
 

@@ -114,6 +114,11 @@ namespace DradaRex.PrintModule.Core
         {
             return value.HasValue;
         }
+
+        public static bool HasValue(string value)
+        {
+            return !string.IsNullOrEmpty(value);
+        }
     }
 
     /// <summary>

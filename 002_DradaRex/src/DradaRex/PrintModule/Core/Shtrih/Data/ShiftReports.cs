@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Commands;
+using DradaRex.PrintModule.Core.Commands.ZReport;
 using DradaRex.PrintModule.Core.jfimov;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands;
 using DradaRex.PrintModule.Core.Shtrih.OFD.Responses;
@@ -41,28 +43,70 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
                 _reports.Add(report);
         }
 
-        /// <summary>Собирает документ последнего отчёта по виду команды и печатает его на принтере кассы</summary>
+        /// <summary>
+        /// Печатает последний отчёт на принтере кассы: X- и Z-отчёт — <see cref="ZReportDocumentTemplateBuilder"/>,
+        /// отчёт по секциям и по налогам — их сборщики с заголовком.
+        /// </summary>
         public void Add<TCommand>(TCommand command)
         {
             var report = _reports.LastOrDefault();
             if (report == null || _kkt.ControlManager.Devices == null)
                 return;
-            var document = new PrintDocument(_kkt.ControlManager.Devices.Printer);
-            var kind = command is CommandSectionReport ? "ОТЧЁТ ПО СЕКЦИЯМ" : command is CommandTaxReport ? "ОТЧЁТ ПО НАЛОГАМ" : command is CommandZReport ? "Z-ОТЧЁТ" : "X-ОТЧЁТ";
-            document.Append(x => x.Center(kind), true);
-            document.Append(x => x.Left("СМЕНА").Right(report.ShiftNumber.ToString()), true);
-            var operations = new[] { Tuple.Create("ПРОДАЖА", report.Sell), Tuple.Create("ПОКУПКА", report.Buy), Tuple.Create("ВОЗВРАТ ПРОДАЖИ", report.ReturnSell), Tuple.Create("ВОЗВРАТ ПОКУПКИ", report.ReturnBuy) };
-            foreach (var operation in operations.Where(item => item.Item2 != null))
-            {
-                var sum = operation.Item2.PaymentsByTypesApiModel == null ? 0 : operation.Item2.PaymentsByTypesApiModel.Sum(payment => payment.Sum);
-                document.Append(x => x.Left(operation.Item1 + " " + operation.Item2.Count).Right(sum.ToString("0.00")), true);
-                if (command is CommandTaxReport)
-                    document.Append(x => x.Left("  НДС").Right(operation.Item2.VAT.ToString("0.00")), true);
-            }
-            document.Append(x => x.Left("ВНЕСЕНИЯ").Right(report.PutMoneySum.ToString("0.00")), true);
-            document.Append(x => x.Left("ИЗЪЯТИЯ").Right(report.TakeMoneySum.ToString("0.00")), true);
-            document.Append(x => x.Left("НАЛИЧНЫЕ В КАССЕ").Right(report.SumInCashbox.ToString("0.00")), true);
-            document.Print();
+            var data = new TemplateBuilderData(Configuration(report), new PrintDocument(_kkt.ControlManager.Devices.Printer));
+            var model = Model(report);
+            if (command is CommandSectionReport)
+                new SectionsTemplateBuilder(data).WithTitle(true).FillModel(model).Build();
+            else if (command is CommandTaxReport)
+                new TaxesTemplateBuilder(data).WithTitle(true).FillModel(model).Build();
+            else
+                new ZReportDocumentTemplateBuilder(data).FillModel(model).Build();
+        }
+
+        /// <summary>Реквизиты кассы из отчёта облака</summary>
+        private static TemplateConfiguration Configuration(ietgie report)
+        {
+            var configuration = new TemplateConfiguration();
+            var requisites = configuration.Device.Requisites;
+            requisites.Xin = report.TaxPayerIN;
+            requisites.SerialNumber = report.CashboxSN;
+            requisites.CodeSrc = report.CashboxRN;
+            requisites.OfdName = report.Ofd == null ? null : report.Ofd.Name;
+            return configuration;
+        }
+
+        /// <summary>Данные отчёта для печати: ответ облака и суммы секций из денежных регистров отделов ФР</summary>
+        private ReportTemplateData Model(ietgie report)
+        {
+            var model = new ReportTemplateData {
+                Type = report.Type, ShiftNumber = report.ShiftNumber, StartOn = report.StartOn, CloseOn = report.CloseOn, ReportOn = report.ReportOn,
+                OfflineMode = report.OfflineMode, SumInCashbox = (decimal)report.SumInCashbox,
+                StartNonNullable = Sums(report.StartNonNullable), EndNonNullable = Sums(report.EndNonNullable)
+            };
+            model.Sell = report.Sell ?? model.Sell;
+            model.Buy = report.Buy ?? model.Buy;
+            model.ReturnSell = report.ReturnSell ?? model.ReturnSell;
+            model.ReturnBuy = report.ReturnBuy ?? model.ReturnBuy;
+            model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Deposit] = new MoneyPlacementTemplateData { Amount = (decimal)report.PutMoneySum };
+            model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Withdrawal] = new MoneyPlacementTemplateData { Amount = (decimal)report.TakeMoneySum };
+            var manager = _kkt.DeviceState.CasheboxManager;
+            foreach (OperationTypeEnum type in new[] { OperationTypeEnum.Sell, OperationTypeEnum.Buy, OperationTypeEnum.ReturnSell, OperationTypeEnum.ReturnBuy })
+                for (var department = 1; department <= 16; department++)
+                {
+                    var amount = manager.GetCashRegValue((byte)((int)type * 16 + department - 1)).Value;
+                    if (amount == 0m)
+                        continue;
+                    if (!model.Sections.ContainsKey(department))
+                        model.Sections[department] = new Dictionary<OperationTypeEnum, OperationTotalData>();
+                    model.Sections[department][type] = new OperationTotalData { Amount = amount };
+                }
+            return model;
+        }
+
+        private static NonNullableSumsData Sums(NonNullableApiModel sums)
+        {
+            return sums == null ? new NonNullableSumsData() : new NonNullableSumsData {
+                Sell = (decimal)sums.Sell, Buy = (decimal)sums.Buy, ReturnSell = (decimal)sums.ReturnSell, ReturnBuy = (decimal)sums.ReturnBuy
+            };
         }
     }
 
