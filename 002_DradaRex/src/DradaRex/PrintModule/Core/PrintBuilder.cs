@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DradaRex.PrintModule.DAL.Discount;
 using DradaRex.PrintModule.DAL.Tax;
+using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core
 {

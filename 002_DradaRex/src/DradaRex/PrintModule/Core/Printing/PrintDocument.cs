@@ -11,7 +11,7 @@ namespace DradaRex.PrintModule.Core
     /// <summary>
     /// Строка документа: текст слева, по центру, справа и символ заполнения между ними.
     /// </summary>
-    internal class LineBuilder
+    internal partial class LineBuilder
     {
         private string left = "", center = "", right = "";
         private char fill = ' ';

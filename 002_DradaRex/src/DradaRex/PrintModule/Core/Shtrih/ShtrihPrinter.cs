@@ -153,7 +153,11 @@ namespace DradaRex.PrintModule.Core.Shtrih
         }
     }
 
-    /// <summary>Вид отрезки</summary>
+}
+
+namespace DradaRex.PrintModule.Core
+{
+    /// <summary>Вид отрезки (команды ФР и построители документов)</summary>
     internal enum PaperCutType
     {
         None,
