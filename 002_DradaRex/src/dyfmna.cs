@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using DradaRex.PrintModule.Core.Contracts;
+using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.DAL.Entities.Registers;
 
@@ -43,13 +46,23 @@ internal class dyfmna
         manager.Sums.ReturnBuy = (decimal)returnBuy;
     }
 
-    /// <summary>Обнуляет регистры вида kind (регистры смены — внесения и выплаты за смену)</summary>
+    /// <summary>Обнуляет регистры вида kind (регистры смены: внесения и выплаты, итоги отделов, скидок, надбавок, оплат, число чеков)</summary>
     public void wkdqeh(dyfmls kind)
     {
         if (kind != dyfmls.xplprm)
             return;
         manager.CashRegisters.Remove(CasheboxManager.ShiftDepositsRegister);
         manager.CashRegisters.Remove(CasheboxManager.ShiftWithdrawalsRegister);
+        // регистры отчёта о смене, кроме счётчиков
+        var settings = new ReportSettings();
+        var counters = settings.Where(x => x.FieldKey == ReportFiledEnum.Counter).Select(x => x.FieldKey.Register).ToList();
+        foreach (var setting in settings.Where(x => !counters.Contains(x.FieldKey.Register)))
+        {
+            if (setting.FieldKey == ReportFiledEnum.Amount)
+                manager.CashRegisters.Remove(setting.FieldKey.Register);
+            else
+                manager.OperRegisters.Remove(setting.FieldKey.Register);
+        }
     }
 
     /// <summary>Номера операционных регистров по разделу документа и виду регистра</summary>

@@ -115,6 +115,7 @@ public static class CloudApp
         var builder = WebApplication.CreateBuilder();
         builder.Logging.ClearProviders();
         builder.WebHost.UseUrls(url);
+        builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.Converters.Add(new LenientDateTime()));
         var app = builder.Build();
         var sync = Sync;
 

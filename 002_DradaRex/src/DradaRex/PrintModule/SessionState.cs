@@ -11,6 +11,7 @@ using DradaRex.PrintModule.Core.Logic;
 using DradaRex.PrintModule.DAL;
 using DradaRex.ServiceContracts.Cashbox;
 using DradaRex.Utils;
+using DradaRex.PrintModule.Core.Services.Driver;
 
 namespace DradaRex.PrintModule
 {
@@ -73,6 +74,17 @@ namespace DradaRex.PrintModule
         public void EnterCash(DateTime date)
         {
             LastCommand.LastCommandDateTime = date;
+        }
+
+        /// <summary>Необнуляемые суммы из последнего Z-отчёта облака</summary>
+        public DradaRex.ServiceContracts.Response.NonNullableApiModel NonNullable { get; private set; } = new DradaRex.ServiceContracts.Response.NonNullableApiModel();
+
+        /// <summary>Отчёт о смене без связи по регистрам ФР кассы; задаёт его ФР при запуске кассы</summary>
+        public OfflineApiService OfflineApi { get; set; }
+
+        public void EnterCash(DradaRex.ServiceContracts.Response.NonNullableApiModel sums)
+        {
+            NonNullable = sums ?? NonNullable;
         }
 
         public void UpdateShift(ZReportRequest request)

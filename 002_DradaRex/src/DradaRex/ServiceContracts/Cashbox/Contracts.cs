@@ -1,4 +1,6 @@
 using System;
+using DradaRex.Constants.Enums;
+using DradaRex.ServiceContracts.Response;
 using DradaRex.PrintModule.Core.Model.Requests;
 using DradaRex.ServiceContracts.DTO.Fiscalization.GetFiscalSettings.Response;
 
@@ -41,17 +43,9 @@ namespace DradaRex.ServiceContracts.Cashbox
         public FiscalSettings FiscalSettings { get; set; }
     }
 
-    /// <summary>Ответ на отчёт: смена и необнуляемые суммы</summary>
-    internal class ReportResponse
+    /// <summary>Ответ на X- или Z-отчёт: смена, итоги по типам операций, необнуляемые суммы (облака или посчитанные без связи)</summary>
+    internal class ReportResponse : ZXReportResponse
     {
-        public long ShiftNumber { get; set; }
-
-        public DateTime StartOn { get; set; }
-
-        public DateTime? CloseOn { get; set; }
-
-        public DateTime StartNonNullable { get; set; }
-
-        public DateTime? StartOfflineMode { get; set; }
+        public ReportTypeEnum Type { get; set; }
     }
 }

@@ -5,6 +5,9 @@ using DradaRex.PrintModule.Core.Model.Requests;
 using DradaRex.PrintModule.Core.Model.Responses;
 using DradaRex.PrintModule.DAL.Entities.Base;
 using DradaRex.Utils.Conditions;
+using DradaRex.PrintModule.Core.Services.Driver;
+using DradaRex.ServiceContracts.App.AcceptOfflineOrders;
+using DradaRex.ServiceContracts.Response;
 
 namespace DradaRex.PrintModule.Core.Logic
 {
@@ -27,6 +30,12 @@ namespace DradaRex.PrintModule.Core.Logic
         int ShiftNumber { get; }
 
         DateTime? ShiftStart { get; }
+
+        /// <summary>Необнуляемые суммы, которые модуль печати знает от облака</summary>
+        NonNullableApiModel NonNullable { get; }
+
+        /// <summary>Отчёт о смене по регистрам ФР кассы (null, пока ФР не запущен)</summary>
+        OfflineApiService OfflineApi { get; }
     }
 
     /// <summary>Журнал операций без связи</summary>
@@ -142,7 +151,10 @@ namespace DradaRex.PrintModule.Core.Logic
         {
             var now = DateTime.Now;
             logs.Write(string.Format("Отчёт по смене {0} сохранён для отправки в облако", ekka.ShiftNumber));
-            return new XReportResultResponse { ShiftNumber = ekka.ShiftNumber, StartOn = ekka.ShiftStart ?? now, StartNonNullable = ekka.ShiftStart ?? now };
+            if (ekka.OfflineApi != null)
+                return new XReportResultResponse(ekka.OfflineApi.GetCurrentShiftInfo(new GetCurrentShiftInfo_Request()));
+            return new XReportResultResponse { ShiftNumber = ekka.ShiftNumber, StartOn = ekka.ShiftStart ?? now, ReportOn = now, OfflineMode = true, CashboxOfflineMode = true,
+                StartNonNullable = ekka.NonNullable, EndNonNullable = ekka.NonNullable };
         }
     }
 

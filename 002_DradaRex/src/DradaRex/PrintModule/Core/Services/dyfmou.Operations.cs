@@ -17,12 +17,6 @@ internal class ietgoc : DradaRex.PrintModule.ZReportRequest
 {
 }
 
-/// <summary>Отчёт облака: смена, итоги по типам операций, необнуляемые суммы</summary>
-internal class ietgie : ZXReportResponse
-{
-    public ReportTypeEnum Type { get; set; }
-}
-
 /// <summary>Состояние связи под именами, которыми его зовут отчёты: номер кассы, токен, необнуляемые суммы последнего отчёта облака</summary>
 internal partial class ConnectionState
 {
@@ -47,16 +41,18 @@ internal partial class ConnectionState
 
 internal partial class dyfmou
 {
-    /// <summary>X-отчёт</summary>
+    /// <summary>X-отчёт через клиент облака: без связи — посчитанный по регистрам ФР и поставленный в очередь</summary>
     public ietgcz<ietgie> nkljgj(ietgob request)
     {
-        return Send<ietgie>(ApiRoutes.PrintXExtended, request);
+        var response = Proxy.XReport(request);
+        return new ietgcz<ietgie> { Data = response.Data, Errors = response.Errors };
     }
 
-    /// <summary>Z-отчёт: облако закрывает смену</summary>
+    /// <summary>Z-отчёт через клиент облака: облако закрывает смену; без связи — как X-отчёт, в очередь</summary>
     public ietgcz<ietgie> nkljgj(ietgoc request)
     {
-        return Send<ietgie>(ApiRoutes.PrintZExtended, request);
+        var response = Proxy.ZReport(request);
+        return new ietgcz<ietgie> { Data = response.Data, Errors = response.Errors };
     }
 
     /// <summary>Внесение или выплата; в ответе — наличные в кассе после операции</summary>

@@ -1,5 +1,6 @@
 using System;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Contracts;
 using DradaRex.PrintModule.Core.Shtrih.Base;
 
 namespace DradaRex.PrintModule.Core.Shtrih
@@ -52,6 +53,8 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             var register = type == MoneyPlacementTypeEnum.Withdrawal ? ShiftWithdrawalsRegister : ShiftDepositsRegister;
             CashRegisters[register] = GetCashRegValue(register).Value + sum;
+            var count = type == MoneyPlacementTypeEnum.Withdrawal ? ReportSettings.WithdrawalCountRegister : ReportSettings.DepositCountRegister;
+            OperRegisters[count] = (ushort)(GetOperReg(count).Value + 1);
             Cash = cashAfter;
             if (!StatePOS.IsSessionOpened)
                 StatePOS.OpenSession(DateTime.Now);

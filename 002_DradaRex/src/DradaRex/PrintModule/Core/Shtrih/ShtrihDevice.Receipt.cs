@@ -130,6 +130,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 case OperationTypeEnum.ReturnSell: sums.ReturnSell += check.Amount; break;
                 default: sums.ReturnBuy += check.Amount; break;
             }
+            RegisterReportTotals(manager, receipt, check);
             ushort count;
             manager.OperRegisters.TryGetValue((byte)(CheckCountRegister + type), out count);
             manager.OperRegisters[(byte)(CheckCountRegister + type)] = (ushort)(count + 1);

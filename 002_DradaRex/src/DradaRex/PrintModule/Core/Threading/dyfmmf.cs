@@ -297,6 +297,7 @@ namespace DradaRex.PrintModule.Core.Threading
             kkt.bog();
 
             kkt.feobdi = kkt.bok();
+            kkt.feobdi.hnlvmw.Proxy.Session.OfflineApi = kkt.CreateOfflineApi();
 
             kkt.feobdi.hnlvmw.pvcwpe.oqdesg(TimeSpan.FromSeconds(5), TimeSpan.FromMinutes(1));
             kkt.feobdi.hnlvmw.pvcwpe.rxpihj(TimeSpan.FromSeconds(5), TimeSpan.FromHours(1));
