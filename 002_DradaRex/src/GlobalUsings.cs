@@ -20,3 +20,4 @@ global using dyfmoy = global::ConnectionState;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
+global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
