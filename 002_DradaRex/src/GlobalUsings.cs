@@ -11,6 +11,8 @@ global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosMod
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
+// Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
+global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
 global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
 // Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (jfimov).
 global using ietgcy = DradaRex.ServiceContracts.ApiResult;

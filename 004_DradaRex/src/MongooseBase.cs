@@ -1,4 +1,6 @@
 using System;
+using DradaRex.PrintModule.Devices;
+using DradaRex.PrintModule.Devices.Properties;
 using System.Linq;
 using System.Threading;
 using LibUsbDotNet;

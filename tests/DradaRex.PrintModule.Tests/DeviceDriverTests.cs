@@ -79,6 +79,43 @@ namespace DradaRex.PrintModule.Tests
         protected override DradaRex.PrintModule.Devices.IPort CreatePortWrapper() => Port;
     }
 
+    /// <summary>Печатающий модуль киоска на USB за заглушкой LibUsbDotNet: одна попытка, чтение не дольше 300 мс</summary>
+    internal sealed class KioskModule : MongooseBase
+    {
+        public KioskModule(int pid) : base(0x0483, pid, 300, 300, 1, 10) { }
+    }
+
+    /// <summary>Модуль на порту TCP этой машины: хранит каждую команду и отвечает ей следующим ответом по списку</summary>
+    internal sealed class ScriptedKioskDevice
+    {
+        private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
+        public readonly List<byte[]> Requests = new List<byte[]>();
+
+        public ScriptedKioskDevice(params string[] replies)
+        {
+            _listener.Start();
+            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+            new Thread(() =>
+            {
+                using (var client = _listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    var buffer = new byte[1024];
+                    foreach (var reply in replies)
+                    {
+                        int read = stream.Read(buffer, 0, buffer.Length);
+                        Requests.Add(buffer.Take(read).ToArray());
+                        var answer = System.Text.Encoding.ASCII.GetBytes(reply);
+                        stream.Write(answer, 0, answer.Length);
+                    }
+                }
+                _listener.Stop();
+            }) { IsBackground = true }.Start();
+        }
+
+        public int Port { get; private set; }
+    }
+
     [Collection("Print module data")]
     public class DeviceDriverTests
     {
@@ -251,6 +288,23 @@ namespace DradaRex.PrintModule.Tests
                 Assert.Equal(ErrorCode.Extended, error.ErrorCode);
                 Assert.False(Contains(device.Bytes, Date));
             }
+        }
+
+        [Fact]
+        public void KioskTransactionSendsTabSeparatedCommandsAndReadsTheModulesAnswer()
+        {
+            var device = new ScriptedKioskDevice("P\t0042\t1\t0\t0\t0\t3600\t25", "P", "F\tE07\tPaper jam");
+            Environment.SetEnvironmentVariable("LIBUSB_DEVICES", "0483:5740=127.0.0.1:" + device.Port);
+            var facade = new PrinterFacade(new KioskModule(0x5740));
+            using (var transaction = new PrintTransaction(facade))
+            {
+                var status = transaction.GetStatus();
+                Assert.Equal(new[] { "0042", "1", "0", "0", "25" }, new[] { status.MachineCode, status.IsPaperOk, status.IsPaperOut, status.IsTPHeadUp, status.AmbientTemperature });
+                new Kiosk.PrintModule(facade, () => 3).OpenDrawer(0);
+                var failure = Assert.Throws<PrintModuleException>(() => transaction.PlaceCutmark(1));
+                Assert.Contains("E07", failure.Message);
+            }
+            Assert.Equal(new[] { "Z\t1", "j\t300", ",\t1" }, device.Requests.Select(r => System.Text.Encoding.ASCII.GetString(r)));   // 90, 106, 44
         }
     }
 }

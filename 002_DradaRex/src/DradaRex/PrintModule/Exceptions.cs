@@ -44,6 +44,10 @@ namespace DradaRex.PrintModule
         public PrintModuleException(string message) : base(message)
         {
         }
+
+        public PrintModuleException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
     }
 
     /// <summary>Условие проверки</summary>

@@ -6,7 +6,7 @@ using DradaRex.Utils.Contract.PrintModule.Exceptions;
 using DradaRex.Utils.Contract.PrintModule.Information;
 using DradaRex.Utils.Contract.PrintModule.Printer.Model;
 
-namespace DradaRex.PrintModule
+namespace DradaRex.PrintModule.Kiosk
 {
     class PrintModule : PrintModuleBase, IDisposable
     {

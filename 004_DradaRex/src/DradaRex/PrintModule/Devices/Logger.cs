@@ -27,5 +27,20 @@ namespace DradaRex.PrintModule.Devices
         {
             DradaRex.Utils.Logger.Error(exception);
         }
+
+        public static void LogTrace(string format, params object[] args)
+        {
+            DradaRex.Utils.Logger.Debug(format, args);
+        }
+
+        public static void LogWarning(string message)
+        {
+            DradaRex.Utils.Logger.Warn(message);
+        }
+
+        public static void LogError(string message)
+        {
+            DradaRex.Utils.Logger.Error("{0}", message);
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
     /// Принтер кассы для печати документа: строки шрифтом по умолчанию, QR-код, отрезка.
     /// Передаёт их драйверу, созданному фабрикой, под именами его семейства (файл, ESC/POS, ФР ШТРИХ).
     /// </summary>
-    internal class PrinterFacade : IDisposable
+    internal partial class PrinterFacade : IDisposable
     {
         public PrinterFacade(IReceiptPrinter printer)
         {
