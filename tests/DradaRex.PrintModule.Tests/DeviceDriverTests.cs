@@ -262,6 +262,20 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void WincorStatusBlockSendsTheKeyCardAndPinpadStatesAndRefusesAMissingAnswer()
+        {
+            const byte STX = 2, ETX = 3, EOT = 4, ENQ = 5, ACK = 6;
+            var channel = new ScriptedWincorChannel();
+            var block = new WincorStatusBlock(channel, 7, 1, () => 0x12, () => 0x03, () => 0x01);
+            foreach (var b in new byte[] { ACK, ACK, ENQ, STX, 0x00, ETX, 0x03, EOT }) channel.Port.Replies.Enqueue(b);
+
+            block.Refresh(0);
+            // группа, номер, 0x85, клавиши и карта по 2 байта (младший первым; DLE перед 0x03), пинпад, ETX
+            Assert.Equal(new byte[] { 0x01, 0x07, 0x85, 0x12, 0x00, 0x10, 0x03, 0x00, 0x01, ETX }, channel.Port.Written.Skip(2).Take(10));
+            Assert.Throws<IOException>(() => block.Refresh(0));   // устройство не ответило
+        }
+
+        [Fact]
         public void OposTestPrintPrintsLinesAndCutsThroughThePosPrinter()
         {
             using (var device = new NetworkPrinter())
