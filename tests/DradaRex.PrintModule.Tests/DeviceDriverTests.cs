@@ -276,6 +276,45 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void VfExpressFramesEscapeControlBytesAndCheckTheAnswersSum()
+        {
+            var id = Process.GetCurrentProcess().Id + "vf";
+            string port = "/dev/ttyUSB8" + id, far = "/tmp/vf-side-" + id;
+            var socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={far}") { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(far)); i++) Thread.Sleep(100);
+                using (var device = new FileStream(far, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1))
+                using (var communication = new VfExpressCommunication(new SerialPortConfiguration { PortName = port, CommandTimeout = 2000 }))
+                {
+                    var buffer = new byte[64];
+                    Func<byte[], byte[]> exchange = answer =>
+                    {
+                        int read = device.Read(buffer, 0, buffer.Length);
+                        device.Write(answer, 0, answer.Length);
+                        device.Flush();
+                        return buffer.Take(read).ToArray();
+                    };
+                    var sent = System.Threading.Tasks.Task.Run(() => communication.SendCommand(0x31, true, "A\n", "B"));
+                    // SOH, длина + 32, знак журнала '0', код, "A" и DLE 0x4A вместо 0x0A, TAB, "B", ENQ, сумма 0x0175 по полубайту + '0', ETX
+                    Assert.Equal(new byte[] { 1, 41, 48, 0x31, 65, 16, 74, 9, 66, 5, 48, 49, 55, 53, 3 },
+                        exchange(new byte[] { 1, 40, 48, 0x31, 79, 75, 4, 77, 5, 48, 49, 55, 57, 3 }));              // ответ: '0' (успех), код, "OK", 4, маска "M", 5, сумма 0x0179
+                    var response = sent.Result;
+                    Assert.Equal(new byte[] { 79, 75 }, response.Data);
+                    Assert.Equal(new byte[] { 77 }, response.Mask);
+
+                    var refused = System.Threading.Tasks.Task.Run(() => communication.SendCommand(0x31, true));
+                    exchange(new byte[] { 1, 36, 48, 0x31, 5, 48, 48, 57, 58, 3 });                                          // сумма 0x009A вместо 0x008A
+                    Assert.IsType<IOException>(Assert.Throws<AggregateException>(() => refused.Result).InnerException);
+                }
+            }
+            finally
+            {
+                if (!socat.HasExited) socat.Kill();
+            }
+        }
+
+        [Fact]
         public void OposTestPrintPrintsLinesAndCutsThroughThePosPrinter()
         {
             using (var device = new NetworkPrinter())

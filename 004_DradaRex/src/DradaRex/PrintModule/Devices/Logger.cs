@@ -28,6 +28,35 @@ namespace DradaRex.PrintModule.Devices
             DradaRex.Utils.Logger.Error(exception);
         }
 
+        public static void Warn(string message)
+        {
+            DradaRex.Utils.Logger.Warn(message);
+        }
+
+        /// <summary>Проверка ответа устройства: <c>Logger.AegisAssert(условие).WhenFalseThenThrow(сообщение)</c>; сообщение пишется в журнал</summary>
+        public static Assertion AegisAssert(bool condition)
+        {
+            return new Assertion(condition);
+        }
+
+        internal sealed class Assertion
+        {
+            private readonly bool holds;
+
+            public Assertion(bool holds)
+            {
+                this.holds = holds;
+            }
+
+            public void WhenFalseThenThrow(string message)
+            {
+                if (holds)
+                    return;
+                DradaRex.Utils.Logger.Error("{0}", message);
+                throw new System.IO.IOException(message);
+            }
+        }
+
         public static void LogTrace(string format, params object[] args)
         {
             DradaRex.Utils.Logger.Debug(format, args);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
 
 namespace DradaRex.PrintModule.Devices
 {
@@ -72,6 +73,12 @@ namespace DradaRex.PrintModule.Devices
         public static string JoinStrings(this IEnumerable<string> values, string separator)
         {
             return string.Join(separator, values);
+        }
+
+        /// <summary>Те же элементы в том же порядке</summary>
+        public static bool ListEquals<T>(IEnumerable<T> first, IEnumerable<T> second)
+        {
+            return first.SequenceEqual(second);
         }
 
         /// <summary>Ответа нет или он пуст</summary>

@@ -249,7 +249,7 @@ namespace DradaRex.PrintModule.Devices
         {
             return commandDataFrame
                 .Aggregate(0u, (sum, value) => sum + value)
-                .ToString("Hex2Bin")
+                .ToString("X4")
                 .Select(ch => (byte)(byte.Parse(ch.ToString(), NumberStyles.HexNumber) + '0'))
                 .ToArray();
         }
