@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Drivers;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
@@ -61,6 +62,58 @@ namespace DradaRex.PrintModule.Tests
             Assert.NotNull(obveLin.DriverContext.Device);
             var frontol = new ShtrihDevice(InterceptorType.FrontolV1Template);
             Assert.Same(frontol, Assert.IsType<FrontolV1TemplateInterceptor>(frontol.Interceptors.Interceptors.Single()).Port.Device);
+            Assert.Equal(new[] { typeof(InterceptorQuaneRia1), typeof(InterceptorQuaneRia2) }, new ShtrihDevice(InterceptorType.Quaneria).Interceptors.Interceptors.Select(i => i.GetType()).OrderBy(t => t.Name));
+            Assert.IsType<Interceptor1CWithoutTemplate>(new ShtrihDevice(InterceptorType.OneCWithoutTemplate).Interceptors.Interceptors.Single());
+        }
+
+        /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
+        private static byte[] Position(ShtrihDevice device, byte code, decimal quantity, decimal price, string text)
+        {
+            var quantityBytes = Enumerable.Range(0, 5).Select(i => (byte)((ulong)(quantity * 1000) >> (8 * i)));
+            return Send(device, Password(code, quantityBytes.Concat(Money(price, 5)).Concat(new byte[] { 1, 0, 0, 0, 0 }).Concat(Cp1251.GetBytes(text)).ToArray()));
+        }
+
+        private static string[] Names(ShtrihDevice device)
+        {
+            return device.DeviceState.LastReceipt.OfType<SaleItem>().Select(item => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1:0.###}×{2:0.00}", item.Text, item.Quantity, item.Price)).ToArray();
+        }
+
+        [Fact]
+        public void Quaneria_names_the_position_by_the_lines_before_it_and_takes_price_and_quantity_from_its_line()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+            try
+            {
+                var device = new ShtrihDevice(InterceptorType.Quaneria);
+                Send(device, Password(0x8D, 0));
+                Line(device, "Хлеб ржаной");
+                Line(device, "75,25 Х 2,000");
+                Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Position(device, 0x80, 2, 75.25m, "ХЛБ"));
+                Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 150.50m));
+                Assert.Equal(new[] { "Хлеб ржаной 2×75.25" }, Names(device));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void OneC_without_template_names_positions_by_their_lines_keeps_the_discount_and_refuses_a_position_with_no_line()
+        {
+            var device = new ShtrihDevice(InterceptorType.OneCWithoutTemplate);
+            Send(device, Password(0x8D, 0));
+            // позиция без строки названия перед ней: 0x33, команда не выполняется
+            Assert.Equal(new byte[] { 0x80, 0x33 }, Position(device, 0x80, 1, 10, "X"));
+            Line(device, "Молоко 3,2%");
+            Position(device, 0x80, 1, 89.90m, "МЛК");
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, Password(0x86, Money(9.90m, 5).Concat(new byte[4]).ToArray())));
+            Line(device, "Батон");
+            Position(device, 0x80, 2, 30, "БТН");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 140));
+            Assert.Equal(new[] { "Молоко 3,2% 1×89.90", "Батон 2×30.00" }, Names(device));
+            Assert.Equal(140m, Register(device, ShtrihDevice.CashRegister));
         }
 
         [Fact]

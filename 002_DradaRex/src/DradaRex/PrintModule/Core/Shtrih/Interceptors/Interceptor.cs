@@ -44,6 +44,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
             Device = device;
             Port = new ShtrihPort(device);
             DriverContext = new DriverContext(device);
+            PrintInfo = new Business.InterceptPrintInfo(device);
         }
 
         public InterceptorType InterceptorsType { get; private set; }
@@ -53,6 +54,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         public ShtrihPort Port { get; private set; }
 
         public DriverContext DriverContext { get; private set; }
+
+        public Business.InterceptPrintInfo PrintInfo { get; private set; }
     }
 
     /// <summary>

@@ -62,55 +62,6 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
         }
     }
 
-    /// <summary>
-    /// Состояние разбора команд ФР: переход по событию из текущего состояния (или из любого), проверка без перехода (<see cref="Fire"/>) и переход (<see cref="Commit"/>).
-    /// </summary>
-    internal class StateMachine<TState, TTrigger>
-    {
-        private readonly Dictionary<Tuple<TTrigger, TState>, TState> _transitions = new Dictionary<Tuple<TTrigger, TState>, TState>();
-        private readonly Dictionary<TTrigger, TState> _anyStateTransitions = new Dictionary<TTrigger, TState>();
-
-        public StateMachine(TState initial)
-        {
-            State = initial;
-        }
-
-        public TState State { get; private set; }
-
-        /// <summary>Переход по событию из любого состояния</summary>
-        public void Permit(TTrigger trigger, TState target)
-        {
-            _anyStateTransitions[trigger] = target;
-        }
-
-        public void Permit(TTrigger trigger, TState source, TState target)
-        {
-            _transitions[Tuple.Create(trigger, source)] = target;
-        }
-
-        /// <summary>Состояние после события; <see cref="StateMachineException"/>, если из текущего состояния перехода нет</summary>
-        public TState Fire(TTrigger trigger)
-        {
-            TState target;
-            if (_transitions.TryGetValue(Tuple.Create(trigger, State), out target) || _anyStateTransitions.TryGetValue(trigger, out target))
-                return target;
-            throw new StateMachineException(string.Format("{0} в состоянии {1}", trigger, State));
-        }
-
-        public void Commit(TTrigger trigger)
-        {
-            State = Fire(trigger);
-        }
-    }
-
-    internal class StateMachineException : Exception
-    {
-        public StateMachineException(string message)
-            : base(message)
-        {
-        }
-    }
-
     /// <summary>Числа строк чека: запятая или точка, пустая строка — 0</summary>
     internal static class NumberParser
     {
