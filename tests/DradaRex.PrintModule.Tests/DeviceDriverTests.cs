@@ -79,6 +79,43 @@ namespace DradaRex.PrintModule.Tests
         protected override DradaRex.PrintModule.Devices.IPort CreatePortWrapper() => Port;
     }
 
+    /// <summary>Печатающий модуль киоска на USB за заглушкой LibUsbDotNet: одна попытка, чтение не дольше 300 мс</summary>
+    internal sealed class KioskModule : MongooseBase
+    {
+        public KioskModule(int pid) : base(0x0483, pid, 300, 300, 1, 10) { }
+    }
+
+    /// <summary>Модуль на порту TCP этой машины: хранит каждую команду и отвечает ей следующим ответом по списку</summary>
+    internal sealed class ScriptedKioskDevice
+    {
+        private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
+        public readonly List<byte[]> Requests = new List<byte[]>();
+
+        public ScriptedKioskDevice(params string[] replies)
+        {
+            _listener.Start();
+            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+            new Thread(() =>
+            {
+                using (var client = _listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    var buffer = new byte[1024];
+                    foreach (var reply in replies)
+                    {
+                        int read = stream.Read(buffer, 0, buffer.Length);
+                        Requests.Add(buffer.Take(read).ToArray());
+                        var answer = System.Text.Encoding.ASCII.GetBytes(reply);
+                        stream.Write(answer, 0, answer.Length);
+                    }
+                }
+                _listener.Stop();
+            }) { IsBackground = true }.Start();
+        }
+
+        public int Port { get; private set; }
+    }
+
     [Collection("Print module data")]
     public class DeviceDriverTests
     {
@@ -225,6 +262,59 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void WincorStatusBlockSendsTheKeyCardAndPinpadStatesAndRefusesAMissingAnswer()
+        {
+            const byte STX = 2, ETX = 3, EOT = 4, ENQ = 5, ACK = 6;
+            var channel = new ScriptedWincorChannel();
+            var block = new WincorStatusBlock(channel, 7, 1, () => 0x12, () => 0x03, () => 0x01);
+            foreach (var b in new byte[] { ACK, ACK, ENQ, STX, 0x00, ETX, 0x03, EOT }) channel.Port.Replies.Enqueue(b);
+
+            block.Refresh(0);
+            // группа, номер, 0x85, клавиши и карта по 2 байта (младший первым; DLE перед 0x03), пинпад, ETX
+            Assert.Equal(new byte[] { 0x01, 0x07, 0x85, 0x12, 0x00, 0x10, 0x03, 0x00, 0x01, ETX }, channel.Port.Written.Skip(2).Take(10));
+            Assert.Throws<IOException>(() => block.Refresh(0));   // устройство не ответило
+        }
+
+        [Fact]
+        public void VfExpressFramesEscapeControlBytesAndCheckTheAnswersSum()
+        {
+            var id = Process.GetCurrentProcess().Id + "vf";
+            string port = "/dev/ttyUSB8" + id, far = "/tmp/vf-side-" + id;
+            var socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={far}") { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(far)); i++) Thread.Sleep(100);
+                using (var device = new FileStream(far, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1))
+                using (var communication = new VfExpressCommunication(new SerialPortConfiguration { PortName = port, CommandTimeout = 2000 }))
+                {
+                    var buffer = new byte[64];
+                    Func<byte[], byte[]> exchange = answer =>
+                    {
+                        int read = device.Read(buffer, 0, buffer.Length);
+                        device.Write(answer, 0, answer.Length);
+                        device.Flush();
+                        return buffer.Take(read).ToArray();
+                    };
+                    var sent = System.Threading.Tasks.Task.Run(() => communication.SendCommand(0x31, true, "A\n", "B"));
+                    // SOH, длина + 32, знак журнала '0', код, "A" и DLE 0x4A вместо 0x0A, TAB, "B", ENQ, сумма 0x0175 по полубайту + '0', ETX
+                    Assert.Equal(new byte[] { 1, 41, 48, 0x31, 65, 16, 74, 9, 66, 5, 48, 49, 55, 53, 3 },
+                        exchange(new byte[] { 1, 40, 48, 0x31, 79, 75, 4, 77, 5, 48, 49, 55, 57, 3 }));              // ответ: '0' (успех), код, "OK", 4, маска "M", 5, сумма 0x0179
+                    var response = sent.Result;
+                    Assert.Equal(new byte[] { 79, 75 }, response.Data);
+                    Assert.Equal(new byte[] { 77 }, response.Mask);
+
+                    var refused = System.Threading.Tasks.Task.Run(() => communication.SendCommand(0x31, true));
+                    exchange(new byte[] { 1, 36, 48, 0x31, 5, 48, 48, 57, 58, 3 });                                          // сумма 0x009A вместо 0x008A
+                    Assert.IsType<IOException>(Assert.Throws<AggregateException>(() => refused.Result).InnerException);
+                }
+            }
+            finally
+            {
+                if (!socat.HasExited) socat.Kill();
+            }
+        }
+
+        [Fact]
         public void OposTestPrintPrintsLinesAndCutsThroughThePosPrinter()
         {
             using (var device = new NetworkPrinter())
@@ -251,6 +341,23 @@ namespace DradaRex.PrintModule.Tests
                 Assert.Equal(ErrorCode.Extended, error.ErrorCode);
                 Assert.False(Contains(device.Bytes, Date));
             }
+        }
+
+        [Fact]
+        public void KioskTransactionSendsTabSeparatedCommandsAndReadsTheModulesAnswer()
+        {
+            var device = new ScriptedKioskDevice("P\t0042\t1\t0\t0\t0\t3600\t25", "P", "F\tE07\tPaper jam");
+            Environment.SetEnvironmentVariable("LIBUSB_DEVICES", "0483:5740=127.0.0.1:" + device.Port);
+            var facade = new PrinterFacade(new KioskModule(0x5740));
+            using (var transaction = new PrintTransaction(facade))
+            {
+                var status = transaction.GetStatus();
+                Assert.Equal(new[] { "0042", "1", "0", "0", "25" }, new[] { status.MachineCode, status.IsPaperOk, status.IsPaperOut, status.IsTPHeadUp, status.AmbientTemperature });
+                new Kiosk.PrintModule(facade, () => 3).OpenDrawer(0);
+                var failure = Assert.Throws<PrintModuleException>(() => transaction.PlaceCutmark(1));
+                Assert.Contains("E07", failure.Message);
+            }
+            Assert.Equal(new[] { "Z\t1", "j\t300", ",\t1" }, device.Requests.Select(r => System.Text.Encoding.ASCII.GetString(r)));   // 90, 106, 44
         }
     }
 }
