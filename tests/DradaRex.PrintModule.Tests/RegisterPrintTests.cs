@@ -138,5 +138,27 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x17, 0x4F, 0 }, Send("17 63 00 00 00 01 41", out printed));
             Assert.Equal(new byte[] { 0x17, 0x4F, 0 }, Send("17 1E 00 01 00 01 41", out printed));
         }
+
+        [Fact]
+        public void ClosedReceipt_IsLaidOutOnThePrinter_AndACancelledOneIsMarked()
+        {
+            string[] printed;
+            Send("8D 1E 00 00 00 00", out printed);
+            Send("80 1E 00 00 00 D0 07 00 00 00 CA 3A 00 00 00 01 01 00 00 00 " + Hex("Bread"), out printed);
+            Assert.Empty(printed);
+            var close = Send("85 1E 00 00 00 40 9C 00 00 00 " + string.Join(" ", Enumerable.Repeat("00", 21)), out printed);
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, close.Take(3).ToArray());
+            // позиция, итог, оплата наличными, фискальный признак, отметка ФП — в порядке раскладки, затем шапка следующего чека
+            var lines = printed.Select(line => line.Trim()).ToList();
+            int item = lines.IndexOf("Bread"), total = lines.FindIndex(line => line.StartsWith("TOTAL")), cash = lines.FindIndex(line => line.Contains("CASH")),
+                sign = lines.FindIndex(line => line.StartsWith("FiscalSign")), fp = lines.FindIndex(line => line.Contains("FP"));
+            Assert.True(item >= 0 && item < total && total < cash && cash < sign && sign < fp, string.Join("\n", lines));
+            Assert.Contains(lines.Skip(fp), line => line.StartsWith("BIN") || line.StartsWith("IIN"));
+            Send("8D 1E 00 00 00 00", out printed);
+            Send("80 1E 00 00 00 E8 03 00 00 00 64 00 00 00 00 01 01 00 00 00 " + Hex("Tea"), out printed);
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send("88 1E 00 00 00", out printed));
+            var canceled = DradaRex.Resources.CommonResource.CheckCanceled.ToUpper();
+            Assert.Equal(new string('*', (36 - canceled.Length) / 2) + canceled + new string('*', 36 - canceled.Length - (36 - canceled.Length) / 2), Assert.Single(printed));
+        }
     }
 }

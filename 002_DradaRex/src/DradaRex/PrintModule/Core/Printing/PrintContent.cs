@@ -179,7 +179,8 @@ namespace DradaRex.PrintModule.Core
         {
             var facade = printer();
             var metrics = facade == null ? null : facade.GetFontMetrics(font);
-            return metrics == null ? new vufrwx(432, 12, 24) : new vufrwx(metrics.HorizontalSize, metrics.CharWidth, metrics.VerticalSize);
+            // FontMetrics хранит ширину символа как VerticalSize, высоту — как CharWidth
+            return metrics == null ? new vufrwx(432, 12, 24) : metrics as vufrwy ?? new vufrwx(metrics.HorizontalSize, metrics.VerticalSize, metrics.CharWidth);
         }
 
         public void xnpusd(PrinterFont font, string text)

@@ -89,10 +89,16 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 throw new ShtrihCommandException(ResultCode.InvalidOperation);
         }
 
+        /// <summary>Открытый чек аннулирован (0x88)</summary>
+        public event Action ReceiptCancelled;
+
         /// <summary>Аннулирует открытый чек</summary>
         public void CancelReceipt()
         {
+            var opened = _transaction.IsOpen;
             _transaction.Cancel();
+            if (opened && ReceiptCancelled != null)
+                ReceiptCancelled();
         }
 
         /// <summary>Отбрасывает чек, в который ничего не передано</summary>

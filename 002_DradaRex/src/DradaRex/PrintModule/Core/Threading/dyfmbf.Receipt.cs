@@ -64,5 +64,6 @@ internal partial class dyfmbf
         DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
         nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
+        PrintReceipt(check, response.Data);
     }
 }

@@ -48,6 +48,7 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
             { 1, feobdi.djucpv<GeneralParamsRecord>() }
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
+        CreateLayout(printingFormatSettings);
     }
 
     /// <summary>Устройства кассы: принтер и денежный ящик</summary>
