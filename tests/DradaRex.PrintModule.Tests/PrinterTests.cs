@@ -15,6 +15,7 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinter
 using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinters.Specific;
 using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih;
 using DradaRex.PrintModule.Devices.Enums;
+using DradaRex.PrintModule.Devices.TextFile.Drivers.Printers;
 using Xunit;
 
 namespace DradaRex.PrintModule.Tests
@@ -247,6 +248,24 @@ namespace DradaRex.PrintModule.Tests
             Assert.True(failed.IsCoverOpen);
             Assert.True(failed.IsPaperOut && failed.IsPaperNearEnd);
             Assert.False(failed.IsReady);
+        }
+
+        [Fact]
+        public void ShtrihFPrinterSetsUpWritesCp1251AndReadsThePaperState()
+        {
+            var port = new RecordingPort();
+            var printer = new FSPrinterCommonBase(new ShtrihFPrinterConnector(port));
+            Assert.Equal(new byte[] { 0x1B, 0x40, 0x1D, 0x57, 0xFF, 0xFF, 0x1D, 0x50, 0, 0, 0x1B, 0x20, 0, 0x1D, 0x4C, 0, 0, 0x1B, 0x61, 48, 0x1B, 0x32, 0x1B, 0x74, 46 }, port.Written);
+
+            port.Written.Clear();
+            printer.PrintText(PrinterFont.Bold, "Чек");
+            printer.FeedAndCut(CutMode.Full);
+            Assert.Equal(new byte[] { 0x1B, 0x21, 0x20, 0xD7, 0xE5, 0xEA, 0x0A, 0x1B, 0x21, 0, 0x1B, 0x4A, 157, 0x1D, 0x56, 0 }, port.Written);   // «Чек» в cp1251, подача, GS V 0
+
+            port.Written.Clear();
+            port.Replies.Enqueue(0x72);                                                                 // DLE EOT 4: бумага кончилась
+            Assert.True(printer.IsPaperOut);
+            Assert.Equal(new byte[] { 0x10, 4, 4 }, port.Written);
         }
 
         [Fact]

@@ -34,6 +34,12 @@ namespace DradaRex.Utils
         {
             return items == null ? string.Empty : string.Join(separator, items.Cast<object>());
         }
+
+        /// <summary>Значение есть среди values</summary>
+        public static bool IsIn<T>(T value, params T[] values)
+        {
+            return values.Contains(value);
+        }
     }
 
     internal static class VersionHelper

@@ -14,4 +14,13 @@ namespace DradaRex.Utils
             return result;
         }
     }
+
+    /// <summary>Изображения для печати под именем, которым их зовёт принтер ШТРИХ-Ф</summary>
+    internal static class ImageHelper
+    {
+        public static Bitmap Resize(Bitmap image, int width, int height)
+        {
+            return image.ResizeImage(new Size(width, height));
+        }
+    }
 }

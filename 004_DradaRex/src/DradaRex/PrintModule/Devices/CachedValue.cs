@@ -50,3 +50,15 @@ namespace DradaRex.PrintModule.Devices
         }
     }
 }
+
+namespace DradaRex.PrintModule.Devices
+{
+    /// <summary>Состояние устройства, перечитываемое не чаще срока (мс) (двойня CachedValue)</summary>
+    internal class Cache<T> : CachedValue<T>
+    {
+        public Cache(double lifetime, Func<T> factory, bool computeNow)
+            : base(lifetime, factory, computeNow)
+        {
+        }
+    }
+}

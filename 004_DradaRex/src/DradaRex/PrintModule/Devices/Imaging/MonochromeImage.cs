@@ -98,7 +98,10 @@ namespace DradaRex.PrintModule.Devices
             }
         }
     }
+}
 
+namespace DradaRex.PrintModule.Devices
+{
     /// <summary>Пара значений</summary>
     internal class Pair<TFirst, TSecond>
     {

@@ -210,7 +210,7 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
 		{
 			get
 			{
-				return ErrorStatus != null && ErrorStatus.IsAutoCutterError;
+				return ErrorStatus != null && ErrorStatus.IsCutterError;
 			}
 		}
 
@@ -219,7 +219,7 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
 		{
 			get
 			{
-				return ErrorStatus != null && ErrorStatus.IsAutoCutterError;
+				return ErrorStatus != null && ErrorStatus.IsCutterError;
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
 		{
 			get
 			{
-				return PaperStatus != null && !PaperStatus.IsPaperPresent;
+				return PaperStatus != null && PaperStatus.IsPaperEnd;
 			}
 		}
 
