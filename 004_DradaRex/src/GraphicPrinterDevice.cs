@@ -10,7 +10,7 @@ using DradaRex.PrintModule.Devices.Enums;
 using DradaRex.PrintModule.Devices.Exceptions;
 
 // ReSharper disable once CheckNamespace
-internal class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
+internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
     private readonly byte[][] graphicLines;
     private FontMetrics fontMetrics;
     private readonly vufryk driver;

@@ -27,6 +27,9 @@ internal static class nmdmgc
 
     /// <summary>Не меньше границы.</summary>
     internal nmdmgi cdktgb(T minimum) => new nmdmgi(Comparer<T>.Default.Compare(value, minimum) >= 0);
+
+    /// <summary>Бросает nmdmfw(message), если значение не true.</summary>
+    internal void kpgvjp(string message) => new nmdmgi(Equals(value, true)).kpgvjp(message);
   }
 }
 
@@ -59,7 +62,7 @@ internal class nmdmgi
   }
 
   /// <summary>Бросает nmdmfw(message, inner).</summary>
-  internal void kpgvjp(string message, Exception inner)
+  internal void kpgvjp(string message, Exception inner = null)
   {
     ypqhpq<nmdmfw>(message, inner);
   }

@@ -269,6 +269,18 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void KazakhCodePageMapsItsTableAndIsFoundByPrinterEncodingsOnceAdded()
+        {
+            var kz = new Encoding_470();
+            Assert.Equal(new byte[] { 0xA3, 0xC0, 0x88, 0x3F }, kz.GetBytes("ӘА€中"));       // символа нет в таблице — '?'
+            Assert.Equal("Ә?ж", kz.GetString(new byte[] { 0xA3, 0x98, 0xE6 }));              // байт 0x98 без символа
+
+            DradaRex.PrintModule.Devices.Drivers.Printers.Encoding.getSmallEncodingInstance.appendEncoding(kz);
+            Assert.Same(kz, PrinterEncodings.Instance.GetEncoding(1048));
+            Assert.Equal(866, PrinterEncodings.Instance.GetEncoding(866).CodePage);
+        }
+
+        [Fact]
         public void ShtrihPrinterFramesLinesWithPasswordAndRaisesDeviceErrors()
         {
             var channel = new ScriptedShtrih();

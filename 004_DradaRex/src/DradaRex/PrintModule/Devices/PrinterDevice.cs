@@ -6,6 +6,14 @@ namespace DradaRex.PrintModule.Devices
     /// <summary>Принтер, печатающий через System.Drawing.Printing (TextPrinter)</summary>
     internal abstract class PrinterDevice
     {
+        protected PrinterDevice()
+        {
+        }
+
+        /// <summary>Принтер по описанию xmlConfig (Drivers.Printers.Printer)</summary>
+        protected PrinterDevice(string xmlConfig, object loadConfig)
+        {
+        }
     }
 
     /// <summary>Принтер, печатающий изображения</summary>

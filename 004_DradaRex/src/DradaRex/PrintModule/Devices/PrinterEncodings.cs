@@ -2,19 +2,19 @@ using System.Text;
 
 namespace DradaRex.PrintModule.Devices
 {
-    /// <summary>Кодировки текста принтеров по имени или номеру кодовой страницы</summary>
+    /// <summary>Кодировки текста принтеров по имени или номеру кодовой страницы: добавленные в Drivers.Printers.Encoding, иначе системные</summary>
     internal class PrinterEncodings
     {
         public static readonly PrinterEncodings Instance = new PrinterEncodings();
 
         public Encoding GetEncoding(string name)
         {
-            return Encoding.GetEncoding(name);
+            return Drivers.Printers.Encoding.getSmallEncodingInstance.GetEncoding(name);
         }
 
         public Encoding GetEncoding(int codePage)
         {
-            return Encoding.GetEncoding(codePage);
+            return Drivers.Printers.Encoding.getSmallEncodingInstance.GetEncoding(codePage);
         }
     }
 }

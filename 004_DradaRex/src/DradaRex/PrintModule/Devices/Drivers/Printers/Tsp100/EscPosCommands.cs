@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
     /// </summary>
     internal class EscPosCommands : IDisposable
     {
-        private readonly Dictionary<int, Encoding> codePages = new Dictionary<int, Encoding>();
+        private readonly Dictionary<int, System.Text.Encoding> codePages = new Dictionary<int, System.Text.Encoding>();
 
         public EscPosCommands(PrinterPort port)
         {
@@ -20,10 +20,10 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
         protected PrinterPort Port { get; private set; }
 
         /// <summary>Кодировка текста</summary>
-        public Encoding Encoding { get; set; }
+        public System.Text.Encoding Encoding { get; set; }
 
         /// <summary>Кодировка, которую принтер использует для таблицы table</summary>
-        public void RegisterCodePage(int table, Encoding encoding)
+        public void RegisterCodePage(int table, System.Text.Encoding encoding)
         {
             codePages[table] = encoding;
         }
@@ -120,7 +120,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
             PrintText(Encoding, text);
         }
 
-        public void PrintText(Encoding encoding, string text)
+        public void PrintText(System.Text.Encoding encoding, string text)
         {
             Write(encoding.GetBytes(text ?? ""));
         }
@@ -226,7 +226,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
             return table == CodeTable.Pc866 ? 866 : 437;
         }
 
-        public static Encoding GetEncoding(CodeTable table)
+        public static System.Text.Encoding GetEncoding(CodeTable table)
         {
             return CodePageEncodings.Instance.GetEncoding(GetCodePage(table));
         }

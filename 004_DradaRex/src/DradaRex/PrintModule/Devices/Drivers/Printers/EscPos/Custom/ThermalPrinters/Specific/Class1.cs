@@ -142,7 +142,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPri
     /// </summary>
     internal static class PrinterCodePageExtensions
     {
-        public static Encoding GetEncoding(this PrinterCodePage codePage)
+        public static System.Text.Encoding GetEncoding(this PrinterCodePage codePage)
         {
             return PrinterEncodings.Instance.GetEncoding(GetCodePageNumber(codePage));
         }
@@ -585,7 +585,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPri
 
         private void ApplySettings()
         {
-            Encoding encoding = PrinterEncodings.Instance.GetEncoding(_description.EncodingName);
+            System.Text.Encoding encoding = PrinterEncodings.Instance.GetEncoding(_description.EncodingName);
             byte codePage = (byte)(_description.CodePageNumber == -1 ? 7 : _description.CodePageNumber);
             Commands.SelectCodePage(codePage, encoding);
             Commands.SelectFont(_description.UseFontA ? CharacterFont.FontA : CharacterFont.FontB);
