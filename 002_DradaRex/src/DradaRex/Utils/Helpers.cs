@@ -22,6 +22,16 @@ namespace DradaRex.Utils
 
     internal static class StringHelper
     {
+        public static bool IsEmpty(string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        public static bool IsNotEmpty(string value)
+        {
+            return !IsEmpty(value);
+        }
+
         public static string Format(string format, params object[] args)
         {
             return string.Format(format, args);

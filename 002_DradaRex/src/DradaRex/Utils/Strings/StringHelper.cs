@@ -4,20 +4,6 @@ using System.Linq;
 
 namespace DradaRex.Utils.Strings
 {
-    /// <summary>Проверки строк перехватчиков</summary>
-    internal static class StringHelper
-    {
-        public static bool IsEmpty(string value)
-        {
-            return string.IsNullOrEmpty(value);
-        }
-
-        public static bool IsNotEmpty(string value)
-        {
-            return !IsEmpty(value);
-        }
-    }
-
     /// <summary>Подпись со значением</summary>
     internal static class TextFormatter
     {

@@ -159,11 +159,5 @@ namespace DradaRex.PrintModule.Core
         public LineBuilder AddValue(string text) { return Right(text); }
 
         public LineBuilder AddTitle(string text) { return Center(text); }
-
-        public LineBuilder PrintLeft(string text) { return Left(text); }
-
-        public LineBuilder PrintRight(string text) { return Right(text); }
-
-        public LineBuilder PrintSimple(string text) { return Left(text); }
     }
 }
