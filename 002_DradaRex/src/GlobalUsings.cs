@@ -19,3 +19,5 @@ global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
+// Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
+global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Devices;
 using DradaRex.PrintModule.Core.Emulator;
 using DradaRex.PrintModule.Core.Modes;
 using DradaRex.PrintModule.Core.Modes.Requests.Transaction.Closes.Close;
@@ -119,6 +120,40 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(11, KnownModels.FindByID(0xA6L).Id1C);
             Assert.Equal(0xA6L, KnownModels.FindByID((byte)11).Id);
             Assert.Null(KnownModels.FindByID(0xFFFFL));
+        }
+
+        private class Category : DAL.DictionaryItem, DAL.ICategory
+        {
+        }
+
+        // набор команд регистратора: отделы по каждому типу операции, начало и конец чека в паре
+        private class RegistrarCommands : CommandsCollection
+        {
+            public RegistrarCommands(params DAL.ICategory[] categories)
+            {
+                AddCategoryCommands(default(DeviceType), categories);
+                AddReceiptStartCommands(default(DeviceType));
+                AddReceiptEndCommands(default(DeviceType));
+                Link<RegistrarCommand>(Commands.OfType<ReceiptStartCommand>(), Commands.OfType<ReceiptEndCommand>());
+                Link<RegistrarCommand>(Commands.OfType<ReceiptStartCommand>(), Commands.OfType<CategoryCommand>());
+            }
+        }
+
+        [Fact]
+        public void Registrar_commands_are_numbered_per_operation_and_linked_in_pairs()
+        {
+            Assert.Throws<Exception>(() => new RegistrarCommands(new Category { Code = 1 }, new Category { Code = 2 }));
+
+            var commands = new RegistrarCommands(new Category { Code = 7 });
+            Assert.Equal(Enumerable.Range(0, 18).Select(i => (byte)i), commands.Select(command => command.Index));
+            // операции по порядку: продажа, покупка, возвраты, внесение, выплата
+            var returnBuy = commands.GetCategoryCommand(default(DeviceType), 7, Constants.Enums.OperationTypeEnum.ReturnBuy);
+            Assert.Equal(3, returnBuy.Index);
+            var start = commands.GetReceiptStartCommand(Constants.Enums.OperationTypeEnum.ReturnBuy);
+            Assert.Same(returnBuy, start.Pair);
+            Assert.Same(start, returnBuy.Pair);
+            Assert.Equal(Constants.Enums.OperationTypeEnum.ReturnBuy, commands.GetReceiptEndCommand(Constants.Enums.OperationTypeEnum.ReturnBuy).OperationType);
+            Assert.Throws<InvalidOperationException>(() => commands.GetCategoryCommand(default(DeviceType), 8, Constants.Enums.OperationTypeEnum.Sell));
         }
     }
 }

@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Serial
     /// </summary>
     internal class ExchangeParameters
     {
-        public Devices.Enums.BaudRates BaudRate { get; set; }
+        public PrintModule.Devices.Enums.BaudRates BaudRate { get; set; }
 
         public int Timeout { get; set; }
     }
