@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Drivers;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
@@ -61,6 +62,58 @@ namespace DradaRex.PrintModule.Tests
             Assert.NotNull(obveLin.DriverContext.Device);
             var frontol = new ShtrihDevice(InterceptorType.FrontolV1Template);
             Assert.Same(frontol, Assert.IsType<FrontolV1TemplateInterceptor>(frontol.Interceptors.Interceptors.Single()).Port.Device);
+            Assert.Equal(new[] { typeof(InterceptorQuaneRia1), typeof(InterceptorQuaneRia2) }, new ShtrihDevice(InterceptorType.Quaneria).Interceptors.Interceptors.Select(i => i.GetType()).OrderBy(t => t.Name));
+            Assert.IsType<Interceptor1CWithoutTemplate>(new ShtrihDevice(InterceptorType.OneCWithoutTemplate).Interceptors.Interceptors.Single());
+        }
+
+        /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
+        private static byte[] Position(ShtrihDevice device, byte code, decimal quantity, decimal price, string text)
+        {
+            var quantityBytes = Enumerable.Range(0, 5).Select(i => (byte)((ulong)(quantity * 1000) >> (8 * i)));
+            return Send(device, Password(code, quantityBytes.Concat(Money(price, 5)).Concat(new byte[] { 1, 0, 0, 0, 0 }).Concat(Cp1251.GetBytes(text)).ToArray()));
+        }
+
+        private static string[] Names(ShtrihDevice device)
+        {
+            return device.DeviceState.LastReceipt.OfType<SaleItem>().Select(item => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1:0.###}×{2:0.00}", item.Text, item.Quantity, item.Price)).ToArray();
+        }
+
+        [Fact]
+        public void Quaneria_names_the_position_by_the_lines_before_it_and_takes_price_and_quantity_from_its_line()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+            try
+            {
+                var device = new ShtrihDevice(InterceptorType.Quaneria);
+                Send(device, Password(0x8D, 0));
+                Line(device, "Хлеб ржаной");
+                Line(device, "75,25 Х 2,000");
+                Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Position(device, 0x80, 2, 75.25m, "ХЛБ"));
+                Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 150.50m));
+                Assert.Equal(new[] { "Хлеб ржаной 2×75.25" }, Names(device));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void OneC_without_template_names_positions_by_their_lines_keeps_the_discount_and_refuses_a_position_with_no_line()
+        {
+            var device = new ShtrihDevice(InterceptorType.OneCWithoutTemplate);
+            Send(device, Password(0x8D, 0));
+            // позиция без строки названия перед ней: 0x33, команда не выполняется
+            Assert.Equal(new byte[] { 0x80, 0x33 }, Position(device, 0x80, 1, 10, "X"));
+            Line(device, "Молоко 3,2%");
+            Position(device, 0x80, 1, 89.90m, "МЛК");
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, Password(0x86, Money(9.90m, 5).Concat(new byte[4]).ToArray())));
+            Line(device, "Батон");
+            Position(device, 0x80, 2, 30, "БТН");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 140));
+            Assert.Equal(new[] { "Молоко 3,2% 1×89.90", "Батон 2×30.00" }, Names(device));
+            Assert.Equal(140m, Register(device, ShtrihDevice.CashRegister));
         }
 
         [Fact]
@@ -137,6 +190,42 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x50, 0, 0x1E }, _cashbox.Send("50 1E 00 00 00 10 27 00 00 00"));    // внесение 100.00
             Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0, 0, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 F1"));
             Assert.Equal(new byte[] { 0x1B, 0, 0x1E, 0, 0 }, _cashbox.Send("1B 1E 00 00 00 94"));
+        }
+    }
+    /// <summary>Касса с перехватчиком ObveLin</summary>
+    public sealed class ObveLinCashboxFixture : CashboxFixture
+    {
+        public ObveLinCashboxFixture()
+            : base(InterceptorType.ObveLin)
+        {
+        }
+    }
+
+    /// <summary>Запрос суммы записей в ФП (0x62) у кассы ObveLin: необнуляемые суммы последнего отчёта облака</summary>
+    [Collection("Print module data")]
+    public class ObveLinCommandTests : IClassFixture<ObveLinCashboxFixture>
+    {
+        private readonly ObveLinCashboxFixture _cashbox;
+
+        public ObveLinCommandTests(ObveLinCashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        [Fact]
+        public void ObveLin_answers_the_fiscal_memory_sums_of_the_last_report()
+        {
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, _cashbox.Send("8D 1E 00 00 00 00"));
+            // 2 × 150.50, оплата 400.00 наличными
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 D0 07 00 00 00 CA 3A 00 00 00 01 01 00 00 00 42 72 65 61 64"));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 40 9C 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 21))).Take(3).ToArray());
+            Assert.Equal(new byte[] { 0x40, 0 }, _cashbox.Send("40 1E 00 00 00"));
+            var sums = _cashbox.Send("62 1E 00 00 00 00");
+            Assert.Equal(new byte[] { 0x62, 0, 0x1E }, sums.Take(3).ToArray());
+            Assert.Equal(3 + 8 + 6 + 6 + 6, sums.Length);
+            Assert.Equal(30100L, BitConverter.ToInt64(sums, 3));
+            // кассир (оператор 1) не старший кассир: неверный пароль
+            Assert.Equal(new byte[] { 0x62, 0x4F }, _cashbox.Send("62 01 00 00 00 00"));
         }
     }
 }
