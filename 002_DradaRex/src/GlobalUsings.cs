@@ -25,3 +25,7 @@ global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
 // Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
 global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
+// Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.
+global using TextAlign = DradaRex.PrintModule.TextHelper;
+// Документ для дубликата (DuplicatePrinter) — чек, отрисованный в текст раскладкой чека.
+global using SavedReceipt = DradaRex.PrintModule.Core.CookedDocument;

@@ -232,7 +232,7 @@ namespace DradaRex.PrintModule.Core
     }
 
     /// <summary>Чек, отрисованный в текст: строки и шрифты строк</summary>
-    internal class CookedDocument
+    internal partial class CookedDocument
     {
         public string Text { get; set; }
 
