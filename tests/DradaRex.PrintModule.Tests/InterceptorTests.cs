@@ -5,6 +5,7 @@ using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Drivers;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
+using DradaRex.PrintModule.Core.Shtrih.Interceptor;
 using DradaRex.PrintModule.Core.Shtrih.Interceptors;
 using DradaRex.PrintModule.Core.Shtrih.Port;
 using Xunit;
@@ -64,6 +65,9 @@ namespace DradaRex.PrintModule.Tests
             Assert.Same(frontol, Assert.IsType<FrontolV1TemplateInterceptor>(frontol.Interceptors.Interceptors.Single()).Port.Device);
             Assert.Equal(new[] { typeof(InterceptorQuaneRia1), typeof(InterceptorQuaneRia2) }, new ShtrihDevice(InterceptorType.Quaneria).Interceptors.Interceptors.Select(i => i.GetType()).OrderBy(t => t.Name));
             Assert.IsType<Interceptor1CWithoutTemplate>(new ShtrihDevice(InterceptorType.OneCWithoutTemplate).Interceptors.Interceptors.Single());
+            Assert.IsType<DalrifenIntercepter>(new ShtrihDevice(InterceptorType.Dalrifen).Interceptors.Interceptors.Single());
+            Assert.IsType<OneCWithTemplateV2Interceptor>(new ShtrihDevice(InterceptorType.OneCWithTemplateV2).Interceptors.Interceptors.Single());
+            Assert.IsType<MagnumJmtCheckPrintInterceptor>(new ShtrihDevice(InterceptorType.Magnum).Interceptors.Interceptors.Single());
         }
 
         /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
@@ -78,12 +82,24 @@ namespace DradaRex.PrintModule.Tests
             return device.DeviceState.LastReceipt.OfType<SaleItem>().Select(item => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1:0.###}×{2:0.00}", item.Text, item.Quantity, item.Price)).ToArray();
         }
 
-        [Fact]
-        public void Quaneria_names_the_position_by_the_lines_before_it_and_takes_price_and_quantity_from_its_line()
+        private static void InRussian(Action action)
         {
             var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
             try
+            {
+                action();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void Quaneria_names_the_position_by_the_lines_before_it_and_takes_price_and_quantity_from_its_line()
+        {
+            InRussian(() =>
             {
                 var device = new ShtrihDevice(InterceptorType.Quaneria);
                 Send(device, Password(0x8D, 0));
@@ -92,11 +108,7 @@ namespace DradaRex.PrintModule.Tests
                 Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Position(device, 0x80, 2, 75.25m, "ХЛБ"));
                 Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 150.50m));
                 Assert.Equal(new[] { "Хлеб ржаной 2×75.25" }, Names(device));
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]
@@ -114,6 +126,63 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 140));
             Assert.Equal(new[] { "Молоко 3,2% 1×89.90", "Батон 2×30.00" }, Names(device));
             Assert.Equal(140m, Register(device, ShtrihDevice.CashRegister));
+        }
+
+        [Fact]
+        public void Dalrifen_names_positions_by_their_lines_keeps_the_discount_and_refuses_a_position_with_no_line()
+        {
+            var device = new ShtrihDevice(InterceptorType.Dalrifen);
+            Send(device, Password(0x8D, 0));
+            Assert.Equal(new byte[] { 0x80, 0x33 }, Position(device, 0x80, 1, 10, "X"));
+            Line(device, "Хлеб");
+            Position(device, 0x80, 2, 40, "ХЛБ");
+            Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray()));
+            Line(device, "Сыр");
+            Position(device, 0x80, 0.5m, 600, "СЫР");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 375));
+            Assert.Equal(new[] { "Хлеб 2×40.00", "Сыр 0.5×600.00" }, Names(device));
+            Assert.Equal(-5m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
+        }
+
+        [Fact]
+        public void Magnum_names_positions_by_the_lines_before_them_and_takes_quantity_and_price_from_them()
+        {
+            var device = new ShtrihDevice(InterceptorType.Magnum);
+            Send(device, Password(0x8D, 0));
+            Line(device, "Хлеб 2.000 X 40.00");
+            Position(device, 0x80, 2, 40, "");
+            Line(device, "Сыр");
+            Position(device, 0x80, 0.5m, 600, "");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 380));
+            Assert.Equal(new[] { "Хлеб 2×40.00", "Сыр 0.5×600.00" }, Names(device));
+
+            // аннулирования перехватчик не знает: следующее открытие чека ему не ожидается, пока чек не закрыт
+            Send(device, Password(0x8D, 0));
+            Position(device, 0x80, 1, 10, "Чай");
+            Send(device, Password(0x88));
+            Assert.Equal(new byte[] { 0x8D, 0x33 }, Send(device, Password(0x8D, 0)));
+        }
+
+        [Fact]
+        public void OneC_with_template_V2_takes_the_positions_from_its_template_lines()
+        {
+            InRussian(() =>
+            {
+                var device = new ShtrihDevice(InterceptorType.OneCWithTemplateV2);
+                Send(device, Password(0x8D, 0));
+                // строка количества и суммы до строки позиции шаблону не ожидается
+                Assert.Equal(new byte[] { 0x17, 0x33 }, Line(device, "Количество:1 Сумма:1,00Цена:1,00"));
+                Line(device, "Позиция №1 Хлеб ржаной");
+                Line(device, "Количество:2 Сумма:150,50Цена:75,25");
+                // после суммы позиции шаблон ждёт строку текста, а не сразу следующую позицию
+                Assert.Equal(new byte[] { 0x17, 0x33 }, Line(device, "Позиция №2 Чай"));
+                Line(device, "----------");
+                Line(device, "Позиция №2 Чай");
+                Line(device, "Количество:1 Сумма:99,00Цена:99,00");
+                Position(device, 0x80, 1, 249.50m, "ИТОГ");
+                Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 249.50m));
+                Assert.Equal(new[] { "1 Хлеб ржаной 2×75.25", "2 Чай 1×99.00" }, Names(device));
+            });
         }
 
         [Fact]

@@ -51,21 +51,17 @@ namespace DradaRex.PrintModule.Business
                 product.FiscalData = fiscalData;
         }
 
-        /// <summary>Позиции и скидки заданий вместо позиций и скидок чека ФР; без позиций в заданиях чек ФР остаётся как есть</summary>
+        /// <summary>Позиции и скидки заданий вместо позиций и скидок чека ФР</summary>
         private void Apply()
         {
-            var receipt = _device.DeviceState.Receipt;
-            if (receipt == null || !_jobs.OfType<ReceiptNomenclature>().Any())
-                return;
-            foreach (var item in receipt.Where(item => item is SaleItem || item is AdjustmentItem).ToList())
-                receipt.Remove(item);
+            var items = new List<TransactionItem>();
             SaleItem last = null;
             foreach (var job in _jobs)
             {
                 var position = job as ReceiptNomenclature;
                 if (position != null)
                 {
-                    receipt.Add(last = new SaleItem
+                    items.Add(last = new SaleItem
                     {
                         OperationType = position.OperationType, Quantity = position.Quantity, Price = position.Price, Amount = position.Sum,
                         Department = position.Department == null ? (byte)1 : position.Department.Number, TaxGroups = position.Taxes ?? new byte[4], Text = position.ProductName.Trim()
@@ -73,8 +69,9 @@ namespace DradaRex.PrintModule.Business
                 }
                 var modifier = job as ReceiptModifier;
                 if (modifier != null)
-                    receipt.Add(new AdjustmentItem { Type = modifier.ModifierType, Amount = modifier.ModifierType == ModifierTypeEnum.Discount ? -modifier.Sum : modifier.Sum, Target = last });
+                    items.Add(new AdjustmentItem { Type = modifier.ModifierType, Amount = modifier.ModifierType == ModifierTypeEnum.Discount ? -modifier.Sum : modifier.Sum, Target = last });
             }
+            _device.DeviceState.ReplacePositions(items);
         }
     }
 

@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>
     /// Состояние разбора команд ФР перехватчиком: переход по событию из текущего состояния (или из любого), проверка без перехода (<see cref="Fire"/>) и переход (<see cref="Commit"/>).
-    /// Перехватчики зовут эти же операции своими именами: Add/Configure — Permit, CheckNextState/GetNextState — Fire, MoveNext/RunAction — Commit, Reset/ChangeState — новое состояние.
+    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure — Permit, CheckNextState/GetNextState/Transition — Fire, MoveNext/RunAction — Commit, Reset/ChangeState/SetState — новое состояние.
     /// </summary>
     internal class StateMachine<TState, TTrigger>
     {
@@ -82,6 +82,26 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public void RunAction(TTrigger trigger)
         {
             Commit(trigger);
+        }
+
+        public void AddTransition(TTrigger trigger, TState target)
+        {
+            Permit(trigger, target);
+        }
+
+        public void AddTransition(TTrigger trigger, TState source, TState target)
+        {
+            Permit(trigger, source, target);
+        }
+
+        public TState Transition(TTrigger trigger)
+        {
+            return Fire(trigger);
+        }
+
+        public void SetState(TState state)
+        {
+            State = state;
         }
 
         public void Reset(TState state)

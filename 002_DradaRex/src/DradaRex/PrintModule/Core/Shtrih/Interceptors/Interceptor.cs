@@ -43,8 +43,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
             InterceptorsType = interceptorsType;
             Device = device;
             Port = new ShtrihPort(device);
-            DriverContext = new DriverContext(device);
             PrintInfo = new Business.InterceptPrintInfo(device);
+            DriverContext = new DriverContext(device, PrintInfo);
+            SharedState = new Providers.Interfaces.SharedStateFields(PrintInfo);
         }
 
         public InterceptorType InterceptorsType { get; private set; }
@@ -56,6 +57,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         public DriverContext DriverContext { get; private set; }
 
         public Business.InterceptPrintInfo PrintInfo { get; private set; }
+
+        public Providers.Interfaces.SharedStateFields SharedState { get; private set; }
     }
 
     /// <summary>

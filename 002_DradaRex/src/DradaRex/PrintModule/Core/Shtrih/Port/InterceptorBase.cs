@@ -21,7 +21,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
     /// <summary>
     /// Перехватчик, разбирающий команды порта ФР (<see cref="PrintContext.Current"/>)
     /// </summary>
-    internal abstract class InterceptorBase : Interceptor
+    internal abstract class InterceptorBase : Interceptors.Interceptor
     {
         protected InterceptorBase(ShtrihPort port)
         {
