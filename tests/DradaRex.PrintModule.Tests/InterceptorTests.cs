@@ -68,6 +68,8 @@ namespace DradaRex.PrintModule.Tests
             Assert.IsType<DalrifenIntercepter>(new ShtrihDevice(InterceptorType.Dalrifen).Interceptors.Interceptors.Single());
             Assert.IsType<OneCWithTemplateV2Interceptor>(new ShtrihDevice(InterceptorType.OneCWithTemplateV2).Interceptors.Interceptors.Single());
             Assert.IsType<MagnumJmtCheckPrintInterceptor>(new ShtrihDevice(InterceptorType.Magnum).Interceptors.Interceptors.Single());
+            Assert.IsType<Cyberplat>(new ShtrihDevice(InterceptorType.Cyberplat).Interceptors.Interceptors.Single());
+            Assert.IsType<DradaRex.PrintModule.Core.Shtrih.Receipts.PrivotoReceipts>(new ShtrihDevice(InterceptorType.Privoto).Interceptors.Interceptors.Single());
         }
 
         /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
@@ -161,6 +163,33 @@ namespace DradaRex.PrintModule.Tests
             Position(device, 0x80, 1, 10, "Чай");
             Send(device, Password(0x88));
             Assert.Equal(new byte[] { 0x8D, 0x33 }, Send(device, Password(0x8D, 0)));
+        }
+
+        [Fact]
+        public void Cyberplat_names_the_sale_by_the_lines_before_it_and_refuses_storno_and_a_sale_before_the_open()
+        {
+            var device = new ShtrihDevice(InterceptorType.Cyberplat);
+            Assert.Equal(new byte[] { 0x80, 0x33 }, Position(device, 0x80, 1, 10, "X"));
+            Send(device, Password(0x8D, 0));
+            Line(device, "Оплата услуг");
+            Line(device, "Лицевой счёт 12345");
+            Position(device, 0x80, 1, 500, "");
+            Assert.Equal(new byte[] { 0x84, 0x37 }, Position(device, 0x84, 1, 500, ""));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 500));
+            Assert.Equal(new[] { "Оплата услуг\r\nЛицевой счёт 12345 1×500.00" }, Names(device));
+        }
+
+        [Fact]
+        public void Privoto_with_no_line_patterns_skips_the_lines_and_refuses_the_close_of_a_receipt_whose_sum_it_did_not_read()
+        {
+            var device = new ShtrihDevice(InterceptorType.Privoto);
+            Send(device, Password(0x8D, 0));
+            // шаблоны позиции, заголовка и НДС в коде не заданы: любая строка — строка сообщения, её пропускают
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "Хлеб 1 x 40.00 = 40.00"));
+            Position(device, 0x80, 1, 40, "Хлеб");
+            // сумма позиций из строк (0) не равна итогу чека
+            Assert.Equal(new byte[] { 0x85, 0x33 }, Close(device, 40));
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send(device, Password(0x88)));
         }
 
         [Fact]

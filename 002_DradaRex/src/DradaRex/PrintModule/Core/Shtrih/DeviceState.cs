@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     {
         public DeviceState()
         {
-            CasheboxManager = new CasheboxManager();
+            CasheboxManager = new CasheboxManager { DeviceState = this };
             LastAnswer = AnswerCode.Ok;
             // Операторы 1–28 (кассиры), 29 (администратор), 30 (системный администратор); пароль по умолчанию — номер оператора
             OperatorPasswords = Enumerable.Range(1, 30).ToDictionary(number => (byte)number, number => number);

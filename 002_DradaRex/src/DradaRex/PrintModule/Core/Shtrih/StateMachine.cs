@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>
     /// Состояние разбора команд ФР перехватчиком: переход по событию из текущего состояния (или из любого), проверка без перехода (<see cref="Fire"/>) и переход (<see cref="Commit"/>).
-    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure — Permit, CheckNextState/GetNextState/Transition — Fire, MoveNext/RunAction — Commit, Reset/ChangeState/SetState — новое состояние.
+    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure/TransitionMap — Permit, CheckNextState/GetNextState/Transition/GetState — Fire, MoveNext/RunAction/ProcessState — Commit, Reset/ChangeState/SetState — новое состояние.
     /// </summary>
     internal class StateMachine<TState, TTrigger>
     {
@@ -104,6 +104,26 @@ namespace DradaRex.PrintModule.Core.Shtrih
             State = state;
         }
 
+        public void TransitionMap(TTrigger trigger, TState target)
+        {
+            Permit(trigger, target);
+        }
+
+        public void TransitionMap(TTrigger trigger, TState source, TState target)
+        {
+            Permit(trigger, source, target);
+        }
+
+        public TState GetState(TTrigger trigger)
+        {
+            return Fire(trigger);
+        }
+
+        public void ProcessState(TTrigger trigger)
+        {
+            Commit(trigger);
+        }
+
         public void Reset(TState state)
         {
             State = state;
@@ -131,11 +151,20 @@ namespace DradaRex.PrintModule.Core.Shtrih
         }
     }
 
-    internal class StateMachineException : Exception
+    /// <summary>Перехода нет: команда не к месту, ФР отвечает 0x33, если перехватчик не ответит иначе</summary>
+    internal class StateMachineException : Commands.ShtrihCommandException
     {
+        private readonly string _message;
+
         public StateMachineException(string message)
-            : base(message)
+            : base(Enums.ResultCode.InvalidParameterValue)
         {
+            _message = message;
+        }
+
+        public override string Message
+        {
+            get { return _message; }
         }
     }
 }

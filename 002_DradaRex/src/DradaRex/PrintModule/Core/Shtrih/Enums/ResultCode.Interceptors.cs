@@ -8,6 +8,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         /// <summary>Сообщение не разобрано: в этом месте документа перехватчик его не ждёт</summary>
         public static readonly ResultCode JsonDeserializationError = new ResultCode(0x33);
 
+        /// <summary>Ошибка периферийного (печатающего) устройства</summary>
+        public static readonly ResultCode GeneralError = new ResultCode(0x76);
+
         /// <summary>Печатать строку как есть</summary>
         public static readonly ResultCode PrintOriginal = new ResultCode(0x00);
 

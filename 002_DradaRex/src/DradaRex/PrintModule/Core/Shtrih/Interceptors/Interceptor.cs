@@ -46,6 +46,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
             PrintInfo = new Business.InterceptPrintInfo(device);
             DriverContext = new DriverContext(device, PrintInfo);
             SharedState = new Providers.Interfaces.SharedStateFields(PrintInfo);
+            FiscalPrinter = new Receipts.FiscalPrinter(device, PrintInfo);
         }
 
         public InterceptorType InterceptorsType { get; private set; }
@@ -59,6 +60,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         public Business.InterceptPrintInfo PrintInfo { get; private set; }
 
         public Providers.Interfaces.SharedStateFields SharedState { get; private set; }
+
+        public Receipts.FiscalPrinter FiscalPrinter { get; private set; }
     }
 
     /// <summary>
