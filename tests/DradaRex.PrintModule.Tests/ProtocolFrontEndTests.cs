@@ -145,8 +145,8 @@ namespace DradaRex.PrintModule.Tests
             Assert.Throws<Exception>(() => new RegistrarCommands(new Category { Code = 1 }, new Category { Code = 2 }));
 
             var commands = new RegistrarCommands(new Category { Code = 7 });
-            Assert.Equal(Enumerable.Range(0, 18).Select(i => (byte)i), commands.Select(command => command.Index));
-            // операции по порядку: продажа, покупка, возвраты, внесение, выплата
+            Assert.Equal(Enumerable.Range(0, 12).Select(i => (byte)i), commands.Select(command => command.Index));
+            // операции по порядку: продажа, покупка, возвраты (типы, что знает OperationTypeComparer)
             var returnBuy = commands.GetCategoryCommand(default(DeviceType), 7, Constants.Enums.OperationTypeEnum.ReturnBuy);
             Assert.Equal(3, returnBuy.Index);
             var start = commands.GetReceiptStartCommand(Constants.Enums.OperationTypeEnum.ReturnBuy);

@@ -14,9 +14,7 @@ namespace DradaRex.PrintModule.Core.Comparers
                 {OperationTypeEnum.Sell, 0},
                 {OperationTypeEnum.Buy, 1},
                 {OperationTypeEnum.ReturnSell, 2},
-                {OperationTypeEnum.ReturnBuy, 3},
-                {OperationTypeEnum.Contribution, 4},
-                {OperationTypeEnum.Withdrawal, 5}
+                {OperationTypeEnum.ReturnBuy, 3}
             };
         }
 

@@ -128,13 +128,6 @@ namespace DradaRex.PrintModule.Core
         string Text { get; }
     }
 
-    internal class TextLine : ITextLine
-    {
-        public int Order { get; set; }
-
-        public string Text { get; set; }
-    }
-
     /// <summary>Строки текста ФР (раздел принтера чека)</summary>
     internal class TextLineCollection : List<ITextLine>
     {

@@ -14,8 +14,6 @@ using DradaRex.PrintModule.Core.Shtrih.Messages;
 
 namespace DradaRex.PrintModule.Core.Shtrih.Providers.Interfaces
 {
-    using TextLine = DradaRex.PrintModule.Core.Shtrih.Entities.Commands.Receipt.TextLine;
-
     /// <summary>
     /// Перехватчик общего состояния чека (<see cref="SharedStateFields"/>): команда ФР приходит к нему в виде <see cref="ICommandData"/>,
     /// а собранное им содержимое чека (<see cref="SharedReceipt.Content"/>) при закрытии становится чеком ФР. Команду выполняет ФР.
