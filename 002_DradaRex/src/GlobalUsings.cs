@@ -11,11 +11,15 @@ global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosMod
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
+// Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
+global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
 global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
 // Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (jfimov).
 global using ietgcy = DradaRex.ServiceContracts.ApiResult;
 global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
+global using dyfmoy = global::ConnectionState;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
+global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
