@@ -15,12 +15,17 @@ namespace DradaRex.Utils
         }
     }
 
-    /// <summary>Изображения для печати под именем, которым их зовёт принтер ШТРИХ-Ф</summary>
+    /// <summary>Изображения для печати под именами, которыми их зовут принтер ШТРИХ-Ф и PrinterHandlerHelper</summary>
     internal static class ImageHelper
     {
-        public static Bitmap Resize(Bitmap image, int width, int height)
+        public static Bitmap Resize(this Bitmap image, int width, int height)
         {
             return image.ResizeImage(new Size(width, height));
+        }
+
+        public static Bitmap Resize(this Bitmap image, Size size)
+        {
+            return image.ResizeImage(size);
         }
     }
 }

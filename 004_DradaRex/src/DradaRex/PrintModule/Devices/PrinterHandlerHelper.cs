@@ -368,7 +368,7 @@ namespace DradaRex.PrintModule.Devices
             StringBuilder builder = new StringBuilder();
             foreach (var item in m_QRCodes)
             {
-                builder.Append(Encoding.UTF8.GetString(item, 0, item.Length));
+                builder.Append(System.Text.Encoding.UTF8.GetString(item, 0, item.Length));
             }
             return builder.ToString();
         }

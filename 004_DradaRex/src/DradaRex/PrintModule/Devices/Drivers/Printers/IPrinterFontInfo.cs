@@ -1,7 +1,7 @@
 namespace DradaRex.PrintModule.Devices.Drivers.Printers
 {
     /// <summary>Размеры шрифта принтера</summary>
-    internal interface IPrinterFontInfo
+    public interface IPrinterFontInfo
     {
         ushort HorizontalSize { get; }
 

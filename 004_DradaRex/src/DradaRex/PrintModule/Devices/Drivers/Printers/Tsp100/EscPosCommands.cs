@@ -251,10 +251,4 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
         Bidirectional = 0,
         Unidirectional = 1
     }
-
-    internal enum CutType
-    {
-        Full,
-        Partial
-    }
 }
