@@ -116,6 +116,23 @@ namespace DradaRex.PrintModule.Tests
         public int Port { get; private set; }
     }
 
+    /// <summary>Порт принтера GP-58, который хранит записанное и отдаёт заданные поля состояния и байты</summary>
+    internal sealed class ScriptedGp58Port : Gp58Printer.IPort
+    {
+        public readonly List<byte> Written = new List<byte>();
+        public readonly List<string> Queries = new List<string>();
+        public string[] StatusFields;
+        public byte RealtimeByte;
+
+        public string[] query(string name, int code, string[] arguments) { Queries.Add(name + " " + code); return StatusFields; }
+        public string[] query(byte[] response) => StatusFields;
+        public void write(byte[] data) => Written.AddRange(data);
+        public void writeDirect(byte[] data) => Written.AddRange(data);
+        public byte read() => RealtimeByte;
+        public byte[] readAll() => new byte[0];
+        public void Dispose() { }
+    }
+
     [Collection("Print module data")]
     public class DeviceDriverTests
     {
@@ -311,6 +328,51 @@ namespace DradaRex.PrintModule.Tests
             finally
             {
                 if (!socat.HasExited) socat.Kill();
+            }
+        }
+
+        [Fact]
+        public void Gp58ReadsItsHexStatusFieldsAndPrintsEscPos()
+        {
+            // номер, режим, настройки (плотность 3), код ошибки, байты реального времени: принтер, «не в сети», ошибки, бумага (конец: биты 5 и 6), дополнительный
+            var port = new ScriptedGp58Port { StatusFields = new[] { "01", "00", "0300", "0000", "1212127216" }, RealtimeByte = 0x12 };
+            var printer = new Gp58Printer.Print(port, "GP58");
+
+            var status = printer.TRystatus();
+            Assert.Equal(new[] { "GP58 112" }, port.Queries);
+            Assert.Equal(1, status.Id);
+            Assert.Equal(3, (int)status.Settings.Density);
+            Assert.True(status.State.Paper.Bit5 && status.State.Paper.Bit6);
+            Assert.False(printer.TRypaperstatus().Bit5);                                       // DLE EOT 4: бумага есть
+
+            printer.TRyprint("Чек");
+            printer.TRycut(Gp58Printer.CutType.PartialCutBy, 3);
+            Assert.Equal(new byte[] { 16, 52, 0x97, 0xA5, 0xAA, 29, 0x56, 66, 3 }, port.Written);   // текст в cp866, GS V 66 3
+
+            port.StatusFields[3] = "0102";
+            var error = Assert.Throws<Gp58Printer.PrinterErrorException>(() => printer.TRystatus());
+            Assert.Equal(new byte[] { 1, 2 }, new[] { error.Error.Major, error.Error.Minor });
+            port.StatusFields[3] = "0000";
+            port.StatusFields[4] = "1312127216";                                                  // бит 0 байта принтера должен быть снят
+            Assert.Throws<NotSupportedException>(() => printer.TRystatus());
+        }
+
+        [Fact]
+        public void MobilePrinterPrintsEscPosAndReadsThePaperEndFromItsStatus()
+        {
+            using (var capture = new CapturedPrinter("escpos", "--no-paper"))
+            {
+                using (var printer = new MobilePrinter(new SerialDevice(capture.Connection)))
+                {
+                    printer.PrintText(PrinterFont.Bold, "Чек");
+                    printer.FeedAndCutPaper(PaperCutMode.Partial);
+                    Assert.True(printer.IsPaperOut);          // DLE EOT 4: датчики конца бумаги
+                    Assert.False(printer.IsCoverOpen);        // DLE EOT 2
+                    Assert.True(printer.HasError);
+                }
+                Thread.Sleep(300);
+                // ESC ! 30 (двойной размер), "Чек" в PC866, LF, ESC ! 0, GS V 66 0 (частичная отрезка после подачи), DLE EOT 4
+                Assert.Equal(new byte[] { 0x1B, 0x21, 0x30, 0x97, 0xA5, 0xAA, 0x0A, 0x1B, 0x21, 0, 0x1D, 0x56, 66, 0, 0x10, 0x04, 4 }, capture.Bytes.Take(17));
             }
         }
 

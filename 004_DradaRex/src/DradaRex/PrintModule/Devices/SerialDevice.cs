@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Devices
 	/// <summary>
 	/// Общий класс для устройств на последовательном порту.
 	/// </summary>
-	class SerialDevice : IDisposable
+	partial class SerialDevice : IDisposable
 	{
 		protected const byte Eot = 0x04;
 		protected const byte Dle = 0x10;
