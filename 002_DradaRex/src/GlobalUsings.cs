@@ -13,10 +13,11 @@ global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
 // Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
 global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
-// Выравнивание, режим растра и плотность печати ESC/POS под теми именами, которыми их зовёт принтер GP-58 (пространство Gp58Printer).
+// Выравнивание, режим растра, плотность печати ESC/POS и кодировка PC866 под теми именами, которыми их зовёт принтер GP-58 (пространство Gp58Printer).
 global using Justification = DradaRex.PrintModule.Devices.Justification;
 global using BitImageMode = DradaRex.PrintModule.Devices.BitImageMode;
 global using PrintDensity = DradaRex.PrintModule.Devices.PrintDensity;
+global using PrinterEncoding = DradaRex.PrintModule.Devices.CodePageEncoding;
 // Размеры шрифта принтера под теми именами, которыми их зовёт мобильный принтер (пространство DradaRex.PrintModule.Devices).
 global using IFontMetrics = DradaRex.PrintModule.Devices.Drivers.IFontMetrics;
 global using FontMetrics = DradaRex.PrintModule.Devices.Drivers.FontMetrics;

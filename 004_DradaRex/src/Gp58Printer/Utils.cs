@@ -63,23 +63,6 @@ namespace Gp58Printer
         }
     }
 
-    /// <summary>Кодировка принтера по умолчанию: кириллица DOS (cp866)</summary>
-    class PrinterEncoding : Encoding
-    {
-        private static readonly Encoding Cp866 = Encoding.GetEncoding(866);
-
-        public PrinterEncoding() : base(866)
-        {
-        }
-
-        public override int GetByteCount(char[] chars, int index, int count) { return Cp866.GetByteCount(chars, index, count); }
-        public override int GetBytes(char[] chars, int charIndex, int charCount, byte[] bytes, int byteIndex) { return Cp866.GetBytes(chars, charIndex, charCount, bytes, byteIndex); }
-        public override int GetCharCount(byte[] bytes, int index, int count) { return Cp866.GetCharCount(bytes, index, count); }
-        public override int GetChars(byte[] bytes, int byteIndex, int byteCount, char[] chars, int charIndex) { return Cp866.GetChars(bytes, byteIndex, byteCount, chars, charIndex); }
-        public override int GetMaxByteCount(int charCount) { return Cp866.GetMaxByteCount(charCount); }
-        public override int GetMaxCharCount(int byteCount) { return Cp866.GetMaxCharCount(byteCount); }
-    }
-
     static class BarcodeData
     {
         /// <summary>Цифры EAN-13 (значения 0–9 или уже знаки '0'–'9') знаками ASCII</summary>

@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Devices.Properties
 {
-    /// <summary>Тексты сообщений драйвера печатающего модуля киоска (USB) и его проверки; имя каждого — его текст.</summary>
+    /// <summary>Тексты сообщений драйвера печатающего модуля киоска (USB); имя каждого — его текст.</summary>
     internal static class Resources
     {
         internal static string Devices_MongooseBase_WriteData_ActiveEndpoints_returns_null__Write_not_allowed_ => "ActiveEndpoints returns null. Write not allowed.";
@@ -12,7 +12,5 @@ namespace DradaRex.PrintModule.Devices.Properties
         internal static string Devices_MongooseBase_WithFaultResolve_Intercomp_exception__by_attempt__0___Exception__1_ => "Intercomp exception (by attempt {0}). Exception: {1}";
         internal static string Devices_MongooseBase_WithFaultResolve_Intercomp_exceptions_no_resolved => "Intercomp exceptions no resolved";
         internal static string Devices_MongooseBase_ResolveFaultsCancelAndThrowException_No_response_from_Intercomp_device => "No response from Intercomp device";
-        internal static string Devices_IntercompChecker_GetCheckerInformation_Timeout => "Timeout";
-        internal static string Devices_IntercompChecker_GetCheckerInformation_Error => "Error";
     }
 }
