@@ -23,3 +23,5 @@ global using dyfmoy = global::ConnectionState;
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
+// Ответ облака на чек, рассчитанный из шагов (dyfmnb).
+global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;

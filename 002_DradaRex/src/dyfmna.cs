@@ -65,6 +65,29 @@ internal class dyfmna
         }
     }
 
+    /// <summary>
+    /// Шаг чека в регистрах: сумма шага с позицией — в денежный регистр её типа операции (отдел 1),
+    /// закрытый чек — в счётчик чеков своего типа.
+    /// </summary>
+    public void wkdqeh(dyfmnl step)
+    {
+        var type = (int)step.OperationType;
+        if (step is dyfmnh)
+        {
+            decimal sum;
+            var number = (byte)(type * 16);
+            manager.CashRegisters.TryGetValue(number, out sum);
+            manager.CashRegisters[number] = sum + ((dyfmnm)step).Sum;
+        }
+        else if (step is dyfmnj)
+        {
+            ushort count;
+            var number = (byte)(ShtrihDevice.CheckCountRegister + type);
+            manager.OperRegisters.TryGetValue(number, out count);
+            manager.OperRegisters[number] = (ushort)(count + 1);
+        }
+    }
+
     /// <summary>Номера операционных регистров по разделу документа и виду регистра</summary>
     internal class OperationRegisterNumbers
     {

@@ -4,7 +4,6 @@ using System.Linq;
 using DradaRex.Constants.Enums;
 
 using nmdmfq = DradaRex.GlobalResources.dyfmmw;
-using nmdmjt = DradaRex.Utils.dyfmdu;
 
 internal abstract class dyfmnn
 {

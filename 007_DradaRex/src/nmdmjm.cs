@@ -18,3 +18,9 @@ internal static partial class nmdmjm
   /// <summary>Значение, а если его нет — замена.</summary>
   internal static T qcmrmw<T>(T value, T fallback) where T : class => value ?? fallback;
 }
+
+internal static partial class nmdmjm
+{
+  /// <summary>Название для печати, а если оно пустое — замена.</summary>
+  internal static string SuitableForPrintName(string name, string defaultName) => string.IsNullOrWhiteSpace(name) ? defaultName : name;
+}

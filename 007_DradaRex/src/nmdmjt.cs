@@ -1,5 +1,5 @@
 /// <summary>Форматирование строк и их байты.</summary>
-internal static class nmdmjt
+internal static partial class nmdmjt
 {
   /// <summary>Байты строки в кодировке.</summary>
   internal static byte[] edirin(string text, System.Text.Encoding encoding) => encoding.GetBytes(text ?? string.Empty);

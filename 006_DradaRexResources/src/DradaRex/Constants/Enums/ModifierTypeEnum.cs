@@ -10,6 +10,11 @@ namespace DradaRex.Constants.Enums
         Modifier = Markup,
         Charge = Markup,
         Minus = Discount,
-        Plus = Markup
+        Plus = Markup,
+        // Под этими именами их зовёт расчёт чека из шагов (dyfmnk, dyfmnb): скидка вычитается, наценка прибавляется
+        DiscountByCardNumber = Discount,
+        DiscountByCoupon = Markup,
+        qejkhg = Discount,
+        qejkhh = Markup
     }
 }

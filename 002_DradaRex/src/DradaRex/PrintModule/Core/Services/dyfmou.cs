@@ -21,6 +21,12 @@ internal class ietgcz<T> : DradaRex.ServiceContracts.ApiResult<T>
     {
         return HasError();
     }
+
+    /// <summary>Есть ошибка с данным кодом</summary>
+    public bool donugd(ApiErrorCode code)
+    {
+        return Errors != null && Errors.Any(error => error.Code == code);
+    }
 }
 
 /// <summary>Сведения облака о кассе</summary>

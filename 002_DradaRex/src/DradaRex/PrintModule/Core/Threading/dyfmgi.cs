@@ -38,6 +38,19 @@ internal class dyfmgi : IDisposable
     /// <summary>Вид оплаты облака по номеру вида оплаты ФР</summary>
     public Dictionary<byte, PaymentTypeEnum> PaymentTypesMap { get; set; }
 
+    /// <summary>Сведения кассы после чека, принятого облаком: номер смены и документа из ответа</summary>
+    public dyfmgi ecknlf(ietgef response, OperationTypeEnum operationType)
+    {
+        var state = hnlvmw.CurrentState;
+        if (state != null)
+        {
+            state.ShiftNumber = response.ShiftNumber;
+            state.DocumentNumber = response.CheckOrderNumber;
+            state.ShiftOpened = true;
+        }
+        return this;
+    }
+
     /// <summary>Таблица тегов указанного вида (создаётся пустой при первом обращении)</summary>
     public T djucpv<T>() where T : new()
     {
@@ -70,6 +83,9 @@ internal class dyfmep
 
     /// <summary>Номер тега</summary>
     public byte pjvxwv { get; set; }
+
+    /// <summary>Ставка налога в процентах (тег налога строки чека)</summary>
+    public decimal Rate { get; set; }
 
     /// <summary>Вложенный тег с числовым значением</summary>
     public dyfmep bon(byte number)

@@ -13,6 +13,23 @@ internal abstract class dyfmmy
     throw new InvalidOperationException(message);
   }
 
+  /// <summary>Отказ ФР: операция прерывается с кодом ответа</summary>
+  public static void jfimov(vufrzp code)
+  {
+    throw new dyfmnv(code);
+  }
+
+  /// <summary>Отказ облака с его кодом</summary>
+  public static void jfimov(DradaRex.Constants.Enums.ApiErrorCode code, string message)
+  {
+    throw new dyfmnx(message, code);
+  }
+
+  public static void jfimov(ietgdb error)
+  {
+    jfimov(error.Code, error.Text);
+  }
+
   /// <summary>Внешний номер документа операции</summary>
   public string jfimov()
   {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DradaRex.Common.Utils.TimeUtils;
 using DradaRex.Constants;
 using DradaRex.Constants.Enums;
-using DradaRex.PrintModule.DAL.DTO.Commands;
 using DradaRex.PrintModule.DAL.Entities.Registers;
 using DradaRex.PrintModule.Devices.Models;
 using DradaRex.Utils;
@@ -55,7 +53,7 @@ internal class dyfmnb : dyfmmy
     if (_state.feobdi.hnlvmw.pkkyhu)
       throw new dyfmnv(vufrzp.wqgivh);
     _registers.wkdqeh(dyfmls.xplprn);
-    _checkBuilder.jqgsny();
+    _checkBuilder.ClearSteps();
     _customerData.Clear();
     CustomerCode = null;
   }
@@ -63,38 +61,38 @@ internal class dyfmnb : dyfmmy
   public void AddPosition(dyfmnh position)
   {
     _registers.wkdqeh(position);
-    _checkBuilder.jqgsnx((dyfmnl) position);
+    _checkBuilder.AddStep((dyfmnl) position);
   }
 
   public void StornoPosition(dyfmnh position)
   {
-    dyfmnh original = _checkBuilder.aigpsl.OfType<dyfmnh>().LastOrDefault(item => !item.pflapw
-      && item.pflapx == position.pflapx
-      && ((dyfmnm) item).ltejvf == ((dyfmnm) position).ltejvf
-      && item.pflapw == position.pflapw
-      && item.pflapw == position.pflapw);
+    dyfmnh original = _checkBuilder.Steps.OfType<dyfmnh>().LastOrDefault(item => !item.SubstitutedByIncome
+      && item.Operation == position.Operation
+      && ((dyfmnm) item).Sum == ((dyfmnm) position).Sum
+      && item.PaymentType == position.PaymentType
+      && item.Commission == position.Commission);
     if (original == null)
     {
       dyfmmy.jfimov(vufrzp.wqgivb);
       return;
     }
     _registers.wkdqeh(position);
-    original.ltejvf = ((dyfmnm) original).ltejvf - ((dyfmnm) position).ltejvf;
-    original.pflapw -= position.pflapw;
-    original.ltejvf = new dyfmcw[0];
+    original.Sum = ((dyfmnm) original).Sum - ((dyfmnm) position).Sum;
+    original.TotalSum -= position.TotalSum;
+    original.Items = new dyfmcw[0];
   }
 
   public void AddModifierFromPosition(dyfmnh position)
   {
     _registers.wkdqeh(position);
     dyfmnk modifier = new dyfmnk();
-    modifier.ltejvf = ((dyfmnm) position).ltejvf;
-    modifier.uqhopu = position.uqhopu;
-    modifier.ltejvf = ((dyfmnm) position).ltejvf;
-    modifier.mtjagn = position.pflapw;
-    modifier.mtjagn = position.pflapw ? ModifierTypeEnum.qejkhg : ModifierTypeEnum.qejkhh;
-    modifier.mtjagn = false;
-    _checkBuilder.jqgsnx((dyfmnl) modifier);
+    modifier.Sum = ((dyfmnm) position).Sum;
+    modifier.OperationType = position.OperationType;
+    modifier.Items = ((dyfmnm) position).Items;
+    modifier.Name = position.Operation;
+    modifier.Type = position.SubstitutedByIncome ? ModifierTypeEnum.qejkhg : ModifierTypeEnum.qejkhh;
+    modifier.IsItemModifier = false;
+    _checkBuilder.AddStep((dyfmnl) modifier);
   }
 
   public void AddCustomerData(dyfmbn customerData)
@@ -110,20 +108,20 @@ internal class dyfmnb : dyfmmy
   public void AddModifier(dyfmnk modifier)
   {
     _registers.wkdqeh(modifier);
-    _checkBuilder.jqgsnx((dyfmnl) modifier);
+    _checkBuilder.AddStep((dyfmnl) modifier);
   }
 
   public void RegisterModifier(dyfmnk modifier)
   {
     _registers.wkdqeh(modifier);
-    _checkBuilder.jqgsnx((dyfmnl) modifier);
+    _checkBuilder.AddStep((dyfmnl) modifier);
   }
 
   public void CancelCheck(dyfmni cancellation)
   {
     _registers.wkdqeh(cancellation);
     _registers.wkdqeh(dyfmls.xplprn);
-    _checkBuilder.jqgsny();
+    _checkBuilder.ClearSteps();
     _customerData.Clear();
     CustomerCode = null;
   }
@@ -131,16 +129,16 @@ internal class dyfmnb : dyfmmy
   public void CloseCheck(dyfmnj check)
   {
     DateTime startTime = DateTime.Now;
-    DateTime? lastDate = _apiClient.pvcwpe.gavfvl;
+    DateTime? lastDate = _apiClient.pvcwpe.LastDateTime;
     DateTime allowedTime = DateTime.Now + _clockTolerance;
     if (lastDate.HasValue && allowedTime < lastDate.Value)
       dyfmmy.jfimov(ApiErrorCode.orvuzd, string.Format(dyfmpc.keptlt("", 61547), lastDate));
     ApplyCheckModifier(check);
-    if (nmdmji.owaynj(check.qwetwu))
-      _registers.wkdqeh(check.qwetwu);
+    if (nmdmji.owaynj(check.SubtractiveModifier))
+      _registers.wkdqeh(check.SubtractiveModifier);
     _registers.wkdqeh(check);
     _registers.wkdqeh(dyfmls.xplprl);
-    dyfmog request = _checkBuilder.jqgsnz(check);
+    dyfmog request = _checkBuilder.Calculate(check);
     request.jejbmn = GetCustomerIdentifier();
     request.jejbmo = GetCustomerContact();
     request.jejbml = startTime;
@@ -153,8 +151,8 @@ internal class dyfmnb : dyfmmy
       _apiClient.pvcwpe.bso();
     CheckRequest = request;
     CheckResponse = response.Data;
-    _state.feobdi = _state.feobdi.ecknlf(response.Data, check.uqhopu);
-    _checkBuilder.jqgsny();
+    _state.feobdi = _state.feobdi.ecknlf(response.Data, check.OperationType);
+    _checkBuilder.ClearSteps();
   }
 
   private string GetCustomerIdentifier()
@@ -173,31 +171,31 @@ internal class dyfmnb : dyfmmy
 
   private void ApplyCheckModifier(dyfmnj check)
   {
-    ModifierTypeEnum? modifierType = check.qwetwu;
+    ModifierTypeEnum? modifierType = check.DiscountType;
     if (!modifierType.HasValue)
       return;
     dyfmnk modifier = new dyfmnk();
-    modifier.ltejvf = Math.Abs(check.qwetwv);
-    modifier.uqhopu = check.uqhopu;
-    modifier.mtjagn = string.Format(dyfmpc.keptlt("", 58476), EnumExtensions.GetDisplayName(modifierType.Value), Math.Abs(check.qwetww));
-    modifier.mtjagn = modifierType.Value;
-    modifier.mtjagn = false;
-    check.qwetwu = modifier;
-    decimal ratio = Math.Abs(check.qwetww / new decimal(100));
-    if (nmdmji.owaynj(dyfmlm.shnmwc(((dyfmnm) check).ltejvf)))
+    modifier.Sum = Math.Abs(check.DiscountSum);
+    modifier.OperationType = check.OperationType;
+    modifier.Name = string.Format(dyfmpc.keptlt("", 58476), EnumExtensions.GetDisplayName(modifierType.Value), Math.Abs(check.AdditionSum));
+    modifier.Type = modifierType.Value;
+    modifier.IsItemModifier = false;
+    check.SubtractiveModifier = modifier;
+    decimal ratio = Math.Abs(check.AdditionSum / new decimal(100));
+    if (nmdmji.owaynj(dyfmlm.shnmwc(((dyfmnm) check).Items)))
     {
-      check.qwetwu.ltejvf = new dyfmcw[0];
+      check.SubtractiveModifier.Items = new dyfmcw[0];
       return;
     }
     List<dyfmcw> taxes = new List<dyfmcw>();
-    foreach (dyfmnh position in _checkBuilder.aigpsl.OfType<dyfmnh>())
+    foreach (dyfmnh position in _checkBuilder.Steps.OfType<dyfmnh>())
     {
       List<dyfmcw> positionTaxes = new List<dyfmcw>();
-      decimal sum = ((dyfmnm) position).ltejvf * ratio;
-      foreach (dyfmcw tax in dyfmlm.shnmwc(((dyfmnm) position).ltejvf))
+      decimal sum = ((dyfmnm) position).Sum * ratio;
+      foreach (dyfmcw tax in dyfmlm.shnmwc(((dyfmnm) position).Items))
       {
-        dyfmcw share = new dyfmcw() { siaibr = tax.siaibr };
-        share.siaibr = Math.Round(sum - sum / (share.siaibr.yxfivj / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
+        dyfmcw share = new dyfmcw() { Tax = tax.Tax };
+        share.siaibr = Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
         share.siaibs = sum;
         sum -= share.siaibr;
         positionTaxes.Add(share);
@@ -206,15 +204,15 @@ internal class dyfmnb : dyfmmy
         share.siaibs -= positionTaxes.Where(other => other != share).Sum(other => other.siaibr);
       taxes.AddRange(positionTaxes);
     }
-    foreach (dyfmnk positionModifier in _checkBuilder.aigpsl.OfType<dyfmnk>())
+    foreach (dyfmnk positionModifier in _checkBuilder.Steps.OfType<dyfmnk>())
     {
       List<dyfmcw> modifierTaxes = new List<dyfmcw>();
-      decimal sum = ((dyfmnm) positionModifier).ltejvf * ratio;
-      int sign = positionModifier.mtjagn == ModifierTypeEnum.qejkhg ? -1 : 1;
-      foreach (dyfmcw tax in dyfmlm.shnmwc(((dyfmnm) positionModifier).ltejvf))
+      decimal sum = ((dyfmnm) positionModifier).Sum * ratio;
+      int sign = positionModifier.Type == ModifierTypeEnum.qejkhg ? -1 : 1;
+      foreach (dyfmcw tax in dyfmlm.shnmwc(((dyfmnm) positionModifier).Items))
       {
-        dyfmcw share = new dyfmcw() { siaibr = tax.siaibr };
-        share.siaibr = sign * Math.Round(sum - sum / (share.siaibr.yxfivj / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
+        dyfmcw share = new dyfmcw() { Tax = tax.Tax };
+        share.siaibr = sign * Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
         share.siaibs = sign * sum;
         sum -= share.siaibr;
         modifierTaxes.Add(share);
@@ -223,14 +221,14 @@ internal class dyfmnb : dyfmmy
         share.siaibs -= modifierTaxes.Where(other => other != share).Sum(other => other.siaibr);
       taxes.AddRange(modifierTaxes);
     }
-    check.qwetwu.ltejvf = dyfmlm.shnmwc(taxes)
-      .GroupBy(tax => tax.siaibr)
+    check.SubtractiveModifier.Items = dyfmlm.shnmwc(taxes)
+      .GroupBy(tax => tax.Tax)
       .Select(group =>
       {
-        dyfmcw total = new dyfmcw() { siaibr = group.Key };
+        dyfmcw total = new dyfmcw() { Tax = group.Key };
         total.siaibs = group.Sum(tax => tax.siaibs);
         total.siaibr = group.Sum(tax => tax.siaibr);
-        total.siaibt = -Math.Sign(check.qwetww) * total.siaibr;
+        total.siaibt = -Math.Sign(check.AdditionSum) * total.siaibr;
         return total;
       })
       .ToArray();
@@ -238,11 +236,11 @@ internal class dyfmnb : dyfmmy
 
   public void AddText(string text)
   {
-    _checkBuilder.bra(text);
+    _checkBuilder.AddStepCardCompanyName(text);
   }
 
   public void AddElement(dyfmax element)
   {
-    _checkBuilder.jqgsnx(element);
+    _checkBuilder.AddStepCard(element);
   }
 }

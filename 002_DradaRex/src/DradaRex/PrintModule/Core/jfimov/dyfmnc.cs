@@ -1,5 +1,4 @@
 using System;
-using DradaRex.Common.Utils.TimeUtils;
 
 namespace DradaRex.PrintModule.Core.jfimov;
 
@@ -44,9 +43,9 @@ internal class dyfmnc : dyfmmy
     }
   }
 
-  public ushort SequenceNumber => (ushort) _apiClient.pvcwpe.gavfvj;
+  public ushort SequenceNumber => (ushort) _apiClient.CurrentState.DocumentNumber;
 
-  public DateTime? OfflineStart => _apiClient.pvcwpe.gavfvj;
+  public DateTime? OfflineStart => _apiClient.pvcwpe.OfflineStart;
 
-  public DateTime? OfflineEnd => _apiClient.pvcwpe.gavfvk;
+  public DateTime? OfflineEnd => _apiClient.pvcwpe.OfflineEnd;
 }
