@@ -180,6 +180,16 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void DecimalPoint_IsShownByTheStatusFlag()
+        {
+            // 0x20: 0 — целые цены (флаг «2 знака» 0x10 снят), 1 — цены с копейками
+            Assert.Equal(new byte[] { 0x20, 0 }, Send("20 1E 00 00 00 00"));
+            Assert.Equal(0xC3, Send("10 1E 00 00 00")[3]);
+            Assert.Equal(new byte[] { 0x20, 0 }, Send("20 1E 00 00 00 01"));
+            Assert.Equal(0xD3, Send("10 1E 00 00 00")[3]);
+        }
+
+        [Fact]
         public void WrongPassword_UnknownCommand_BadLrc_AreRefused()
         {
             Assert.Equal(new byte[] { 0x13, 0x4F }, Send("13 63 00 00 00"));

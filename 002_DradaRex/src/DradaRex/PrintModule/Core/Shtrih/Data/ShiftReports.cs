@@ -69,7 +69,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     /// <summary>
     /// Запросы отчётов ФР в облако: X-отчёт и Z-отчёт, закрывающий смену ФР.
     /// </summary>
-    internal class ReportConnectionHandler
+    internal partial class ReportConnectionHandler
     {
         private readonly dyfmbf _kkt;
 
