@@ -19,9 +19,18 @@ global using ietgcy = DradaRex.ServiceContracts.ApiResult;
 global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 global using dyfmoy = global::ConnectionState;
+// Итоги операции в отчёте облака под именем, которым их зовёт печать X- и Z-отчёта.
+global using StringHelper = DradaRex.Utils.StringHelper;
+global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTypeSummaryApiModel;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
 // Ответ облака на чек, рассчитанный из шагов (dyfmnb).
 global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
+// Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
+global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
+// Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.
+global using TextAlign = DradaRex.PrintModule.TextHelper;
+// Документ для дубликата (DuplicatePrinter) — чек, отрисованный в текст раскладкой чека.
+global using SavedReceipt = DradaRex.PrintModule.Core.CookedDocument;

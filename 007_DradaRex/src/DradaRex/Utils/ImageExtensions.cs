@@ -14,4 +14,18 @@ namespace DradaRex.Utils
             return result;
         }
     }
+
+    /// <summary>Изображения для печати под именами, которыми их зовут принтер ШТРИХ-Ф и PrinterHandlerHelper</summary>
+    internal static class ImageHelper
+    {
+        public static Bitmap Resize(this Bitmap image, int width, int height)
+        {
+            return image.ResizeImage(new Size(width, height));
+        }
+
+        public static Bitmap Resize(this Bitmap image, Size size)
+        {
+            return image.ResizeImage(size);
+        }
+    }
 }

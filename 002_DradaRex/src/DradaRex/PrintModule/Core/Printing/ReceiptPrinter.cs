@@ -128,13 +128,6 @@ namespace DradaRex.PrintModule.Core
         string Text { get; }
     }
 
-    internal class TextLine : ITextLine
-    {
-        public int Order { get; set; }
-
-        public string Text { get; set; }
-    }
-
     /// <summary>Строки текста ФР (раздел принтера чека)</summary>
     internal class TextLineCollection : List<ITextLine>
     {
@@ -159,11 +152,5 @@ namespace DradaRex.PrintModule.Core
         public LineBuilder AddValue(string text) { return Right(text); }
 
         public LineBuilder AddTitle(string text) { return Center(text); }
-
-        public LineBuilder PrintLeft(string text) { return Left(text); }
-
-        public LineBuilder PrintRight(string text) { return Right(text); }
-
-        public LineBuilder PrintSimple(string text) { return Left(text); }
     }
 }
