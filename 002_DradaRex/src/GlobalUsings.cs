@@ -34,6 +34,8 @@ global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTyp
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
+// Ответ облака на чек, рассчитанный из шагов (dyfmnb).
+global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
 // Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
 global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
 // Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.
