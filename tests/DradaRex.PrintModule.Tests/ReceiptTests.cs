@@ -91,7 +91,7 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Reprint_PrintsACopyOfTheLastClosedReceipt_AndNotOfAnOpenOne()
+        public void Reprint_PrintsADuplicateOfTheLastClosedReceipt_AndNotOfAnOpenOne()
         {
             var file = System.IO.Path.Combine(TestFolder.Root, "#61769");
             Send(Item(0x80, 3, 2.50m, 1, 1, "Copy"));
@@ -100,9 +100,23 @@ namespace DradaRex.PrintModule.Tests
             var before = System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file).Length : 0;
             Assert.Equal(new byte[] { 0x8C, 0 }, Send("8C 1E 00 00 00"));
             var printed = System.IO.File.ReadAllLines(file).Skip(before).Select(line => line.Trim()).ToArray();
+            // дубликат: чек, как его разложила раскладка кассы, между отметками дубликата (разделитель строк — скрытая строка)
+            Assert.Equal("-------------DUPLICATE--------------", printed.First());
             Assert.Contains("Copy", printed);
-            Assert.Contains("3 x 2.50 = 7.50", printed);
-            Assert.Contains("ИТОГ =7.50", printed);
+            Assert.Contains(printed, line => line.StartsWith("TOTAL"));
+            Assert.StartsWith("#58468-------------DUPLICATE", printed.Last());
+        }
+
+        [Fact]
+        public void Duplicate_PrintsEachLineInItsFont_AndRefusesFontsThatDoNotMatchTheLines()
+        {
+            var capture = new Core.TextCapturePrinter(new Core.CashboxReceiptPrinter(() => null, pin => { }));
+            var receipt = new Core.ReceiptContext(new Core.ReceiptPrinter(new Core.PrintContent(capture), new Core.CheckModel(() => null), new Core.PrintSessionState()));
+            Core.DuplicatePrinter.PrintDuplicate(receipt, new Core.CookedDocument { Text = "A\nB\n", Commands = "Bold\nDoubleWidth\n" });
+            Assert.Equal(new[] { "-------------DUPLICATE--------------#58468A", "B", "#58468-------------DUPLICATE--------------" }, TextHelper.SplitLines(capture.Text.ToString().TrimEnd()));
+            // шрифт первой строки склеен со скрытой строкой: такого шрифта нет — шрифт по умолчанию
+            Assert.Equal(new[] { "Default", "DoubleWidth", "Default" }, TextHelper.SplitLines(capture.Commands.ToString().TrimEnd()));
+            Assert.Throws<Exception>(() => Core.DuplicatePrinter.PrintDuplicate(receipt, new Core.CookedDocument { Text = "A\nB", Commands = "Bold" }));
         }
 
         [Fact]

@@ -65,5 +65,6 @@ internal partial class dyfmbf
         nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
         PrintReceipt(check, response.Data);
+        SaveReceipt(check, response.Data);
     }
 }

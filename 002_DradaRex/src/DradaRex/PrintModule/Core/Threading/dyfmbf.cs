@@ -49,6 +49,7 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
         CreateLayout(printingFormatSettings);
+        CreateTextLayout(printingFormatSettings);
     }
 
     /// <summary>Устройства кассы: принтер и денежный ящик</summary>
