@@ -69,6 +69,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.IsType<OneCWithTemplateV2Interceptor>(new ShtrihDevice(InterceptorType.OneCWithTemplateV2).Interceptors.Interceptors.Single());
             Assert.IsType<MagnumJmtCheckPrintInterceptor>(new ShtrihDevice(InterceptorType.Magnum).Interceptors.Interceptors.Single());
             Assert.IsType<Cyberplat>(new ShtrihDevice(InterceptorType.Cyberplat).Interceptors.Interceptors.Single());
+            Assert.IsType<FrontolV2TemplateInterceptor>(new ShtrihDevice(InterceptorType.FrontolV2Template).Interceptors.Interceptors.Single());
             Assert.IsType<DradaRex.PrintModule.Core.Shtrih.Receipts.PrivotoReceipts>(new ShtrihDevice(InterceptorType.Privoto).Interceptors.Interceptors.Single());
         }
 
@@ -190,6 +191,25 @@ namespace DradaRex.PrintModule.Tests
             // сумма позиций из строк (0) не равна итогу чека
             Assert.Equal(new byte[] { 0x85, 0x33 }, Close(device, 40));
             Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send(device, Password(0x88)));
+        }
+
+        [Fact]
+        public void FrontolV2_names_each_item_by_the_lines_after_its_operation_line_cuts_the_code_and_keeps_the_discount()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV2Template);
+            Send(device, Password(0x8D, 0));
+            // скидка до позиции шаблону не ожидается
+            Assert.Equal(new byte[] { 0x86, 0x33 }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Line(device, "sgfd1;");
+            Line(device, "Хлеб ржаной");
+            Position(device, 0x80, 2, 40, "");
+            Line(device, "sgfd1;");
+            Line(device, "123. Сыр");
+            Position(device, 0x80, 0.5m, 600, "");
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 375));
+            Assert.Equal(new[] { "Хлеб ржаной 2×40.00", "Сыр 0.5×600.00" }, Names(device));
+            Assert.Equal(-5m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
         }
 
         [Fact]

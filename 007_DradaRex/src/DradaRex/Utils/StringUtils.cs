@@ -8,7 +8,7 @@ using DradaRex.Utils;
 
 namespace DradaRex.Utils
 {
-    internal static class StringUtils
+    internal static partial class StringUtils
     {
         internal static byte[] GetBytes(this string input)
         {

@@ -140,17 +140,9 @@ namespace DradaRex.PrintModule.Business
     /// <summary>Перехватчик не может разобрать сообщение: ФР отвечает кодом ошибки</summary>
     internal class DalUnhandledException : ShtrihCommandException
     {
-        private readonly string _message;
-
         public DalUnhandledException(ResultCode resultCode, string message)
-            : base(resultCode)
+            : base(resultCode, message)
         {
-            _message = message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 }

@@ -156,7 +156,7 @@ namespace DradaRex.PrintModule.Core
     /// <summary>
     /// Коды ошибок в ответах команд ФН и ЭКЛЗ.
     /// </summary>
-    internal static class ResultCodes
+    internal static partial class ResultCodes
     {
         internal static class Common
         {

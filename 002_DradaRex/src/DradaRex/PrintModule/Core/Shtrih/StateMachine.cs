@@ -154,17 +154,9 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// <summary>Перехода нет: команда не к месту, ФР отвечает 0x33, если перехватчик не ответит иначе</summary>
     internal class StateMachineException : Commands.ShtrihCommandException
     {
-        private readonly string _message;
-
         public StateMachineException(string message)
-            : base(Enums.ResultCode.InvalidParameterValue)
+            : base(Enums.ResultCode.InvalidParameterValue, message)
         {
-            _message = message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 }

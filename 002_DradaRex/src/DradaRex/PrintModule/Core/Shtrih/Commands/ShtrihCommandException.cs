@@ -13,6 +13,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             ResultCode = resultCode;
         }
 
+        /// <summary>С сообщением для журнала</summary>
+        public ShtrihCommandException(ResultCode resultCode, string message)
+            : base(message)
+        {
+            ResultCode = resultCode;
+        }
+
         public ResultCode ResultCode { get; private set; }
     }
 }

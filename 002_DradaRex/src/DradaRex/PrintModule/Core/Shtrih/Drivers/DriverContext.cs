@@ -131,17 +131,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
     /// <summary>Перехватчик печати чека отверг элемент: ФР отвечает кодом ошибки</summary>
     internal class FiscalizationOperationErrorException : ShtrihCommandException
     {
-        private readonly string _message;
-
         public FiscalizationOperationErrorException(BaseCheckItemError error, string message)
-            : base(error == BaseCheckItemError.UnsupportedElement ? ResultCode.CommandNotSupported : ResultCode.InvalidParameterValue)
+            : base(error == BaseCheckItemError.UnsupportedElement ? ResultCode.CommandNotSupported : ResultCode.InvalidParameterValue, message)
         {
-            _message = message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 

@@ -74,17 +74,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
     /// <summary>Ошибка устройства, которую перехватчик передаёт ФР кодом ошибки</summary>
     internal class ShtrikDeviceException : ShtrihCommandException
     {
-        private readonly string _message;
-
         public ShtrikDeviceException(ResultCode resultCode, string message)
-            : base(resultCode)
+            : base(resultCode, message)
         {
-            _message = message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 }

@@ -47,6 +47,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
             DriverContext = new DriverContext(device, PrintInfo);
             SharedState = new Providers.Interfaces.SharedStateFields(PrintInfo);
             FiscalPrinter = new Receipts.FiscalPrinter(device, PrintInfo);
+            PrintDocument = new Document.PrintDocument(device, PrintInfo);
         }
 
         public InterceptorType InterceptorsType { get; private set; }
@@ -62,6 +63,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         public Providers.Interfaces.SharedStateFields SharedState { get; private set; }
 
         public Receipts.FiscalPrinter FiscalPrinter { get; private set; }
+
+        public Document.PrintDocument PrintDocument { get; private set; }
     }
 
     /// <summary>

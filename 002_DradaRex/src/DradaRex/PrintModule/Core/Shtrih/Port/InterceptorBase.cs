@@ -48,17 +48,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
     /// <summary>Перехватчик отверг команду: ФР отвечает кодом ошибки</summary>
     internal class PrintException : Commands.ShtrihCommandException
     {
-        private readonly string _message;
-
         public PrintException(ErrorCode code, string message)
-            : base(code == ErrorCode.InvalidData ? ResultCode.InvalidParameterValue : ResultCode.CommandNotSupported)
+            : base(code == ErrorCode.InvalidData ? ResultCode.InvalidParameterValue : ResultCode.CommandNotSupported, code + ": " + message)
         {
-            _message = code + ": " + message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 

@@ -243,17 +243,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Receipts
     /// <summary>Перехватчик отверг строку: ФР отвечает кодом ошибки</summary>
     internal class FiscalPrinterException : ShtrihCommandException
     {
-        private readonly string _message;
-
         public FiscalPrinterException(KktStatusCode code, string message)
-            : base(code == KktStatusCode.UNSUPPORTED_OPERATION ? ResultCode.CommandNotSupported : ResultCode.InvalidParameterValue)
+            : base(code == KktStatusCode.UNSUPPORTED_OPERATION ? ResultCode.CommandNotSupported : ResultCode.InvalidParameterValue, message)
         {
-            _message = message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 

@@ -224,17 +224,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Providers.Interfaces
     /// <summary>Перехватчик отверг команду: ФР отвечает кодом ошибки</summary>
     internal class ApplicationDeviceException : ShtrihCommandException
     {
-        private readonly string _message;
-
         public ApplicationDeviceException(DevicesErrorCodes code, string message)
-            : base(code == DevicesErrorCodes.UnexpectedCommand ? ResultCode.CommandNotSupported : ResultCode.InvalidParameterValue)
+            : base(code == DevicesErrorCodes.UnexpectedCommand ? ResultCode.CommandNotSupported : ResultCode.InvalidParameterValue, message)
         {
-            _message = message;
-        }
-
-        public override string Message
-        {
-            get { return _message; }
         }
     }
 }
