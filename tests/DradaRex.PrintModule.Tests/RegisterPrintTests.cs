@@ -69,6 +69,20 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Barcode_PrintsAsAnImageWithItsDigitsAndCheckDigit()
+        {
+            string[] printed;
+            // 123456789 (5 байт, младший первым): EAN-13 0001234567895
+            Assert.Equal(new byte[] { 0xC2, 0, 0x1E }, Send("C2 1E 00 00 00 15 CD 5B 07 00", out printed));
+            Assert.Equal(2, printed.Length);
+            Assert.StartsWith("IMAGE ", printed[0].Trim());
+            Assert.Equal("0001234567895", printed[1].Trim());
+            Assert.Equal(new byte[] { 0xC2, 0x33 }, Send("C2 1E 00 00 00 15 CD", out printed));
+            Assert.Equal(new byte[] { 0xC2, 0x4F }, Send("C2 63 00 00 00 15 CD 5B 07 00", out printed));
+            Assert.Empty(printed);
+        }
+
+        [Fact]
         public void FeedCutAndDrawer_ReachThePrinter()
         {
             string[] printed;

@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Core.Drivers
     /// <summary>
     /// Буфер печати эмулятора: таблица шрифтов ФР (<see cref="TablesFonts"/>) и размеры шрифтов на принтере кассы.
     /// </summary>
-    internal class EmulatorPrintBuffer : TablesFonts
+    internal partial class EmulatorPrintBuffer : TablesFonts
     {
         private readonly Func<PrinterFacade> printer;
 

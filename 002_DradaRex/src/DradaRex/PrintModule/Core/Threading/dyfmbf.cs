@@ -42,7 +42,7 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         feobdi.qfclmw = eapSettings.qfclmw;
         var port = dyfmat.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
         InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
-        Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer);
+        Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer) { Metrics = () => DeviceMetrics };
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() }

@@ -283,6 +283,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         {
             return values.Contains(value);
         }
+
+        /// <summary>Значение — одно из перечисленных</summary>
+        public static bool In<T>(this T value, params T[] values)
+        {
+            return values.Contains(value);
+        }
     }
 
     /// <summary>Флаги печати: чековая лента, контрольная лента</summary>

@@ -28,7 +28,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
         /// <summary>Смена истекла</summary>
         ShiftExpired,
         /// <summary>Открыт чек</summary>
-        ReceiptOpened
+        ReceiptOpened,
+        /// <summary>Печать на подкладном документе (ФР эмулятора печатает только на чековой ленте)</summary>
+        PrintModes
     }
 
     /// <summary>

@@ -10,5 +10,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
 
         /// <summary>Нет чековой ленты</summary>
         public static readonly ResultCode NoPaper = new ResultCode(0x6B);
+
+        /// <summary>Бумага вставлена после её активного отсутствия: ФР ждёт команды продолжения печати (0x58)</summary>
+        public static readonly ResultCode LowPaper = WaitingForContinue;
     }
 }

@@ -2,16 +2,19 @@ using System;
 using DradaRex.PrintModule.Core.Drivers;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
-namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
+namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
-    /// <summary>Результат команды эмулятора: код ошибки и данные ответа</summary>
+    /// <summary>Результат команды эмулятора: код ошибки и данные ответа (и у печатающих команд, Printable)</summary>
     internal class EmulatorCommandResult
     {
         public byte Code { get; set; }
 
         public object Data { get; set; }
     }
+}
 
+namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
+{
     /// <summary>Направление параметра команды эмулятора</summary>
     internal enum CommandParameterDirection
     {
@@ -64,8 +67,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
             base.Device.BeginRequest(Request);
             try
             {
-                if (base.Device.FindOperator(base.Device.GetInt32()) == null)
+                var number = base.Device.FindOperator(base.Device.GetInt32());
+                if (number == null)
                     ResultCode.InvalidPassword.ThrowError();
+                Operator = number.Value;
                 DecodeParameters();
                 CheckSubMode();
                 result = Run();
@@ -82,6 +87,18 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
         {
             return base.Device.GetByte();
         }
+
+        /// <summary>Следующие count байтов параметров</summary>
+        protected byte[] ReadBytes(int count)
+        {
+            var data = new byte[count];
+            for (int i = 0; i < count; i++)
+                data[i] = base.Device.GetByte();
+            return data;
+        }
+
+        /// <summary>Номер оператора по паролю команды</summary>
+        protected byte Operator { get; private set; }
 
         /// <summary>Читает параметры команды</summary>
         protected virtual void DecodeParameters()
