@@ -122,24 +122,6 @@ namespace DradaRex.PrintModule.Core
         }
     }
 
-    /// <summary>Строка текста ФР (клише, рекламный текст)</summary>
-    internal interface ITextLine
-    {
-        string Text { get; }
-    }
-
-    internal class TextLine : ITextLine
-    {
-        public int Order { get; set; }
-
-        public string Text { get; set; }
-    }
-
-    /// <summary>Строки текста ФР (раздел принтера чека)</summary>
-    internal class TextLineCollection : List<ITextLine>
-    {
-    }
-
     /// <summary>Проверки значений построителей</summary>
     internal static class Validation
     {
