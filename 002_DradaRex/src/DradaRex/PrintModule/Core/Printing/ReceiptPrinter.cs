@@ -122,6 +122,17 @@ namespace DradaRex.PrintModule.Core
         }
     }
 
+    /// <summary>Строка текста ФР (клише, рекламный текст)</summary>
+    internal interface ITextLine
+    {
+        string Text { get; }
+    }
+
+    /// <summary>Строки текста ФР (раздел принтера чека)</summary>
+    internal class TextLineCollection : List<ITextLine>
+    {
+    }
+
     /// <summary>Проверки значений построителей</summary>
     internal static class Validation
     {
@@ -141,11 +152,5 @@ namespace DradaRex.PrintModule.Core
         public LineBuilder AddValue(string text) { return Right(text); }
 
         public LineBuilder AddTitle(string text) { return Center(text); }
-
-        public LineBuilder PrintLeft(string text) { return Left(text); }
-
-        public LineBuilder PrintRight(string text) { return Right(text); }
-
-        public LineBuilder PrintSimple(string text) { return Left(text); }
     }
 }
