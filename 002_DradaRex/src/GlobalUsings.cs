@@ -36,6 +36,8 @@ global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
 // Ответ облака на чек, рассчитанный из шагов (dyfmnb).
 global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
+// ФР эмулятора под именем, которым его зовут печатающие команды (Emulator, Printable) без using Core.Drivers.
+global using EmulatorFiscalRegistrator = DradaRex.PrintModule.Core.Drivers.EmulatorFiscalRegistrator;
 // Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
 global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
 // Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.
