@@ -34,8 +34,9 @@ namespace DradaRex.PrintModule.Tests
         }
 
         /// <summary>Касса с перехватчиком POS-программы</summary>
-        internal CashboxFixture(InterceptorType interceptor)
+        internal CashboxFixture(InterceptorType interceptor, string number = Cashbox)
         {
+            Number = number;
             File.Delete(DevicePort);
             File.Delete(PosSide);
             _socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={DevicePort} pty,raw,echo=0,link={PosSide}") { UseShellExecute = false });
@@ -56,7 +57,7 @@ namespace DradaRex.PrintModule.Tests
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
-                    [Cashbox] = new Core.Configuration.CashboxSettings {
+                    [number] = new Core.Configuration.CashboxSettings {
                         Interceptor = interceptor,
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
                         Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File, Properties = new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings() } },
@@ -72,7 +73,17 @@ namespace DradaRex.PrintModule.Tests
                 }
             });
             Service = new CashboxApplicationContext(null);
-            Assert.True(Service.qljmsc(Cashbox));
+            Assert.True(Service.qljmsc(number));
+        }
+
+        /// <summary>Номер кассы в облаке</summary>
+        internal string Number { get; private set; }
+
+        /// <summary>Останавливает заглушку облака: облака нет</summary>
+        internal void StopCloud()
+        {
+            _cloud.Kill();
+            _cloud.WaitForExit();
         }
 
         internal SerialPortOnUnix Pos { get; private set; }
@@ -117,7 +128,7 @@ namespace DradaRex.PrintModule.Tests
         /// <summary>База кассы (файл SQLite в каталоге данных)</summary>
         internal CashboxRepository Database()
         {
-            return new CashboxRepository(Cashbox);
+            return new CashboxRepository(Number);
         }
 
         private static int FreePort()
