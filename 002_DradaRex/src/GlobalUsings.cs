@@ -20,3 +20,5 @@ global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
+// Ошибка базы кассы (Converter): исключение слоя данных.
+global using DalException = DradaRex.PrintModule.DAL.Exceptions.DatabaseException;

@@ -17,6 +17,11 @@ namespace DradaRex.Utils
             nmdmip.nwbhfa(format, args);
         }
 
+        public static void Log(string message)
+        {
+            Info(message);
+        }
+
         public static void Info(string message)
         {
             nmdmip.nwbhfb("{0}", message);
