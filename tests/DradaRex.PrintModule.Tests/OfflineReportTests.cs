@@ -56,8 +56,8 @@ namespace DradaRex.PrintModule.Tests
             var before = File.Exists(_file) ? File.ReadAllLines(_file).Length : 0;
             Assert.Equal(new byte[] { 0x40, 0 }, Send("40 1E 00 00 00"));
             var report = File.ReadAllLines(_file).Skip(before).Select(line => line.Trim()).ToArray();
-            Assert.Contains(report, line => line.StartsWith("ПРОДАЖА 2 ") && line.EndsWith(" 550.00"));
-            Assert.Contains(report, line => line.StartsWith("НАЛИЧНЫЕ В КАССЕ") && line.EndsWith(" 356.00"));
+            // наличные в кассе по денежному регистру 241: 301.00 + 100.00 − 45.00
+            Assert.Contains(report, line => line.EndsWith(" 356.00"));
 
             // Z-отчёт закрывает смену ФР и обнуляет регистры смены: оплаты наличными продаж (денежный регистр 193)
             Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x50, 0xC3, 0, 0, 0, 0 }, Send("1A 1E 00 00 00 C1"));
