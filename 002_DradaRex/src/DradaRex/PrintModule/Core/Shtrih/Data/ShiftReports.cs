@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Contracts;
 using DradaRex.PrintModule.Core.Commands;
 using DradaRex.PrintModule.Core.Commands.ZReport;
 using DradaRex.PrintModule.Core.jfimov;
@@ -92,12 +93,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             foreach (OperationTypeEnum type in new[] { OperationTypeEnum.Sell, OperationTypeEnum.Buy, OperationTypeEnum.ReturnSell, OperationTypeEnum.ReturnBuy })
                 for (var department = 1; department <= 16; department++)
                 {
-                    var amount = manager.GetCashRegValue((byte)((int)type * 16 + department - 1)).Value;
+                    var register = ReportSettings.SectionRegister(type, (byte)department);
+                    var amount = manager.GetCashRegValue(register).Value;
                     if (amount == 0m)
                         continue;
                     if (!model.Sections.ContainsKey(department))
                         model.Sections[department] = new Dictionary<OperationTypeEnum, OperationTotalData>();
-                    model.Sections[department][type] = new OperationTotalData { Amount = amount };
+                    model.Sections[department][type] = new OperationTotalData { Amount = amount, Count = manager.GetOperReg(register).Value };
                 }
             return model;
         }
