@@ -44,3 +44,5 @@ global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.Operati
 global using TextAlign = DradaRex.PrintModule.TextHelper;
 // Документ для дубликата (DuplicatePrinter) — чек, отрисованный в текст раскладкой чека.
 global using SavedReceipt = DradaRex.PrintModule.Core.CookedDocument;
+// Ошибка базы кассы (Converter): исключение слоя данных.
+global using DalException = DradaRex.PrintModule.DAL.Exceptions.DatabaseException;
