@@ -20,8 +20,10 @@ global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 global using dyfmoy = global::ConnectionState;
 // Итоги операции в отчёте облака под именем, которым их зовёт печать X- и Z-отчёта.
-global using StringHelper = DradaRex.Utils.StringHelper;
 global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTypeSummaryApiModel;
+// Число и сумма операций одного вида (внесений, выплат, операций секции) под именами печати отчётов.
+global using OperationTotalData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
+global using MoneyPlacementTemplateData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;

@@ -69,6 +69,8 @@ namespace DradaRex.PrintModule.Tests
             Assert.Contains("X-ОТЧЁТ", printed);
             Assert.Contains(printed, line => line.StartsWith("ПРОДАЖ "));
             Assert.Contains(printed, line => line.StartsWith("CASHINCASHBOX "));
+            // за ним скидки и наценки смены
+            Assert.Contains("СУММА СКИДОК", printed);
             Assert.Equal(xReports + 1, BitConverter.ToUInt16(Send("1B 1E 00 00 00 98"), 3));
             // внесения за смену (денежный регистр 242) Z-отчёт обнуляет
             Assert.Equal(new byte[] { 0x50, 0, 0x1E }, Send("50 1E 00 00 00 10 27 00 00 00"));
@@ -87,12 +89,12 @@ namespace DradaRex.PrintModule.Tests
         public void SectionAndTaxReports_NeedAnOpenShift()
         {
             Assert.Equal(new byte[] { 0xE0, 0, 0x1E }, Send("E0 1E 00 00 00"));
-            // отчёт по секциям: заголовок (строка принтера его обрезает)
-            Assert.Contains(Printed("42 1E 00 00 00", new byte[] { 0x42, 0 }), line => line.Length > 0 && DradaRex.Resources.CommonResource.ReportSections.ToUpper().StartsWith(line));
-            // отчёт по налогам: НДС по видам операций
-            var taxes = Printed("43 1E 00 00 00", new byte[] { 0x43, 0 });
-            Assert.Contains(taxes, line => line.Length > 0 && DradaRex.Resources.CommonResource.ReportTaxes.ToUpper().StartsWith(line));
-            Assert.Equal(4, taxes.Count(line => line.Contains(DradaRex.Resources.CommonResource.VAT)));
+            // отчёт по секциям и по налогам: заголовок, смена, подвал с регистрационным номером
+            var sections = Printed("42 1E 00 00 00", new byte[] { 0x42, 0 });
+            Assert.Contains("ОТЧЁТ ПО СЕКЦИЯМ", sections);
+            Assert.Contains("ИТОГО ПО СЕКЦИЯМ", sections);
+            Assert.Contains(sections, line => line.StartsWith("Код ККМ КГД (РНМ)") && line.EndsWith("600400000001"));
+            Assert.Contains("#60725", Printed("43 1E 00 00 00", new byte[] { 0x43, 0 }));
             Assert.Equal(2, Mode());
             Assert.Equal(new byte[] { 0x41, 0 }, Send("41 1E 00 00 00"));
             Assert.Equal(new byte[] { 0x42, 0x3D }, Send("42 1E 00 00 00"));

@@ -102,5 +102,13 @@ namespace DradaRex.Resources
         internal static string SellsTotalReturn => ResourceManager.GetString("SellsTotalReturn", Culture);
 
         internal static string PurchasesTotalReturn => ResourceManager.GetString("PurchasesTotalReturn", Culture);
+
+        internal static string SectionReport => ResourceManager.GetString("SectionReport", Culture);
+
+        internal static string TotalBySections => ResourceManager.GetString("TotalBySections", Culture);
+
+        internal static string ReportZXDiscountSum => ResourceManager.GetString("ReportZXDiscountSum", Culture);
+
+        internal static string ReportZXMarkupSum => ResourceManager.GetString("ReportZXMarkupSum", Culture);
     }
 }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using DradaRex.Constants;
 using DradaRex.Constants.Enums;
+using DradaRex.PrintModule.Core.Comparers;
 using DradaRex.PrintModule.DAL.Discount;
 using DradaRex.PrintModule.DAL.Tax;
 using DradaRex.Resources;

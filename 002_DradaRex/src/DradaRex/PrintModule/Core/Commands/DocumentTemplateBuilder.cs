@@ -4,6 +4,7 @@ using DradaRex.Constants;
 using DradaRex.Constants.Enums;
 using DradaRex.Resources;
 using DradaRex.ServiceContracts.Devices;
+using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core.Commands
 {

@@ -68,18 +68,4 @@ namespace DradaRex.PrintModule.Core.Commands
 
         public decimal ReturnBuy { get; set; }
     }
-
-    internal class MoneyPlacementTemplateData
-    {
-        public int Count { get; set; }
-
-        public decimal Amount { get; set; }
-    }
-
-    internal class OperationTotalData
-    {
-        public int Count { get; set; }
-
-        public decimal Amount { get; set; }
-    }
 }

@@ -71,13 +71,14 @@ namespace DradaRex.PrintModule.Core
             items.Add(p => p.PrintQrCode(text, size));
         }
 
-        /// <summary>Печатает документ и отрезает чек</summary>
-        public void Print()
+        /// <summary>Печатает документ и отрезает чек (cut: false — без отрезки, документ продолжит другой)</summary>
+        public void Print(bool cut = true)
         {
             if (current.Length > 0) NewLine();
             foreach (var item in items)
                 item(printer);
-            printer.Cut();
+            if (cut)
+                printer.Cut();
             items.Clear();
         }
 

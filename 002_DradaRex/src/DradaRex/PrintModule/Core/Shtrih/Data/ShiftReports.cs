@@ -4,6 +4,8 @@ using System.Linq;
 using System.Net;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core.Commands;
+using DradaRex.PrintModule.Core.Contracts;
+using DradaRex.PrintModule.DAL.Discount;
 using DradaRex.PrintModule.Core.Commands.ZReport;
 using DradaRex.PrintModule.Core.jfimov;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands;
@@ -44,22 +46,87 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>
-        /// Печатает последний отчёт на принтере кассы: X- и Z-отчёт — <see cref="ZReportDocumentTemplateBuilder"/>,
-        /// отчёт по секциям и по налогам — их сборщики с заголовком.
+        /// Печатает последний отчёт на принтере кассы: X- и Z-отчёт — <see cref="ZReportDocumentTemplateBuilder"/> и за ним
+        /// скидки и наценки смены (<see cref="ModifiersReportBuilder"/>), отчёт по секциям — <see cref="SectionsReportBuilder"/>,
+        /// по налогам — <see cref="TaxesReportBuilder"/>.
         /// </summary>
         public void Add<TCommand>(TCommand command)
         {
             var report = _reports.LastOrDefault();
             if (report == null || _kkt.ControlManager.Devices == null)
                 return;
-            var data = new TemplateBuilderData(Configuration(report), new PrintDocument(_kkt.ControlManager.Devices.Printer));
-            var model = Model(report);
+            var userData = UserData(report);
             if (command is CommandSectionReport)
-                new SectionsTemplateBuilder(data).WithTitle(true).FillModel(model).Build();
-            else if (command is CommandTaxReport)
-                new TaxesTemplateBuilder(data).WithTitle(true).FillModel(model).Build();
-            else
-                new ZReportDocumentTemplateBuilder(data).FillModel(model).Build();
+            {
+                new SectionsReportBuilder(_kkt.CreateReportContext()).WithHeaderAndFooter(true).FillModel(userData).Build();
+                return;
+            }
+            if (command is CommandTaxReport)
+            {
+                new TaxesReportBuilder(_kkt.CreateReportContext()).WithHeaderAndFooter(true).FillModel(userData).Build();
+                return;
+            }
+            var document = new PrintDocument(_kkt.ControlManager.Devices.Printer);
+            new ZReportDocumentTemplateBuilder(new TemplateBuilderData(Configuration(report), document)).FillModel(Model(report)).FillModel(false).Build();
+            document.Print(false);
+            new ModifiersReportBuilder(_kkt.CreateReportContext()).FillModel(userData).Build();
+        }
+
+        /// <summary>Данные отчёта для построителей на принтере чека: отчёт облака и регистры отделов, скидок и наценок ФР</summary>
+        private ReportUserData UserData(ietgie report)
+        {
+            var data = new ReportUserData { ShiftNumber = report.ShiftNumber, OfflineMode = report.OfflineMode };
+            data.Sell = report.Sell ?? data.Sell;
+            data.Buy = report.Buy ?? data.Buy;
+            data.ReturnSell = report.ReturnSell ?? data.ReturnSell;
+            data.ReturnBuy = report.ReturnBuy ?? data.ReturnBuy;
+            var manager = _kkt.DeviceState.CasheboxManager;
+            foreach (var section in Sections())
+            {
+                var summary = new SectionSummary { Code = section.Key };
+                foreach (var operation in section.Value)
+                    summary.Operations[operation.Key] = operation.Value;
+                data.Sections.Add(summary);
+            }
+            foreach (var type in Operations)
+                data.Taxes.Add(new TaxSummary { OperationType = type, Amount = (decimal)Operation(data, type).VAT });
+            foreach (var modifier in new[] { ModifierTypeEnum.Discount, ModifierTypeEnum.Markup })
+            {
+                var summary = new ModifierSummary { Type = modifier };
+                foreach (var type in Operations)
+                    summary.Operations[type] = new OperationSummary {
+                        Count = manager.GetOperReg(ReportSettings.ModifierCountRegister(modifier, type)).Value,
+                        Amount = manager.GetCashRegValue(ReportSettings.ModifierRegister(modifier, type)).Value
+                    };
+                data.Modificators.Add(summary);
+            }
+            return data;
+        }
+
+        private static readonly OperationTypeEnum[] Operations = { OperationTypeEnum.Sell, OperationTypeEnum.Buy, OperationTypeEnum.ReturnSell, OperationTypeEnum.ReturnBuy };
+
+        private static OperationTypeSummaryApiModel Operation(ReportUserData data, OperationTypeEnum type)
+        {
+            return type == OperationTypeEnum.Sell ? data.Sell : type == OperationTypeEnum.Buy ? data.Buy : type == OperationTypeEnum.ReturnSell ? data.ReturnSell : data.ReturnBuy;
+        }
+
+        /// <summary>Итоги операций по отделам ФР, в которых они были: число и сумма из регистров отдела</summary>
+        private Dictionary<int, Dictionary<OperationTypeEnum, OperationTotalData>> Sections()
+        {
+            var manager = _kkt.DeviceState.CasheboxManager;
+            var sections = new Dictionary<int, Dictionary<OperationTypeEnum, OperationTotalData>>();
+            foreach (var type in Operations)
+                for (byte department = 1; department <= 16; department++)
+                {
+                    var register = ReportSettings.SectionRegister(type, department);
+                    var amount = manager.GetCashRegValue(register).Value;
+                    if (amount == 0m)
+                        continue;
+                    if (!sections.ContainsKey(department))
+                        sections[department] = new Dictionary<OperationTypeEnum, OperationTotalData>();
+                    sections[department][type] = new OperationTotalData { Count = manager.GetOperReg(register).Value, Amount = amount };
+                }
+            return sections;
         }
 
         /// <summary>Реквизиты кассы из отчёта облака</summary>
@@ -86,19 +153,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             model.Buy = report.Buy ?? model.Buy;
             model.ReturnSell = report.ReturnSell ?? model.ReturnSell;
             model.ReturnBuy = report.ReturnBuy ?? model.ReturnBuy;
-            model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Deposit] = new MoneyPlacementTemplateData { Amount = (decimal)report.PutMoneySum };
-            model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Withdrawal] = new MoneyPlacementTemplateData { Amount = (decimal)report.TakeMoneySum };
             var manager = _kkt.DeviceState.CasheboxManager;
-            foreach (OperationTypeEnum type in new[] { OperationTypeEnum.Sell, OperationTypeEnum.Buy, OperationTypeEnum.ReturnSell, OperationTypeEnum.ReturnBuy })
-                for (var department = 1; department <= 16; department++)
-                {
-                    var amount = manager.GetCashRegValue((byte)((int)type * 16 + department - 1)).Value;
-                    if (amount == 0m)
-                        continue;
-                    if (!model.Sections.ContainsKey(department))
-                        model.Sections[department] = new Dictionary<OperationTypeEnum, OperationTotalData>();
-                    model.Sections[department][type] = new OperationTotalData { Amount = amount };
-                }
+            model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Deposit] = new MoneyPlacementTemplateData {
+                Count = manager.GetOperReg(ReportSettings.DepositCountRegister).Value, Amount = (decimal)report.PutMoneySum };
+            model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Withdrawal] = new MoneyPlacementTemplateData {
+                Count = manager.GetOperReg(ReportSettings.WithdrawalCountRegister).Value, Amount = (decimal)report.TakeMoneySum };
+            model.Sections = Sections();
             return model;
         }
 
