@@ -13,6 +13,14 @@ global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
 // Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
 global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
+// Выравнивание, режим растра, плотность печати ESC/POS и кодировка PC866 под теми именами, которыми их зовёт принтер GP-58 (пространство Gp58Printer).
+global using Justification = DradaRex.PrintModule.Devices.Justification;
+global using BitImageMode = DradaRex.PrintModule.Devices.BitImageMode;
+global using PrintDensity = DradaRex.PrintModule.Devices.PrintDensity;
+global using PrinterEncoding = DradaRex.PrintModule.Devices.CodePageEncoding;
+// Размеры шрифта принтера под теми именами, которыми их зовёт мобильный принтер (пространство DradaRex.PrintModule.Devices).
+global using IFontMetrics = DradaRex.PrintModule.Devices.Drivers.IFontMetrics;
+global using FontMetrics = DradaRex.PrintModule.Devices.Drivers.FontMetrics;
 global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
 // Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (jfimov).
 global using ietgcy = DradaRex.ServiceContracts.ApiResult;
@@ -20,6 +28,7 @@ global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 global using dyfmoy = global::ConnectionState;
 // Итоги операции в отчёте облака под именем, которым их зовёт печать X- и Z-отчёта.
+global using StringHelper = DradaRex.Utils.StringHelper;
 global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTypeSummaryApiModel;
 // Число и сумма операций одного вида (внесений, выплат, операций секции) под именами печати отчётов.
 global using OperationTotalData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
@@ -28,3 +37,9 @@ global using MoneyPlacementTemplateData = DradaRex.PrintModule.DAL.Discount.Oper
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
+// Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
+global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
+// Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.
+global using TextAlign = DradaRex.PrintModule.TextHelper;
+// Документ для дубликата (DuplicatePrinter) — чек, отрисованный в текст раскладкой чека.
+global using SavedReceipt = DradaRex.PrintModule.Core.CookedDocument;

@@ -22,6 +22,16 @@ namespace DradaRex.Utils
 
     internal static class StringHelper
     {
+        public static bool IsEmpty(string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        public static bool IsNotEmpty(string value)
+        {
+            return !IsEmpty(value);
+        }
+
         public static string Format(string format, params object[] args)
         {
             return string.Format(format, args);
@@ -58,6 +68,12 @@ namespace DradaRex.Utils
         public static string Join(IEnumerable items, string separator)
         {
             return items == null ? string.Empty : string.Join(separator, items.Cast<object>());
+        }
+
+        /// <summary>Значение есть среди values</summary>
+        public static bool IsIn<T>(T value, params T[] values)
+        {
+            return values.Contains(value);
         }
     }
 

@@ -4,7 +4,6 @@ using DradaRex.Constants;
 using DradaRex.Constants.Enums;
 using DradaRex.Resources;
 using DradaRex.ServiceContracts.Devices;
-using DradaRex.Utils;
 
 namespace DradaRex.PrintModule.Core.Commands
 {

@@ -43,8 +43,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
             InterceptorsType = interceptorsType;
             Device = device;
             Port = new ShtrihPort(device);
-            DriverContext = new DriverContext(device);
             PrintInfo = new Business.InterceptPrintInfo(device);
+            DriverContext = new DriverContext(device, PrintInfo);
+            SharedState = new Providers.Interfaces.SharedStateFields(PrintInfo);
+            FiscalPrinter = new Receipts.FiscalPrinter(device, PrintInfo);
         }
 
         public InterceptorType InterceptorsType { get; private set; }
@@ -56,6 +58,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         public DriverContext DriverContext { get; private set; }
 
         public Business.InterceptPrintInfo PrintInfo { get; private set; }
+
+        public Providers.Interfaces.SharedStateFields SharedState { get; private set; }
+
+        public Receipts.FiscalPrinter FiscalPrinter { get; private set; }
     }
 
     /// <summary>
