@@ -37,9 +37,15 @@ global using MoneyPlacementTemplateData = DradaRex.PrintModule.DAL.Discount.Oper
 global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
+// Ответ облака на чек, рассчитанный из шагов (dyfmnb).
+global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
+// ФР эмулятора под именем, которым его зовут печатающие команды (Emulator, Printable) без using Core.Drivers.
+global using EmulatorFiscalRegistrator = DradaRex.PrintModule.Core.Drivers.EmulatorFiscalRegistrator;
 // Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
 global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
 // Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.
 global using TextAlign = DradaRex.PrintModule.TextHelper;
 // Документ для дубликата (DuplicatePrinter) — чек, отрисованный в текст раскладкой чека.
 global using SavedReceipt = DradaRex.PrintModule.Core.CookedDocument;
+// Ошибка базы кассы (Converter): исключение слоя данных.
+global using DalException = DradaRex.PrintModule.DAL.Exceptions.DatabaseException;
