@@ -75,7 +75,15 @@ namespace DradaRex.PrintModule.Tests
             // внесения за смену (денежный регистр 242) Z-отчёт обнуляет
             Assert.Equal(new byte[] { 0x50, 0, 0x1E }, Send("50 1E 00 00 00 10 27 00 00 00"));
             Assert.NotEqual(0, Send("1A 1E 00 00 00 F2")[3]);
-            Assert.Contains("Z-ОТЧЁТ", Printed("41 1E 00 00 00", new byte[] { 0x41, 0 }));
+            // продажа 100.00 в отделе 3 со скидкой 10.00: Z-отчёт печатает отдел и скидку смены, какими они были до гашения
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send("8D 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send("80 1E 00 00 00 E8 03 00 00 00 10 27 00 00 00 03 00 00 00 00 54 65 61"));
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send("86 1E 00 00 00 E8 03 00 00 00 00 00 00 00"));
+            Assert.Equal(0, Send("85 1E 00 00 00 10 27 00 00 00 " + string.Join(" ", Enumerable.Repeat("00", 21)))[1]);
+            var zReport = Printed("41 1E 00 00 00", new byte[] { 0x41, 0 });
+            Assert.Contains("Z-ОТЧЁТ", zReport);
+            Assert.Contains(zReport, line => line.StartsWith("SECTION") && line.EndsWith(" 3"));
+            Assert.Contains(zReport, line => line.StartsWith("1 SALESPLURAL") && line.EndsWith(" 10.00"));
             Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0, 0, 0, 0, 0, 0 }, Send("1A 1E 00 00 00 F2"));
             Assert.Equal(4, Mode());
             var shift = BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36);

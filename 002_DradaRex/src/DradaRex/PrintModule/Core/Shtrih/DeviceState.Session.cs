@@ -48,6 +48,17 @@ namespace DradaRex.PrintModule.Core.Shtrih
             set { CashRegisters[ShtrihDevice.CashRegister] = value; }
         }
 
+        /// <summary>Копия денежных и операционных регистров (регистры смены, какими они были до гашения Z-отчётом)</summary>
+        public CasheboxManager CopyRegisters()
+        {
+            var copy = new CasheboxManager();
+            foreach (var register in CashRegisters)
+                copy.CashRegisters.Add(register.Key, register.Value);
+            foreach (var register in OperRegisters)
+                copy.OperRegisters.Add(register.Key, register.Value);
+            return copy;
+        }
+
         /// <summary>Проводит внесение или выплату, принятую облаком; наличные в кассе — из его ответа</summary>
         public void PlaceMoney(MoneyPlacementTypeEnum type, decimal sum, decimal cashAfter)
         {

@@ -22,6 +22,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     {
         private readonly List<ietgie> _reports = new List<ietgie>();
         private readonly dyfmbf _kkt;
+        private CasheboxManager _registers;
 
         public ShiftReports(dyfmbf kkt)
         {
@@ -55,6 +56,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             var report = _reports.LastOrDefault();
             if (report == null || _kkt.ControlManager.Devices == null)
                 return;
+            _registers = command is CommandZReport ? ConnectionHandler.ZReportRegisters : _kkt.DeviceState.CasheboxManager;
             var userData = UserData(report);
             if (command is CommandSectionReport)
             {
@@ -80,7 +82,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             data.Buy = report.Buy ?? data.Buy;
             data.ReturnSell = report.ReturnSell ?? data.ReturnSell;
             data.ReturnBuy = report.ReturnBuy ?? data.ReturnBuy;
-            var manager = _kkt.DeviceState.CasheboxManager;
+            var manager = _registers;
             foreach (var section in Sections())
             {
                 var summary = new SectionSummary { Code = section.Key };
@@ -113,7 +115,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         /// <summary>Итоги операций по отделам ФР, в которых они были: число и сумма из регистров отдела</summary>
         private Dictionary<int, Dictionary<OperationTypeEnum, OperationTotalData>> Sections()
         {
-            var manager = _kkt.DeviceState.CasheboxManager;
+            var manager = _registers;
             var sections = new Dictionary<int, Dictionary<OperationTypeEnum, OperationTotalData>>();
             foreach (var type in Operations)
                 for (byte department = 1; department <= 16; department++)
@@ -153,7 +155,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             model.Buy = report.Buy ?? model.Buy;
             model.ReturnSell = report.ReturnSell ?? model.ReturnSell;
             model.ReturnBuy = report.ReturnBuy ?? model.ReturnBuy;
-            var manager = _kkt.DeviceState.CasheboxManager;
+            var manager = _registers;
             model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Deposit] = new MoneyPlacementTemplateData {
                 Count = manager.GetOperReg(ReportSettings.DepositCountRegister).Value, Amount = (decimal)report.PutMoneySum };
             model.MoneyPlacementOperations[MoneyPlacementTypeEnum.Withdrawal] = new MoneyPlacementTemplateData {
@@ -188,6 +190,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         /// <summary>Последний Z-отчёт</summary>
         public ietgie ZReportResult { get; private set; }
 
+        /// <summary>Регистры ФР перед последним Z-отчётом, который их гасит: по ним он печатается</summary>
+        public CasheboxManager ZReportRegisters { get; private set; }
+
         /// <summary>X-отчёт (<see cref="dyfmnd"/>); без ответа облака отчёта нет</summary>
         public void XReport()
         {
@@ -208,6 +213,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         public ZreportResponse ZReport()
         {
             var report = new dyfmne(_kkt, _kkt.feobdi.hnlvmw, Registers, new dyfmmz(_kkt));
+            ZReportRegisters = _kkt.DeviceState.CasheboxManager.CopyRegisters();
             ZreportResponse response;
             try
             {
