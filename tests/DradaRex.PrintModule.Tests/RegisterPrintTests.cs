@@ -56,12 +56,16 @@ namespace DradaRex.PrintModule.Tests
             var line = string.Join(" ", Enumerable.Repeat("FF", 40));
             Assert.Equal(new byte[] { 0xC0, 0, 0x1E }, Send("C0 1E 00 00 00 01 " + line, out printed));
             Assert.Empty(printed);
-            Assert.Equal(new byte[] { 0xC4, 0, 0x1E }, Send("C4 1E 00 00 00 02 00 " + line, out printed));
+            // строка 2: только первая точка (младший бит первого байта) — левая точка изображения
+            Assert.Equal(new byte[] { 0xC4, 0, 0x1E }, Send("C4 1E 00 00 00 02 00 01" + string.Concat(Enumerable.Repeat(" 00", 39)), out printed));
             Assert.Equal(new byte[] { 0xC1, 0, 0x1E }, Send("C1 1E 00 00 00 01 02", out printed));
             var image = Assert.Single(printed).Trim();
             Assert.StartsWith("IMAGE ", image);
             using (var bitmap = new System.Drawing.Bitmap(Path.Combine(TestFolder.Root, image.Substring(6) + ".png")))
+            {
                 Assert.Equal(2, bitmap.Height);
+                Assert.Equal(System.Drawing.Color.Black.ToArgb(), bitmap.GetPixel(0, 1).ToArgb());
+            }
             Assert.Equal(new byte[] { 0xC3, 0, 0x1E }, Send("C3 1E 00 00 00 01 00 02 00", out printed));
             Assert.StartsWith("IMAGE ", Assert.Single(printed).Trim());
             Assert.Equal(new byte[] { 0xC5, 0, 0x1E }, Send("C5 1E 00 00 00 03 00 " + line, out printed));

@@ -7,7 +7,7 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinter
 namespace DradaRex.PrintModule.Devices.Drivers
 {
     /// <summary>
-    /// Печать команд ФР на принтере кассы: строка шрифтом, жирная строка, строки графики (по 1 биту на точку, младший бит — левая точка), протяжка, отрезка.
+    /// Печать команд ФР на принтере кассы: строка шрифтом, жирная строка, строки графики (по 1 биту на точку, младший бит — левая точка; файлу и ESC/POS — старший), протяжка, отрезка.
     /// </summary>
     internal static class PrinterFacadePrintExtensions
     {
@@ -39,8 +39,9 @@ namespace DradaRex.PrintModule.Devices.Drivers
             var printer = facade.Printer;
             for (short i = 0; i < lines.Count; i++)
             {
-                if (printer is FilePrinter file) file.SetImageLine((short)(i + 1), lines[i]);
-                else if (printer is EscPosThermalPrinter escPos) escPos.SetImageLine((short)(i + 1), lines[i]);
+                var line = lines[i].Select(ByteHelper.ReverseBits).ToArray();
+                if (printer is FilePrinter file) file.SetImageLine((short)(i + 1), line);
+                else if (printer is EscPosThermalPrinter escPos) escPos.SetImageLine((short)(i + 1), line);
                 else if (printer is vufrwz shtrih) shtrih.xnpusj((short)(i + 1), lines[i]);
             }
             if (printer is FilePrinter filePrinter) filePrinter.PrintImageLines(1, (short)lines.Count);
