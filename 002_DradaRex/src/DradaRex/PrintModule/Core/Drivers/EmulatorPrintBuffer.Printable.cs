@@ -75,18 +75,7 @@ namespace DradaRex.PrintModule.Core.Drivers
             barcode = null;
             var writer = new BarcodeWriter { Format = BarcodeFormat.EAN_13, Options = new EncodingOptions { Width = 320, Height = 60, Margin = 0, PureBarcode = true } };
             using (Bitmap image = writer.Write(text))
-            {
-                var lines = new List<byte[]>();
-                for (int y = 0; y < image.Height; y++)
-                {
-                    var line = new byte[(image.Width + 7) / 8];
-                    for (int x = 0; x < image.Width; x++)
-                        if (image.GetPixel(x, y).GetBrightness() < 0.5f)
-                            line[x / 8] |= (byte)(1 << (x % 8));
-                    lines.Add(line);
-                }
-                facade.PrintImage(lines);
-            }
+                facade.PrintImage(image);
             facade.PrintLine(text);
         }
     }

@@ -231,19 +231,10 @@ namespace DradaRex.PrintModule.Core
             get { return false; }
         }
 
-        /// <summary>Изображение строками графики: точка темнее середины печатается</summary>
+        /// <summary>Изображение строками графики (<see cref="PrinterFacadePrintExtensions.PrintImage(PrinterFacade, Bitmap)"/>)</summary>
         public void xnpusl(Bitmap image)
         {
-            var lines = new List<byte[]>();
-            for (int y = 0; y < image.Height; y++)
-            {
-                var line = new byte[(image.Width + 7) / 8];
-                for (int x = 0; x < image.Width; x++)
-                    if (image.GetPixel(x, y).GetBrightness() < 0.5f)
-                        line[x / 8] |= (byte)(1 << (x % 8));
-                lines.Add(line);
-            }
-            Run(facade => facade.PrintImage(lines));
+            Run(facade => facade.PrintImage(image));
         }
 
         /// <summary>Команды принтеру напрямую драйвер кассы не принимает</summary>

@@ -31,6 +31,21 @@ namespace DradaRex.PrintModule.Devices.Drivers
             else facade.PrintLine(PrinterFont.Bold, text);
         }
 
+        /// <summary>Изображение строками графики: точка темнее середины печатается</summary>
+        public static void PrintImage(this PrinterFacade facade, Bitmap image)
+        {
+            var lines = new List<byte[]>();
+            for (int y = 0; y < image.Height; y++)
+            {
+                var line = new byte[(image.Width + 7) / 8];
+                for (int x = 0; x < image.Width; x++)
+                    if (image.GetPixel(x, y).GetBrightness() < 0.5f)
+                        line[x / 8] |= (byte)(1 << (x % 8));
+                lines.Add(line);
+            }
+            facade.PrintImage(lines);
+        }
+
         /// <summary>Строки графики: загрузка в принтер и печать</summary>
         public static void PrintImage(this PrinterFacade facade, IList<byte[]> lines)
         {
