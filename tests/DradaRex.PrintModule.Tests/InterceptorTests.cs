@@ -280,6 +280,17 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x89, 0x73 }, Send(device, Password(0x89)));
             Assert.Equal(30m, Register(device, 0));
         }
+
+        [Fact]
+        public void An_exception_in_an_interceptor_answers_its_command_with_an_error_and_the_register_serves_on()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV1Template);
+            Send(device, Password(0x8D, 0));
+            Line(device, "Хлеб");
+            // без строк товара у шаблона нет позиций, и его First() бросает исключение
+            Assert.Equal(new byte[] { 0x85, 0x33 }, Close(device, 50));
+            Assert.Equal(new byte[] { 0x10, 0, 0x1E }, Send(device, Password(0x10)).Take(3).ToArray());
+        }
     }
 
     /// <summary>Касса с перехватчиком Quaneria</summary>
