@@ -74,10 +74,10 @@ namespace DradaRex.PrintModule.Tests
         }
 
         /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
-        private static byte[] Position(ShtrihDevice device, byte code, decimal quantity, decimal price, string text)
+        private static byte[] Position(ShtrihDevice device, byte code, decimal quantity, decimal price, string text, byte taxGroup = 0)
         {
             var quantityBytes = Enumerable.Range(0, 5).Select(i => (byte)((ulong)(quantity * 1000) >> (8 * i)));
-            return Send(device, Password(code, quantityBytes.Concat(Money(price, 5)).Concat(new byte[] { 1, 0, 0, 0, 0 }).Concat(Cp1251.GetBytes(text)).ToArray()));
+            return Send(device, Password(code, quantityBytes.Concat(Money(price, 5)).Concat(new byte[] { 1, taxGroup, 0, 0, 0 }).Concat(Cp1251.GetBytes(text)).ToArray()));
         }
 
         private static string[] Names(ShtrihDevice device)
@@ -153,11 +153,13 @@ namespace DradaRex.PrintModule.Tests
             var device = new ShtrihDevice(InterceptorType.Magnum);
             Send(device, Password(0x8D, 0));
             Line(device, "Хлеб 2.000 X 40.00");
-            Position(device, 0x80, 2, 40, "");
+            Position(device, 0x80, 2, 40, "", 1);
             Line(device, "Сыр");
             Position(device, 0x80, 0.5m, 600, "");
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 380));
             Assert.Equal(new[] { "Хлеб 2×40.00", "Сыр 0.5×600.00" }, Names(device));
+            // налоговая группа позиции — та, что несла команда
+            Assert.Equal(new byte[] { 1, 0 }, device.DeviceState.LastReceipt.OfType<SaleItem>().Select(item => item.TaxGroups[0]).ToArray());
 
             // аннулирования перехватчик не знает: следующее открытие чека ему не ожидается, пока чек не закрыт
             Send(device, Password(0x8D, 0));
@@ -210,6 +212,23 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 375));
             Assert.Equal(new[] { "Хлеб ржаной 2×40.00", "Сыр 0.5×600.00" }, Names(device));
             Assert.Equal(-5m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
+        }
+
+        [Fact]
+        public void FrontolV2_takes_the_cancel_as_the_end_of_the_receipt_and_names_the_next_one_anew()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV2Template);
+            Send(device, Password(0x8D, 0));
+            Line(device, "sgfd1;");
+            Line(device, "Хлеб");
+            Position(device, 0x80, 1, 40, "");
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send(device, Password(0x88)));
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send(device, Password(0x8D, 0)));
+            Line(device, "sgfd1;");
+            Line(device, "Молоко");
+            Position(device, 0x80, 1, 50, "");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 50));
+            Assert.Equal(new[] { "Молоко 1×50.00" }, Names(device));
         }
 
         [Fact]

@@ -19,6 +19,9 @@ namespace DradaRex.PrintModule.Core
         public byte Department { get; set; }
 
         public string Name { get; set; }
+
+        /// <summary>Налоговые группы команды позиции (0 — нет)</summary>
+        public byte[] TaxGroups { get; set; }
     }
 
     /// <summary>Штрихкод позиции транзакции</summary>

@@ -69,7 +69,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Document
                     Cash = close.Payments[0], Payments = close.Payments, Card = close.Payments.Skip(1).Sum(), Amount = close.Sum, Total = close.Total,
                     Change = System.Math.Max(0, close.Sum - close.Total)
                 };
-            if (message is DocumentEndMessage)
+            if (message is DocumentEndMessage || message is CancelDocumentMessage)
                 return new CloseReceiptPrintToken();
             return null;
         }

@@ -21,7 +21,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
         {
             Device = device;
             _printInfo = printInfo;
-            TransactionStuffProvider = new TransactionStuffProvider(device);
+            TransactionStuffProvider = new TransactionStuffProvider(device, printInfo);
             CashRegisterStuffProvider = new CashRegisterStuffProvider();
             CashRegisterInfo = new CashRegisterInfo();
         }
@@ -203,11 +203,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
     internal class TransactionStuffProvider
     {
         private readonly ShtrihDevice _device;
+        private readonly InterceptPrintInfo _printInfo;
         private readonly List<ItemInfo> _items = new List<ItemInfo>();
 
-        public TransactionStuffProvider(ShtrihDevice device)
+        public TransactionStuffProvider(ShtrihDevice device, InterceptPrintInfo printInfo)
         {
             _device = device;
+            _printInfo = printInfo;
         }
 
         public void StartTransaction()
@@ -215,9 +217,11 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
             _items.Clear();
         }
 
+        /// <summary>Позиция транзакции с налоговыми группами команды позиции, которую сейчас разбирает перехватчик</summary>
         public void AddItemInfo(ItemInfo item)
         {
             _items.Add(item);
+            item.TaxGroups = ((PositionMessage)_printInfo.Receipt.PrevMessage).Taxes;
         }
 
         public void AddItemBarCode(TransactionItemBarCode barCode)
@@ -240,7 +244,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
             _device.DeviceState.ReplacePositions(_items.Select(item => (TransactionItem)new SaleItem
             {
                 OperationType = item.TransactionType, Quantity = item.Count, Price = item.Price, Amount = System.Math.Round(item.Count * item.Price, 2, System.MidpointRounding.AwayFromZero),
-                Department = item.Department, TaxGroups = new byte[4], Text = item.Name
+                Department = item.Department, TaxGroups = item.TaxGroups, Text = item.Name
             }).ToList());
         }
     }
