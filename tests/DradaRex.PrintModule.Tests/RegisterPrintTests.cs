@@ -164,13 +164,14 @@ namespace DradaRex.PrintModule.Tests
             Send("8D 1E 00 00 00 00", out printed);
             Send("80 1E 00 00 00 D0 07 00 00 00 CA 3A 00 00 00 01 01 00 00 00 " + Hex("Bread"), out printed);
             Assert.Empty(printed);
+            Send("86 1E 00 00 00 E8 03 00 00 00 00 00 00 00 " + Hex("Скидка клиента"), out printed);
             var close = Send("85 1E 00 00 00 40 9C 00 00 00 " + string.Join(" ", Enumerable.Repeat("00", 21)), out printed);
             Assert.Equal(new byte[] { 0x85, 0, 0x1E }, close.Take(3).ToArray());
             // позиция, итог, оплата наличными, фискальный признак, отметка ФП — в порядке раскладки, затем шапка следующего чека
             var lines = printed.Select(line => line.Trim()).ToList();
-            int item = lines.IndexOf("Bread"), total = lines.FindIndex(line => line.StartsWith("TOTAL")), cash = lines.FindIndex(line => line.Contains("CASH")),
+            int item = lines.IndexOf("Bread"), discount = lines.FindIndex(line => line.StartsWith("Скидка клиента")), total = lines.FindIndex(line => line.StartsWith("TOTAL")), cash = lines.FindIndex(line => line.Contains("CASH")),
                 sign = lines.FindIndex(line => line.StartsWith("FiscalSign")), fp = lines.FindIndex(line => line.Contains("FP"));
-            Assert.True(item >= 0 && item < total && total < cash && cash < sign && sign < fp, string.Join("\n", lines));
+            Assert.True(item >= 0 && item < discount && discount < total && total < cash && cash < sign && sign < fp, string.Join("\n", lines));
             Assert.Contains(lines.Skip(fp), line => line.StartsWith("BIN") || line.StartsWith("IIN"));
             Send("8D 1E 00 00 00 00", out printed);
             Send("80 1E 00 00 00 E8 03 00 00 00 64 00 00 00 00 01 01 00 00 00 " + Hex("Tea"), out printed);

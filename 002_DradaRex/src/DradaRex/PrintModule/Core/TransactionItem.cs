@@ -64,5 +64,8 @@ namespace DradaRex.PrintModule.Core
 
         /// <summary>Позиция, к которой относится модификатор; null — на чек</summary>
         public SaleItem Target { get; set; }
+
+        /// <summary>Текст скидки или наценки</summary>
+        public string Text { get; set; }
     }
 }

@@ -78,7 +78,7 @@ internal partial class dyfmbf
             {
                 ModifierElement element = adjustment.Amount < 0 ? (ModifierElement)new DiscountElement() : new MarkupElement();
                 element.Header.Type = (ushort)(adjustment.Amount < 0 ? 0x86 : 0x87);
-                element.Name = string.Empty;
+                element.Name = adjustment.Text ?? string.Empty;
                 element.Sum = System.Math.Abs(adjustment.Amount);
                 element.ModifierType = adjustment.Amount < 0 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup;
                 element.OperationType = operation;
