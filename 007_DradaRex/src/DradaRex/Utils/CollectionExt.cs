@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace DradaRex.Utils
+namespace DradaRex
 {
     /// <summary>
     /// Добавление в коллекцию цепочкой.

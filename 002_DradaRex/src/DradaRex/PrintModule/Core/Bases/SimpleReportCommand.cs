@@ -20,7 +20,19 @@ namespace DradaRex.PrintModule.Core.Bases
         None = 0,
         ShiftOpened = 1,
         CaseCoverOpened = 2,
-        NotPaperOut = 4
+        NotPaperOut = 4,
+
+        /// <summary>Открыт чек продажи (приход)</summary>
+        PaymentByCash = 8,
+
+        /// <summary>Открыт чек возврата продажи</summary>
+        PaymentByElectrical = 16,
+
+        /// <summary>Открыт чек покупки (расход)</summary>
+        PaymentByPrepaid = 32,
+
+        /// <summary>Открыт чек возврата покупки</summary>
+        PaymentByCredit = 64
     }
 
     /// <summary>
@@ -29,6 +41,25 @@ namespace DradaRex.PrintModule.Core.Bases
     internal class FrConditionState
     {
         public byte Mode { get; set; }
+
+        /// <summary>Условие состояния</summary>
+        public FrCondition Condition { get; set; }
+
+        /// <summary>Название условия для журнала</summary>
+        public string DisplayedName
+        {
+            get { return Condition.ToString(); }
+        }
+
+        public static implicit operator FrConditionState(FrCondition condition)
+        {
+            return new FrConditionState { Condition = condition };
+        }
+
+        public static implicit operator FrCondition(FrConditionState state)
+        {
+            return state.Condition;
+        }
     }
 
     /// <summary>
@@ -81,7 +112,7 @@ namespace DradaRex.PrintModule.Core.Bases
         }
 
         /// <summary>ФР</summary>
-        protected CommandQueue FR
+        protected ShtrihDevice FR
         {
             get { return Device; }
         }
@@ -144,6 +175,13 @@ namespace DradaRex.PrintModule.Core.Bases
         protected void AddMessage(Messages.Message message)
         {
             Message = message;
+        }
+
+        /// <summary>Команда ответит ошибкой; причина — в журнал</summary>
+        protected void AddMessage(Messages.Message message, string text)
+        {
+            Logger.Debug(string.Format("Команда 0x{0:X2}: {1}", data.Command, text));
+            AddMessage(message);
         }
 
         /// <summary>Выполняет команду</summary>

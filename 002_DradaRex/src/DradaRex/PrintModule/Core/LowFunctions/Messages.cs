@@ -11,6 +11,15 @@ namespace DradaRex.PrintModule.Core.LowFunctions
         /// <summary>Порт с таким номером у ФР нет (некорректные параметры)</summary>
         public static readonly Message PortUnavailable = new Message(0x33);
 
+        /// <summary>Сумма операции или налога не сходится с ценой и количеством (некорректные параметры)</summary>
+        public static readonly Message SumMismatch = new Message(0x33);
+
+        /// <summary>Параметр вне допустимого (отдел, которого у ФР нет)</summary>
+        public static readonly Message InvalidParameter = new Message(0x33);
+
+        /// <summary>Операция другого типа, чем открытый чек, или смена закрыта (команда не поддерживается в этом режиме)</summary>
+        public static readonly Message PaymentTypeMismatch = new Message(0x73);
+
         internal sealed class Message
         {
             public Message(byte code)

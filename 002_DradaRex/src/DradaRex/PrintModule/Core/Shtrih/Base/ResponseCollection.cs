@@ -47,6 +47,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Base
         /// <summary>Число операций в чеке</summary>
         public ushort OperationCount { get; set; }
 
+        /// <summary>Учитывает операцию (FF46) в числе операций</summary>
+        public void RegisterOperation(PrintModule.Core.Commands.BuildIn.OperationCommand operation)
+        {
+            OperationCount++;
+        }
+
         public byte DeviceFirmwareMajor { get; set; }
 
         public byte DeviceFirmwareMinor { get; set; }

@@ -11,6 +11,11 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
             action();
         }
     }
+}
+
+namespace DradaRex.PrintModule.Core
+{
+    using System.Linq;
 
     /// <summary>Числа из байтов параметров (младший байт первым)</summary>
     internal static class ByteConverter
@@ -18,6 +23,11 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         public static long ToLong(byte[] data)
         {
             return data.Select((b, i) => (long)b << (8 * i)).Aggregate(0L, (a, b) => a | b);
+        }
+
+        public static ulong ToUInt64(byte[] data)
+        {
+            return (ulong)ToLong(data);
         }
     }
 }
