@@ -13,7 +13,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         {
             return new[]
             {
-                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.OPos,
+                DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator,
                 DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.File,
                 DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.PortFpg1000
             };
@@ -92,8 +92,10 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
                 return new DradaRex.PrintModule.Core.Configuration.Printers.AuraPrinterSettings();
             case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.File:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings();
-            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.OPos:
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator:
                 return null;
+            case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.OPos:
+                return new DradaRex.PrintModule.Core.Configuration.Printers.PosPrinterSettings();
             case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Prim88:
                 return new DradaRex.PrintModule.Core.Configuration.Printers.PrimSettings();
             case DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.MebiusNCR7197:
@@ -369,7 +371,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         return new DradaRex.PrintModule.Core.Configuration.PrinterConfiguration
         {
             Properties = pgPrinter.SelectedObject as DradaRex.PrintModule.Devices.Drivers.IPrinterSettings,
-            Type = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj
+            Type = pgPrinter.SelectedObject == null ? DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator : fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj
         };
     }
 

@@ -198,6 +198,25 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void CashboxTabOpensAndSavesAnEmulatorPrinterAndAnOposOne()
+        {
+            foreach (var printer in new[] { new PrinterConfiguration { Type = PrinterTypeEnum.Emulator }, new PrinterConfiguration { Type = PrinterTypeEnum.OPos, Properties = new PosPrinterSettings { LogicName = "ReceiptPrinter" } } })
+            using (var tab = new fcrqwx())
+            {
+                tab.LoadSettings("http://127.0.0.1:5999/", new DradaRex.PrintModule.Core.Configuration.CashboxSettings
+                {
+                    Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "secret" },
+                    Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihFrF, BaudRate = BaudRates.Speed115200 },
+                    Devices = new DevicesConfiguration { Printer = printer }
+                });
+
+                var saved = tab.GetCashboxSettings().Devices.Printer;   // Emulator не предлагается и настроек не имеет, OPOS — предлагается
+                Assert.Equal(printer.Type, saved.Type);
+                Assert.Same(printer.Properties, saved.Properties);
+            }
+        }
+
+        [Fact]
         public void TestPrintReportsAMissingPortAndASilentPrinter()
         {
             var missing = Assert.ThrowsAny<Exception>(() => TestPrint(PrinterTypeEnum.SerialEscPosPrinter, new SerialEscPosPrinterSettings { Connection = new SerialPortConfiguration { PortName = "/dev/ttyUSB8nothing" }, Model = new EpsonTMModelDescription() }));
