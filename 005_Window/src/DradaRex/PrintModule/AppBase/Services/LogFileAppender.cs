@@ -47,6 +47,7 @@ namespace DradaRex.PrintModule.AppBase.Services
             var rolling = new RollingFileAppender
             {
                 File = FilePath,
+                Encoding = System.Text.Encoding.UTF8,
                 AppendToFile = true,
                 RollingStyle = RollingFileAppender.RollingMode.Date,
                 DatePattern = ".yyyyMMdd",
