@@ -171,7 +171,7 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void TokenRefresh_AnHourBeforeExpiry_GivesANewTokenTheCloudAccepts()
+        public void TokenRefresh_AnHourBeforeExpiry_GivesANewTokenTheCloudAccepts_ForReportsAndCashToo()
         {
             using (var client = _cloud.StartCashbox("CL003"))
             {
@@ -180,6 +180,13 @@ namespace DradaRex.PrintModule.Tests
                 Assert.False(client.bsk("CL003", null).donugd());
                 var user = new DataRepository("CL003").Query<User>().Single(x => x.UserName == "cashier");
                 Assert.Equal(client.Proxy.Session.SessionToken, user.Token);
+
+                // токен входа истёк (здесь он жил бы ещё час): X-отчёт и внесение идут с обновлённым
+                client.pvcwpe.Credentials.Token = first + "-expired";
+                var report = new DradaRex.PrintModule.Core.jfimov.dyfmnd(client, new dyfmna(new DradaRex.PrintModule.Core.Shtrih.CasheboxManager()), null);
+                report.CreateXReport();
+                Assert.Equal("CL003", report.Report.CashboxSN);
+                Assert.False(client.PlaceMoney("CL003", MoneyPlacementTypeEnum.Deposit, 10).donugd());
             }
         }
 

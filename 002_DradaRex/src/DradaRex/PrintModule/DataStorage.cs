@@ -33,6 +33,9 @@ namespace DradaRex.PrintModule
         /// <summary>Состояние связи кассы (его режим ведёт и отправитель автономной очереди)</summary>
         public ConnectionState Connection { get; set; }
 
+        /// <summary>Сессия кассира: её токен обновляется до истечения срока</summary>
+        public SessionState Session { get; set; }
+
         public TimeSpan OpenSessionTimeout { get; private set; }
 
         public TimeSpan TicketTimeout { get; private set; }

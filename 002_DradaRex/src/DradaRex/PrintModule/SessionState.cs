@@ -24,6 +24,7 @@ namespace DradaRex.PrintModule
         {
             this.deviceSettings = deviceSettings;
             Storage = storage;
+            storage.Session = this;
             Mode = WorkModeEnum.Real;
             LastCommand = new LastCommandInfo { LastCommandDateTime = DateTimeOffset.Now };
         }

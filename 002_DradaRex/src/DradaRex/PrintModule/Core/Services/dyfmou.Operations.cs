@@ -27,7 +27,7 @@ internal partial class ConnectionState
 
     public string scitay
     {
-        get { return Credentials.Token; }
+        get { return storage.Session.SessionToken; }
     }
 
     public decimal gavfvj { get; set; }
@@ -59,7 +59,7 @@ internal partial class dyfmou
     public ietgcz<MoneyPlacementResponse> PlaceMoney(string cashboxUniqueNumber, MoneyPlacementTypeEnum type, decimal sum)
     {
         return Send<MoneyPlacementResponse>(ApiRoutes.MoneyOperation, new MoneyPlacementRequest {
-            Token = pvcwpe.Credentials.Token,
+            Token = pvcwpe.scitay,
             CashboxUniqueNumber = cashboxUniqueNumber,
             ExternalCheckNumber = Guid.NewGuid().ToString(),
             Sum = sum,

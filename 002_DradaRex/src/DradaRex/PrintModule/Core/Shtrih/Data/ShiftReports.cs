@@ -9,6 +9,8 @@ using DradaRex.PrintModule.DAL.Discount;
 using DradaRex.PrintModule.Core.Commands.ZReport;
 using DradaRex.PrintModule.Core.jfimov;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Commands;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
 using DradaRex.PrintModule.Core.Shtrih.OFD.Responses;
 using DradaRex.ServiceContracts;
 using DradaRex.ServiceContracts.Response;
@@ -193,7 +195,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         /// <summary>Регистры ФР перед последним Z-отчётом, который их гасит: по ним он печатается</summary>
         public CasheboxManager ZReportRegisters { get; private set; }
 
-        /// <summary>X-отчёт (<see cref="dyfmnd"/>); без ответа облака отчёта нет</summary>
+        /// <summary>X-отчёт (<see cref="dyfmnd"/>); облако недоступно или отказало — ошибка 11</summary>
         public void XReport()
         {
             var report = new dyfmnd(_kkt.feobdi.hnlvmw, Registers, _kkt.Worker);
@@ -204,6 +206,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             catch (Exception e) when (e is ApiException || e is InvalidOperationException)
             {
                 nmdmip.nwbhez("X-отчёт не получен: {0}", e.Message);
+                throw new ShtrihCommandException(ResultCode.ExchangeError);
             }
             XReportResult = report.Report;
             Remember(XReportResult);
