@@ -33,8 +33,8 @@ namespace DradaRex.PrintModule.Tests
         {
         }
 
-        /// <summary>Касса с перехватчиком POS-программы</summary>
-        internal CashboxFixture(InterceptorType interceptor, string number = Cashbox)
+        /// <summary>Касса с перехватчиком POS-программы; cloudArgs — параметры заглушки облака</summary>
+        internal CashboxFixture(InterceptorType interceptor, string number = Cashbox, string cloudArgs = "")
         {
             Number = number;
             File.Delete(DevicePort);
@@ -46,7 +46,7 @@ namespace DradaRex.PrintModule.Tests
             var repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repo, "DradaRex.slnx"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             var cloudDir = Directory.GetDirectories(Path.Combine(repo, "stubs/cloud/bin/Debug")).First();
-            _cloud = Process.Start(new ProcessStartInfo("dotnet", $"DradaRex.CloudStandIn.dll --urls http://127.0.0.1:{port}") { WorkingDirectory = cloudDir, UseShellExecute = false, RedirectStandardOutput = true });
+            _cloud = Process.Start(new ProcessStartInfo("dotnet", $"DradaRex.CloudStandIn.dll --urls http://127.0.0.1:{port}{cloudArgs}") { WorkingDirectory = cloudDir, UseShellExecute = false, RedirectStandardOutput = true });
 
             for (int i = 0; i < 100 && !(File.Exists(DevicePort) && File.Exists(PosSide) && Listening(port)); i++) Thread.Sleep(100);
             Pos = new SerialPortOnUnix(PosSide);

@@ -60,12 +60,24 @@ namespace DradaRex.PrintModule
 
         public ApiResponse<ReportResponse> Process(XReportRequest request, string requestData)
         {
-            return Copy(logic.CreateXReport(request, requestData), x => (ReportResponse)x);
+            return Copy(logic.CreateXReport(request, requestData), Requisites);
         }
 
         public ApiResponse<ReportResponse> Process(ZReportRequest request, string requestData)
         {
-            return Copy(logic.CreateZReport(request, requestData), x => (ReportResponse)x);
+            return Copy(logic.CreateZReport(request, requestData), Requisites);
+        }
+
+        /// <summary>Реквизиты отчёта без связи из сведений облака о кассе: налогоплательщик, номера кассы</summary>
+        private ReportResponse Requisites(ReportResponse report)
+        {
+            var information = storage.Connection.Information;
+            report.CashboxSN = storage.FiscalNumber;
+            if (information == null) return report;
+            report.TaxPayerIN = information.TaxPayerIN.ToString();
+            report.CashboxRN = information.RegistrationNumber;
+            report.CashboxIN = information.IdentityNumber;
+            return report;
         }
 
         public void Write(string message)

@@ -80,7 +80,7 @@ namespace DradaRex.PrintModule.Core.Model.Responses
                 Count = item.Count, Taken = (double)item.Taken, Change = (double)item.Change,
                 Discount = (double)modifiers(ModifierTypeEnum.Discount), Markup = (double)modifiers(ModifierTypeEnum.Markup),
                 VAT = (double)shift.Taxes.Where(x => x.OperationType == operation).Sum(x => x.Amount),
-                PaymentsByTypesApiModel = item.PaymentsByTypesApiModel.Select(x => new PaymentsByTypeApiModel { Type = x.Type, Sum = (double)x.Sum }).ToArray()
+                PaymentsByTypesApiModel = item.PaymentsByTypesApiModel.Select(x => new PaymentsByTypeApiModel { Type = x.Type, Sum = (double)(x.Type == PaymentTypeEnum.Cash ? x.Sum - item.Change : x.Sum) }).ToArray()
             };
         }
     }

@@ -67,6 +67,8 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         DeviceMetrics.ShiftNumber = (ushort)state.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)state.DocumentNumber;
         DeviceMetrics.Mode = state.ShiftOpened ? (byte)2 : DeviceMetrics.ShiftClosedMode;
+        if (state.ShiftOpened && state.ShiftStartedOn.HasValue)
+            DeviceState.CasheboxManager.StatePOS.OpenSession(state.ShiftStartedOn.Value);
         DeviceState.CasheboxManager.Cash = state.Cash;
         var information = feobdi.hnlvmw.pvcwpe.Information;
         if (information != null)
