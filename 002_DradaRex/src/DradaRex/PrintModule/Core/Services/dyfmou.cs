@@ -206,8 +206,8 @@ internal partial class ConnectionState : ApplicationContext, IConnectionInfo, ID
         }
         else if (mode == WorkModeEnum.Online)
         {
-            cashbox.SetMode(WorkModeEnum.Standart);
             cashbox.ResetModeChangedDateTime();
+            cashbox.SetMode(WorkModeEnum.Standart);
         }
         nmdmip.nwbhfb("Касса {0}: режим {1}", FiscalNumber, mode);
     }
