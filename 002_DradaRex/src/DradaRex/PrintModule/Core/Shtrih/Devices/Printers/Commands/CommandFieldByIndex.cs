@@ -35,7 +35,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.Printers.Commands
         protected override void CheckParameters()
         {
             base.CheckParameters();
-            if (Row < 1 || Row > Table.RowCount || FieldNumber < 1 || FieldNumber > Table.FieldCount)
+            if (Row < 1 || Row > Table.RowCount || FieldNumber < 1 || Table.GetField(Row, FieldNumber) == null)
                 Exec(StatusResult.IncorrectParameters);
             Field = Table.GetField(Row, FieldNumber);
         }
