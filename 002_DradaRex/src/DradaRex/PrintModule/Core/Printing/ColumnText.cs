@@ -88,7 +88,7 @@ namespace DradaRex.PrintModule.Core
     }
 
     /// <summary>Проверки значений: пустая строка, пустой набор</summary>
-    internal static class ValueHelper
+    internal static partial class ValueHelper
     {
         public static bool IsEmpty(string value)
         {

@@ -25,16 +25,20 @@ namespace DradaRex.PrintModule.Core.Shtrih
             _interceptors.Initialize(new InterceptorContext(InterceptorType, this));
         }
 
-        /// <summary>Отдаёт команду перехватчикам; ответ с кодом ошибки, если перехватчик её отверг, иначе null</summary>
+        /// <summary>Ответ команды, которую перехватчик выполнил сам (null: её выполняет ФР)</summary>
+        public ShtrihCommandStruct Answer { get; set; }
+
+        /// <summary>Отдаёт команду перехватчикам; ответ с кодом ошибки, если перехватчик её отверг, ответ команды, если перехватчик её выполнил, иначе null</summary>
         private ShtrihCommandStruct Intercept(ShtrihCommand command)
         {
             PrintContext.Current = _printContext;
             _printContext.CurrentCommand = _printContext.View(command);
+            Answer = null;
             try
             {
                 foreach (var interceptor in _interceptors.Interceptors)
                     interceptor.Intercept(_printContext.CurrentCommand);
-                return null;
+                return Answer;
             }
             catch (ShtrihCommandException e)
             {

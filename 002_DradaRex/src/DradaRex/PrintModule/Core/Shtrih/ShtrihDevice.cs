@@ -22,6 +22,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             InterceptorType = interceptorType;
             DeviceState = new ShtrihDeviceState();
             DeviceState.Attach(DeviceMetrics);
+            DeviceState.Tables = () => Tables;
             _factory = new ShtrihCommandFactory(this);
             InitializeInterceptors();
         }

@@ -152,10 +152,10 @@ namespace DradaRex.PrintModule.Core.Shtrih
     }
 
     /// <summary>Перехода нет: команда не к месту, ФР отвечает 0x33, если перехватчик не ответит иначе</summary>
-    internal class StateMachineException : Commands.ShtrihCommandException
+    internal class StateMachineException : Exceptions.StatesMachineException
     {
         public StateMachineException(string message)
-            : base(Enums.ResultCode.InvalidParameterValue, message)
+            : base(message)
         {
         }
     }

@@ -62,6 +62,8 @@ internal partial class dyfmbf
         var checkNumber = response.Data.CheckNumber ?? response.Data.OfflineNumber;
         DeviceMetrics.ShiftNumber = (ushort)response.Data.ShiftNumber;
         DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
+        DeviceState.CasheboxManager.IterationOperations = new DradaRex.ServiceContracts.Response.CheckOperationResponse { CheckNumber = checkNumber, DateTime = response.Data.DateTime,
+            Cashbox = new DradaRex.ServiceContracts.Response.CashboxInfo(feobdi.qfclmw, DeviceState.RegistrationNumber, null, null, null) };
         nmdmip.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
         PrintReceipt(check, response.Data);

@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Text;
+using DradaRex.PrintModule.Core;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.Core.Shtrih.Enums;
+using Xunit;
+
+namespace DradaRex.PrintModule.Tests
+{
+    /// <summary>
+    /// Перехватчики MasterPOS: позиции (0x80), скидки (0x86), строки (0x17), подытог, закрытие и аннулирование
+    /// разбирает их автомат; при закрытии собранные позиции встают в чек ФР.
+    /// </summary>
+    public class MasterPOSInterceptorTests
+    {
+        private static readonly Encoding Cp1251 = Encoding.GetEncoding(1251);
+
+        private static byte[] Send(ShtrihDevice device, byte code, params byte[] data)
+        {
+            return device.Execute(new byte[] { code, 0x1E, 0, 0, 0 }.Concat(data).ToArray());
+        }
+
+        private static byte[] Money(decimal value, int count, int scale = 100)
+        {
+            return Enumerable.Range(0, count).Select(i => (byte)((ulong)(value * scale) >> (8 * i))).ToArray();
+        }
+
+        private static byte[] Position(ShtrihDevice device, decimal quantity, decimal price, string text)
+        {
+            return Send(device, 0x80, Money(quantity, 5, 1000).Concat(Money(price, 5)).Concat(new byte[] { 1, 1, 0, 0, 0 }).Concat(Cp1251.GetBytes(text)).ToArray());
+        }
+
+        private static byte[] Close(ShtrihDevice device, decimal cash)
+        {
+            return Send(device, 0x85, Money(cash, 5).Concat(new byte[26]).ToArray());
+        }
+
+        private static string[] Items(ShtrihDevice device)
+        {
+            return device.DeviceState.LastReceipt.Select(item =>
+            {
+                var sale = item as SaleItem;
+                var adjustment = item as AdjustmentItem;
+                return sale != null ? string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1:0.###}×{2:0.00}={3:0.00}", sale.Text, sale.Quantity, sale.Price, sale.Amount)
+                    : adjustment != null ? string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", adjustment.Amount) : null;
+            }).Where(text => text != null).ToArray();
+        }
+
+        [Fact]
+        public void MasterPOS_takes_the_positions_with_their_barcodes_cut_from_the_names_and_the_discount()
+        {
+            var device = new ShtrihDevice(InterceptorType.MasterPOS);
+            Assert.IsType<Core.Shtrih.Implementation.POSInterceptors.MasterPOSInterceptor>(device.Interceptors.Interceptors.Single());
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Position(device, 2, 75.25m, "[46012345]Хлеб"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Position(device, 1, 40, "Молоко [123456]"));
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, 0x86, Money(10.50m, 5).Concat(new byte[4]).ToArray()));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 180));
+            Assert.Equal(new[] { "Хлеб 2×75.25=150.50", "Молоко 1×40.00=40.00", "-10.50" }, Items(device));
+        }
+
+        [Fact]
+        public void MasterPOS_refuses_the_open_and_a_subtotal_before_a_position_and_rounds_a_position_whose_text_line_it_reads_as_zero()
+        {
+            var device = new ShtrihDevice(InterceptorType.MasterPOS);
+            // чек открывает первая позиция: открытие не поддерживается, подытог без позиции не к месту
+            Assert.Equal(new byte[] { 0x8D, 0x37 }, Send(device, 0x8D, 0));
+            Assert.Equal(new byte[] { 0x89, 0x33 }, Send(device, 0x89));
+            Position(device, 3, 10, "Вода");
+            // строка штрихкода: в её шаблоне нет групп количества и цены — позиция становится нулевой, её сумма — позицией округления
+            Send(device, 0x17, new byte[] { 1 }.Concat(Cp1251.GetBytes("[#BARCODE-EAN13:4601234567890#]")).ToArray());
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 30));
+            Assert.Equal(new[] { "Округление 30×1.00=30.00", "Вода 0×0.00=0.00" }, Items(device));
+        }
+
+        [Fact]
+        public void MasterPOS_without_rounding_keeps_the_sum_of_a_position_whose_text_line_it_reads_as_zero()
+        {
+            var device = new ShtrihDevice(InterceptorType.MasterPOSNoRounding);
+            Assert.IsType<Core.Shtrih.Implementation.POSInterceptors.MasterPOSNoRoundingInterceptor>(device.Interceptors.Interceptors.Single());
+            Position(device, 3, 10, "Вода");
+            Send(device, 0x17, new byte[] { 1 }.Concat(Cp1251.GetBytes("[#BARCODE-EAN13:4601234567890#]")).ToArray());
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 30));
+            Assert.Equal(new[] { "Вода 0×0.00=30.00" }, Items(device));
+        }
+    }
+
+    /// <summary>Касса с перехватчиком MasterPOS + Mellerix</summary>
+    public sealed class MellerixCashboxFixture : CashboxFixture
+    {
+        public MellerixCashboxFixture()
+            : base(InterceptorType.MasterPOSAndMellerix)
+        {
+        }
+    }
+
+    /// <summary>MasterPOS + Mellerix: после документа номер чека, время, регистрационный и заводской номер — в таблице 2, поля 20–23</summary>
+    [Collection("Print module data")]
+    public class MellerixCommandTests : IClassFixture<MellerixCashboxFixture>
+    {
+        private readonly MellerixCashboxFixture _cashbox;
+
+        public MellerixCommandTests(MellerixCashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        private string Field(byte number)
+        {
+            var reply = _cashbox.Send("1F 1E 00 00 00 02 02 00 " + number.ToString("X2"));
+            Assert.Equal(new byte[] { 0x1F, 0 }, reply.Take(2).ToArray());
+            return Encoding.GetEncoding(1251).GetString(reply.Skip(2).ToArray()).TrimEnd('\0', ' ');
+        }
+
+        [Fact]
+        public void Mellerix_writes_the_last_receipt_into_table_2_for_the_POS_to_read()
+        {
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 D0 07 00 00 00 CA 3A 00 00 00 01 01 00 00 00 42 72 65 61 64"));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 40 9C 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 21))).Take(3).ToArray());
+            Assert.NotEmpty(Field(20));
+            Assert.Matches("^[0-9]{4}$", Field(21));
+            Assert.NotEmpty(Field(22));
+            Assert.Equal(CashboxFixture.Cashbox, Field(23));
+            // в таблице 2 только поля 20–23
+            Assert.Equal(new byte[] { 0x1F, 0x33 }, _cashbox.Send("1F 1E 00 00 00 02 02 00 13"));
+        }
+    }
+}
