@@ -85,6 +85,51 @@ namespace DradaRex.PrintModule.Tests
         }
     }
 
+    /// <summary>Устаревший MasterPOS: позиции и скидки — строки чека «цена;количество;отдел;сумма», «СКИДКА;сумма»; название — строки перед позицией</summary>
+    public class ObsoleteMasterPosInterceptorTests
+    {
+        private static byte[] Line(ShtrihDevice device, string text)
+        {
+            return device.Execute(new byte[] { 0x17, 0x1E, 0, 0, 0, 1 }.Concat(Encoding.GetEncoding(1251).GetBytes(text)).ToArray());
+        }
+
+        private static ShtrihDevice Receipt(params string[] lines)
+        {
+            var device = new ShtrihDevice(InterceptorType.ObsoleteMasterPos);
+            device.Execute(new byte[] { 0x8D, 0x1E, 0, 0, 0, 0 });
+            foreach (var line in lines)
+                Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, line));
+            // итог чека одной позицией ФР: 1 × 180.00
+            device.Execute(new byte[] { 0x80, 0x1E, 0, 0, 0, 0xE8, 3, 0, 0, 0, 0x50, 0x46, 0, 0, 0, 1, 1, 0, 0, 0 });
+            return device;
+        }
+
+        private static byte[] Close(ShtrihDevice device, ushort cash)
+        {
+            return device.Execute(new byte[] { 0x85, 0x1E, 0, 0, 0, (byte)cash, (byte)(cash >> 8) }.Concat(new byte[29]).ToArray());
+        }
+
+        [Fact]
+        public void Obsolete_MasterPOS_reads_positions_and_discount_from_its_lines_and_checks_them_against_the_total()
+        {
+            var device = Receipt("Хлеб", "75.25;2;1;150.50", "Молоко", "40.00;1;1;40.00", "СКИДКА;10.50");
+            Assert.IsType<Shtrih7ObsoleteMasterPos>(device.Interceptors.Interceptors.Single());
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 18000));
+            Assert.Equal(new[] { "Хлеб 2×75.25", "Молоко 1×40.00" }, device.DeviceState.LastReceipt.OfType<SaleItem>()
+                .Select(item => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1:0.###}×{2:0.00}", item.Text, item.Quantity, item.Price)));
+            Assert.Equal(-10.50m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
+        }
+
+        [Fact]
+        public void Obsolete_MasterPOS_refuses_a_total_its_lines_do_not_make_and_a_tax_line_whose_sum_it_cannot_read()
+        {
+            var device = Receipt("Хлеб", "75.25;2;1;150.50");
+            Assert.Equal(new byte[] { 0x85, 0x33 }, Close(device, 18000));
+            // строка налога: в её шаблоне нет групп суммы и ставки
+            Assert.Equal(new byte[] { 0x17, 0x33 }, Line(device, "1;ПРИХОД"));
+        }
+    }
+
     /// <summary>Касса с перехватчиком MasterPOS + Mellerix</summary>
     public sealed class MellerixCashboxFixture : CashboxFixture
     {

@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// Интерпретатор команд ФР Штрих (устаревший MasterPos)
     /// </summary>
     [ShtrihInterceptor(InterceptorType.ObsoleteMasterPos)]
-    internal class Shtrih7ObsoleteMasterPos : ShtrihInterceptorBase
+    internal partial class Shtrih7ObsoleteMasterPos : ShtrihInterceptorBase
     {
         #region DataStorage
         private enum storageType

@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>
     /// Состояние разбора команд ФР перехватчиком: переход по событию из текущего состояния (или из любого), проверка без перехода (<see cref="Fire"/>) и переход (<see cref="Commit"/>).
-    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure/TransitionMap — Permit, CheckNextState/GetNextState/Transition/GetState — Fire, MoveNext/RunAction/ProcessState — Commit, Reset/ChangeState/SetState — новое состояние.
+    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure/TransitionMap/Transition(событие, состояние) — Permit, CheckNextState/GetNextState/Transition/GetState — Fire, MoveNext/RunAction/ProcessState — Commit, Reset/ChangeState/SetState — новое состояние.
     /// </summary>
     internal class StateMachine<TState, TTrigger>
     {
@@ -97,6 +97,11 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public TState Transition(TTrigger trigger)
         {
             return Fire(trigger);
+        }
+
+        public void Transition(TTrigger trigger, TState target)
+        {
+            Permit(trigger, target);
         }
 
         public void SetState(TState state)
