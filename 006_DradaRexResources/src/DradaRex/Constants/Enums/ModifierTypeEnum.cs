@@ -11,7 +11,6 @@ namespace DradaRex.Constants.Enums
         Charge = Markup,
         Minus = Discount,
         Plus = Markup,
-        Surcharge = Markup,
         // Под этими именами их зовёт расчёт чека из шагов (dyfmnk, dyfmnb): скидка вычитается, наценка прибавляется
         DiscountByCardNumber = Discount,
         DiscountByCoupon = Markup,

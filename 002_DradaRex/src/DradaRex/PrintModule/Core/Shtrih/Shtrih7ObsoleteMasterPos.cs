@@ -295,7 +295,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                             break;
 
                         var discountType = modifierType == Constants.DiscountTypeSyу
-                            ? ModifierTypeEnum.Discount : ModifierTypeEnum.Surcharge;
+                            ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup;
 
                         var discountText = modifierType == Constants.DiscountTypeSyу
                             ? Constants.DiscountText : Constants.SurchargeText;
@@ -423,7 +423,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 return PrinterFont.Normal;
 
             if (command is ShtrihPrintWideTextCommand)
-                return PrinterFont.Wide;
+                return PrinterFont.DoubleWidth;
 
             if (command is ShtrihPrintBlockTextCommand)
                 return ShtrihContext.Instance.ToPrinterFont(((ShtrihPrintBlockTextCommand)command).BlockFont);

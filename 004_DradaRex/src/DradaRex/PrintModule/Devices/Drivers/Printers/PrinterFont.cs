@@ -23,9 +23,6 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers
         // Обычный шрифт под вторым именем (dyfmmg)
         Normal = Regular,
 
-        // Широкий шрифт под вторым именем (устаревший MasterPOS)
-        Wide = DoubleWidth,
-
         // Шрифты ФР 1–7 (таблица шрифтов, TablesFonts) под номерами своих значений
         Font4 = Shtrih1,
         Font5 = Shtrih2,
