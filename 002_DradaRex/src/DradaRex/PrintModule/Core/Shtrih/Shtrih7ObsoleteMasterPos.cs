@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     /// Интерпретатор команд ФР Штрих (устаревший MasterPos)
     /// </summary>
     [ShtrihInterceptor(InterceptorType.ObsoleteMasterPos)]
-    internal class Shtrih7ObsoleteMasterPos : ShtrihInterceptorBase
+    internal partial class Shtrih7ObsoleteMasterPos : ShtrihInterceptorBase
     {
         #region DataStorage
         private enum storageType
@@ -295,7 +295,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                             break;
 
                         var discountType = modifierType == Constants.DiscountTypeSyу
-                            ? ModifierTypeEnum.Discount : ModifierTypeEnum.Surcharge;
+                            ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup;
 
                         var discountText = modifierType == Constants.DiscountTypeSyу
                             ? Constants.DiscountText : Constants.SurchargeText;
@@ -423,7 +423,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 return PrinterFont.Normal;
 
             if (command is ShtrihPrintWideTextCommand)
-                return PrinterFont.Wide;
+                return PrinterFont.DoubleWidth;
 
             if (command is ShtrihPrintBlockTextCommand)
                 return ShtrihContext.Instance.ToPrinterFont(((ShtrihPrintBlockTextCommand)command).BlockFont);

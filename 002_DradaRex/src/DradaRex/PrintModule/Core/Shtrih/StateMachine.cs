@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>
     /// Состояние разбора команд ФР перехватчиком: переход по событию из текущего состояния (или из любого), проверка без перехода (<see cref="Fire"/>) и переход (<see cref="Commit"/>).
-    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure/TransitionMap — Permit, CheckNextState/GetNextState/Transition/GetState — Fire, MoveNext/RunAction/ProcessState — Commit, Reset/ChangeState/SetState — новое состояние.
+    /// Перехватчики зовут эти же операции своими именами: Add/AddTransition/Configure/TransitionMap/Transition(событие, состояние) — Permit, CheckNextState/GetNextState/Transition/GetState — Fire, MoveNext/RunAction/ProcessState — Commit, Reset/ChangeState/SetState — новое состояние.
     /// </summary>
     internal class StateMachine<TState, TTrigger>
     {
@@ -99,6 +99,11 @@ namespace DradaRex.PrintModule.Core.Shtrih
             return Fire(trigger);
         }
 
+        public void Transition(TTrigger trigger, TState target)
+        {
+            Permit(trigger, target);
+        }
+
         public void SetState(TState state)
         {
             State = state;
@@ -152,10 +157,10 @@ namespace DradaRex.PrintModule.Core.Shtrih
     }
 
     /// <summary>Перехода нет: команда не к месту, ФР отвечает 0x33, если перехватчик не ответит иначе</summary>
-    internal class StateMachineException : Commands.ShtrihCommandException
+    internal class StateMachineException : Exceptions.StatesMachineException
     {
         public StateMachineException(string message)
-            : base(Enums.ResultCode.InvalidParameterValue, message)
+            : base(message)
         {
         }
     }
