@@ -87,6 +87,22 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void DocumentHeader_PrintsTheHeaderAndTheNumberTheRegisterCounts()
+        {
+            string[] printed;
+            var frame = "18 1E 00 00 00 " + Hex("СЧЁТ") + string.Concat(Enumerable.Repeat(" 00", 26)) + " 07 00";
+            var first = Send(frame, out printed);
+            Assert.Equal(new byte[] { 0x18, 0, 0x1E }, first.Take(3).ToArray());
+            var number = first[3] | first[4] << 8;
+            Assert.Equal(new[] { "СЧЁТ".PadRight(36), ("№ " + number.ToString("D4")).PadRight(36) }, printed);
+            var second = Send(frame, out printed);
+            Assert.Equal(number + 1, second[3] | second[4] << 8);
+            Assert.Equal(("№ " + (number + 1).ToString("D4")).PadRight(36), printed[1]);
+            Assert.Equal(new byte[] { 0x18, 0x4F }, Send(frame.Replace("18 1E", "18 63"), out printed));
+            Assert.Empty(printed);
+        }
+
+        [Fact]
         public void FeedCutAndDrawer_ReachThePrinter()
         {
             string[] printed;

@@ -4,4 +4,10 @@ namespace DradaRex.PrintModule.DAL.Entities
     internal class LineData
     {
     }
+
+    /// <summary>Данные ответа печати заголовка документа (0x18): байт после кода ошибки — номер оператора</summary>
+    internal class HeaderLineData : LineData
+    {
+        public byte Flags { get; set; }
+    }
 }

@@ -53,10 +53,17 @@ namespace DradaRex.PrintModule.Core.Drivers
             barcode = code;
         }
 
-        /// <summary>Печать команды после подкладного документа: без него — сразу, из памяти ФР</summary>
+        /// <summary>
+        /// Печать команды после подкладного документа: без него — сразу; заголовок документа — его наименование и номер,
+        /// остальное — из памяти ФР
+        /// </summary>
         public void PostProcessing<T>(T command)
         {
-            PrintRam();
+            var header = command as Shtrih.Commands.Emulator.EmulatorPrintHeaderLineCommand;
+            if (header != null)
+                PrintHeader(header.Header, header.Number);
+            else
+                PrintRam();
         }
 
         /// <summary>Печатает штрихкод из памяти ФР на принтере кассы (строки графики, 1 бит на точку, младший бит — левая точка)</summary>

@@ -79,6 +79,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
             {
                 result = new EmulatorCommandResult { Code = e.ResultCode.Code };
             }
+            if (result != null && result.Code != 0)
+                return new ShtrihCommandStruct(Request.CommandCode, new[] { result.Code });
             return new ShtrihCommandStruct(Request.CommandCode, Repeat().Data);
         }
 
@@ -118,7 +120,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
     }
 
     /// <summary>
-    /// Команда эмулятора ФР с данными ответа вида <typeparamref name="T"/>.
+    /// Команда эмулятора ФР с данными ответа вида <typeparamref name="T"/> (<see cref="Parameters"/>): выполнение,
+    /// затем операция после него (<see cref="PrepareExecuteOperation"/>: печать, регистры).
     /// </summary>
     internal abstract class EmulatorCommandBase<T> : EmulatorCommand
     {
@@ -127,9 +130,19 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
         {
         }
 
+        /// <summary>Данные ответа команды</summary>
+        protected T Parameters { get; set; }
+
+        protected virtual void PrepareExecuteOperation()
+        {
+        }
+
         protected override EmulatorCommandResult Run()
         {
-            return Execute();
+            result = null;
+            var executed = Execute();
+            PrepareExecuteOperation();
+            return result ?? executed;
         }
 
         /// <summary>Выполняет команду</summary>

@@ -7,7 +7,7 @@ using DradaRex.PrintModule.DAL.Entities.Registers;
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
 {
     [Command(24, "Печать заголовка документа", InterceptorType.None, "1.12")]
-    class EmulatorPrintHeaderLineCommand : EmulatorCommandBase<LineData>
+    partial class EmulatorPrintHeaderLineCommand : EmulatorCommandBase<LineData>
     {
         OperationRegister op;
 
@@ -33,7 +33,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Emulator
             base.PrepareExecuteOperation();
 
             Device.Buffer.Ops.Add(op, (ushort)1);
-            Device.Buffer = null;
+            //Device.Buffer = null;
 
             Device.Buffer.PostProcessing<EmulatorPrintHeaderLineCommand>(this);
         }

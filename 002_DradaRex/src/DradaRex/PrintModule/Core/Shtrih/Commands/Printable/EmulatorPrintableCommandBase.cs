@@ -19,17 +19,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Printable
         {
         }
 
-        protected virtual void PrepareExecuteOperation()
-        {
-        }
-
         protected override EmulatorCommandResult Run()
         {
-            result = null;
             PrepareExecute();
-            var executed = Execute();
-            PrepareExecuteOperation();
-            return result ?? executed;
+            return base.Run();
         }
 
         /// <summary>Печатает содержимое памяти ФР на принтере кассы</summary>
