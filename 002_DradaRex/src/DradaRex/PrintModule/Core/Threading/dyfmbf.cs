@@ -45,7 +45,8 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer) { Metrics = () => DeviceMetrics };
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
-            { 1, feobdi.djucpv<GeneralParamsRecord>() }
+            { 1, feobdi.djucpv<GeneralParamsRecord>() },
+            { 4, feobdi.djucpv<dyfmfe>() }
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
         CreateLayout(printingFormatSettings);
