@@ -87,6 +87,16 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Cliche_WrittenToTable4_PrintsItsSixLines()
+        {
+            string[] printed;
+            Assert.Equal(new byte[] { 0x1E, 0 }, Send("1E 1E 00 00 00 04 01 00 01 " + Hex("ТОО Ромашка"), out printed));
+            Assert.Equal(new byte[] { 0x1E, 0 }, Send("1E 1E 00 00 00 04 02 00 01 " + Hex("г. Алматы"), out printed));
+            Assert.Equal(new byte[] { 0x52, 0, 0x1E, 0, 1 }, Send("52 1E 00 00 00", out printed));
+            Assert.Equal(new[] { "ТОО Ромашка", "г. Алматы", "", "", "", "" }.Select(line => line.PadRight(36)), printed);
+        }
+
+        [Fact]
         public void DocumentHeader_PrintsTheHeaderAndTheNumberTheRegisterCounts()
         {
             string[] printed;

@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         protected override dyfmfz ygxero()
         {
-            string[] clicheLines = acnmkx.feobdi.djucpv<dyfmfe<dyfmej>>()
+            string[] clicheLines = acnmkx.feobdi.djucpv<dyfmfe>()
                 .OrderByDescending(entry => entry.pjvxwv)
                 .Take(6)
                 .OrderBy(entry => entry.pjvxwv)
@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
                 0,
                 1
             };
-            return new dyfmfz(acnmkx.lhjddj, acnmkx.tghtdo(vufrzp.wqgiut.yyfrqu).tghtdo(rmhjoi.xssiuj).tghtdo(data).tghtdo());
+            return new dyfmfz(acnmkx.lhjddj, acnmkx.tghtdo(vufrzp.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo(data).tghtdo());
         }
     }
 }
