@@ -46,7 +46,8 @@ internal partial class dyfmbf : ShtrihDevice, dyfmba
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() },
-            { 2, feobdi.djucpv<LastDocumentRecord>() }
+            { 2, feobdi.djucpv<LastDocumentRecord>() },
+            { 4, feobdi.djucpv<dyfmfe>() }
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
         CreateLayout(printingFormatSettings);
