@@ -71,6 +71,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.IsType<Cyberplat>(new ShtrihDevice(InterceptorType.Cyberplat).Interceptors.Interceptors.Single());
             Assert.IsType<FrontolV2TemplateInterceptor>(new ShtrihDevice(InterceptorType.FrontolV2Template).Interceptors.Interceptors.Single());
             Assert.IsType<DradaRex.PrintModule.Core.Shtrih.Receipts.PrivotoReceipts>(new ShtrihDevice(InterceptorType.Privoto).Interceptors.Interceptors.Single());
+            Assert.IsType<DradaRex.PrintModule.Core.Shtrih.Emulation.InterceptorFrontolV3Template>(new ShtrihDevice(InterceptorType.FrontolV3Template).Interceptors.Interceptors.Single());
         }
 
         /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
@@ -204,6 +205,26 @@ namespace DradaRex.PrintModule.Tests
             Line(device, "Хлеб ржаной");
             Position(device, 0x80, 2, 40, "");
             Line(device, "sgfd1;");
+            Line(device, "123. Сыр");
+            Position(device, 0x80, 0.5m, 600, "");
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 375));
+            Assert.Equal(new[] { "Хлеб ржаной 2×40.00", "Сыр 0.5×600.00" }, Names(device));
+            Assert.Equal(-5m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
+        }
+
+        [Fact]
+        public void FrontolV3_names_each_sale_by_the_text_block_after_its_sum_line_cuts_the_code_and_keeps_the_discount()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV3Template);
+            Send(device, Password(0x8D, 0));
+            // скидка до позиции шаблону не ожидается
+            Assert.Equal(new byte[] { 0x86, 0x33 }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Line(device, "СУММА 1");
+            Line(device, "Хлеб");
+            Line(device, "ржаной");
+            Position(device, 0x80, 2, 40, "");
+            Line(device, "СУММА 2");
             Line(device, "123. Сыр");
             Position(device, 0x80, 0.5m, 600, "");
             Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));

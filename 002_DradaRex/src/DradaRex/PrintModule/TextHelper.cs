@@ -31,6 +31,12 @@ namespace DradaRex.PrintModule
             return string.Join(newLine, result);
         }
 
+        /// <summary>Строки текста одной строкой: пробелы и переводы строк между словами — один пробел</summary>
+        public static string Normalize(string text)
+        {
+            return string.Join(" ", (text ?? string.Empty).Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
         /// <summary>Текст без пробелов по краям; null — пустой</summary>
         public static string TrimToNull(string text)
         {

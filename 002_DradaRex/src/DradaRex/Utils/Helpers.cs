@@ -18,6 +18,22 @@ namespace DradaRex.Utils
         {
             return value.HasValue;
         }
+
+        public static bool HasValue(string value)
+        {
+            return !string.IsNullOrEmpty(value);
+        }
+
+        public static bool IsEmpty(string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>Набор пуст или null</summary>
+        public static bool IsEmpty(System.Collections.IEnumerable values)
+        {
+            return values == null || !values.GetEnumerator().MoveNext();
+        }
     }
 
     internal static class StringHelper

@@ -119,6 +119,12 @@ namespace DradaRex.PrintModule.Core
         {
             return !string.IsNullOrEmpty(value);
         }
+
+        /// <summary>Первое непустое значение (строка — не из одних пробелов)</summary>
+        public static T FirstNotEmpty<T>(params T[] values) where T : class
+        {
+            return values.FirstOrDefault(value => value is string ? IsNotEmpty(value as string) : value != null);
+        }
     }
 
     /// <summary>

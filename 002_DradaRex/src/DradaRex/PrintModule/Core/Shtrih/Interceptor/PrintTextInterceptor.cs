@@ -85,23 +85,4 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptor
         {
         }
     }
-
-    /// <summary>
-    /// Строки шаблона Frontol: наименование, код и формат (группа number — значение). Шаблонов нет ни в одном файле:
-    /// здесь «Наименование: …», наименование по частям от «Наименование[ …» до «… ]», «Формат: …», код перед наименованием «123. …» и после него «… (123)».
-    /// </summary>
-    internal static class FrontolPatterns
-    {
-        public static readonly Regex ItemNamePattern = new Regex(@"^Наименование:\s*(?<number>.+)$");
-
-        public static readonly Regex MultiLineNameStartPattern = new Regex(@"^Наименование\[\s*(?<number>.*)$");
-
-        public static readonly Regex MultiLineNameEndPattern = new Regex(@"^(?<number>.*)\]$");
-
-        public static readonly Regex FormatPattern = new Regex(@"^Формат:\s*(?<number>.+)$");
-
-        public static readonly Regex CodePrefixPattern = new Regex(@"^(?<number>\d+)\. ");
-
-        public static readonly Regex CodeSuffixPattern = new Regex(@" \((?<number>\d+)\)$");
-    }
 }

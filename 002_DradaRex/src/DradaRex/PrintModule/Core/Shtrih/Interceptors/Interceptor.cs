@@ -48,6 +48,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
             SharedState = new Providers.Interfaces.SharedStateFields(PrintInfo);
             FiscalPrinter = new Receipts.FiscalPrinter(device, PrintInfo);
             PrintDocument = new Document.PrintDocument(device, PrintInfo);
+            EmulatorState = new DradaRex.PrintModule.Core.Base.EmulatorState(device, PrintInfo);
         }
 
         public InterceptorType InterceptorsType { get; private set; }
@@ -65,6 +66,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         public Receipts.FiscalPrinter FiscalPrinter { get; private set; }
 
         public Document.PrintDocument PrintDocument { get; private set; }
+
+        public DradaRex.PrintModule.Core.Base.EmulatorState EmulatorState { get; private set; }
     }
 
     /// <summary>
