@@ -41,6 +41,8 @@ global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
 global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
 // ФР эмулятора под именем, которым его зовут печатающие команды (Emulator, Printable) без using Core.Drivers.
 global using EmulatorFiscalRegistrator = DradaRex.PrintModule.Core.Drivers.EmulatorFiscalRegistrator;
+// Шаблоны строк Frontol под именем, которым их зовёт перехватчик Frontol V4.
+global using dyfmoz = DradaRex.PrintModule.Core.Shtrih.FrontolPatterns;
 // Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
 global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
 // Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.

@@ -14,4 +14,9 @@ internal static class dyfmlm
     {
         return RemoveNotBreakables(items);
     }
+
+    public static IEnumerable<dyfmcw> shnmwd(IEnumerable<dyfmcw> items)
+    {
+        return RemoveNotBreakables(items);
+    }
 }

@@ -367,4 +367,44 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x62, 0x4F }, _cashbox.Send("62 01 00 00 00 00"));
         }
     }
+
+    /// <summary>Касса с перехватчиком Frontol V4</summary>
+    public sealed class FrontolV4CashboxFixture : CashboxFixture
+    {
+        public FrontolV4CashboxFixture()
+            : base(InterceptorType.FrontolV4Template)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Frontol V4: шаблоны его строк — скрытые строки, ни одна строка чека им не отвечает, и касса регистрирует то, что несут
+    /// команды ФР; его таблица переходов отвергает скидку до позиции.
+    /// </summary>
+    [Collection("Print module data")]
+    public class FrontolV4InterceptorTests : IClassFixture<FrontolV4CashboxFixture>
+    {
+        private readonly FrontolV4CashboxFixture _cashbox;
+
+        public FrontolV4InterceptorTests(FrontolV4CashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        [Fact]
+        public void FrontolV4_refuses_a_discount_before_the_first_sale_and_registers_the_positions_of_the_commands()
+        {
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, _cashbox.Send("8D 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x86, 0x33 }, _cashbox.Send("86 1E 00 00 00 F4 01 00 00 00 00 00 00 00"));
+            // строка «Хлеб 2 x 40.00»: шаблону позиции (скрытая строка) не отвечает
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, _cashbox.Send("17 1E 00 00 00 01 D5 EB E5 E1 20 32 20 78 20 34 30 2E 30 30"));
+            // 2 × 40.00 в отделе 1, 0.5 × 600.00 в отделе 2
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 D0 07 00 00 00 A0 0F 00 00 00 01 00 00 00 00 D5 EB E5 E1"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 F4 01 00 00 00 60 EA 00 00 00 02 00 00 00 00 D1 FB F0"));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 70 94 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 26))).Take(3).ToArray());
+            // продажи отделов 1 и 2 (денежные регистры 0 и 1)
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x40, 0x1F, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x30, 0x75, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 01"));
+        }
+    }
 }

@@ -15,6 +15,9 @@ namespace DradaRex.Constants.Enums
         DiscountByCardNumber = Discount,
         DiscountByCoupon = Markup,
         qejkhg = Discount,
-        qejkhh = Markup
+        qejkhh = Markup,
+        // Под этими именами их зовёт перехватчик Frontol V4: скидка, если позиции больше итога, иначе наценка
+        mrewry = Discount,
+        mrewrz = Markup
     }
 }

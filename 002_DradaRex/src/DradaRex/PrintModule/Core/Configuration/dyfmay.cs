@@ -33,4 +33,10 @@ internal static class dyfmay
         new dyfmaz(356, "ч"),
         new dyfmaz(5114, "услуга")
     };
+
+    /// <summary>Код маркировки из байтов реквизита (как <see cref="DradaRex.PrintModule.Core.Shtrih.Emulation.CodeConverter.ToText"/>)</summary>
+    public static string qnsymr(byte[] data)
+    {
+        return DradaRex.PrintModule.Core.Shtrih.Emulation.CodeConverter.ToText(data);
+    }
 }

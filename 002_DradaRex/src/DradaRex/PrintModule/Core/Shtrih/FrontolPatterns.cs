@@ -34,5 +34,19 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public static readonly Regex CodePrefix = new Regex(@"^(?<value>\d+)\. ");
 
         public static readonly Regex CodeSuffix = new Regex(@" \((?<value>\d+)\)$");
+
+        // Те же шаблоны под именами, которыми их зовёт перехватчик Frontol V4 (dyfmoz): код товара, код перед и после
+        // наименования, начало и конец кода в несколько строк, строка кода. Имя их группы V4 читает скрытой строкой.
+        public static readonly Regex ofrqpt = ProductCode;
+
+        public static readonly Regex ofrqpu = CodePrefix;
+
+        public static readonly Regex ofrqpv = CodeSuffix;
+
+        public static readonly Regex ofrqpw = CodeContinuationStart;
+
+        public static readonly Regex ofrqpx = CodeContinuationEnd;
+
+        public static readonly Regex ofrqpy = CodeLine;
     }
 }

@@ -6,14 +6,8 @@ using System.Text.RegularExpressions;
 using DradaRex.Constants;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
-using dyfmcw = DradaRex.PrintModule.Core.Shtrih.Entities.Other.dyfmcw;
 using dyfmcn = DradaRex.PrintModule.Core.Shtrih.Entities.Payment.dyfmcn;
-using dyfmcp = DradaRex.PrintModule.Core.Shtrih.Entities.Payment.dyfmcp;
-using dyfmem = DradaRex.PrintModule.Core.Shtrih.Entities.Tax.dyfmem;
-using dyfmep = DradaRex.PrintModule.Core.Shtrih.Entities.Modifier.dyfmep;
-using dyfmew = DradaRex.PrintModule.Core.Shtrih.Entities.Tax.dyfmew;
 using dyfmff = DradaRex.PrintModule.Core.Shtrih.Exceptions.dyfmff;
-using dyfmbf = DradaRex.PrintModule.Core.Shtrih.Factories.dyfmbf;
 using dyfmip = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmip;
 using dyfmja = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmja;
 using dyfmjd = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmjd;
@@ -21,13 +15,7 @@ using dyfmjj = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.dyfmjj;
 using dyfmjk = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.dyfmjk;
 using dyfmjl = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmjl;
 using dyfmkp = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmkp;
-using dyfmlm = DradaRex.PrintModule.Core.Shtrih.Extensions.dyfmlm;
-using dyfmlr = DradaRex.PrintModule.Core.Shtrih.Factories.dyfmlr;
-using dyfmnj = DradaRex.PrintModule.Core.Shtrih.Entities.Items.dyfmnj;
-using dyfmnk = DradaRex.PrintModule.Core.Shtrih.Entities.Modifier.dyfmnk;
-using nmdmht = DradaRex.Utils.Utility.nmdmht;
-using nmdmji = DradaRex.Utils.Utility.nmdmji;
-using nmdmjt = DradaRex.Utils.Utility.nmdmjt;
+using DradaRex.Utils.Utility;
 
 namespace DradaRex.PrintModule.Core.Shtrih.Logic
 {
@@ -275,14 +263,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         private void FlushPendingEntries(dyfmjc sale)
         {
-            var difference = _pendingEntries.Sum(entry => entry.mtjagn) - sale.ypgqes;
+            var difference = _pendingEntries.Sum(entry => entry.Sum) - sale.ypgqes;
             if (difference != decimal.Zero)
             {
-                var modifier = new dyfmnk { ltejvf = Math.Abs(difference), mtjagn = false };
-                modifier.mtjagn = difference > decimal.Zero ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
-                modifier.mtjagn = dyfmpc.keptlt("", 57515);
-                modifier.ltejvf = new dyfmcw[0];
-                modifier.uqhopu = _operationType;
+                var modifier = new dyfmnk { Sum = Math.Abs(difference), IsItemModifier = false };
+                modifier.Type = difference > decimal.Zero ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
+                modifier.Name = dyfmpc.keptlt("", 57515);
+                modifier.Items = new dyfmcw[0];
+                modifier.OperationType = _operationType;
                 _pendingEntries.Add(modifier);
             }
 
@@ -303,13 +291,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             var amount = nmdmjt.edirin(match.Groups[dyfmpc.keptlt("", 58032)].Value);
             var sign = match.Groups[dyfmpc.keptlt("", 57741)].Value;
             if (amount == decimal.Zero) return;
-            var modifier = new dyfmnk { ltejvf = amount, mtjagn = false };
-            modifier.mtjagn = sign == dyfmpc.keptlt("", 62719) ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
-            modifier.mtjagn = sign == dyfmpc.keptlt("", 62719)
+            var modifier = new dyfmnk { Sum = amount, IsItemModifier = false };
+            modifier.Type = sign == dyfmpc.keptlt("", 62719) ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
+            modifier.Name = sign == dyfmpc.keptlt("", 62719)
                 ? ModifierTypeEnum.mrewry.GetDisplayName()
                 : ModifierTypeEnum.mrewrz.GetDisplayName();
-            modifier.ltejvf = new dyfmcw[0];
-            modifier.uqhopu = _operationType;
+            modifier.Items = new dyfmcw[0];
+            modifier.OperationType = _operationType;
             _pendingEntries.Add(modifier);
         }
 
@@ -355,10 +343,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 CultureInfo.InvariantCulture);
             var amount = decimal.Parse(match.Groups[dyfmpc.keptlt("", 59284)].Value.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
-            dyfmep paymentType = hlyklv.feobdi.djucpv<dyfmcp>().FirstOrDefault(type => type.yxfivj == paymentCode);
+            dyfmep paymentType = hlyklv.feobdi.djucpv<dyfmcp>().FirstOrDefault(type => type.pjvxwv == paymentCode);
 
             var payment = new dyfmcw();
-            payment.siaibr = paymentType;
+            payment.Tax = paymentType;
             payment.siaibr = amount;
             payment.siaibt = amount;
             _payments.Add(payment);
@@ -423,16 +411,16 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         protected virtual void AddItem(dyfmjd sale)
         {
             dyfmem tax = ((dyfmjc)sale).nkadko;
-            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => ((dyfmew)rate).pjvxwv == 1);
+            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => rate.Id == 1);
             var item = new dyfmnh();
-            item.uqhopu = _operationType;
-            item.pflapw = ((dyfmjc)sale).nkadko;
-            item.pflapx = sale.nkadkp;
-            item.pflapw = tax;
-            item.ltejvf = ((dyfmjm)sale).nximmg;
-            item.ltejvf = sale.ypgqes;
-            item.pflapw = ExtractName(((dyfmjc)sale).nkadko);
-            item.pflapx = ExtractCode(((dyfmjc)sale).nkadko);
+            item.OperationType = _operationType;
+            item.PaymentType = ((dyfmjc)sale).nkadko;
+            item.Commission = sale.nkadkp;
+            item.PaymentType = tax;
+            item.Items = ((dyfmjm)sale).nximmg;
+            item.Sum = sale.ypgqes;
+            item.Operation = ExtractName(((dyfmjc)sale).Name);
+            item.CardCompanyName = ExtractCode(((dyfmjc)sale).Name);
             _payments.AddRange(dyfmlm.shnmwd(((dyfmjm)sale).nximmg));
             hlyklv.feobdi.hnlvmw.dfapjg(item);
         }
@@ -443,7 +431,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             if (hlyklv.feobdi.hnlvmw.pvcwpe.hrsgte) roundType = RoundTypeEnum.mrewrr;
             else roundType = RoundTypeEnum.mrewrq;
             var rounding = ietgdd.wpkfrh(roundType, false);
-            dyfmem tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => ((dyfmew)rate).pjvxwv == 1);
+            dyfmem tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => rate.Id == 1);
             var quantity = decimal.Parse(_itemQuantity.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
             var price = decimal.Parse(_itemPrice.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
@@ -451,14 +439,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             var amount = rounding.wjvuak(quantity * price);
             var text = nmdmjt.edirip(_itemText);
             var item = new dyfmnh();
-            item.uqhopu = _operationType;
-            item.pflapw = price;
-            item.pflapx = quantity;
-            item.pflapw = tax;
-            item.ltejvf = new dyfmcw[0];
-            item.ltejvf = amount;
-            item.pflapw = ExtractName(text);
-            item.pflapx = ExtractCode(text);
+            item.OperationType = _operationType;
+            item.TotalSum = price;
+            item.Commission = quantity;
+            item.PaymentType = tax;
+            item.Items = new dyfmcw[0];
+            item.Sum = amount;
+            item.Operation = ExtractName(text);
+            item.CardCompanyName = ExtractCode(text);
             _pendingEntries.Add(item);
         }
 
@@ -497,39 +485,39 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         private void AddItemCancellation(dyfmja cancellation)
         {
             dyfmem tax = ((dyfmjc)cancellation).nkadko;
-            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => ((dyfmew)rate).pjvxwv == 1);
+            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => rate.Id == 1);
             var item = new dyfmnh();
-            item.uqhopu = cancellation.xmfbyf;
-            item.pflapw = ((dyfmjc)cancellation).nkadko;
-            item.pflapx = cancellation.nkadkp;
-            item.pflapw = tax;
-            item.ltejvf = ((dyfmjm)cancellation).nximmg;
-            item.ltejvf = cancellation.ypgqes;
-            item.pflapw = ((dyfmjc)cancellation).nkadko;
-            item.pflapw = true;
+            item.OperationType = cancellation.xmfbyf;
+            item.PaymentType = ((dyfmjc)cancellation).nkadko;
+            item.Commission = cancellation.nkadkp;
+            item.PaymentType = tax;
+            item.Items = ((dyfmjm)cancellation).nximmg;
+            item.Sum = cancellation.ypgqes;
+            item.Operation = ((dyfmjc)cancellation).Name;
+            item.SubstitutedByIncome = true;
             hlyklv.feobdi.hnlvmw.dfapjh(item);
         }
 
         private void AddModifier(dyfmjj modifierCommand)
         {
             var modifier = new dyfmnk();
-            modifier.uqhopu = _operationType;
-            modifier.mtjagn = modifierCommand.ypgqet;
-            modifier.ltejvf = ((dyfmjm)modifierCommand).nximmg;
-            modifier.ltejvf = ((dyfmjm)modifierCommand).ypgqes;
-            modifier.mtjagn = modifierCommand.ypgqes;
+            modifier.OperationType = _operationType;
+            modifier.Type = modifierCommand.ypgqet;
+            modifier.Items = ((dyfmjm)modifierCommand).nximmg;
+            modifier.Sum = ((dyfmjm)modifierCommand).ypgqes;
+            modifier.Name = modifierCommand.Name;
             hlyklv.feobdi.hnlvmw.dfapjg(modifier);
         }
 
         private void AddModifierCancellation(dyfmjk cancellation)
         {
             var modifier = new dyfmnk();
-            modifier.mtjagn = true;
-            modifier.uqhopu = _operationType;
-            modifier.mtjagn = cancellation.ypgqet;
-            modifier.ltejvf = ((dyfmjm)cancellation).nximmg;
-            modifier.ltejvf = ((dyfmjm)cancellation).ypgqes;
-            modifier.mtjagn = cancellation.ypgqes;
+            modifier.IsItemModifier = true;
+            modifier.OperationType = _operationType;
+            modifier.Type = cancellation.ypgqet;
+            modifier.Items = ((dyfmjm)cancellation).nximmg;
+            modifier.Sum = ((dyfmjm)cancellation).ypgqes;
+            modifier.Name = cancellation.Name;
             hlyklv.feobdi.hnlvmw.dfapjh(modifier);
         }
 
@@ -537,8 +525,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         {
             hlyklv.feobdi.hnlvmw.dfapjg(new dyfmni
             {
-                uqhopu = _operationType,
-                qqiudp = hlyklv.feobdi.lofvmt
+                OperationType = _operationType,
+                Remainder = hlyklv.feobdi.lofvmt
             });
         }
 
@@ -550,15 +538,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             }
 
             var receipt = new dyfmnj();
-            receipt.uqhopu = _operationType;
-            receipt.ltejvf = closing.ypgqes;
-            receipt.qwetwu = closing.stjxpe;
-            receipt.qwetwu = closing.stjxpb.ToArray();
-            receipt.qwetwu = closing.stjxpb;
-            receipt.qwetwv = closing.stjxpd;
-            receipt.qwetww = closing.stjxpb;
-            receipt.ltejvf = ((dyfmjm)closing).nximmg;
-            receipt.qwetwu = closing.stjxpc;
+            receipt.OperationType = _operationType;
+            receipt.Sum = closing.ypgqes;
+            receipt.DiscountType = closing.stjxpe;
+            receipt.SubstitutedPayments = closing.stjxpb.ToArray();
+            receipt.SubstitutedPayments = closing.stjxpb;
+            receipt.DiscountSum = closing.stjxpd;
+            receipt.AdditionSum = closing.stjxpd;
+            receipt.Items = ((dyfmjm)closing).nximmg;
+            receipt.AssociationCode = closing.stjxpc;
             hlyklv.feobdi.hnlvmw.dfapjg(receipt);
         }
 
