@@ -71,6 +71,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.IsType<Cyberplat>(new ShtrihDevice(InterceptorType.Cyberplat).Interceptors.Interceptors.Single());
             Assert.IsType<FrontolV2TemplateInterceptor>(new ShtrihDevice(InterceptorType.FrontolV2Template).Interceptors.Interceptors.Single());
             Assert.IsType<DradaRex.PrintModule.Core.Shtrih.Receipts.PrivotoReceipts>(new ShtrihDevice(InterceptorType.Privoto).Interceptors.Interceptors.Single());
+            Assert.IsType<DradaRex.PrintModule.Core.Shtrih.Emulation.InterceptorFrontolV3Template>(new ShtrihDevice(InterceptorType.FrontolV3Template).Interceptors.Interceptors.Single());
         }
 
         /// <summary>Позиция 0x80–0x83: пароль, количество (×1000), цена, отдел, 4 налога, текст</summary>
@@ -232,6 +233,26 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void FrontolV3_names_each_sale_by_the_text_block_after_its_sum_line_cuts_the_code_and_keeps_the_discount()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV3Template);
+            Send(device, Password(0x8D, 0));
+            // скидка до позиции шаблону не ожидается
+            Assert.Equal(new byte[] { 0x86, 0x33 }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Line(device, "СУММА 1");
+            Line(device, "Хлеб");
+            Line(device, "ржаной");
+            Position(device, 0x80, 2, 40, "");
+            Line(device, "СУММА 2");
+            Line(device, "123. Сыр");
+            Position(device, 0x80, 0.5m, 600, "");
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(device, Password(0x86, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 375));
+            Assert.Equal(new[] { "Хлеб ржаной 2×40.00", "Сыр 0.5×600.00" }, Names(device));
+            Assert.Equal(-5m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
+        }
+
+        [Fact]
         public void OneC_with_template_V2_takes_the_positions_from_its_template_lines()
         {
             InRussian(() =>
@@ -374,6 +395,46 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(30100L, BitConverter.ToInt64(sums, 3));
             // кассир (оператор 1) не старший кассир: неверный пароль
             Assert.Equal(new byte[] { 0x62, 0x4F }, _cashbox.Send("62 01 00 00 00 00"));
+        }
+    }
+
+    /// <summary>Касса с перехватчиком Frontol V4</summary>
+    public sealed class FrontolV4CashboxFixture : CashboxFixture
+    {
+        public FrontolV4CashboxFixture()
+            : base(InterceptorType.FrontolV4Template)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Frontol V4: шаблоны его строк — скрытые строки, ни одна строка чека им не отвечает, и касса регистрирует то, что несут
+    /// команды ФР; его таблица переходов отвергает скидку до позиции.
+    /// </summary>
+    [Collection("Print module data")]
+    public class FrontolV4InterceptorTests : IClassFixture<FrontolV4CashboxFixture>
+    {
+        private readonly FrontolV4CashboxFixture _cashbox;
+
+        public FrontolV4InterceptorTests(FrontolV4CashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        [Fact]
+        public void FrontolV4_refuses_a_discount_before_the_first_sale_and_registers_the_positions_of_the_commands()
+        {
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, _cashbox.Send("8D 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x86, 0x33 }, _cashbox.Send("86 1E 00 00 00 F4 01 00 00 00 00 00 00 00"));
+            // строка «Хлеб 2 x 40.00»: шаблону позиции (скрытая строка) не отвечает
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, _cashbox.Send("17 1E 00 00 00 01 D5 EB E5 E1 20 32 20 78 20 34 30 2E 30 30"));
+            // 2 × 40.00 в отделе 1, 0.5 × 600.00 в отделе 2
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 D0 07 00 00 00 A0 0F 00 00 00 01 00 00 00 00 D5 EB E5 E1"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 F4 01 00 00 00 60 EA 00 00 00 02 00 00 00 00 D1 FB F0"));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 70 94 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 26))).Take(3).ToArray());
+            // продажи отделов 1 и 2 (денежные регистры 0 и 1)
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x40, 0x1F, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x30, 0x75, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 01"));
         }
     }
 }
