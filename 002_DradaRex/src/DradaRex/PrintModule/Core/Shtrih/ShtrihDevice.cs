@@ -17,14 +17,20 @@ namespace DradaRex.PrintModule.Core.Shtrih
     {
         private readonly ShtrihCommandFactory _factory;
 
+        /// <summary>Фабрика команд и реестр перехватчиков перебирают типы сборки: под Mono такой перебор в нескольких потоках разом падает (SIGSEGV), поэтому по одному</summary>
+        private static readonly object TypeScanLock = new object();
+
         public ShtrihDevice(InterceptorType interceptorType)
         {
             InterceptorType = interceptorType;
             DeviceState = new ShtrihDeviceState();
             DeviceState.Attach(DeviceMetrics);
             DeviceState.Tables = () => Tables;
-            _factory = new ShtrihCommandFactory(this);
-            InitializeInterceptors();
+            lock (TypeScanLock)
+            {
+                _factory = new ShtrihCommandFactory(this);
+                InitializeInterceptors();
+            }
         }
 
         /// <summary>Перехватчик кассы</summary>
