@@ -114,7 +114,8 @@ namespace DradaRex.PrintModule.Business
             get { return Device.DeviceState.CasheboxManager.StatePOS.RegisterMultiplier; }
         }
 
-        private static decimal Read(byte[] data, int offset, int count)
+        /// <summary>Число из байтов данных команды (младший байт первым)</summary>
+        internal static decimal Read(byte[] data, int offset, int count)
         {
             ulong value = 0;
             for (int i = 0; i < count && offset + i < data.Length; i++)

@@ -73,8 +73,8 @@ namespace DradaRex.PrintModule.Core.Base
 
         private Storno ToStorno(byte[] data)
         {
-            var quantity = Read(data, 4, 5) / 1000;
-            var price = Read(data, 9, 5) / Device.Multiplier;
+            var quantity = InterceptPrintInfo.Read(data, 4, 5) / 1000;
+            var price = InterceptPrintInfo.Read(data, 9, 5) / Device.Multiplier;
             return new Storno
             {
                 OperationType = Device.Device.DeviceState.CurrentOperation, Quantity = quantity, Price = price, Department = data.Length > 14 ? data[14] : (byte)0,
@@ -122,14 +122,6 @@ namespace DradaRex.PrintModule.Core.Base
             if (message is CancelDocumentMessage)
                 return new CancelReceipt();
             return null;
-        }
-
-        private static decimal Read(byte[] data, int offset, int count)
-        {
-            ulong value = 0;
-            for (int i = 0; i < count && offset + i < data.Length; i++)
-                value |= (ulong)data[offset + i] << (8 * i);
-            return value;
         }
     }
 

@@ -111,10 +111,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         /// <summary>Позиция или её сторно: количество, цена, отдел, налоги, текст (как у 0x80)</summary>
         private dyfmjc Position(dyfmjc position, byte[] data)
         {
-            var quantity = Read(data, 4, 5) / 1000;
+            var quantity = InterceptPrintInfo.Read(data, 4, 5) / 1000;
             position.xmfbyf = _device.DeviceState.Receipt == null ? OpenTypeOf(_lastCommand) : _device.DeviceState.CurrentOperation;
             position.nkadkp = quantity;
-            position.Price = Read(data, 9, 5) / Multiplier;
+            position.Price = InterceptPrintInfo.Read(data, 9, 5) / Multiplier;
             position.ypgqes = Math.Round(quantity * position.Price, 2, MidpointRounding.AwayFromZero);
             var tax = data.Skip(15).Take(4).FirstOrDefault(group => group != 0);
             position.nkadko = tax == 0 ? null : new dyfmem { Id = tax };
@@ -132,7 +132,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         /// <summary>Скидка, надбавка или их сторно: сумма, налоги, текст</summary>
         private dyfmjm Modifier(dyfmjm modifier, byte[] data)
         {
-            modifier.ypgqes = Read(data, 4, 5) / Multiplier;
+            modifier.ypgqes = InterceptPrintInfo.Read(data, 4, 5) / Multiplier;
             modifier.nximmg = new dyfmcw[0];
             modifier.Name = Commands.TextEncoder.Decode(data.Skip(13).ToArray());
             return modifier;
@@ -141,14 +141,6 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         private decimal Multiplier
         {
             get { return _device.DeviceState.CasheboxManager.StatePOS.RegisterMultiplier; }
-        }
-
-        private static decimal Read(byte[] data, int offset, int count)
-        {
-            ulong value = 0;
-            for (int i = 0; i < count && offset + i < data.Length; i++)
-                value |= (ulong)data[offset + i] << (8 * i);
-            return value;
         }
     }
 

@@ -101,7 +101,7 @@ namespace DradaRex.PrintModule.Katit.Tools
     {
         public static string ToText(byte[] value)
         {
-            return System.Text.Encoding.ASCII.GetString(value);
+            return DradaRex.PrintModule.Core.Shtrih.Emulation.CodeConverter.ToText(value);
         }
     }
 }
