@@ -142,6 +142,17 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void ShortStatus_CountsTheOperationsOfTheOpenReceipt_AndZeroAfterTheClose()
+        {
+            Send(Item(0x80, 2, 10, 1, 1, "Bread"));
+            Send(Item(0x80, 1, 5, 1, 1, "Tea"));
+            Assert.Equal(new byte[] { 0x84, 0, 0x1E }, Send(Item(0x84, 1, 10, 1, 1, "Bread")));
+            Assert.Equal(3, Send("10 1E 00 00 00")[7]);                                         // число операций в чеке
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(15, 0)));
+            Assert.Equal(0, Send("10 1E 00 00 00")[7]);
+        }
+
+        [Fact]
         public void Close_RefusesTooLittleMoney_AndCardAboveTheTotal_AndTakesTheDiscountOffTheTotal()
         {
             Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 100, 1, 1, "Bread")));

@@ -87,6 +87,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 Receipt.Add(position);
             else if (!Storno(position))
                 throw new ShtrihCommandException(ResultCode.InvalidOperation);
+            Metrics.OperationCount++;
         }
 
         /// <summary>Открытый чек аннулирован (0x88)</summary>
@@ -97,6 +98,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             var opened = _transaction.IsOpen;
             _transaction.Cancel();
+            Metrics.OperationCount = 0;
             if (opened && ReceiptCancelled != null)
                 ReceiptCancelled();
         }
@@ -114,6 +116,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             _transaction.Add(new TransactionEndItem());
             LastReceipt = _transaction.ToList();
             _transaction.Close();
+            Metrics.OperationCount = 0;
             MessageType = MessageType.CheckPrinted;
         }
 

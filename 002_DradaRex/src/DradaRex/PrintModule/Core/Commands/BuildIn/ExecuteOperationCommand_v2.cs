@@ -59,7 +59,6 @@ namespace DradaRex.PrintModule.Core.Commands.BuildIn
             ExecuteOperationSkipFirstSign();
             ExecuteOperationSkipSecondSign();
             ExecuteOperationCheckPage();
-            FR.DeviceMetrics.RegisterOperation(this);
         }
 
         protected override void ProcessRequest()

@@ -109,6 +109,7 @@ namespace DradaRex.PrintModule.Core.Commands.BuildIn
                 Department = DepartmentPrint.Number, TaxGroups = new byte[] { tax == null ? (byte)0 : tax.Number, 0, 0, 0 }, Text = text
             });
             state.MessageType = OpenedState(OperationType);
+            FR.DeviceMetrics.RegisterOperation(this);
             Logger.Debug(string.Format("Команда 0x{0:X4}: {1} {2} × {3} = {4}", data.Command, OperationType, Quantity, QuantityNorm, OperationSumm));
         }
 

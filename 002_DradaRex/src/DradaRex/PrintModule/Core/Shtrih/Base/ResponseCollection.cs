@@ -44,10 +44,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Base
 
         public SubMode SubMode { get; set; }
 
-        /// <summary>Число операций в чеке</summary>
+        /// <summary>Число операций в открытом чеке: позиций (0x80–0x83, FF46) и сторно (0x84), принятых ФР; закрытие и аннулирование чека его обнуляют</summary>
         public ushort OperationCount { get; set; }
 
-        /// <summary>Учитывает операцию (FF46) в числе операций</summary>
+        /// <summary>Учитывает принятую операцию FF46 в числе операций</summary>
         public void RegisterOperation(PrintModule.Core.Commands.BuildIn.OperationCommand operation)
         {
             OperationCount++;
