@@ -170,6 +170,19 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void A_position_whose_password_is_no_operators_is_answered_4F_and_the_interceptor_does_not_see_it()
+        {
+            var device = new ShtrihDevice(InterceptorType.Magnum);
+            Send(device, Password(0x8D, 0));
+            Line(device, "Хлеб 2.000 X 40.00");
+            Position(device, 0x80, 2, 40, "");
+            // пароль 99: такого оператора нет; 1 × 55.50
+            Assert.Equal(new byte[] { 0x80, 0x4F }, Send(device, new byte[] { 0x80, 99, 0, 0, 0, 0xE8, 3, 0, 0, 0, 0xAE, 0x15, 0, 0, 0, 1, 0, 0, 0, 0 }));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 80));
+            Assert.Equal(new[] { "Хлеб 2×40.00" }, Names(device));
+        }
+
+        [Fact]
         public void Cyberplat_names_the_sale_by_the_lines_before_it_and_refuses_storno_and_a_sale_before_the_open()
         {
             var device = new ShtrihDevice(InterceptorType.Cyberplat);

@@ -28,9 +28,14 @@ namespace DradaRex.PrintModule.Core.Shtrih
         /// <summary>Ответ команды, которую перехватчик выполнил сам (null: её выполняет ФР)</summary>
         public ShtrihCommandStruct Answer { get; set; }
 
-        /// <summary>Отдаёт команду перехватчикам; ответ с кодом ошибки, если перехватчик её отверг, ответ команды, если перехватчик её выполнил, иначе null</summary>
+        /// <summary>
+        /// Отдаёт команду перехватчикам; ответ с кодом ошибки, если перехватчик её отверг, ответ команды, если перехватчик её выполнил, иначе null.
+        /// Команду, пароль которой (первые 4 байта, как их проверяют семейства команд) не подходит ни одному оператору, перехватчики не видят: она сама отвечает 4F.
+        /// </summary>
         private ShtrihCommandStruct Intercept(ShtrihCommand command)
         {
+            if (command.Request.Data.Length < 4 || FindOperator(System.BitConverter.ToInt32(command.Request.Data, 0)) == null)
+                return null;
             PrintContext.Current = _printContext;
             _printContext.CurrentCommand = _printContext.View(command);
             Answer = null;
