@@ -371,7 +371,8 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         return new DradaRex.PrintModule.Core.Configuration.PrinterConfiguration
         {
             Properties = pgPrinter.SelectedObject as DradaRex.PrintModule.Devices.Drivers.IPrinterSettings,
-            Type = pgPrinter.SelectedObject == null ? DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator : fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj
+            Type = pgPrinter.SelectedObject == null ? DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator : ExcludedPrinterTypes.Where(type => ResolvePrinterSettings(type)?.GetType() == pgPrinter.SelectedObject.GetType()) // тип не из списка (File) — по его настройкам в таблице
+                .DefaultIfEmpty(fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj).First()
         };
     }
 

@@ -102,6 +102,27 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Settings_dialog_saves_a_File_cashbox_as_File_with_its_file_name()
+        {
+            using (new CashboxFixture())
+            {
+                var cashbox = dyfmat.hweysg.ykqwjp().Cashboxes[CashboxFixture.Cashbox];
+                ((FilePrinterSettings)cashbox.Devices.Printer.Properties).FileName = "receipts.txt";
+                cashbox.Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "secret" };   // без оплат наличными, которых список не предлагает
+                dyfmat.hweysg.SaveSettings(dyfmat.hweysg.ykqwjp());
+                using (var form = new MainSettingsForm())
+                {
+                    form.Show();   // File не предлагается (ExcludedPrinterTypes): список стоит на первом типе, таблица — на настройках File
+                    ((Button)form.Controls.Find("saveSettingsButton", true).Single()).PerformClick();
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                }
+                var printer = dyfmat.hweysg.ReloadSettings().Cashboxes[CashboxFixture.Cashbox].Devices.Printer;
+                Assert.Equal(PrinterTypeEnum.File, printer.Type);
+                Assert.Equal("receipts.txt", ((FilePrinterSettings)printer.Properties).FileName);
+            }
+        }
+
+        [Fact]
         public void Log_viewer_shows_only_the_chosen_level()
         {
             Log.Init(new LogFileAppender(Path.Combine(Root, "logs"), DradaRex.Utils.Logging.Loggers.LogLevel.Debug, 90));
