@@ -25,7 +25,10 @@ public class Summary
 }
 
 /// <summary>Чек, зарегистрированный облаком, с вычисленными суммами</summary>
-public record KeptCheck(string CheckNumber, int ShiftNumber, OperationTypeEnum OperationType, decimal Total, decimal Vat, decimal Change, Payment[] Payments, Position[] Positions, string OfflineNumber = null);
+public record KeptCheck(string CheckNumber, int ShiftNumber, OperationTypeEnum OperationType, decimal Total, decimal Vat, decimal Change, Payment[] Payments, Position[] Positions, string OfflineNumber = null, KeptModifier[] Modifiers = null);
+
+/// <summary>Скидка/наценка на чек с её налогом: скидка (налог меньше нуля) уменьшает НДС чека, наценка увеличивает</summary>
+public class KeptModifier : TicketModifier { public decimal Tax { get; set; } }
 
 public class CloudCashbox
 {
@@ -162,11 +165,17 @@ public static class CloudApp
             using var body = await JsonDocument.ParseAsync(http.Body);
             var json = body.RootElement.TryGetProperty("Data", out var data) ? data : body.RootElement;
             var r = json.Deserialize<CheckOperationRequest>(Json);
-            // скидка/наценка модуля печати: Sum и Type (0 — скидка, 1 — наценка) вместо AffectedSum
+            // скидка/наценка модуля печати: Sum, Tax и Type (0 — скидка, 1 — наценка) вместо AffectedSum и налога со знаком
             if (json.TryGetProperty("TicketModifiers", out var modifiers) && modifiers.ValueKind == JsonValueKind.Array)
-                r.TicketModifiers = modifiers.EnumerateArray().Select(m => m.TryGetProperty("Sum", out var sum)
-                    ? new TicketModifier { AffectedSum = (m.TryGetProperty("Type", out var t) && t.GetInt32() == 0 ? -1 : 1) * sum.GetDecimal() }
-                    : m.Deserialize<TicketModifier>(Json)).ToArray();
+                r.TicketModifiers = modifiers.EnumerateArray().Select(m =>
+                {
+                    var kept = m.Deserialize<KeptModifier>(Json);
+                    if (!m.TryGetProperty("Sum", out var sum)) return kept;
+                    var sign = m.TryGetProperty("Type", out var t) && t.GetInt32() == 0 ? -1 : 1;
+                    kept.AffectedSum = sign * sum.GetDecimal();
+                    kept.Tax *= sign;
+                    return kept;
+                }).ToArray();
             lock (sync)
             {
                 var error = Resolve(state, r.Token, r.CashboxUniqueNumber, out var user, out var c);
@@ -176,6 +185,7 @@ public static class CloudApp
                 if (type > 3) return Fail(ApiErrorCode.BadRequest, "Неверный тип операции");
                 var positions = r.Positions.Where(x => !x.IsStorno).ToArray();
                 if (positions.Length == 0 || r.Payments.Length == 0) return Fail(ApiErrorCode.BadRequest, "Чек без позиций или оплат");
+                var vat = positions.Sum(x => x.Tax) + r.TicketModifiers.OfType<KeptModifier>().Sum(x => x.Tax);
                 var total = positions.Sum(p => Math.Round(p.Price * p.Count - (p.DiscountDeleted ? 0 : p.Discount) + (p.MarkupDeleted ? 0 : p.Markup), 2, MidpointRounding.AwayFromZero))
                             - (r.Discount ?? 0) + (r.Markup ?? 0) + r.TicketModifiers.Sum(x => x.AffectedSum);
                 if (r.RoundType == RoundTypeEnum.Half) total = Math.Round(total * 10, MidpointRounding.AwayFromZero) / 10;
@@ -189,7 +199,7 @@ public static class CloudApp
                 var now = DateTime.Now;
                 OpenShift(c, now);
                 var s = c.Ops[type];
-                s.Count++; s.Sum += total; s.Change += change; s.Taken += total + change; s.Vat += positions.Sum(x => x.Tax);
+                s.Count++; s.Sum += total; s.Change += change; s.Taken += total + change; s.Vat += vat;
                 s.Discount += (r.Discount ?? 0) + positions.Where(x => !x.DiscountDeleted).Sum(x => x.Discount);
                 s.Markup += (r.Markup ?? 0) + positions.Where(x => !x.MarkupDeleted).Sum(x => x.Markup);
                 foreach (var p in r.Payments)
@@ -198,9 +208,10 @@ public static class CloudApp
                 c.DocumentCount++;
                 c.CheckCounter++;
                 var checkNumber = $"{c.IdentityNumber}{c.CheckCounter:D6}";
-                c.Checks.Add(new KeptCheck(checkNumber, c.ShiftNumber, r.OperationType, total, positions.Sum(x => x.Tax), change, r.Payments, r.Positions, r.OfflineNumber));
-                Console.WriteLine($"Чек {checkNumber} ({r.OperationType}{(r.OfflineNumber == null ? "" : ", автономный " + r.OfflineNumber)}), смена {c.ShiftNumber}: итог {total}, НДС {positions.Sum(x => x.Tax)}, сдача {change}, оплаты "
-                                  + string.Join(", ", r.Payments.Select(p => $"{p.PaymentType} {p.Sum}")) + ", позиции " + string.Join(", ", r.Positions.Select(p => $"{p.PositionName} {p.Count}×{p.Price}{(p.IsStorno ? " сторно" : "")}")));
+                c.Checks.Add(new KeptCheck(checkNumber, c.ShiftNumber, r.OperationType, total, vat, change, r.Payments, r.Positions, r.OfflineNumber, r.TicketModifiers.OfType<KeptModifier>().ToArray()));
+                Console.WriteLine($"Чек {checkNumber} ({r.OperationType}{(r.OfflineNumber == null ? "" : ", автономный " + r.OfflineNumber)}), смена {c.ShiftNumber}: итог {total}, НДС {vat}, сдача {change}, оплаты "
+                                  + string.Join(", ", r.Payments.Select(p => $"{p.PaymentType} {p.Sum}")) + ", позиции " + string.Join(", ", r.Positions.Select(p => $"{p.PositionName} {p.Count}×{p.Price}{(p.IsStorno ? " сторно" : "")}"))
+                                  + string.Concat(r.TicketModifiers.OfType<KeptModifier>().Select(m => $", {(m.AffectedSum < 0 ? "скидка" : "наценка")} {m.Text} {Math.Abs(m.AffectedSum)} (НДС {m.Tax})")));
                 return Ok(new CheckOperationResponse
                 {
                     Cashbox = Info(c), DateTime = now, CheckNumber = checkNumber, ShiftNumber = c.ShiftNumber, CheckOrderNumber = c.DocumentCount,
@@ -210,6 +221,9 @@ public static class CloudApp
                 });
             }
         });
+
+        // Сохранённые чеки кассы (или всех касс) с их скидками/наценками и налогами
+        app.MapGet("/api/check", (string cashbox) => { lock (sync) return Results.Json(state.Cashboxes.Where(c => cashbox == null || c.UniqueNumber == cashbox).SelectMany(c => c.Checks).ToList(), Json); });
 
         // Внесение/изъятие: путь облака - корень адреса
         app.MapPost("/", (MoneyOperationRequest r) => MoneyOperation(state, r));

@@ -68,6 +68,13 @@ namespace DradaRex.PrintModule.Tests
             }
         }
 
+        /// <summary>Чеки кассы, сохранённые облаком</summary>
+        private JArray CloudChecks()
+        {
+            using (var client = new WebClient { BaseAddress = _cashbox.CloudUrl, Encoding = Encoding.UTF8 })
+                return JArray.Parse(client.DownloadString("/api/check?cashbox=SWK00001"));
+        }
+
         [Fact]
         public void SaleReceipt_ClosedWithCashAndCard_IsRegisteredInTheCloud_AndInTheRegisters()
         {
@@ -163,9 +170,9 @@ namespace DradaRex.PrintModule.Tests
         }
 
         /// <summary>Скидка/наценка (0x86, 0x87, сторно 0x8A, 0x8B): сумма в копейках, налоговые группы, текст</summary>
-        private static string Modifier(byte code, decimal sum)
+        private static string Modifier(byte code, decimal sum, byte tax = 0)
         {
-            return Hex(new[] { code }, Password, Number(sum * 100, 5), new byte[4], Encoding.ASCII.GetBytes("Promo"));
+            return Hex(new[] { code }, Password, Number(sum * 100, 5), new byte[] { tax, 0, 0, 0 }, Encoding.ASCII.GetBytes("Promo"));
         }
 
         [Fact]
@@ -182,6 +189,21 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(105m, Money(Send("89 1E 00 00 00")));
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(105, 0)));
             Assert.Equal(before + 105, (decimal)CloudShift()["SumInCashbox"]);
+        }
+
+        [Fact]
+        public void Discount_ReachesTheCloud_WithItsTaxAndText_AndTheVatIsThatMuchLess()
+        {
+            var before = (decimal)CloudShift()["Sell"]["VAT"];
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 2, 25, 1, 1, "Bread")));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, Send(Item(0x80, 1, 70, 2, 2, "Milk")));
+            Assert.Equal(new byte[] { 0x86, 0, 0x1E }, Send(Modifier(0x86, 10, 1)));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Send(Close(110, 0)));
+            // 12 % группы 1: 5.36 в 50.00, 1.07 в скидке 10.00; группа 2 — 0 %
+            var discount = CloudChecks().Last()["Modifiers"].Single();
+            Assert.Equal("Promo", (string)discount["Text"]);
+            Assert.Equal(-1.07m, (decimal)discount["Tax"]);
+            Assert.Equal(before + 4.29m, (decimal)CloudShift()["Sell"]["VAT"]);
         }
 
         [Fact]

@@ -67,5 +67,8 @@ namespace DradaRex.PrintModule.Core
 
         /// <summary>Текст скидки или наценки</summary>
         public string Text { get; set; }
+
+        /// <summary>Номера налоговых групп ФР (0 — нет)</summary>
+        public byte[] TaxGroups { get; set; } = new byte[4];
     }
 }

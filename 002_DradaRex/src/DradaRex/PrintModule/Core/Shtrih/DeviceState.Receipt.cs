@@ -76,7 +76,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             {
                 var signed = modifier as ModifierCommand;
                 var amount = signed != null ? signed.Summa : modifier.ModifierType == ModifierTypeEnum.Discount ? -modifier.Amount : modifier.Amount;
-                Receipt.Add(new AdjustmentItem { Type = modifier.ModifierType, Amount = amount, Text = modifier.Text });
+                Receipt.Add(new AdjustmentItem { Type = modifier.ModifierType, Amount = amount, Text = modifier.Text, TaxGroups = modifier.TaxGroups });
                 return;
             }
             var position = new SaleItem {

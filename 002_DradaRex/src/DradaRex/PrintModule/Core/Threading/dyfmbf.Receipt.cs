@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule;
@@ -20,26 +21,30 @@ internal partial class dyfmbf
     {
         var receipt = DeviceState.Receipt;
         var taxes = Tags.GetTags<TaxTypes>().ToDictionary(tax => tax.Number);
+        // налог первой налоговой группы ФР, включённый в сумму позиции или скидки/наценки
+        List<UserTax> TaxesOf(byte[] groups, decimal amount)
+        {
+            TaxTypes tax;
+            var result = new List<UserTax>();
+            if (taxes.TryGetValue(groups.FirstOrDefault(), out tax))
+                result.Add(new UserTax { TaxType = (int)tax.Rate, Sum = TaxCalculator.Included(amount, tax.Rate) });
+            return result;
+        }
         var ticket = new UserTicket {
             CashboxUniqueNumber = feobdi.qfclmw,
             OperationType = receipt.OperationType,
             Date = DateTime.Now,
             ExternalCheckNumber = Guid.NewGuid().ToString(),
             Change = check.MoneySumDelta,
-            Positions = receipt.OfType<SaleItem>().Select(position =>
-            {
-                var item = new UserPosition { Name = position.Text, Count = position.Quantity, Price = position.Price, SectionNumber = position.Department };
-                TaxTypes tax;
-                if (taxes.TryGetValue(position.TaxGroups.FirstOrDefault(), out tax))
-                    item.Taxes.Add(new UserTax { TaxType = (int)tax.Rate, Sum = TaxCalculator.Included(position.Amount, tax.Rate) });
-                return item;
-            }).ToList(),
+            Positions = receipt.OfType<SaleItem>().Select(position => new UserPosition { Name = position.Text, Count = position.Quantity, Price = position.Price,
+                SectionNumber = position.Department, Taxes = TaxesOf(position.TaxGroups, position.Amount) }).ToList(),
             Payments = check.MoneyItems.Where(payment => payment.Value > 0)
                 .Select(payment => new UserPayment { PaymentType = feobdi.PaymentTypesMap[payment.Type.Number], Sum = payment.Value })
                 .ToList()
         };
         ticket.Modifiers.AddRange(receipt.OfType<AdjustmentItem>().Where(modifier => modifier.Amount != 0)
-            .Select(modifier => new UserModifier { Sum = Math.Abs(modifier.Amount), Type = modifier.Amount < 0 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup }));
+            .Select(modifier => new UserModifier { Name = modifier.Text, Sum = Math.Abs(modifier.Amount), Type = modifier.Amount < 0 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup,
+                Taxes = TaxesOf(modifier.TaxGroups, Math.Abs(modifier.Amount)) }));
         if (check.MoneySumExchange != 0)
             ticket.Modifiers.Add(new UserModifier { Sum = Math.Abs(check.MoneySumExchange), Type = check.ModifierType.Value });
 
