@@ -96,7 +96,8 @@ namespace DradaRex.PrintModule.Business
                 case 0x87:
                     return new PositionModifierMessage
                     {
-                        ModifierType = code == 0x86 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup, Sum = Read(data, 4, 5) / Multiplier, Taxes = data.Skip(9).Take(4).ToArray()
+                        ModifierType = code == 0x86 ? ModifierTypeEnum.Discount : ModifierTypeEnum.Markup, Sum = Read(data, 4, 5) / Multiplier, Taxes = data.Skip(9).Take(4).ToArray(),
+                        Text = TextEncoder.Decode(data.Skip(13).ToArray())
                     };
                 case 0x25:
                     _textDocument = false;

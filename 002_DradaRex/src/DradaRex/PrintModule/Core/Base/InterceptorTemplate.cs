@@ -109,6 +109,7 @@ namespace DradaRex.PrintModule.Core.Base
                 var item = modifier.ModifierType == ModifierTypeEnum.Discount ? (ModifierData)new Discount() : new Markup();
                 item.Amount = modifier.Sum;
                 item.Taxes = modifier.Taxes;
+                item.Text = modifier.Text;
                 return item;
             }
             var close = message as PrintFiscalEnd;
@@ -247,7 +248,8 @@ namespace DradaRex.PrintModule.Core.Base
 
         public void Publish(DiscountNotification discount)
         {
-            _items.Add(new AdjustmentItem { Type = discount.IsMarkup ? ModifierTypeEnum.Markup : ModifierTypeEnum.Discount, Amount = discount.IsMarkup ? discount.Amount : -discount.Amount });
+            _items.Add(new AdjustmentItem { Type = discount.IsMarkup ? ModifierTypeEnum.Markup : ModifierTypeEnum.Discount, Amount = discount.IsMarkup ? discount.Amount : -discount.Amount,
+                Text = discount.Text, TaxGroups = discount.Taxes });
         }
 
         public void Update(DiscountNotification markup)

@@ -195,7 +195,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             _items.Add(new AdjustmentItem
             {
                 Type = modifier.ModifierType, Amount = modifier.ModifierType == ModifierTypeEnum.Discount ? -modifier.Amount : modifier.Amount,
-                Target = _items.OfType<SaleItem>().LastOrDefault()
+                Target = _items.OfType<SaleItem>().LastOrDefault(), Text = modifier.Name
             });
         }
 

@@ -273,7 +273,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         public void dfapjg(dyfmnk modifier)
         {
             var markup = modifier.Type == ModifierTypeEnum.Markup;
-            _items.Add(new AdjustmentItem { Type = markup ? ModifierTypeEnum.Markup : ModifierTypeEnum.Discount, Amount = markup ? modifier.Sum : -modifier.Sum });
+            _items.Add(new AdjustmentItem { Type = markup ? ModifierTypeEnum.Markup : ModifierTypeEnum.Discount, Amount = markup ? modifier.Sum : -modifier.Sum, Text = modifier.Name });
         }
 
         /// <summary>Сторно скидки или надбавки: убирает последнюю с той же суммой</summary>

@@ -87,6 +87,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Messages
         public decimal Sum { get; set; }
 
         public byte[] Taxes { get; set; }
+
+        public string Text { get; set; }
     }
 
     /// <summary>Скидка (0x86) или надбавка (0x87) на последнюю позицию</summary>

@@ -144,7 +144,7 @@ namespace DradaRex.PrintModule.Devices.Shtrih.Structs
             if (modifier != null)
                 return new StoreDiscount
                 {
-                    Amount = modifier.Sum, IsMarkup = modifier.ModifierType != ModifierTypeEnum.Discount, Name = modifier.ModifierType.ToString(),
+                    Amount = modifier.Sum, IsMarkup = modifier.ModifierType != ModifierTypeEnum.Discount, Name = modifier.Text,
                     Taxes = modifier.Taxes.Where(taxes.ContainsKey).Select(group => new TaxItem { Tax = taxes[group] }).ToArray()
                 };
             var close = message as PrintFiscalEnd;
@@ -217,7 +217,8 @@ namespace DradaRex.PrintModule.Devices.Shtrih.Structs
             _items.Add(new global::DradaRex.PrintModule.Core.AdjustmentItem
             {
                 Type = discount.IsMarkup ? ModifierTypeEnum.Markup : ModifierTypeEnum.Discount, Amount = discount.IsMarkup ? discount.Sum : -discount.Sum,
-                Target = _items.OfType<global::DradaRex.PrintModule.Core.SaleItem>().LastOrDefault()
+                Target = _items.OfType<global::DradaRex.PrintModule.Core.SaleItem>().LastOrDefault(), Text = discount.Name,
+                TaxGroups = (discount.Taxes ?? new TaxItem[0]).Select(tax => tax.Tax.Number).Concat(new byte[4]).Take(4).ToArray()
             });
         }
 
