@@ -253,6 +253,22 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void FrontolV3_takes_a_storno_off_its_sale_and_closes_the_receipt_with_the_positions_left()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV3Template);
+            Send(device, Password(0x8D, 0));
+            Line(device, "СУММА 1");
+            Line(device, "Хлеб");
+            Position(device, 0x80, 2, 40, "");
+            Line(device, "СУММА 2");
+            Line(device, "Сыр");
+            Position(device, 0x80, 0.5m, 600, "");
+            Assert.Equal(new byte[] { 0x84, 0, 0x1E }, Position(device, 0x84, 0.5m, 600, ""));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 80));
+            Assert.Equal(new[] { "Хлеб 2×40.00" }, Names(device));
+        }
+
+        [Fact]
         public void OneC_with_template_V2_takes_the_positions_from_its_template_lines()
         {
             InRussian(() =>

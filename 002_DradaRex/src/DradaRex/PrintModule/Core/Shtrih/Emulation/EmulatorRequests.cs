@@ -24,8 +24,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Emulation
         public string Text { get; set; }
     }
 
-    /// <summary>Позиция (0x80–0x83)</summary>
-    internal class Sale : IWriteable
+    /// <summary>Позиция или её сторно: поля команд 0x80–0x84</summary>
+    internal abstract class PositionData : IWriteable
     {
         public OperationTypeEnum OperationType { get; set; }
 
@@ -46,8 +46,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Emulation
         public string Code { get; set; }
     }
 
+    /// <summary>Позиция (0x80–0x83)</summary>
+    internal class Sale : PositionData
+    {
+    }
+
     /// <summary>Сторно позиции (0x84)</summary>
-    internal class Storno : Sale
+    internal class Storno : PositionData
     {
     }
 
