@@ -116,6 +116,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             position.nkadkp = quantity;
             position.Price = InterceptPrintInfo.Read(data, 9, 5) / Multiplier;
             position.ypgqes = Math.Round(quantity * position.Price, 2, MidpointRounding.AwayFromZero);
+            position.Department = data.Length > 14 ? data[14] : (byte)0;
             var tax = data.Skip(15).Take(4).FirstOrDefault(group => group != 0);
             position.nkadko = tax == 0 ? null : new dyfmem { Id = tax };
             position.nximmg = new dyfmcw[0];
@@ -155,7 +156,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         public InterceptorDeviceState(ShtrihDevice device)
         {
             _device = device;
-            hnlvmw = new ReceiptSession(device);
+            hnlvmw = new ReceiptSession(device, this);
             Modes = new List<dyfmlr>();
         }
 
@@ -217,17 +218,19 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
     /// <summary>
     /// Чек, который перехватчик команд модели передаёт кассе: позиции (шаги <see cref="dyfmnh"/>: наименование в Operation,
-    /// цена в TotalSum, количество в Commission), скидки и надбавки; при закрытии они встают в открытый чек ФР вместо позиций и
-    /// скидок его команд (без позиций чек остаётся как есть). Коды товара и строки пишутся в журнал.
+    /// цена в TotalSum, количество в Commission, отдел — команды продажи), скидки и надбавки; при закрытии они встают в открытый
+    /// чек ФР вместо позиций и скидок его команд (без позиций чек остаётся как есть). Коды товара и строки пишутся в журнал.
     /// </summary>
     internal class ReceiptSession
     {
         private readonly ShtrihDevice _device;
+        private readonly List<dyfmim> _commands;
         private readonly List<TransactionItem> _items = new List<TransactionItem>();
 
-        public ReceiptSession(ShtrihDevice device)
+        public ReceiptSession(ShtrihDevice device, List<dyfmim> commands)
         {
             _device = device;
+            _commands = commands;
         }
 
         /// <summary>Состояние связи с облаком кассы</summary>
@@ -257,7 +260,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             var quantity = item.Commission == 0 ? 1 : item.Commission;
             _items.Add(new SaleItem
             {
-                OperationType = item.OperationType, Quantity = quantity, Price = item.TotalSum == 0 ? item.Sum / quantity : item.TotalSum, Amount = item.Sum, Department = 1,
+                OperationType = item.OperationType, Quantity = quantity, Price = item.TotalSum == 0 ? item.Sum / quantity : item.TotalSum, Amount = item.Sum, Department = _commands.OfType<dyfmjc>().Last().Department,
                 TaxGroups = new[] { item.PaymentType == null ? (byte)0 : (byte)item.PaymentType.Id, (byte)0, (byte)0, (byte)0 }, Text = item.Operation ?? string.Empty
             });
         }
@@ -389,6 +392,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         public decimal nkadkp { get; set; }
 
         public decimal Price { get; set; }
+
+        /// <summary>Отдел</summary>
+        public byte Department { get; set; }
     }
 
     /// <summary>Округление суммы позиции</summary>
