@@ -74,6 +74,17 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void MasterPOS_drops_a_position_cancelled_right_after_it_from_the_next_receipt()
+        {
+            var device = new ShtrihDevice(InterceptorType.MasterPOS);
+            Position(device, 1, 777, "Сыр");
+            Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send(device, 0x88));
+            Position(device, 1, 35, "Хлеб");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 35));
+            Assert.Equal(new[] { "Хлеб 1×35.00=35.00" }, Items(device));
+        }
+
+        [Fact]
         public void MasterPOS_without_rounding_keeps_the_sum_of_a_position_whose_text_line_it_reads_as_zero()
         {
             var device = new ShtrihDevice(InterceptorType.MasterPOSNoRounding);

@@ -157,6 +157,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Implementation.POSInterceptors
 						ProceedTag((SetSMTag)command);
 						return;
 					case CommandType.Cancel:
+						_pendingPosition = null;
 						_machine.SetState(MachStateEnum.Begin);
 						break;
 					case CommandType.AnyCommand:
