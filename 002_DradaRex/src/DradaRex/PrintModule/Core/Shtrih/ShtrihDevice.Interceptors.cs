@@ -34,7 +34,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         /// </summary>
         private ShtrihCommandStruct Intercept(ShtrihCommand command)
         {
-            if (command.Request.Data.Length < 4 || FindOperator(System.BitConverter.ToInt32(command.Request.Data, 0)) == null)
+            if (FindOperator(command.Request) == null)
                 return null;
             PrintContext.Current = _printContext;
             _printContext.CurrentCommand = _printContext.View(command);

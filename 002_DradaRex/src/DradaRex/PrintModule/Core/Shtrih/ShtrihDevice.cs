@@ -85,6 +85,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
             return null;
         }
 
+        /// <summary>Номер оператора по паролю в первых 4 байтах запроса, как его читают семейства команд; null, если запрос короче или такого пароля нет</summary>
+        public byte? FindOperator(ShtrihCommandStruct request)
+        {
+            return request.Data.Length < 4 ? null : FindOperator(BitConverter.ToInt32(request.Data, 0));
+        }
+
         /// <summary>Состояние ФР после выполнения команды</summary>
         public AnswerCode StatusAfterCommandExec()
         {

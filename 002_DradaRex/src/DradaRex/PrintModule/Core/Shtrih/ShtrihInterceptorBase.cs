@@ -119,7 +119,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public ShtrihReceiptCommand Receive(ShtrihCommand command)
         {
             var request = command.Command.Request;
-            CurrentOperator = request.Data.Length < 4 ? null : _device.FindOperator(BitConverter.ToInt32(request.Data, 0));
+            CurrentOperator = _device.FindOperator(request);
             CurrentCommand = ToCommand(command);
             return CurrentCommand;
         }

@@ -27,9 +27,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
 
         public override void Intercept(Models.ShtrihCommand command)
         {
-            var operatorNumber = command.Command.Request.Data.Length < 4 ? null : Device.FindOperator(BitConverter.ToInt32(command.Command.Request.Data, 0));
-            if (operatorNumber != null)
-                Device.DeviceState.Cashier = operatorNumber.ToString();
+            Device.DeviceState.Cashier = Device.FindOperator(command.Command.Request).ToString();   // ФР показывает перехватчикам только команды с паролем оператора
             Device.DeviceState.DradaRexCommand = ToDradaRexCommand(command);
             ExecuteCommandInternal(Device.DeviceState.DradaRexCommand);
         }

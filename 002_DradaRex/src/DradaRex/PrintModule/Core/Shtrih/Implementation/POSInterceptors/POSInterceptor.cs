@@ -111,9 +111,7 @@ namespace DradaRex.PrintModule.Devices.Shtrih.Structs
         public AbstractCommand Receive(global::DradaRex.PrintModule.Core.Shtrih.Models.ShtrihCommand view)
         {
             var request = view.Command.Request;
-            var operatorNumber = request.Data.Length < 4 ? null : _device.FindOperator(System.BitConverter.ToInt32(request.Data, 0));
-            if (operatorNumber != null)
-                Cashier = operatorNumber.ToString();
+            Cashier = _device.FindOperator(request).ToString();   // ФР показывает перехватчикам только команды с паролем оператора
             CurrentCommand = ToCommand(view, _printInfo.Receive(view));
             if (CurrentCommand is CheckTicketStart || CurrentCommand is StorePosition && _device.DeviceState.Receipt == null)
             {
