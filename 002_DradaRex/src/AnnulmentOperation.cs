@@ -44,7 +44,6 @@ internal class AnnulmentOperation : OperationBase
         registerContext.wkdqeh(registerContext.wkdqeh(chequeCommand), decimal.Zero);
         registerContext.wkdqeh(c => c.wkdqeh(c.ynljpz.epkrkx(dyfmls.xplprm, MoneyPlacementTypeEnum.Server)), sum);
         registerContext.wkdqeh(c => c.bqr(c.ynljqb.epkrkx(dyfmls.xplprm, MoneyPlacementTypeEnum.Server)), (ushort)1);
-        registerContext.wkdqeh(c => c.bqr(c.ynljqb.epkrkx(dyfmls.xplprm, MoneyPlacementTypeEnum.Server)), (ushort)1);
         return true;
     }
 
