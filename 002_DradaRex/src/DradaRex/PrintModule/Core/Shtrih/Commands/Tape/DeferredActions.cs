@@ -11,42 +11,67 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         private static bool isProcessing;
 
+        private static readonly object syncRoot = new object();
+
         internal static void Run(Action action)
         {
-            if (!isProcessing)
+            lock (syncRoot)
             {
-                action();
-                return;
+                if (isProcessing)
+                {
+                    pendingActions.Add(action);
+                    return;
+                }
             }
-            pendingActions.Add(action);
+            action();
         }
 
         internal static void Run(Action action, Action onCompleted)
         {
-            pendingActions.Add(action);
-            if (!isProcessing)
+            bool start;
+            lock (syncRoot)
             {
+                pendingActions.Add(action);
+                start = !isProcessing;
                 isProcessing = true;
+            }
+            if (start)
+            {
                 ThreadPool.QueueUserWorkItem(delegate
                 {
                     try
                     {
-                        while (nmdmji.owaynj(pendingActions))
+                        while (true)
                         {
-                            Action[] array = pendingActions.ToArray();
+                            Action[] array;
+                            lock (syncRoot)
+                            {
+                                if (!nmdmji.owaynj(pendingActions))
+                                {
+                                    isProcessing = false;
+                                    break;
+                                }
+                                array = pendingActions.ToArray();
+                            }
                             foreach (Action pending in array)
                             {
                                 pending();
                             }
-                            pendingActions.RemoveRange(0, array.Length);
+                            lock (syncRoot)
+                            {
+                                pendingActions.RemoveRange(0, array.Length);
+                            }
                         }
                     }
                     catch (Exception)
                     {
-                        pendingActions.Clear();
+                        lock (syncRoot)
+                        {
+                            pendingActions.Clear();
+                            isProcessing = false;
+                        }
                     }
                     onCompleted();
-                    isProcessing = false;
                 });
             }
         }
