@@ -419,8 +419,13 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPri
 
         public void FeedDots(byte dots)
         {
-            dots *= 2;
-            Commands.PrintAndFeedDots(dots);
+            int remaining = dots * 2;
+            while (remaining > 0)
+            {
+                byte step = (byte)Math.Min(remaining, 255);
+                Commands.PrintAndFeedDots(step);
+                remaining -= step;
+            }
         }
 
         public virtual void Cut(CutMode mode)
