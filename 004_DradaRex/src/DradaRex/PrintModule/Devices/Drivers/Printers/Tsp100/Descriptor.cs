@@ -367,8 +367,13 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
         /// </summary>
         public void FeedPaper(byte length)
         {
-            length *= 2;
-            this.Commands.FeedDots(length);
+            int remaining = length * 2;
+            while (remaining > 0)
+            {
+                byte step = (byte)Math.Min(remaining, 255);
+                this.Commands.FeedDots(step);
+                remaining -= step;
+            }
         }
 
         /// <summary>
