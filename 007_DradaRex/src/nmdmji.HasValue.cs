@@ -1,8 +1,8 @@
 /// <summary>Проверки на пустоту (продолжение).</summary>
 internal static partial class nmdmji
 {
-  /// <summary>Объект задан (не null).</summary>
-  internal static bool owaynj(object target) => target != null;
+  /// <summary>Значение есть: объект задан, строка или коллекция не пусты.</summary>
+  internal static bool owaynj(object target) => target is System.Collections.IEnumerable items ? !owayne(items) : target != null;
 
   /// <summary>Объект задан (не null).</summary>
   internal static bool Has(object target) => owaynj(target);
