@@ -5,5 +5,5 @@ using DradaRex.Constants.Enums;
 /// </summary>
 internal class AlignmentCommand : OperationCommand
 {
-    public dyfmep Payment { get; set; }
+    public FnTag Payment { get; set; }
 }

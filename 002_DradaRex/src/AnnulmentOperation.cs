@@ -4,13 +4,13 @@ using DradaRex.PrintModule.DAL.Entities.Registers;
 
 internal class AnnulmentOperation : OperationBase
 {
-    private readonly dyfmbf cashbox;
-    private readonly dyfmou cashboxService;
-    private readonly dyfmna registerContext;
+    private readonly CashboxFiscalRegister cashbox;
+    private readonly CashboxCloudClient cashboxService;
+    private readonly CloudOperationRegisters registerContext;
 
     public ietgff Result { get; private set; }
 
-    public AnnulmentOperation(dyfmbf cashbox, dyfmou cashboxService, dyfmna registerContext)
+    public AnnulmentOperation(CashboxFiscalRegister cashbox, CashboxCloudClient cashboxService, CloudOperationRegisters registerContext)
     {
         this.cashbox = cashbox;
         this.cashboxService = cashboxService;
@@ -20,7 +20,7 @@ internal class AnnulmentOperation : OperationBase
     /// <summary>
     /// Аннулирование
     /// </summary>
-    public void Annul(dyfmng checkItem)
+    public void Annul(MoneyPlacementItem checkItem)
     {
         registerContext.wkdqeh(checkItem);
         var response = cashboxService.nkljgj(CreateRequest(checkItem));
@@ -37,17 +37,17 @@ internal class AnnulmentOperation : OperationBase
     {
         if (!cashbox.feobdi.hnlvmw.pvcwpe.hrsgtd)
             return false;
-        var chequeCommand = registerContext.ynljpz.epkrkx(dyfmlt.aroygb, dyfmls.xplpro);
+        var chequeCommand = registerContext.ynljpz.epkrkx(DocumentSection.aroygb, DocumentRegisterKind.xplpro);
         var sum = registerContext.wkdqeh(chequeCommand).Value;
         if (sum <= decimal.Zero)
             return false;
         registerContext.wkdqeh(registerContext.wkdqeh(chequeCommand), decimal.Zero);
-        registerContext.wkdqeh(c => c.wkdqeh(c.ynljpz.epkrkx(dyfmls.xplprm, MoneyPlacementTypeEnum.Server)), sum);
-        registerContext.wkdqeh(c => c.bqr(c.ynljqb.epkrkx(dyfmls.xplprm, MoneyPlacementTypeEnum.Server)), (ushort)1);
+        registerContext.wkdqeh(c => c.wkdqeh(c.ynljpz.epkrkx(DocumentRegisterKind.xplprm, MoneyPlacementTypeEnum.Server)), sum);
+        registerContext.wkdqeh(c => c.bqr(c.ynljqb.epkrkx(DocumentRegisterKind.xplprm, MoneyPlacementTypeEnum.Server)), (ushort)1);
         return true;
     }
 
-    private ietgli CreateRequest(dyfmng checkItem)
+    private ietgli CreateRequest(MoneyPlacementItem checkItem)
     {
         var request = new ietgli
         {

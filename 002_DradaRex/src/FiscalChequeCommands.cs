@@ -3,35 +3,35 @@ using System.Collections.Generic;
 using System.Linq;
 using DradaRex.Constants.Enums;
 
-internal class FiscalChequeCommands : dyfmmi
+internal class FiscalChequeCommands : ChequeCommandsBase
 {
-    public FiscalChequeCommands(IList<dyfmem> chequeItems, IList<dyfmel> modifierPrint, IList<dyfmep> paymentPrint)
+    public FiscalChequeCommands(IList<dyfmem> chequeItems, IList<FnPaymentRequisiteTag> modifierPrint, IList<FnTag> paymentPrint)
     {
         paymentPrint = paymentPrint.Take(4).ToList(); //В фискальном чеке максимум 4 платежа
-        epkrkx(dyfmls.xplprl, chequeItems);
-        epkrkx(dyfmls.xplprl);
-        epkrkx(dyfmls.xplprl, modifierPrint);
-        epkrky(dyfmls.xplprl, paymentPrint);
-        epkrkx(dyfmls.xplprl, paymentPrint);
-        bqn(dyfmlt.aroygb, dyfmls.xplprl);
-        epkrkx(dyfmls.xplprm, chequeItems);
-        epkrkx(dyfmls.xplprm);
-        epkrkx(dyfmls.xplprm, modifierPrint);
-        epkrky(dyfmls.xplprm, paymentPrint);
-        epkrkx(dyfmls.xplprm, paymentPrint);
-        bqn(dyfmlt.aroygb, dyfmls.xplpro);
-        epkrlc(dyfmls.xplprm);
-        bqn(dyfmlt.aroygc, dyfmls.xplpro);
-        epkrla(dyfmls.xplprn);
-        epkrlb(dyfmls.xplprm);
-        epkrkx(amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
-        epkrkx(amudwh.OfType<LineCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<LineCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
-        epkrkx(amudwh.OfType<NameCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<NameCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
-        epkrkx(amudwh.OfType<AlignmentCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<AlignmentCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
-        epkrkx(amudwh.OfType<PaddingCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<PaddingCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
+        epkrkx(DocumentRegisterKind.xplprl, chequeItems);
+        epkrkx(DocumentRegisterKind.xplprl);
+        epkrkx(DocumentRegisterKind.xplprl, modifierPrint);
+        epkrky(DocumentRegisterKind.xplprl, paymentPrint);
+        epkrkx(DocumentRegisterKind.xplprl, paymentPrint);
+        bqn(DocumentSection.aroygb, DocumentRegisterKind.xplprl);
+        epkrkx(DocumentRegisterKind.xplprm, chequeItems);
+        epkrkx(DocumentRegisterKind.xplprm);
+        epkrkx(DocumentRegisterKind.xplprm, modifierPrint);
+        epkrky(DocumentRegisterKind.xplprm, paymentPrint);
+        epkrkx(DocumentRegisterKind.xplprm, paymentPrint);
+        bqn(DocumentSection.aroygb, DocumentRegisterKind.xplpro);
+        epkrlc(DocumentRegisterKind.xplprm);
+        bqn(DocumentSection.aroygc, DocumentRegisterKind.xplpro);
+        epkrla(DocumentRegisterKind.xplprn);
+        epkrlb(DocumentRegisterKind.xplprm);
+        epkrkx(amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(amudwh.OfType<NameCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<NameCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(amudwh.OfType<AlignmentCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<AlignmentCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(amudwh.OfType<PaddingCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<PaddingCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
         while (amudwh.Count < 256)
         {
-            bqn(dyfmlt.aroygq, dyfmls.xplpro);
+            bqn(DocumentSection.aroygq, DocumentRegisterKind.xplpro);
         }
     }
 }

@@ -10,7 +10,7 @@ global using PrimModelEnumTypeConverter = DradaRex.Utils.UI.PropertyGrid.EnumTyp
 global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
-global using dyfmnf = DradaRex.PrintModule.Core.jfimov.dyfmnf;
+global using CheckItemBase = DradaRex.PrintModule.Core.jfimov.CheckItemBase;
 // Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
 global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
 // Выравнивание, режим растра, плотность печати ESC/POS и кодировка PC866 под теми именами, которыми их зовёт принтер GP-58 (пространство Gp58Printer).
@@ -34,10 +34,10 @@ global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTyp
 global using OperationTotalData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
 global using MoneyPlacementTemplateData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
-global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.dyfmiw;
+global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.TapeCommandException;
 global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
 global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
-// Ответ облака на чек, рассчитанный из шагов (dyfmnb).
+// Ответ облака на чек, рассчитанный из шагов (CloudCheckOperation).
 global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
 // ФР эмулятора под именем, которым его зовут печатающие команды (Emulator, Printable) без using Core.Drivers.
 global using EmulatorFiscalRegistrator = DradaRex.PrintModule.Core.Drivers.EmulatorFiscalRegistrator;

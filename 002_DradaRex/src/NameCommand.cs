@@ -5,5 +5,5 @@ using DradaRex.Constants.Enums;
 /// </summary>
 internal class NameCommand : OperationCommand
 {
-    public dyfmel Modifier { get; set; }
+    public FnPaymentRequisiteTag Modifier { get; set; }
 }

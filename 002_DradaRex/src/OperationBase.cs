@@ -11,7 +11,7 @@ internal class OperationBase
     /// <summary>
     /// Обрабатывает команду выбрасывания исключений на ошибки, прилетающие из ОФД
     /// </summary>
-    protected static void ThrowError(vufrzp ofdError)
+    protected static void ThrowError(ShtrihReplyCode ofdError)
     {
         throw new dyfmnw(ofdError);
     }

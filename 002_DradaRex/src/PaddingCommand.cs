@@ -5,5 +5,5 @@ using DradaRex.Constants.Enums;
 /// </summary>
 internal class PaddingCommand : OperationCommand
 {
-    public dyfmep Payment { get; set; }
+    public FnTag Payment { get; set; }
 }

@@ -3,6 +3,6 @@ using DradaRex.Constants.Enums;
 internal abstract class PrintCommand
 {
     public byte Code { get; set; }
-    public dyfmls ChequeType { get; set; }
+    public DocumentRegisterKind ChequeType { get; set; }
     public PrintCommand Parent { get; set; }
 }

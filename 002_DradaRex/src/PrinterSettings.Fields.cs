@@ -1,7 +1,7 @@
 using DradaRex.PrintModule.Core.Shtrih;
 
-/// <summary>Набор настроек устройства — строка полей таблицы (<see cref="dyfmew"/>)</summary>
-abstract partial class PrinterSettings : dyfmew
+/// <summary>Набор настроек устройства — строка полей таблицы (<see cref="FrTableRow"/>)</summary>
+abstract partial class PrinterSettings : FrTableRow
 {
 }
 

@@ -2,5 +2,5 @@ using DradaRex.Constants.Enums;
 
 internal class SectionCommand : PrintCommand
 {
-    public dyfmlt Section { get; set; }
+    public DocumentSection Section { get; set; }
 }

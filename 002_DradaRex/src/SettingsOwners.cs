@@ -1,14 +1,14 @@
 /// <summary>Принтер: владелец таблицы настроек принтера</summary>
-internal interface PrinterDevice : dyfmbt
+internal interface PrinterDevice : ITableRowOwner
 {
 }
 
 /// <summary>Драйвер устройства: владелец таблицы настроек принтера</summary>
-internal interface DeviceDriver : dyfmbt
+internal interface DeviceDriver : ITableRowOwner
 {
 }
 
 /// <summary>Конструктор настроек устройства: владелец наборов настроек (PrinterSettings)</summary>
-internal interface Constructor : dyfmbt
+internal interface Constructor : ITableRowOwner
 {
 }

@@ -1,5 +1,5 @@
-internal class SettingsTable : dyfmew {
-    public SettingsTable(dyfmbt owner, byte number) : base(owner, number) {
+internal class SettingsTable : FrTableRow {
+    public SettingsTable(ITableRowOwner owner, byte number) : base(owner, number) {
         prvhil((byte)1, dyfmpc.keptlt("", 61946), (byte)1, 1u, 99u, (byte)1, dyfmpc.keptlt("", 63614));
         prvhil((byte)2, dyfmpc.keptlt("", 59125), (byte)1, 0u, 1u, (byte)1, dyfmpc.keptlt("", 63044));
         prvhil((byte)3, dyfmpc.keptlt("", 62216), (byte)1, 0u, 1u, (byte)0, dyfmpc.keptlt("", 61070));

@@ -8,11 +8,11 @@ using DradaRex.Constants.Enums;
 // ReSharper disable once CheckNamespace
 internal class ShiftTracker
 {
-    private readonly dyfmna _cashboxRepository;
-    private readonly rywmvu _reportRepository;
+    private readonly CloudOperationRegisters _cashboxRepository;
+    private readonly EmulatorCashboxRepository _reportRepository;
     private readonly Shift _shift;
 
-    public ShiftTracker(dyfmna cashboxRepository, rywmvu reportRepository)
+    public ShiftTracker(CloudOperationRegisters cashboxRepository, EmulatorCashboxRepository reportRepository)
     {
         _cashboxRepository = cashboxRepository;
         _reportRepository = reportRepository;
@@ -67,25 +67,25 @@ internal class ShiftTracker
     {
         if (_shift.ClosedAt == null && _shift.OpenedAt != null)
         {
-            dyfmom.tagtqn(nmdmgc.shrmrm(date.Subtract(_shift.OpenedAt.Value).TotalHours).cdktfy(24d),
+            dyfmom.tagtqn(ValueCheck.shrmrm(date.Subtract(_shift.OpenedAt.Value).TotalHours).cdktfy(24d),
                 ApiErrorCode.ShiftExpired, dyfmpc.keptlt("", 58830));
         }
         else
         {
             if (_shift.ClosedAt != null)
-                dyfmom.tagtqn(nmdmgc.shrmrm(date > _shift.ClosedAt.Value), ApiErrorCode.InvalidDate,
+                dyfmom.tagtqn(ValueCheck.shrmrm(date > _shift.ClosedAt.Value), ApiErrorCode.InvalidDate,
                     dyfmpc.keptlt("", 60900));
 
             ++_shift.Number;
             _shift.OpenedAt = date;
-            _shift.BuyAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(dyfmls.xplprn, OperationTypeEnum.Buy)).Value;
-            _shift.SellAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(dyfmls.xplprn, OperationTypeEnum.Sell)).Value;
-            _shift.ReturnSellAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(dyfmls.xplprn, OperationTypeEnum.ReturnSell)).Value;
-            _shift.ReturnBuyAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(dyfmls.xplprn, OperationTypeEnum.ReturnBuy)).Value;
+            _shift.BuyAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(DocumentRegisterKind.xplprn, OperationTypeEnum.Buy)).Value;
+            _shift.SellAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(DocumentRegisterKind.xplprn, OperationTypeEnum.Sell)).Value;
+            _shift.ReturnSellAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(DocumentRegisterKind.xplprn, OperationTypeEnum.ReturnSell)).Value;
+            _shift.ReturnBuyAmount = _cashboxRepository.wkdqeh(_cashboxRepository.ynljpz.epkrky(DocumentRegisterKind.xplprn, OperationTypeEnum.ReturnBuy)).Value;
 
             _shift.ClosedAt = null;
 
-            nmdmip.nwbhfb(dyfmpc.keptlt("", 61036), new object[] { _shift.Number });
+            AppLog.nwbhfb(dyfmpc.keptlt("", 61036), new object[] { _shift.Number });
         }
 
         UseOperation(date);
@@ -97,14 +97,14 @@ internal class ShiftTracker
         _reportRepository.igsnph(_shift);
     }
 
-    public void Validate(ietgoc request)
+    public void Validate(CloudZReportRequest request)
     {
-        dyfmom.tagtqn(nmdmgc.shrmrm(_shift.OpenedAt.HasValue), ApiErrorCode.ShiftNotOpened,
+        dyfmom.tagtqn(ValueCheck.shrmrm(_shift.OpenedAt.HasValue), ApiErrorCode.ShiftNotOpened,
             dyfmpc.keptlt("", 63620));
-        dyfmom.tagtqn(nmdmgc.shrmrn(_shift.ClosedAt.HasValue), ApiErrorCode.ShiftAlreadyClosed,
+        dyfmom.tagtqn(ValueCheck.shrmrn(_shift.ClosedAt.HasValue), ApiErrorCode.ShiftAlreadyClosed,
             dyfmpc.keptlt("", 60513));
 
-        dyfmom.tagtqn(nmdmgc.shrmrm(_shift.OpenedAt.GetValueOrDefault() < request.OfflineDate.GetValueOrDefault()),
+        dyfmom.tagtqn(ValueCheck.shrmrm(_shift.OpenedAt.GetValueOrDefault() < request.OfflineDate.GetValueOrDefault()),
             ApiErrorCode.InvalidDate, dyfmpc.keptlt("", 61970));
 
         _shift.ClosedAt = _shift.LastOperationDate;

@@ -3,55 +3,55 @@ using System.Collections.Generic;
 using System.Linq;
 using DradaRex.Constants.Enums;
 
-internal class ShortChequeCommands : dyfmmi
+internal class ShortChequeCommands : ChequeCommandsBase
 {
     public ShortChequeCommands(IList<dyfmem> chequeItems)
     {
-        epkrkx(dyfmls.xplprl, chequeItems);
-        epkrkx(dyfmls.xplprl);
-        epkrkx(dyfmls.xplprm, chequeItems);
-        epkrkx(dyfmls.xplprm);
-        epkrky(dyfmls.xplprm);
-        epkrkz(dyfmls.xplpro);
-        bqn(dyfmlt.aroygd, dyfmls.xplpro);
-        epkrlc(dyfmls.xplprm);
-        epkrlc(dyfmls.xplpro);
-        bqn(dyfmlt.aroygn, dyfmls.xplprm);
-        bqn(dyfmlt.aroyge, dyfmls.xplpro);
-        bqn(dyfmlt.aroygf, dyfmls.xplpro);
-        bqn(dyfmlt.aroygg, dyfmls.xplpro);
-        bqn(dyfmlt.aroygh, dyfmls.xplpro);
-        bqn(dyfmlt.aroygi, dyfmls.xplpro);
-        bqn(dyfmlt.aroygj, dyfmls.xplpro);
-        bqn(dyfmlt.aroygk, dyfmls.xplpro);
-        bqn(dyfmlt.aroygm, dyfmls.xplpro);
-        bqn(dyfmlt.aroygn, dyfmls.xplpro);
-        bqn(dyfmlt.aroygo, dyfmls.xplpro);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygp, dyfmls.xplpro);
-        epkrlb(dyfmls.xplprm);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        bqn(dyfmlt.aroygq, dyfmls.xplprp);
-        epkrkx(amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
-        epkrkx(amudwh.OfType<LineCommand>().Where(c => c.ChequeType == dyfmls.xplprl), amudwh.OfType<LineCommand>().Where(c => c.ChequeType == dyfmls.xplprm));
+        epkrkx(DocumentRegisterKind.xplprl, chequeItems);
+        epkrkx(DocumentRegisterKind.xplprl);
+        epkrkx(DocumentRegisterKind.xplprm, chequeItems);
+        epkrkx(DocumentRegisterKind.xplprm);
+        epkrky(DocumentRegisterKind.xplprm);
+        epkrkz(DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygd, DocumentRegisterKind.xplpro);
+        epkrlc(DocumentRegisterKind.xplprm);
+        epkrlc(DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygn, DocumentRegisterKind.xplprm);
+        bqn(DocumentSection.aroyge, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygf, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygg, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygh, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygi, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygj, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygk, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygm, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygn, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygo, DocumentRegisterKind.xplpro);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygp, DocumentRegisterKind.xplpro);
+        epkrlb(DocumentRegisterKind.xplprm);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
+        epkrkx(amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
         while (amudwh.Count < 256)
         {
-            bqn(dyfmlt.aroygq, dyfmls.xplprp);
+            bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
         }
     }
 }

@@ -1,15 +1,15 @@
 using DradaRex.PrintModule.Core;
 
-internal class SourceEntry : nmdmfz {
-    private readonly vufrzp source;
+internal class SourceEntry : NamedValue {
+    private readonly ShtrihReplyCode source;
 
-    public SourceEntry(vufrzp fj) : this(fj, fj.yyfrqu) { }
+    public SourceEntry(ShtrihReplyCode fj) : this(fj, fj.yyfrqu) { }
 
-    public SourceEntry(vufrzp fk, string name) : base(name, (string)null) {
+    public SourceEntry(ShtrihReplyCode fk, string name) : base(name, (string)null) {
         this.source = fk;
     }
 
-    public vufrzp Source {
+    public ShtrihReplyCode Source {
         get {
             return this.source;
         }

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 
-internal abstract class TableCollection<TTable> : dyfmbt, dyfmbs, IEnumerable, IEnumerable<TTable> where TTable : dyfmew {
+internal abstract class TableCollection<TTable> : ITableRowOwner, IEnumerableFrTable, IEnumerable, IEnumerable<TTable> where TTable : FrTableRow {
     protected readonly Dictionary<ushort, TTable> tables = new Dictionary<ushort, TTable>(300);
 
     private string name;
@@ -32,10 +32,10 @@ internal abstract class TableCollection<TTable> : dyfmbt, dyfmbs, IEnumerable, I
     }
 
     protected TableCollection(string fi) {
-        this.Name = dyfmll.edxwei(fi, 40);
+        this.Name = FixedLengthStringHelper.edxwei(fi, 40);
     }
 
-    public dyfmdc GetField(ushort tableNumber, byte fieldNumber) {
+    public ITableRowField GetField(ushort tableNumber, byte fieldNumber) {
         return this.tables[tableNumber][fieldNumber];
     }
 

@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdn : dyfmew
+internal class dyfmdn : FrTableRow
 {
-    public dyfmdn(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdn(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 59939), 128, string.Empty);
         prvhil(2, dyfmpc.keptlt("", 59673), 17, string.Empty);

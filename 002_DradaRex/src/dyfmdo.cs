@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdo : dyfmew
+internal class dyfmdo : FrTableRow
 {
-    public dyfmdo(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdo(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 61424), 21, string.Empty);
         prvhil(2, dyfmpc.keptlt("", 61614), 17, string.Empty);

@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdp : dyfmew
+internal class dyfmdp : FrTableRow
 {
-    public dyfmdp(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdp(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 60266), 1, 0, 255, 0);
         prvhil(2, dyfmpc.keptlt("", 60152), 1, 0, 255, 0);

@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdq : dyfmew
+internal class dyfmdq : FrTableRow
 {
-    public dyfmdq(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdq(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 62716), 1, 0, 255, 0);
         prvhil(2, dyfmpc.keptlt("", 63189), 1, 0, 255, 0);

@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdr : dyfmew
+internal class dyfmdr : FrTableRow
 {
-    public dyfmdr(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdr(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 61096), 1, 0, 1, 0);
         prvhil(2, dyfmpc.keptlt("", 58284), 16, string.Empty);

@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmds : dyfmew
+internal class dyfmds : FrTableRow
 {
-    public dyfmds(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmds(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 59904), 1, 0, 4, 0);
         prvhil(2, dyfmpc.keptlt("", 60884), 1, 0, 1, 0);

@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdt : dyfmew
+internal class dyfmdt : FrTableRow
 {
-    public dyfmdt(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdt(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 58114), 64, string.Empty);
         prvhil(2, dyfmpc.keptlt("", 59870), 2, 1, 65535, 1u);

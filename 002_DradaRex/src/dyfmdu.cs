@@ -1,8 +1,8 @@
 using DradaRex.Constants;
 
-internal class dyfmdu : dyfmew
+internal class dyfmdu : FrTableRow
 {
-    public dyfmdu(dyfmbt owner, byte tableNumber) : base(owner, tableNumber)
+    public dyfmdu(ITableRowOwner owner, byte tableNumber) : base(owner, tableNumber)
     {
         prvhil(1, dyfmpc.keptlt("", 58398), 1, 0, 1, 1);
         prvhil(2, dyfmpc.keptlt("", 61312), 1, 3, 8, 3);

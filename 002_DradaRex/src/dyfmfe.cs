@@ -2,9 +2,9 @@ using System.Linq;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 
 /// <summary>
-/// Таблица ФР из строк одного вида (<see cref="dyfmew"/>), пронумерованных с 1 (rouman — строки по номерам).
+/// Таблица ФР из строк одного вида (<see cref="FrTableRow"/>), пронумерованных с 1 (rouman — строки по номерам).
 /// </summary>
-internal abstract class dyfmfe<T> : TableCollection<T>, Table where T : dyfmew
+internal abstract class dyfmfe<T> : TableCollection<T>, Table where T : FrTableRow
 {
     protected dyfmfe(string name)
         : base(name)

@@ -1,6 +1,6 @@
 using System.Linq;
 
-/// <summary>Названия операций и позиций чека для облака; коды акций скидок (расчёт чека dyfmnn)</summary>
+/// <summary>Названия операций и позиций чека для облака; коды акций скидок (расчёт чека CheckCalculatorBase)</summary>
 internal static partial class nmdmjt
 {
     /// <summary>Код акции скидки по дисконтной карте</summary>
@@ -20,7 +20,7 @@ internal static partial class nmdmjt
     {
         if (name == null || name.Length <= length)
             return name;
-        nmdmip.nwbhez("{0}: {1}", message, name);
+        AppLog.nwbhez("{0}: {1}", message, name);
         return name.Substring(0, length);
     }
 }

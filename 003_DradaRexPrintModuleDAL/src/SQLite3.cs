@@ -328,7 +328,7 @@ internal partial class SqliteContext
 	/// </summary>
 	public string DbPath => this._dbPath;
 
-	private readonly rywmvv _database;
+	private readonly DeviceDatabase _database;
 
 	/// <summary>
 	/// synchronized lock
@@ -470,7 +470,7 @@ internal partial class SqliteContext
 		lock (this._queueLock)
 		{
 			this._database.daahae();
-			foreach (var at in this._actionQueue.Where(it => nmdmjm.qcmrmx(it.Kind, new[] { ActionKind.Save, ActionKind.Delete })))
+			foreach (var at in this._actionQueue.Where(it => ValueChoiceHelper.qcmrmx(it.Kind, new[] { ActionKind.Save, ActionKind.Delete })))
 			{
 				this._database.daahaj(at.Entity);
 			}
@@ -570,16 +570,16 @@ internal partial class SqliteContext
 
 internal static class SqliteDatabases
 {
-	public static rywmvv GetDatabase(string path)
+	public static DeviceDatabase GetDatabase(string path)
 	{
 		return Databases.GetOrAdd(path, it =>
 		{
 			const string messageFormat = "BYJGODMO\u0004rb~fsNSx{NpxR~p\u0004EUOB";
-			nmdmip.nwbhfb(messageFormat);
-			rywmvv? sqliteDatabase = null;
+			AppLog.nwbhfb(messageFormat);
+			DeviceDatabase? sqliteDatabase = null;
 			try
 			{
-				sqliteDatabase = new rywmvy(nmdmfu.rouahs, it);
+				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.rouahs, it);
 			}
 			catch (rywmuo ex)
 			{
@@ -591,14 +591,14 @@ internal static class SqliteDatabases
 				{
 					throw;
 				}
-				sqliteDatabase = new rywmvy(nmdmfu.rouahs, it);
+				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.rouahs, it);
 			}
 			catch (Exception e)
 			{
-				nmdmip.nwbhey(zwoozwwfon.t0b("CBRFFOb}ba"), e.Message);
+				AppLog.nwbhey(zwoozwwfon.t0b("CBRFFOb}ba"), e.Message);
 				throw;
 			}
-			nmdmip.nwbhfb(zwoozwwfon.t0b("GoJc\u0017NUAqJQ\\JMZ\\qNRpq^CvJ^\\b\u0017\\K}jJO\\SCh|ap~"));
+			AppLog.nwbhfb(zwoozwwfon.t0b("GoJc\u0017NUAqJQ\\JMZ\\qNRpq^CvJ^\\b\u0017\\K}jJO\\SCh|ap~"));
 			return sqliteDatabase;
 		});
 	}
@@ -607,16 +607,16 @@ internal static class SqliteDatabases
 	{
 		try
 		{
-			return nmdmig.budnip(rywmxn.vwyflv("", 58867), rywmxn.vwyflv("", 60307), true);
+			return ProcessLauncher.budnip(rywmxn.vwyflv("", 58867), rywmxn.vwyflv("", 60307), true);
 		}
 		catch (Win32Exception)
 		{
-			nmdmip.nwbhez(rywmxn.vwyflv("", 58116));
+			AppLog.nwbhez(rywmxn.vwyflv("", 58116));
 		}
 		return false;
 	}
 
-	private static readonly ConcurrentDictionary<string, rywmvv> Databases = new();
+	private static readonly ConcurrentDictionary<string, DeviceDatabase> Databases = new();
 
 	/// <summary>
 	/// Release normal DB

@@ -1,17 +1,17 @@
 using System;
 
-internal class CashDrawer: vufrwo, IDisposable
+internal class CashDrawer: IPinCashDrawer, IDisposable
 {
-    private readonly vufsaa port;
+    private readonly PrinterPortBase port;
     private readonly Func<byte> pulseOnTime;
     private readonly Func<byte> pulseOffTime;
-    public CashDrawer (vufsaa port, Func<byte> onTime, Func<byte> offTime)
+    public CashDrawer (PrinterPortBase port, Func<byte> onTime, Func<byte> offTime)
     {
         this.port = port;
         pulseOnTime = onTime;
         pulseOffTime = offTime;
     }
-    private vufsaa Port {
+    private PrinterPortBase Port {
         get { return port; }
     }
     private Func<byte> PulseOnTime {

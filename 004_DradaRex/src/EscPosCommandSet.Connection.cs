@@ -53,7 +53,7 @@ internal partial class EscPosCommandSet
 
     public void CutPaper()
     {
-        Cut(vufsao.partial);
+        Cut(EscPosCutMode.partial);
     }
 
     public void SelectPrintMode(byte mode) // ESC !
@@ -63,7 +63,7 @@ internal partial class EscPosCommandSet
 
     public void SetJustification(Justification justification)
     {
-        SetAlignment((vufsaq)justification);
+        SetAlignment((EscPosAlignment)justification);
     }
 
     public void SetLeftMargin(byte low, byte high) // GS L
@@ -88,7 +88,7 @@ internal partial class EscPosCommandSet
 
     public void SetCharacterSize(CharacterScale width, CharacterScale height)
     {
-        SetCharacterSize((vufsam)((byte)width << 4), (vufsak)height);
+        SetCharacterSize((EscPosCharacterWidth)((byte)width << 4), (EscPosCharacterHeight)height);
     }
 
     public void SelectFont(CharacterFont font) // ESC M
@@ -105,7 +105,7 @@ internal partial class EscPosCommandSet
 
     public void PrintBitImage(BitImageMode mode, byte[] data)
     {
-        PrintBitImage((vufsaj)mode, data);
+        PrintBitImage((EscPosBitImageMode)mode, data);
     }
 
     /// <summary>QR-код (GS ( k): модель 2, размер модуля, коррекция M, данные, печать; size не используется, как у PrinterCommandSet</summary>

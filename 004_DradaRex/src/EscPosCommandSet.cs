@@ -4,17 +4,17 @@ using System.Linq;
 
 internal partial class EscPosCommandSet : IDisposable
 {
-    private vufsaa port;
+    private PrinterPortBase port;
     private System.Text.Encoding encoding;
-    private vufsan codePage;
+    private EscPosCodeTable codePage;
 
-    public EscPosCommandSet(vufsaa printerPort)
+    public EscPosCommandSet(PrinterPortBase printerPort)
     {
         Port = printerPort;
-        this.SetCodePage(vufsan.vnebhq);
+        this.SetCodePage(EscPosCodeTable.vnebhq);
     }
 
-    protected vufsaa Port
+    protected PrinterPortBase Port
     {
         get { return port; }
         set { port = value; }
@@ -26,16 +26,16 @@ internal partial class EscPosCommandSet : IDisposable
         set { encoding = value; }
     }
 
-    public vufsan CodePage
+    public EscPosCodeTable CodePage
     {
         get { return codePage; }
         protected set { codePage = value; }
     }
 
-    public void SetCodePage(vufsan value)
+    public void SetCodePage(EscPosCodeTable value)
     {
         CodePage = value;
-        Encoding = vufsah.popwqr(CodePage);
+        Encoding = EscPosCodeTableEncoding.popwqr(CodePage);
     }
 
     public void SendDle()
@@ -77,7 +77,7 @@ internal partial class EscPosCommandSet : IDisposable
         Port.ruvdxi(command);
     }
 
-    public void Pulse(vufsap pin, ushort onTime, ushort offTime) // ESC p
+    public void Pulse(CashDrawerPin pin, ushort onTime, ushort offTime) // ESC p
     {
         byte pinByte = (byte)pin;
 
@@ -90,7 +90,7 @@ internal partial class EscPosCommandSet : IDisposable
         Port.ruvdxi(new byte[] { 0x1B, 0x70, pinByte, onByte, offByte });
     }
 
-    public void Cut(vufsao mode, byte feed = 0)
+    public void Cut(EscPosCutMode mode, byte feed = 0)
     {
         byte modeByte = (byte)mode;
         switch (modeByte)
@@ -185,7 +185,7 @@ internal partial class EscPosCommandSet : IDisposable
         Port.ruvdxi(new byte[] { 27, 36, (byte)(position % 256), (byte)(position / 256) });
     }
 
-    public void SetAlignment(vufsaq alignment)
+    public void SetAlignment(EscPosAlignment alignment)
     {
         Port.ruvdxi(new byte[] { 27, 97, (byte)alignment });
     }
@@ -229,7 +229,7 @@ internal partial class EscPosCommandSet : IDisposable
     ) // ESC !
     {
         byte mode =
-            nmdmja.aoiany(new BitArray(
+            BitArrayPacking.aoiany(new BitArray(
                 new bool[]
                 {
                     /*B1*/ fontB, false, false, /*B4*/emphasized, /*B5*/doubleHeight, /*B6*/doubleWidth, false, /*B8*/underline
@@ -260,12 +260,12 @@ internal partial class EscPosCommandSet : IDisposable
         Port.ruvdxi(new byte[] { 27, 73, enabled ? (byte)(1) : (byte)(0) });
     }
 
-    public void SelectCodeTable(vufsan table) // ESC t
+    public void SelectCodeTable(EscPosCodeTable table) // ESC t
     {
         Port.ruvdxi(new byte[] { 27, 116, (byte)table });
     }
 
-    public void SetCharacterSize(vufsam width, vufsak height) // GS !n
+    public void SetCharacterSize(EscPosCharacterWidth width, EscPosCharacterHeight height) // GS !n
     {
         Port.ruvdxi(new byte[] { 29, 33, (byte)(((byte)(width) + (byte)(height))) });
     }
@@ -275,12 +275,12 @@ internal partial class EscPosCommandSet : IDisposable
         Port.ruvdxi(new byte[] { 29, 66, enabled ? (byte)1 : (byte)0 });
     }
 
-    public void SendUsEnq(vufsal value) // US ENQ
+    public void SendUsEnq(EscPosUsEnqParameter value) // US ENQ
     {
         Port.ruvdxi(new byte[] { 31, 5, (byte)value });
     }
 
-    public void PrintBitImage(vufsaj mode, params byte[] data)
+    public void PrintBitImage(EscPosBitImageMode mode, params byte[] data)
     {
         byte bytesPerColumn;
 
@@ -311,14 +311,14 @@ internal partial class EscPosCommandSet : IDisposable
         Port.ruvdxi(new byte[] { 27, 89, (byte)(data.Length % 256), (byte)(data.Length / 256) }.Concat(data).ToArray());
     }
 
-    public vufsab GetPeripheralStatus() // ESC u 0
+    public EscPosPeripheralStatus GetPeripheralStatus() // ESC u 0
     {
         BitArray status = Port.ahnhwo(new byte[] { 27, 117, 0 });
 
         if (status != null)
         {
             CheckBits(status, null, null, false, false, false, false, false, false);
-            return new vufsab { wdkngj = status[0], wdkngk = status[1], };
+            return new EscPosPeripheralStatus { wdkngj = status[0], wdkngk = status[1], };
         }
         else
         {
@@ -326,14 +326,14 @@ internal partial class EscPosCommandSet : IDisposable
         }
     }
 
-    public vufsac GetPaperSensorStatus() // ESC v
+    public EscPosPaperSensorStatus GetPaperSensorStatus() // ESC v
     {
         BitArray status = Port.ahnhwo(new byte[] { 27, 118 });
 
         if (status != null)
         {
             CheckBits(status, null, null, null, null, false, null, null, false);
-            return new vufsac
+            return new EscPosPaperSensorStatus
             {
                 ujmbyd = status[0],
                 ujmbye = status[1],
@@ -349,13 +349,13 @@ internal partial class EscPosCommandSet : IDisposable
         }
     }
 
-    public vufsaf GetPrinterStatus() // DLE EOT
+    public EscPosPrinterStatus GetPrinterStatus() // DLE EOT
     {
-        var status = QueryRealTimeStatus(vufsar.pdkihu);
+        var status = QueryRealTimeStatus(EscPosRealTimeStatusRequest.pdkihu);
 
         if (status != null)
         {
-            return new vufsaf
+            return new EscPosPrinterStatus
             {
                 cfvobm = status[2],
                 cfvobn = status[3],
@@ -367,13 +367,13 @@ internal partial class EscPosCommandSet : IDisposable
         }
     }
 
-    public vufsag GetOfflineStatus() // DLE EOT
+    public EscPosOfflineStatus GetOfflineStatus() // DLE EOT
     {
-        var status = QueryRealTimeStatus(vufsar.pdkihv);
+        var status = QueryRealTimeStatus(EscPosRealTimeStatusRequest.pdkihv);
 
         if (status != null)
         {
-            return new vufsag
+            return new EscPosOfflineStatus
             {
                 mwbngg = status[2],
                 mwbngh = status[3],
@@ -387,14 +387,14 @@ internal partial class EscPosCommandSet : IDisposable
         }
     }
 
-    public vufsad GetErrorStatus() // DLE EOT
+    public EscPosErrorStatus GetErrorStatus() // DLE EOT
     {
-        var status = QueryRealTimeStatus(vufsar.pdkihw);
+        var status = QueryRealTimeStatus(EscPosRealTimeStatusRequest.pdkihw);
 
         if (status != null)
         {
             CheckBit(status, 2, false);
-            return new vufsad
+            return new EscPosErrorStatus
             {
                 hqgkvs = status[3],
                 hqgkvt = status[5],
@@ -408,13 +408,13 @@ internal partial class EscPosCommandSet : IDisposable
     }
 
 
-    public vufsae GetRollPaperStatus() // DLE EOT
+    public EscPosRollPaperStatus GetRollPaperStatus() // DLE EOT
     {
-        var status = QueryRealTimeStatus(vufsar.pdkihx);
+        var status = QueryRealTimeStatus(EscPosRealTimeStatusRequest.pdkihx);
 
         if (status != null)
         {
-            return new vufsae
+            return new EscPosRollPaperStatus
             {
                 arynbr = status[2] || status[3],
                 arynbs = status[5] || status[6],
@@ -426,7 +426,7 @@ internal partial class EscPosCommandSet : IDisposable
         }
     }
 
-    protected BitArray QueryRealTimeStatus(vufsar request)
+    protected BitArray QueryRealTimeStatus(EscPosRealTimeStatusRequest request)
     {
         var status = Port.ahnhwo(new byte[] { 0x10 /*DLE*/, 4 /*EOT*/, (byte)request });
 
@@ -455,7 +455,7 @@ internal partial class EscPosCommandSet : IDisposable
 
     protected static void CheckBit(BitArray bits, int index, bool expected)
     {
-        nmdmgc.shrmrm(bits[index]).cdktfu(expected).ypqhpq<nmdmfw>
+        ValueCheck.shrmrm(bits[index]).cdktfu(expected).ypqhpq<DeviceExchangeException>
         (
             nmdmjt.edirin(vufscz.mxmigi("", 60748), index, expected ? vufscz.mxmigi("", 57905) : vufscz.mxmigi("", 61890)),
             null
@@ -471,7 +471,7 @@ internal partial class EscPosCommandSet : IDisposable
             0x1D, 0x77, 2,
             0x1D, 0x48 /*H*/, 0x02
         });
-        var payload = vufrwd.amc(data);
+        var payload = BarcodeDigitEncoder.amc(data);
         payload = new byte[]
         {
             0x1D, 0x6B, 0x02
@@ -485,14 +485,14 @@ internal partial class EscPosCommandSet : IDisposable
         this.Write(Encoding, text);
     }
 
-    public void Write(vufsan table, string text)
+    public void Write(EscPosCodeTable table, string text)
     {
-        this.Write(vufsah.app(table), text);
+        this.Write(EscPosCodeTableEncoding.app(table), text);
     }
 
     public void Write(int codePageNumber, string text)
     {
-        this.Write(vufrwn.vvahwe.ublwww(codePageNumber), text);
+        this.Write(CodePageEncodingLookup.vvahwe.ublwww(codePageNumber), text);
     }
 
     protected void Write(System.Text.Encoding textEncoding, string text)

@@ -1,6 +1,6 @@
-internal class GenericEscPosPrinter : vufrzv
+internal class GenericEscPosPrinter : EscPosLinePrinter
 {
-    public GenericEscPosPrinter(vufrzs commands) : base(commands)
+    public GenericEscPosPrinter(EscPosPortCommands commands) : base(commands)
     {
 
     }
@@ -11,8 +11,8 @@ internal class GenericEscPosPrinter : vufrzv
         base.wtrsvh.SetMotionUnits((byte)0, (byte)0);
         base.wtrsvh.SetCharacterSpacing((byte)0);
         base.wtrsvh.SetLineSpacing((byte)48);
-        base.wtrsvh.SetAlignment(vufsaq.cltbgb);
-        base.wtrsvh.SelectCodeTable(vufsan.vnebhx);
+        base.wtrsvh.SetAlignment(EscPosAlignment.cltbgb);
+        base.wtrsvh.SelectCodeTable(EscPosCodeTable.vnebhx);
     }
 
     public override void xnpusd(DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont font, string text)

@@ -10,27 +10,27 @@ using DradaRex.PrintModule.Devices.Enums;
 using DradaRex.PrintModule.Devices.Exceptions;
 
 // ReSharper disable once CheckNamespace
-internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
+internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable, IShtrihPrinterState {
     private readonly byte[][] graphicLines;
     private FontMetrics fontMetrics;
-    private readonly vufryk driver;
-    private readonly nmdmkk<vufryn> statusCache;
+    private readonly IGraphicPrinterDriver driver;
+    private readonly TimedCachedValue<GraphicPrinterStatus> statusCache;
     
-    public GraphicPrinterDevice(vufryk driver) {
+    public GraphicPrinterDevice(IGraphicPrinterDriver driver) {
         this.driver = driver;
         graphicLines = new byte[1199][];
-        statusCache = new nmdmkk<vufryn>(500, ReadStatus, false);
+        statusCache = new TimedCachedValue<GraphicPrinterStatus>(500, ReadStatus, false);
         Initialize();
     }
 
     public void Reset() {
     }
 
-    protected vufryk Driver => driver;
+    protected IGraphicPrinterDriver Driver => driver;
 
-    protected nmdmkk<vufryn> StatusCache => statusCache;
+    protected TimedCachedValue<GraphicPrinterStatus> StatusCache => statusCache;
 
-    protected vufryn Status => StatusCache.tgrgyx;
+    protected GraphicPrinterStatus Status => StatusCache.tgrgyx;
 
     public bool IsReady => !HasError && !IsBusy;
 
@@ -60,7 +60,7 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
 
     public bool HasCutter => true;
 
-    public vufrwy GetFontInfo(PrinterFont font) {
+    public IShtrihFontMetrics GetFontInfo(PrinterFont font) {
         var width = fontMetrics.LineWidth;
         var height = fontMetrics.CharSize;
         var charWidth = (byte) height.Width;
@@ -69,15 +69,15 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
         switch (font) {
             case PrinterFont.Regular:
             case PrinterFont.Shtrih1:
-                return new vufrwx(width, charWidth, charHeight);
+                return new ShtrihFontMetrics(width, charWidth, charHeight);
             case PrinterFont.DoubleWidth:
             case PrinterFont.Shtrih2:
-                return new vufrwx(width, charWidth, charHeightDoubleWidth);
+                return new ShtrihFontMetrics(width, charWidth, charHeightDoubleWidth);
             case PrinterFont.Bold:
             case PrinterFont.Shtrih4:
-                return new vufrwx(width, charWidth, charHeight);
+                return new ShtrihFontMetrics(width, charWidth, charHeight);
             default:
-                return new vufrwx(width, charWidth, charHeight);
+                return new ShtrihFontMetrics(width, charWidth, charHeight);
         }
     }
 
@@ -108,12 +108,12 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
     public void SetLineSpacing(byte spacing) {
     }
 
-    public void Cut(vufrxa cutType) {
+    public void Cut(ReceiptPrinterCutType cutType) {
         switch (cutType) {
-            case vufrxa.olrbbk:
+            case ReceiptPrinterCutType.olrbbk:
                 Driver.cxtswc(true);
                 break;
-            case vufrxa.olrbbl:
+            case ReceiptPrinterCutType.olrbbl:
                 Driver.cxtswc(false);
                 break;
             default:
@@ -121,7 +121,7 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
         }
     }
 
-    public void FeedAndCut(vufrxa cutType) {
+    public void FeedAndCut(ReceiptPrinterCutType cutType) {
         Driver.cxtswc(5);
         Cut(cutType);
     }
@@ -165,21 +165,21 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
     }
 
     private void Initialize() {
-        nmdmip.nwbhfa(
+        AppLog.nwbhfa(
             new StringBuilder().Append(Driver.anw()).AppendLine().Append(Driver.anx()).ToString());
 
-        nmdmgc.shrmrn(Driver.escfdx).kpgvjp("(global::vufsczuqd.vufscz.mxmigi(\"\u0001\u0001ëßÇë*ãjf§XHp^ú\u000f&±\", -733528412))");
+        ValueCheck.shrmrn(Driver.escfdx).kpgvjp("(global::vufsczuqd.vufscz.mxmigi(\"\u0001\u0001ëßÇë*ãjf§XHp^ú\u000f&±\", -733528412))");
             
-        var downloads = new vufryr();
+        var downloads = new GraphicPrinterDownloads();
         
         Driver.cxtswc(downloads);
 
-        nmdmgc.shrmrm(downloads.rgyjmj.ohlggk == "0").kpgvjp(vufscz.mxmigi("", 60053));
+        ValueCheck.shrmrm(downloads.rgyjmj.ohlggk == "0").kpgvjp(vufscz.mxmigi("", 60053));
 
-        nmdmgc.shrmrm(downloads.rgyjml.ohlggk == vufscz.mxmigi("", 60679) &&
+        ValueCheck.shrmrm(downloads.rgyjml.ohlggk == vufscz.mxmigi("", 60679) &&
                       downloads.rgyjmm.ohlggk == vufscz.mxmigi("", 60679)).kpgvjp(vufscz.mxmigi("", 58389));
 
-        var settings = new vufryu();
+        var settings = new GraphicPrinterSettings();
         Driver.cxtswc(settings);
 
         fontMetrics = new FontMetrics(settings);
@@ -189,17 +189,17 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
 
         Driver.cxtswc();
 
-        FeedAndCut(vufrxa.olrbbk);
+        FeedAndCut(ReceiptPrinterCutType.olrbbk);
     }
 
-    protected vufryn ReadStatus() {
+    protected GraphicPrinterStatus ReadStatus() {
         try {
             return Driver.anv();
         }
         catch (Exception ex)
         {
-            nmdmip.nwbhfa("(global::vufsczuqd.vufscz.mxmigi(\"\u0003\u0001Ôµî¥hÊ\u0012\u0005¦uudìùÛXÌdé[òº3\", 1124366788))");
-            nmdmip.nwbhey(ex);
+            AppLog.nwbhfa("(global::vufsczuqd.vufscz.mxmigi(\"\u0003\u0001Ôµî¥hÊ\u0012\u0005¦uudìùÛXÌdé[òº3\", 1124366788))");
+            AppLog.nwbhey(ex);
 
             return null;
         }
@@ -221,7 +221,7 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
             }
 
 
-            var bytes = graphicLines[i].Select(hb => nmdmjb.yqeglg(hb)).ToArray(); 
+            var bytes = graphicLines[i].Select(hb => RasterByteHelper.yqeglg(hb)).ToArray(); 
 
             var img = bitmap.LockBits(new Rectangle(0, i, bitmap.Width, 1), ImageLockMode.ReadWrite, bitmap.PixelFormat);
 
@@ -234,7 +234,7 @@ internal partial class GraphicPrinterDevice : vufrwz, IDisposable, vufrws {
     }
 
     private class FontMetrics {
-        public FontMetrics(vufryu settings) {
+        public FontMetrics(GraphicPrinterSettings settings) {
             var charWidth = 12;
             var charHeight = 12;
             var ohlgynd = byte.Parse(settings.hpmtjw.ohlggk);

@@ -2,68 +2,68 @@ using System.Drawing;
 using DradaRex.PrintModule.Devices.Drivers.Printers;
 using DradaRex.PrintModule.Devices.Enums;
 
-/// <summary>Принтер ФР (vufrwz) и его состояние (vufrws) под читаемыми именами GraphicPrinterDevice</summary>
+/// <summary>Принтер ФР (IShtrihReceiptPrinter) и его состояние (IShtrihPrinterState) под читаемыми именами GraphicPrinterDevice</summary>
 internal partial class GraphicPrinterDevice
 {
-    void vufrwz.xnpusb() => Reset();
+    void IShtrihReceiptPrinter.xnpusb() => Reset();
 
-    vufrwy vufrwz.xnpusc(PrinterFont font) => GetFontInfo(font);
+    IShtrihFontMetrics IShtrihReceiptPrinter.xnpusc(PrinterFont font) => GetFontInfo(font);
 
-    void vufrwz.xnpusd(PrinterFont font, string text) => PrintText(font, text);
+    void IShtrihReceiptPrinter.xnpusd(PrinterFont font, string text) => PrintText(font, text);
 
-    void vufrwz.xnpuse(byte lines) => FeedLines(lines);
+    void IShtrihReceiptPrinter.xnpuse(byte lines) => FeedLines(lines);
 
-    void vufrwz.xnpusf(byte rowCount) => SetLineSpacing(rowCount);
+    void IShtrihReceiptPrinter.xnpusf(byte rowCount) => SetLineSpacing(rowCount);
 
-    void vufrwz.xnpusg(vufrxa cutType) => Cut(cutType);
+    void IShtrihReceiptPrinter.xnpusg(ReceiptPrinterCutType cutType) => Cut(cutType);
 
-    void vufrwz.xnpush(vufrxa cutType) => FeedAndCut(cutType);
+    void IShtrihReceiptPrinter.xnpush(ReceiptPrinterCutType cutType) => FeedAndCut(cutType);
 
-    int vufrwz.xnpusi() => GetGraphicLineLength();
+    int IShtrihReceiptPrinter.xnpusi() => GetGraphicLineLength();
 
-    void vufrwz.xnpusj(short line, byte[] data) => LoadGraphicLine(line, data);
+    void IShtrihReceiptPrinter.xnpusj(short line, byte[] data) => LoadGraphicLine(line, data);
 
-    void vufrwz.xnpusk(short firstLine, short lastLine) => PrintGraphics(firstLine, lastLine);
+    void IShtrihReceiptPrinter.xnpusk(short firstLine, short lastLine) => PrintGraphics(firstLine, lastLine);
 
-    bool vufrwz.xwwybd => SupportsGraphics;
+    bool IShtrihReceiptPrinter.xwwybd => SupportsGraphics;
 
-    void vufrwz.xnpusl(Bitmap image) => PrintImage(image);
+    void IShtrihReceiptPrinter.xnpusl(Bitmap image) => PrintImage(image);
 
-    void vufrwz.xnpusm(byte[] data) => SendRaw(data);
+    void IShtrihReceiptPrinter.xnpusm(byte[] data) => SendRaw(data);
 
-    void vufrwz.xnpusn() => OpenDrawer();
+    void IShtrihReceiptPrinter.xnpusn() => OpenDrawer();
 
-    byte vufrwz.xnpuso() => GetStatusByte();
+    byte IShtrihReceiptPrinter.xnpuso() => GetStatusByte();
 
-    bool vufrwz.xnpusp() => SupportsQrCode();
+    bool IShtrihReceiptPrinter.xnpusp() => SupportsQrCode();
 
-    void vufrwz.xnpusq(string text, QRSizeEnum size) => PrintQrCode(text, size);
+    void IShtrihReceiptPrinter.xnpusq(string text, QRSizeEnum size) => PrintQrCode(text, size);
 
-    bool vufrws.xwwyap => IsReady;
+    bool IShtrihPrinterState.xwwyap => IsReady;
 
-    bool vufrws.xwwyaq => IsBusy;
+    bool IShtrihPrinterState.xwwyaq => IsBusy;
 
-    bool vufrws.xwwyar => HasError;
+    bool IShtrihPrinterState.xwwyar => HasError;
 
-    bool vufrws.xwwyas => IsOnline;
+    bool IShtrihPrinterState.xwwyas => IsOnline;
 
-    bool vufrws.xwwyat => IsCoverClosed;
+    bool IShtrihPrinterState.xwwyat => IsCoverClosed;
 
-    bool vufrws.xwwyau => IsPaperNearEnd;
+    bool IShtrihPrinterState.xwwyau => IsPaperNearEnd;
 
-    bool vufrws.xwwyav => IsPrinting;
+    bool IShtrihPrinterState.xwwyav => IsPrinting;
 
-    bool vufrws.xwwyaw => IsPaperOut;
+    bool IShtrihPrinterState.xwwyaw => IsPaperOut;
 
-    bool vufrws.xwwyax => IsOffline;
+    bool IShtrihPrinterState.xwwyax => IsOffline;
 
-    bool vufrws.xwwyay => IsCoverOpen;
+    bool IShtrihPrinterState.xwwyay => IsCoverOpen;
 
-    bool vufrws.xwwyaz => IsDrawerOpen;
+    bool IShtrihPrinterState.xwwyaz => IsDrawerOpen;
 
-    bool vufrws.xwwyba => HasMechanicalError;
+    bool IShtrihPrinterState.xwwyba => HasMechanicalError;
 
-    bool vufrws.xwwybb => HasDrawer;
+    bool IShtrihPrinterState.xwwybb => HasDrawer;
 
-    bool vufrws.xwwybc => HasCutter;
+    bool IShtrihPrinterState.xwwybc => HasCutter;
 }

@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-internal class PrinterVersionReader: vufrzy
+internal class PrinterVersionReader: SerialPortEscPosCommands
 {
     private readonly string accessCode;
     public PrinterVersionReader (SerialPrinterPort port, string code) : base (port) { accessCode = code; }
     public string ReadVersion ()
     {
         byte [] response;
-        try { response = Execute ((byte)'c'); } catch (vufsai e) { if (e.ikligc == 0x24) return null; throw; }
+        try { response = Execute ((byte)'c'); } catch (EscPosPrinterException e) { if (e.ikligc == 0x24) return null; throw; }
         byte key = response [13];
         return string.Format (StringsResources.UcdOpMarkingInformation_UnexpectedFormat (), Encoding.ASCII.GetString (response.Take (11).Select (x => (byte) (x ^ key)).ToArray ()), Encoding.ASCII.GetString (response.Skip (11).Take (8).ToArray ()));
     }
@@ -17,9 +17,9 @@ internal class PrinterVersionReader: vufrzy
     private static byte [] CheckResponse (byte [] response)
     {
         if (response == null)
-            throw new vufsai (StringsResources.HcteTimeout ());
+            throw new EscPosPrinterException (StringsResources.HcteTimeout ());
         if (response.Length == 1)
-            throw new vufsai (response [0], nmdmjt.edirin (StringsResources.HcteDataCorrupted (), new object [] { response [0] }));
+            throw new EscPosPrinterException (response [0], nmdmjt.edirin (StringsResources.HcteDataCorrupted (), new object [] { response [0] }));
         return response;
     }
     private static byte [] BuildCommand (byte operation, byte [] data, byte flag)
@@ -28,7 +28,7 @@ internal class PrinterVersionReader: vufrzy
             0x1B,
             0x80
         };
-        c.AddRange (nmdmjh.pnpvby ((ushort) (8 + data.Length)));
+        c.AddRange (BigEndianBytes.pnpvby ((ushort) (8 + data.Length)));
         c.Add (0x00);
         c.Add (operation);
         c.AddRange (data);

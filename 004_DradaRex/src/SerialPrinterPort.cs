@@ -4,14 +4,14 @@ using System.IO.Ports;
 using System.Linq;
 using global::System.Threading;
 
-internal class SerialPrinterPort: vufsaa
+internal class SerialPrinterPort: PrinterPortBase
 {
     public SerialPrinterPort (DradaRex.PrintModule.Devices.SerialPortConfiguration configuration): base (configuration) {}
     protected override SerialPort ruvdxh ()
     {
-        SerialPort a = new SerialPort(((vufsaa)this).blcyjc.PortName, (int)((vufsaa)this).blcyjc.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One) {
+        SerialPort a = new SerialPort(((PrinterPortBase)this).blcyjc.PortName, (int)((PrinterPortBase)this).blcyjc.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One) {
             DtrEnable = true,
-            ReadTimeout = ((vufsaa)this).blcyjc.CommandTimeout
+            ReadTimeout = ((PrinterPortBase)this).blcyjc.CommandTimeout
         };
         a.Open ();
         return a;
@@ -23,7 +23,7 @@ internal class SerialPrinterPort: vufsaa
         while (!blcyjc.DsrHolding)
             Thread.Sleep (pollDelay);
         blcyjc.Write (data, 0x00, data.Length);
-        nmdmip.nwbhfa (StringsResources.HcSerialWrite (), nmdmkc.tuxgwq < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
+        AppLog.nwbhfa (StringsResources.HcSerialWrite (), SequenceJoiner.tuxgwq < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
         if (blcyjc.Timeout == 0x00)
             return;
         Thread.Sleep (Math.Max ((int) Math.Round (data.Length * 1d / 1d), blcyjc.Timeout));
@@ -37,10 +37,10 @@ internal class SerialPrinterPort: vufsaa
             byte status = ahnhwo ();
             if (status != 0x00)
                 return new byte [] { status };
-            byte [] payload = ReadBytes ((int) nmdmke.dwsdng (ReadBytes (0x02).ToArray ()));
+            byte [] payload = ReadBytes ((int) FixedLengthBytes.dwsdng (ReadBytes (0x02).ToArray ()));
             byte checksum = ahnhwo (), trailer = ahnhwo ();
             byte expected = ((byte) (status + payload.Aggregate ((byte) 0x00, (sum, x) => ((byte) (sum + x))) + trailer));
-            ((nmdmgi) nmdmgc.shrmrm < byte > (checksum).cdktfu (expected)).kpgvjp (nmdmjt.edirin (StringsResources.HcChechsumBoth (), new object [] { checksum, expected }), null);
+            ((ValueCheckResult) ValueCheck.shrmrm < byte > (checksum).cdktfu (expected)).kpgvjp (nmdmjt.edirin (StringsResources.HcChechsumBoth (), new object [] { checksum, expected }), null);
             return payload;
         }
         catch (EndOfStreamException)

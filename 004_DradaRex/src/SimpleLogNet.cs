@@ -5,6 +5,6 @@ static class SimpleLogNet
 {
 	public static void Error(string message)
 	{
-		nmdmip.nwbhey("{0}", message);
+		AppLog.nwbhey("{0}", message);
 	}
 }

@@ -1,25 +1,25 @@
 using System;
 
 /// <summary>
-/// Порт под именами канального уровня эмулятора ФР (vufrvz).
+/// Порт под именами канального уровня эмулятора ФР (IEmulatorSerialPort).
 /// </summary>
-public partial class WindtransSerialPort : vufrvz
+public partial class WindtransSerialPort : IEmulatorSerialPort
 {
-	event Action vufrvz.utjiio { add { DataReceived += value; } remove { DataReceived -= value; } }
+	event Action IEmulatorSerialPort.utjiio { add { DataReceived += value; } remove { DataReceived -= value; } }
 
-	bool vufrvz.nihcxg { get { return IsStaticallyRefusable; } }
+	bool IEmulatorSerialPort.nihcxg { get { return IsStaticallyRefusable; } }
 
-	bool vufrvz.nihcxh { get { return IsOpen; } }
+	bool IEmulatorSerialPort.nihcxh { get { return IsOpen; } }
 
-	void vufrvz.ytpxsl() { Open(); }
+	void IEmulatorSerialPort.ytpxsl() { Open(); }
 
-	void vufrvz.ytpxsk() { Close(); }
+	void IEmulatorSerialPort.ytpxsk() { Close(); }
 
-	void vufrvz.ytpxsm() { Dispose(); }
+	void IEmulatorSerialPort.ytpxsm() { Dispose(); }
 
-	byte vufrvz.ytpxsi(int timeOut) { return ReadByte(timeOut); }
+	byte IEmulatorSerialPort.ytpxsi(int timeOut) { return ReadByte(timeOut); }
 
-	void vufrvz.ytpxsj(byte[] buffer) { Write(buffer); }
+	void IEmulatorSerialPort.ytpxsj(byte[] buffer) { Write(buffer); }
 
-	byte[] vufrvz.ytpxsn() { return ReadBuffer(); }
+	byte[] IEmulatorSerialPort.ytpxsn() { return ReadBuffer(); }
 }

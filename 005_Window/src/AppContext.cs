@@ -6,7 +6,7 @@ internal enum AppContextEnum
 }
 
 /// <summary>Контекст запуска приложения, прочитанный из аргументов командной строки.</summary>
-internal struct AppContext : obgcrf
+internal struct AppContext : IStartupContext
 {
     public AppContextEnum AppName { get; set; }
 

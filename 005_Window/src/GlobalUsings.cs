@@ -1,14 +1,14 @@
 // Имена окна, под которыми части модуля печати зовут одни и те же классы (обфусцированные и читаемые двойни).
 global using obgcrb = DradaRex.PrintModule.Window.CashboxApplicationContext;
 global using ApplicationMenuSet = DradaRex.PrintModule.Window.CashboxApplicationContext;
-global using ApplicationUpdaterSet = global::obgcrc;
-global using AppNotifyIcon = global::dyfmmd;
-global using ApplicationUpdater = global::obgcrf;
+global using ApplicationUpdaterSet = global::ITrayWindow;
+global using AppNotifyIcon = global::ICashboxNotifier;
+global using ApplicationUpdater = global::IStartupContext;
 global using ApplicationConfigurationManager = DradaRex.PrintModule.Core.Configuration.SettingsManager;
 global using ApplicationSettingsStorage = DradaRex.PrintModule.Core.Configuration.SettingsManager;
 global using WebClientExtendedWithTimeout = DradaRex.PrintModule.Core.Services.TimeoutWebClient;
 global using fcrqwp = DradaRex.PrintModule.Window.LogViewer;
-global using CredentialsCheckEventArgs = global::fcrqxc;
+global using CredentialsCheckEventArgs = global::CashboxCredentialsEventArgs;
 global using fcrqwv = DradaRex.PrintModule.Window.UI.SerialPortIterator;
 global using fcrqwr = DradaRex.PrintModule.Window.UI.Com0ComPortIterator;
 global using fcrqxb = global::StatusEventHandler;

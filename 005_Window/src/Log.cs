@@ -2,19 +2,19 @@ using System;
 using log4net;
 
 /// <summary>
-/// Журнал окна поверх log4net. После <see cref="Init"/> в него же пишут части модуля печати (nmdmip).
+/// Журнал окна поверх log4net. После <see cref="Init"/> в него же пишут части модуля печати (AppLog).
 /// </summary>
 internal static class Log
 {
     private static readonly ILog logger = LogManager.GetLogger("DradaRex");
     private static readonly Log4NetLogger writer = new Log4NetLogger(logger);
 
-    /// <summary>Настраивает журнал (память и файлы) и направляет в него записи nmdmip.</summary>
+    /// <summary>Настраивает журнал (память и файлы) и направляет в него записи AppLog.</summary>
     public static void Init(DradaRex.PrintModule.AppBase.Services.LogFileAppender appender)
     {
         appender.Configure();
         Folder = appender.Folder;
-        nmdmip.Current = writer;
+        AppLog.Current = writer;
     }
 
     /// <summary>Папка файлов журнала.</summary>

@@ -55,9 +55,9 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         chbPrintMarkText.Checked = settings.PrintMarkText;
         chbDoNotPrintModifiersWithoutText.Checked = settings.HideModifiersWithoutText;
     }
-    private fcrqwt GetAutodetectRepository()
+    private IEmulatorPortIterator GetAutodetectRepository()
     {
-        if (nmdmie.qihvlx)
+        if (RuntimePlatform.qihvlx)
         {
             return new fcrqwv();
         }
@@ -68,7 +68,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         }
         catch (System.Exception ex)
         {
-            nmdmip.nwbhey(ex);
+            AppLog.nwbhey(ex);
 
             return new fcrqwv();
         }
@@ -118,26 +118,26 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
     private void InitControls(DradaRex.PrintModule.Core.Configuration.CashboxSettings cashboxSettings)
     {
-        fcrqww.ccpttm<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(cbModel, new[]
+        CashboxComboBoxHelper.ccpttm<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(cbModel, new[]
         {
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrF, "ШТРИХ-М"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihMFr, "МТЕ-1Ф"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrK, "UNI COM"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrPTKZ, "Меркурий"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihLightFKZ, "Ритм"),
-            new fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihOnline, "MAX")
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrF, "ШТРИХ-М"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihMFr, "МТЕ-1Ф"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrK, "UNI COM"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihFrPTKZ, "Меркурий"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihLightFKZ, "Ритм"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>(DradaRex.PrintModule.Core.Enums.EmulatorModelEnum.ShtrihOnline, "MAX")
         }, cashboxSettings.Emulator.Model);
 
-        fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping2, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
-        fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping3, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
-        fcrqww.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping4, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
-        fcrqww.ccpttm<DradaRex.PrintModule.Devices.Enums.BaudRates>(cmbSpeed, GetSpeedItems(), cashboxSettings.Emulator.BaudRate);
-        fcrqww.ccpttm<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(cbPrinterType, GetPrinterTypeItems(), cashboxSettings.Devices.Printer.Type);
-        fcrqww.ccpttm<string>(cbProtocolVersion, new[] { "1.0", "2.0" }, cashboxSettings.Emulator.ProtocolVersion);
+        CashboxComboBoxHelper.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping2, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
+        CashboxComboBoxHelper.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping3, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
+        CashboxComboBoxHelper.ccpttm<DradaRex.Constants.Enums.PaymentTypeEnum>(cmbMapping4, GetPaymentTypeItems(), DradaRex.Constants.Enums.PaymentTypeEnum.Card);
+        CashboxComboBoxHelper.ccpttm<DradaRex.PrintModule.Devices.Enums.BaudRates>(cmbSpeed, GetSpeedItems(), cashboxSettings.Emulator.BaudRate);
+        CashboxComboBoxHelper.ccpttm<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(cbPrinterType, GetPrinterTypeItems(), cashboxSettings.Devices.Printer.Type);
+        CashboxComboBoxHelper.ccpttm<string>(cbProtocolVersion, new[] { "1.0", "2.0" }, cashboxSettings.Emulator.ProtocolVersion);
 
-        fcrqwt autodetectRepository = GetAutodetectRepository();
-        fcrqww.ccpttm<string>(cbPort, autodetectRepository.sfdvaq(), cashboxSettings.Emulator.PortName);
-        fcrqww.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar(), cashboxSettings.Emulator.OutPortName);
+        IEmulatorPortIterator autodetectRepository = GetAutodetectRepository();
+        CashboxComboBoxHelper.ccpttm<string>(cbPort, autodetectRepository.sfdvaq(), cashboxSettings.Emulator.PortName);
+        CashboxComboBoxHelper.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar(), cashboxSettings.Emulator.OutPortName);
 
         if (autodetectRepository.spwqfy)
         {
@@ -157,7 +157,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             }
             catch (System.Exception ex)
             {
-                nmdmip.nwbhey(ex);
+                AppLog.nwbhey(ex);
             }
             finally
             {
@@ -170,8 +170,8 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
             try
             {
-                fcrqww.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar());
-                fcrqww.ccpttm<string>(cbPort, autodetectRepository.sfdvaq());
+                CashboxComboBoxHelper.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar());
+                CashboxComboBoxHelper.ccpttm<string>(cbPort, autodetectRepository.sfdvaq());
             }
             catch
             {
@@ -182,10 +182,10 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             }
         };
 
-        fcrqww.ccpttm<long?>(cbUnitCode,
-            nmdmiw.bgukdo<System.Collections.Generic.List<fcrqws<long?>>, fcrqws<long?>>(
-                nmdmiw.bgukdo<System.Collections.Generic.List<fcrqws<long?>>, fcrqws<long?>>(new System.Collections.Generic.List<fcrqws<long?>>(), new fcrqws<long?>(null, string.Empty)),
-                dyfmay.pchgcm.Select(u => new fcrqws<long?>(u.phpyxq, u.phpyxs))).ToArray(),
+        CashboxComboBoxHelper.ccpttm<long?>(cbUnitCode,
+            CollectionAddHelper.bgukdo<System.Collections.Generic.List<CashboxTabComboItem<long?>>, CashboxTabComboItem<long?>>(
+                CollectionAddHelper.bgukdo<System.Collections.Generic.List<CashboxTabComboItem<long?>>, CashboxTabComboItem<long?>>(new System.Collections.Generic.List<CashboxTabComboItem<long?>>(), new CashboxTabComboItem<long?>(null, string.Empty)),
+                MeasurementUnitCatalog.pchgcm.Select(u => new CashboxTabComboItem<long?>(u.phpyxq, u.phpyxs))).ToArray(),
             cashboxSettings.Fiscalization.UnitCode);
 
         btnAutodetect.Click += (sender, args) =>
@@ -199,7 +199,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             }
             catch (System.Exception ex)
             {
-                nmdmip.nwbhez("Ошибка автоопределения COM-порта ({0})", ex.Message);
+                AppLog.nwbhez("Ошибка автоопределения COM-порта ({0})", ex.Message);
             }
             finally
             {
@@ -208,65 +208,65 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             }
         };
 
-        fcrqww.ccpttm<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(cbInterceptor, GetInterceptorItems(), cashboxSettings.Interceptor);
+        CashboxComboBoxHelper.ccpttm<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(cbInterceptor, GetInterceptorItems(), cashboxSettings.Interceptor);
 
-        fcrqww.ccpttm<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(cbQRSize, GetQRSizeItems(), cashboxSettings.QRSize);
+        CashboxComboBoxHelper.ccpttm<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(cbQRSize, GetQRSizeItems(), cashboxSettings.QRSize);
     }
 
-    private System.Collections.Generic.ICollection<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>> GetQRSizeItems()
+    private System.Collections.Generic.ICollection<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>> GetQRSizeItems()
     {
         return new[]
         {
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small)),
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium)),
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large)),
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XLarge, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XLarge)),
-            new fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XXLarge, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XXLarge))
+            new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Small)),
+            new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Medium)),
+            new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.Large)),
+            new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XLarge, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XLarge)),
+            new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XXLarge, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Devices.Enums.QRSizeEnum.XXLarge))
         };
     }
 
-    private System.Collections.Generic.ICollection<fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>> GetInterceptorItems()
+    private System.Collections.Generic.ICollection<CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>> GetInterceptorItems()
     {
         return new[]
         {
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None)),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOS, "Type7"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOSAndMellerix, "Type11"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.OneCWithoutTemplate, "Type14"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.ObveLin, "Type10"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV1Template, "Type5"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV2Template, "Type19"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV3Template, "Type20"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV4Template, "Type21"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.SaveFiscalizationInTables, "Type12"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.UseSectionsTax, "Type17"),
-            new fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOSNoRounding, "Type18")
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None)),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOS, "Type7"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOSAndMellerix, "Type11"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.OneCWithoutTemplate, "Type14"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.ObveLin, "Type10"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV1Template, "Type5"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV2Template, "Type19"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV3Template, "Type20"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.FrontolV4Template, "Type21"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.SaveFiscalizationInTables, "Type12"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.UseSectionsTax, "Type17"),
+            new CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>(DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.MasterPOSNoRounding, "Type18")
         };
     }
 
-    private fcrqws<DradaRex.PrintModule.Devices.Enums.BaudRates>[] GetSpeedItems()
+    private CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>[] GetSpeedItems()
     {
-        return nmdmjn.ynwegf<DradaRex.PrintModule.Devices.Enums.BaudRates>()
-            .Select(rate => new fcrqws<DradaRex.PrintModule.Devices.Enums.BaudRates>(rate, ((int)rate).ToString()))
+        return EnumValues.ynwegf<DradaRex.PrintModule.Devices.Enums.BaudRates>()
+            .Select(rate => new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>(rate, ((int)rate).ToString()))
             .ToArray();
     }
 
-    private fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>[] GetPaymentTypeItems()
+    private CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>[] GetPaymentTypeItems()
     {
         return new[]
         {
-            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Credit, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Credit)),
-            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Tare, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Tare)),
-            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Card, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Card)),
-            new fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Mobile, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Mobile))
+            new CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Credit, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Credit)),
+            new CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Tare, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Tare)),
+            new CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Card, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Card)),
+            new CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>(DradaRex.Constants.Enums.PaymentTypeEnum.Mobile, DradaRex.Constants.EnumExtensions.GetDisplayName(DradaRex.Constants.Enums.PaymentTypeEnum.Mobile))
         };
     }
 
-    private fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>[] GetPrinterTypeItems()
+    private CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>[] GetPrinterTypeItems()
     {
-        return nmdmjn.ynwegf<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>()
+        return EnumValues.ynwegf<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>()
             .Except(ExcludedPrinterTypes)
-            .Select(type => new fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(type, DradaRex.Constants.EnumExtensions.GetDisplayName(type)))
+            .Select(type => new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(type, DradaRex.Constants.EnumExtensions.GetDisplayName(type)))
             .ToArray();
     }
 
@@ -280,10 +280,10 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         DradaRex.PrintModule.Core.Configuration.PrinterConfiguration printerConfiguration = GetPrinterConfiguration();
         DradaRex.PrintModule.Core.Configuration.EmulatorConfiguration emulatorConfiguration = GetEmulatorConfiguration();
-        DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj;
+        DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj;
         try
         {
-            dyfmar.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
+            CashboxContainerFacade.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
         }
         catch (System.IO.IOException ex)
         {
@@ -292,13 +292,13 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         catch (System.Exception ex)
         {
             System.Windows.Forms.MessageBox.Show(ex.Message, "DradaRex печать", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-            nmdmip.nwbhey(ex);
+            AppLog.nwbhey(ex);
         }
     }
 
     private void cbPrinterType_SelectedIndexChanged(object sender, System.EventArgs e)
     {
-        fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum> printerTypeEnum = (fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>)cbPrinterType.SelectedItem;
+        CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum> printerTypeEnum = (CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>)cbPrinterType.SelectedItem;
         if (printerTypeEnum == null) { cbPrinterType.SelectedIndex = 0; return; } // Mono снимает выбор, когда SelectedItem задают типом не из списка (File); .NET оставляет прежний
         LoadPrinterSettings(printerTypeEnum.kcmtuj, ResolvePrinterSettings(printerTypeEnum.kcmtuj));
     }
@@ -308,7 +308,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         try
         {
             DradaRex.PrintModule.Core.Configuration.FiscalizationSettings fiscalizationSettings = GetFiscalizationSettings();
-            dyfmaw.qlmwkc(Url, fiscalizationSettings);
+            CashboxFiscalizationValidator.qlmwkc(Url, fiscalizationSettings);
             OnRestartNeeded(fiscalizationSettings.Login, fiscalizationSettings.Password, tbUrl.Text);
         }
         catch (dyfmpa ex)
@@ -319,11 +319,11 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
     private void OnRestartNeeded(string login, string password, string url)
     {
-        RestartNeeded?.Invoke(this, new fcrqxc(login, password, url));
+        RestartNeeded?.Invoke(this, new CashboxCredentialsEventArgs(login, password, url));
     }
     private void OnSourceChanged(string source)
     {
-        AutoUpdateSource?.Invoke(this, new fcrqxa(source));
+        AutoUpdateSource?.Invoke(this, new CashboxNameChangedEventArgs(source));
     }
 
     public DradaRex.PrintModule.Core.Configuration.CashboxSettings GetCashboxSettings()
@@ -334,9 +334,9 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             Emulator = GetEmulatorConfiguration(),
             Devices = GetDevicesConfiguration(),
             AutoStart = chbAutoStart.Checked,
-            Interceptor = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>>(cbInterceptor).kcmtuj,
+            Interceptor = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>>(cbInterceptor).kcmtuj,
             Printing = GetPrintingFormatSettings(),
-            QRSize = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj
+            QRSize = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj
         };
     }
 
@@ -358,11 +358,11 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             Login = tbLogin.Text,
             PaymentsMapping = new DradaRex.PrintModule.Core.Configuration.PaymentsMapping
             {
-                PaymentType2 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = fcrqww.ccpttm<fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping2).kcmtuj },
-                PaymentType3 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = fcrqww.ccpttm<fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping3).kcmtuj },
-                PaymentType4 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = fcrqww.ccpttm<fcrqws<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping4).kcmtuj }
+                PaymentType2 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping2).kcmtuj },
+                PaymentType3 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping3).kcmtuj },
+                PaymentType4 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping4).kcmtuj }
             },
-            UnitCode = fcrqww.ccpttm<fcrqws<long?>>(cbUnitCode).kcmtuj
+            UnitCode = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<long?>>(cbUnitCode).kcmtuj
         };
     }
 
@@ -372,7 +372,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         {
             Properties = pgPrinter.SelectedObject as DradaRex.PrintModule.Devices.Drivers.IPrinterSettings,
             Type = pgPrinter.SelectedObject == null ? DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator : ExcludedPrinterTypes.Where(type => ResolvePrinterSettings(type)?.GetType() == pgPrinter.SelectedObject.GetType()) // тип не из списка (File) — по его настройкам в таблице
-                .DefaultIfEmpty(fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj).First()
+                .DefaultIfEmpty(CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj).First()
         };
     }
 
@@ -380,14 +380,14 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         return new DradaRex.PrintModule.Core.Configuration.EmulatorConfiguration
         {
-            PortName = fcrqww.ccpttm<string>(cbPort),
-            OutPortName = fcrqww.ccpttm<string>(cbOtherPort),
+            PortName = CashboxComboBoxHelper.ccpttm<string>(cbPort),
+            OutPortName = CashboxComboBoxHelper.ccpttm<string>(cbOtherPort),
             Timeout = (int)udTimeout.Value,
-            Model = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>>(cbModel).kcmtuj,
-            BaudRate = fcrqww.ccpttm<fcrqws<DradaRex.PrintModule.Devices.Enums.BaudRates>>(cmbSpeed).kcmtuj,
+            Model = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>>(cbModel).kcmtuj,
+            BaudRate = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>>(cmbSpeed).kcmtuj,
             ResetDocumentNumberOn9999 = chbResetDocNumOn9999.Checked,
             ImmediateResponse = chbResponseLag.Checked,
-            ProtocolVersion = fcrqww.ccpttm<string>(cbProtocolVersion)
+            ProtocolVersion = CashboxComboBoxHelper.ccpttm<string>(cbProtocolVersion)
         };
     }
 
@@ -401,7 +401,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
     private void btnSelectUpdateUri_Click(object sender, System.EventArgs e)
     {
-        var chooser = new fcrqwy(Url);
+        var chooser = new UpdateInfoAddressForm(Url);
         chooser.ShowDialog();
     }
 }

@@ -1,1 +1,1 @@
-internal delegate void DataEventHandler(object sender, fcrqxa e);
+internal delegate void DataEventHandler(object sender, CashboxNameChangedEventArgs e);

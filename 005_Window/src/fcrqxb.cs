@@ -1,1 +1,1 @@
-internal delegate void StatusEventHandler(object sender, fcrqxc e);
+internal delegate void StatusEventHandler(object sender, CashboxCredentialsEventArgs e);

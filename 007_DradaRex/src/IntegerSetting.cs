@@ -4,7 +4,7 @@
  */
 using System;
 
-internal sealed class IntegerSetting : nmdmfx, nmdmga
+internal sealed class IntegerSetting : NamedSettingBase, ITypedSetting
 {
   internal IntegerSetting(string name, int value) : base(name, value)
   {

@@ -14,6 +14,6 @@ internal sealed partial class StringSetting : IComm.ParameterSetting.IBaseVariab
   internal string Value
   {
     get { return StringValue; }
-    set { StringValue = dyfmll.edxwei(dyfmll.edxwei(value, length)); }
+    set { StringValue = FixedLengthStringHelper.edxwei(FixedLengthStringHelper.edxwei(value, length)); }
   }
 }

@@ -4,7 +4,7 @@
  */
 using System;
 
-internal abstract class StringSettingBase : nmdmfx
+internal abstract class StringSettingBase : NamedSettingBase
 {
   protected StringSettingBase(string name) : this(name, null)
   {

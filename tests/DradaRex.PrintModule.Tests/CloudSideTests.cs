@@ -41,8 +41,8 @@ namespace DradaRex.PrintModule.Tests
         public CloudFixture()
         {
             File.WriteAllText(_seed, Seed);
-            Directory.CreateDirectory(Path.Combine(TestFolder.Root, nmdmfu.rouahu));
-            dyfmat.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.rouahu));
+            SettingsManagerAccessor.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
             StartCloud();
         }
 
@@ -74,8 +74,8 @@ namespace DradaRex.PrintModule.Tests
             for (int i = 0; i < 50 && Listening(); i++) Thread.Sleep(100);
         }
 
-        /// <summary>Касса, как её облачную часть запускает DradaRexContainer.Start и dyfmmf: вход кассира и сведения о кассе</summary>
-        internal dyfmou StartCashbox(string number, string password = "secret")
+        /// <summary>Касса, как её облачную часть запускает DradaRexContainer.Start и CashboxEmulatorDriver: вход кассира и сведения о кассе</summary>
+        internal CashboxCloudClient StartCashbox(string number, string password = "secret")
         {
             var driver = new NewEmulatorDriver(Url, TimeSpan.FromSeconds(3), default(ProxyConfiguration), number, new FiscalizationClientSettings { Login = "cashier", Password = "secret" });
             var client = driver.Client;
@@ -123,7 +123,7 @@ namespace DradaRex.PrintModule.Tests
         public CloudSideTests(CloudFixture cloud)
         {
             _cloud = cloud;
-            dyfmat.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            SettingsManagerAccessor.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
         }
 
         private static UserTicket Receipt(string cashbox, decimal price) => new UserTicket {
@@ -183,7 +183,7 @@ namespace DradaRex.PrintModule.Tests
 
                 // токен входа истёк (здесь он жил бы ещё час): X-отчёт и внесение идут с обновлённым
                 client.pvcwpe.Credentials.Token = first + "-expired";
-                var report = new DradaRex.PrintModule.Core.jfimov.dyfmnd(client, new dyfmna(new DradaRex.PrintModule.Core.Shtrih.CasheboxManager()), null);
+                var report = new DradaRex.PrintModule.Core.jfimov.CloudXReportOperation(client, new CloudOperationRegisters(new DradaRex.PrintModule.Core.Shtrih.CasheboxManager()), null);
                 report.CreateXReport();
                 Assert.Equal("CL003", report.Report.CashboxSN);
                 Assert.False(client.PlaceMoney("CL003", MoneyPlacementTypeEnum.Deposit, 10).donugd());

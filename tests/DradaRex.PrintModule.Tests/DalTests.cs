@@ -66,7 +66,7 @@ namespace DradaRex.PrintModule.Tests
         public void TableFieldValuesAreStoredThroughTheEntityContext()
         {
             var fiscalNumber = NewFiscalNumber();
-            var worker = new rywmvu(fiscalNumber);
+            var worker = new EmulatorCashboxRepository(fiscalNumber);
             IEntityContext context = worker;
             context.Save(new TableFieldValue { TableNumber = 1, RowNumber = 1, FieldNumber = 2, Value = new byte[] { 1, 2, 3 } });
             context.Save();
@@ -75,7 +75,7 @@ namespace DradaRex.PrintModule.Tests
             context.SaveLater();
             worker.igsnpj();
 
-            IEntityContext reopened = new rywmvu(fiscalNumber);
+            IEntityContext reopened = new EmulatorCashboxRepository(fiscalNumber);
             Assert.Equal(new byte[] { 1, 2, 3 }, reopened.Get<TableFieldValue>().Single(v => v.FieldNumber == 2).Value);
             Assert.Equal(new byte[] { 4 }, reopened.Get<TableFieldValue>().Single(v => v.FieldNumber == 3).Value);
         }

@@ -69,7 +69,7 @@ namespace DradaRex.PrintModule.Tests
     }
 
     /// <summary>Порт принтера ESC/POS, который хранит записанное и отдаёт заданные ответы</summary>
-    internal sealed class RecordingPort : vufsaa
+    internal sealed class RecordingPort : PrinterPortBase
     {
         public readonly List<byte> Written = new List<byte>();
         public readonly Queue<byte> Replies = new Queue<byte>();
@@ -84,7 +84,7 @@ namespace DradaRex.PrintModule.Tests
     }
 
     /// <summary>Канал ФР ШТРИХ, который хранит запросы и отдаёт заданный ответ</summary>
-    internal sealed class ScriptedShtrih : vufrzc
+    internal sealed class ScriptedShtrih : IShtrihConnector
     {
         public readonly List<byte[]> Requests = new List<byte[]>();
         public Func<byte, byte[]> Reply = command => new byte[] { command, 0, 30 };
@@ -104,7 +104,7 @@ namespace DradaRex.PrintModule.Tests
         private static void TestPrint(PrinterTypeEnum type, IPrinterSettings settings, QRSizeEnum size = QRSizeEnum.Medium)
         {
             Assert.True(Directory.Exists(TestFolder.Root));
-            dyfmar.todson(new PrinterConfiguration { Type = type, Properties = settings }, EmulatorModelEnum.ShtrihFrF, size);
+            CashboxContainerFacade.todson(new PrinterConfiguration { Type = type, Properties = settings }, EmulatorModelEnum.ShtrihFrF, size);
         }
 
         private static bool Contains(byte[] data, params byte[] part)
@@ -168,7 +168,7 @@ namespace DradaRex.PrintModule.Tests
                 factory.CashDrawer.wftrst(1);
                 factory.Dispose();
 
-                var devices = new dyfmge();
+                var devices = new CashboxDeviceManager();
                 devices.lrakxs(EmulatorModelEnum.ShtrihFrF, new DeviceDriversConfiguration { Printer = PrinterTypeEnum.Shtrih, PrinterSettings = new ShtrihPrinterSettings { Connection = shtrih.Connection, Password = 30 } }, null);
                 devices.Devices.CashDrawer.wftrst(1);
                 devices.lrakxs();
@@ -192,7 +192,7 @@ namespace DradaRex.PrintModule.Tests
                 });
 
                 var type = (System.Windows.Forms.ComboBox)tab.Controls.Find("cbPrinterType", true).Single();
-                Assert.Equal(PrinterTypeEnum.Shtrih, ((fcrqws<PrinterTypeEnum>)type.SelectedItem).kcmtuj);   // File не предлагается (ExcludedPrinterTypes)
+                Assert.Equal(PrinterTypeEnum.Shtrih, ((CashboxTabComboItem<PrinterTypeEnum>)type.SelectedItem).kcmtuj);   // File не предлагается (ExcludedPrinterTypes)
                 Assert.IsType<FilePrinterSettings>(((System.Windows.Forms.PropertyGrid)tab.Controls.Find("pgPrinter", true).Single()).SelectedObject);
             }
         }
@@ -225,7 +225,7 @@ namespace DradaRex.PrintModule.Tests
             using (var silent = new CapturedPrinter("shtrih"))
             {
                 silent.StopDevice();
-                Assert.Equal(255, Assert.Throws<vufrzo>(() => TestPrint(PrinterTypeEnum.Shtrih, new ShtrihPrinterSettings { Connection = silent.Connection, Password = 30 })).ovkjqb);
+                Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => TestPrint(PrinterTypeEnum.Shtrih, new ShtrihPrinterSettings { Connection = silent.Connection, Password = 30 })).ovkjqb);
             }
         }
 
@@ -303,7 +303,7 @@ namespace DradaRex.PrintModule.Tests
         public void ShtrihPrinterFramesLinesWithPasswordAndRaisesDeviceErrors()
         {
             var channel = new ScriptedShtrih();
-            var printer = new vufrza(new ShtrihCommands(channel, 30));
+            var printer = new ShtrihReceiptPrinter(new ShtrihCommands(channel, 30));
 
             printer.xnpusd(PrinterFont.Regular, "Итог");
             var request = channel.Requests.Single();
@@ -312,11 +312,11 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(46, request.Length);                                                           // 40 байт строки
 
             channel.Reply = command => new byte[] { command, 0x6B };                                     // нет бумаги
-            Assert.Equal(0x6B, Assert.Throws<vufrzo>(() => printer.xnpusd(PrinterFont.Bold, "x")).ovkjqb);
+            Assert.Equal(0x6B, Assert.Throws<ShtrihReplyException>(() => printer.xnpusd(PrinterFont.Bold, "x")).ovkjqb);
             channel.Reply = command => null;                                                             // ФР не ответил
-            Assert.Equal(255, Assert.Throws<vufrzo>(() => printer.xnpuse(1)).ovkjqb);
+            Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => printer.xnpuse(1)).ovkjqb);
             channel.Reply = command => new byte[] { 0x11, 0, 30 };                                       // ответ на другую команду
-            Assert.Equal(255, Assert.Throws<vufrzo>(() => printer.xnpuse(1)).ovkjqb);
+            Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => printer.xnpuse(1)).ovkjqb);
             channel.Reply = command => new byte[] { command, 0x37 };                                     // шрифт не поддерживается: шрифты по умолчанию
             Assert.Equal(32, printer.xnpusc(PrinterFont.Regular).CharsPerLine);
         }
@@ -324,11 +324,11 @@ namespace DradaRex.PrintModule.Tests
         [Fact]
         public void ShtrihStatusFlagsSurviveTheOtherFieldsOfTheShortState()
         {
-            Func<ushort, vufrza> printerWithFlags = flags =>
+            Func<ushort, ShtrihReceiptPrinter> printerWithFlags = flags =>
             {
                 var channel = new ScriptedShtrih();
                 channel.Reply = command => new byte[] { 0x10, 0, 30 }.Concat(BitConverter.GetBytes(flags)).Concat(new byte[] { 4, 0, 0, 0, 0, 0, 0, 0, 1, 2, 3 }).ToArray();
-                return new vufrza(new ShtrihCommands(channel, 30));
+                return new ShtrihReceiptPrinter(new ShtrihCommands(channel, 30));
             };
 
             var coverOpen = printerWithFlags(0x0002 | 0x0080 | 0x0200 | 0x0400);                         // рулон, датчик чека, рычаг опущен, крышка открыта

@@ -129,7 +129,7 @@ namespace DradaRex.PrintModule.Tests
         [Fact]
         public void EscPosPrinter_GetsTheLineTheDrawerPulseAndTheCut()
         {
-            var settings = dyfmat.hweysg.ykqwjp();
+            var settings = SettingsManagerAccessor.hweysg.ykqwjp();
             var cashbox = settings.Cashboxes[CashboxFixture.Cashbox];
             var file = cashbox.Devices;
             using (var printer = new CapturedPrinter("escpos"))
@@ -157,7 +157,7 @@ namespace DradaRex.PrintModule.Tests
 
         private void Restart(ApplicationSettings settings)
         {
-            dyfmat.hweysg.ykqwjq(settings);
+            SettingsManagerAccessor.hweysg.ykqwjq(settings);
             _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
             Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
         }

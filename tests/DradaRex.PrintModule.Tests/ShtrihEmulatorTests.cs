@@ -52,8 +52,8 @@ namespace DradaRex.PrintModule.Tests
             Pos = new SerialPortOnUnix(PosSide);
             Pos.Open();
 
-            Directory.CreateDirectory(Path.Combine(TestFolder.Root, nmdmfu.rouahu));
-            dyfmat.hweysg.ykqwjq(new ApplicationSettings {
+            Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.rouahu));
+            SettingsManagerAccessor.hweysg.ykqwjq(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
@@ -228,7 +228,7 @@ namespace DradaRex.PrintModule.Tests
         public void Stop_ClosesThePort_AndStartOpensItAgain()
         {
             _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
-            Assert.False(dyfmar.todson(CashboxFixture.Cashbox));
+            Assert.False(CashboxContainerFacade.todson(CashboxFixture.Cashbox));
             _cashbox.Pos.Write(Enq);
             Assert.Throws<TimeoutException>(() => _cashbox.Pos.ReadByte(500));
 

@@ -103,7 +103,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 7 }, Tables("TBL00001")[1].GetField(1, 1).GetValue());
         }
 
-        /// <summary>Таблицы ФР кассы с её базой, как их собирает ФР кассы (dyfmbf)</summary>
+        /// <summary>Таблицы ФР кассы с её базой, как их собирает ФР кассы (CashboxFiscalRegister)</summary>
         private static FrTables Tables(string cashbox)
         {
             var storage = new TableFieldValuesTablesStorage(new CashboxRepository(cashbox), EmulatorModelEnum.ShtrihMFr);

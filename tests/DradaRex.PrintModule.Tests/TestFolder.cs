@@ -11,7 +11,7 @@ namespace DradaRex.PrintModule.Tests
         static TestFolder()
         {
             Directory.CreateDirectory(Root);
-            nmdmfu.rouahs = Root;
+            DataDirectories.rouahs = Root;
         }
     }
 }

@@ -180,7 +180,7 @@ namespace DradaRex.PrintModule
         /// Сведения облака о кассе получены (при запуске или по таймеру): они и фискальные настройки — в базу кассы,
         /// уведомление о закрытии открытой смены — за час до её 24 часов.
         /// </summary>
-        public void OnInformation(ietghw information)
+        public void OnInformation(CloudCashboxInformation information)
         {
             var cashbox = storage.DeviceSettings.Cashbox;
             cashbox.Initialize(storage.FiscalNumber, new CashboxInfo {
@@ -288,7 +288,7 @@ namespace DradaRex.PrintModule
             this.queue = queue;
             this.service = service;
 
-            var settings = dyfmat.hweysg.ykqwjp();
+            var settings = SettingsManagerAccessor.hweysg.ykqwjp();
             WebApi = new WebApiClient(settings.Hosts[0], settings.Proxy);
             WebApi.RequireActivateLicenseDialog += (sender, e) => Logger.Warn("Касса {0}: требуется активировать лицензию", context.Storage.FiscalNumber);
 

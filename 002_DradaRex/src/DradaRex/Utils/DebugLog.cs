@@ -9,12 +9,12 @@ namespace DradaRex.Utils
     {
         public static void Log(string message)
         {
-            nmdmip.nwbhfa("{0}", message);
+            AppLog.nwbhfa("{0}", message);
         }
 
         public static void Error(string message, Exception exception)
         {
-            nmdmip.nwbhey(message, exception);
+            AppLog.nwbhey(message, exception);
         }
     }
 }

@@ -6,10 +6,10 @@ namespace DradaRex.Utils
     /// <summary>Папка данных модуля печати</summary>
     internal static class FileSystemHelper
     {
-        /// <summary>Папка данных (nmdmfu.rouahs)</summary>
+        /// <summary>Папка данных (DataDirectories.rouahs)</summary>
         public static string DataDirectory
         {
-            get { return nmdmfu.rouahs; }
+            get { return DataDirectories.rouahs; }
         }
 
         public static void CreateDirectory(string path)

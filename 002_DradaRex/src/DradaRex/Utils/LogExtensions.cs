@@ -7,13 +7,13 @@ namespace DradaRex.Utils
         /// <summary>Пишет строку в журнал программы</summary>
         public static void LogToFile(this string message)
         {
-            nmdmip.nwbhfb("{0}", message);
+            AppLog.nwbhfb("{0}", message);
         }
 
         /// <summary>Пишет ошибку в журнал программы</summary>
         public static void LogErrorToFile(this Exception exception)
         {
-            nmdmip.nwbhey(exception);
+            AppLog.nwbhey(exception);
         }
 
         public static bool IsNullOrWhiteSpace(this string value)

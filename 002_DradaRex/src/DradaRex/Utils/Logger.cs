@@ -9,12 +9,12 @@ namespace DradaRex.Utils
     {
         public static void Debug(string message)
         {
-            nmdmip.nwbhfa("{0}", message);
+            AppLog.nwbhfa("{0}", message);
         }
 
         public static void Debug(string format, params object[] args)
         {
-            nmdmip.nwbhfa(format, args);
+            AppLog.nwbhfa(format, args);
         }
 
         public static void Log(string message)
@@ -24,38 +24,38 @@ namespace DradaRex.Utils
 
         public static void Info(string message)
         {
-            nmdmip.nwbhfb("{0}", message);
+            AppLog.nwbhfb("{0}", message);
         }
 
         public static void Info(string format, params object[] args)
         {
-            nmdmip.nwbhfb(format, args);
+            AppLog.nwbhfb(format, args);
         }
 
         public static void Warn(string message)
         {
-            nmdmip.nwbhez("{0}", message);
+            AppLog.nwbhez("{0}", message);
         }
 
         public static void Warn(string format, params object[] args)
         {
-            nmdmip.nwbhez(format, args);
+            AppLog.nwbhez(format, args);
         }
 
         public static void Error(string format, params object[] args)
         {
-            nmdmip.nwbhey(format, args);
+            AppLog.nwbhey(format, args);
         }
 
         /// <summary>Журнал хранилища</summary>
         public static void WriteError(string message)
         {
-            nmdmip.nwbhey(message, new object[0]);
+            AppLog.nwbhey(message, new object[0]);
         }
 
         public static void Error(Exception exception)
         {
-            nmdmip.nwbhey(exception);
+            AppLog.nwbhey(exception);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace DradaRex.PrintModule.Core
             }
             catch (Exception e)
             {
-                nmdmip.nwbhey(e);
+                AppLog.nwbhey(e);
                 var handler = OnError;
                 if (handler != null) handler(this, new ErrorEventArgs(e));
             }

@@ -11,9 +11,9 @@ namespace DradaRex.PrintModule.Core
     internal delegate void SyncTimeHandler(string fiscalNumber, string message);
 
     /// <summary>
-    /// Драйвер кассы (читаемая двойня dyfmmf): эмулируемый ФР, вход в облако и порт эмулятора.
+    /// Драйвер кассы (читаемая двойня CashboxEmulatorDriver): эмулируемый ФР, вход в облако и порт эмулятора.
     /// </summary>
-    internal class MasterDriver : dyfmmf
+    internal class MasterDriver : CashboxEmulatorDriver
     {
         public MasterDriver(InterceptorType interceptorType, EmulatorModelEnum emulatorModel, bool resetDocumentNumberOn9999, bool immediateResponse, DeviceDriversConfiguration driversConfiguration, NewEmulatorDriver fiscalDriver, SyncTimeHandler syncTimeHandler, PrintingFormatSettings printingFormatSettings)
             : base(interceptorType, emulatorModel, resetDocumentNumberOn9999, immediateResponse, driversConfiguration, fiscalDriver, new Notifier(syncTimeHandler), printingFormatSettings)
@@ -50,7 +50,7 @@ namespace DradaRex.PrintModule.Core
         }
 
         /// <summary>Передаёт извещения кассы обработчику</summary>
-        private sealed class Notifier : dyfmmd
+        private sealed class Notifier : ICashboxNotifier
         {
             private readonly SyncTimeHandler handler;
 
@@ -61,13 +61,13 @@ namespace DradaRex.PrintModule.Core
 
             public void mjdnpg(string source, string message)
             {
-                nmdmip.nwbhfb("{0}: {1}", source, message);
+                AppLog.nwbhfb("{0}: {1}", source, message);
                 if (handler != null) handler(source, message);
             }
 
             public void mjdnph(string source, string message)
             {
-                nmdmip.nwbhez("{0}: {1}", source, message);
+                AppLog.nwbhez("{0}: {1}", source, message);
                 if (handler != null) handler(source, message);
             }
         }

@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core
         {
             qfclmw = fiscalNumber;
             Credentials = credentials;
-            Client = new dyfmou(fiscalNumber, requestTimeout, credentials);
+            Client = new CashboxCloudClient(fiscalNumber, requestTimeout, credentials);
         }
 
         /// <summary>Номер кассы</summary>
@@ -50,7 +50,7 @@ namespace DradaRex.PrintModule.Core
         public FiscalizationClientSettings Credentials { get; private set; }
 
         /// <summary>Облачный клиент кассы</summary>
-        public dyfmou Client { get; private set; }
+        public CashboxCloudClient Client { get; private set; }
     }
 
     /// <summary>Соответствия единиц измерения</summary>

@@ -2,12 +2,12 @@ using System;
 
 namespace DradaRex.PrintModule.Core
 {
-    internal class SettingsFieldSchema : dyfmew
+    internal class SettingsFieldSchema : FrTableRow
     {
-        public SettingsFieldSchema(dyfmbt owner, byte version) : base(owner, version)
+        public SettingsFieldSchema(ITableRowOwner owner, byte version) : base(owner, version)
         {
-            dyfmcz SchemaChangeID = prvhil(1, dyfmpc.keptlt("SchemaChangeID", 61723), 1, 1, 99, 1, dyfmpc.keptlt("Biginteger", 63614));
-            dyfmcz LocationID = prvhil(2, dyfmpc.keptlt("LocationID", 62188), 1, 0, 1, 1, dyfmpc.keptlt("int", 63044));
+            INumericRowField SchemaChangeID = prvhil(1, dyfmpc.keptlt("SchemaChangeID", 61723), 1, 1, 99, 1, dyfmpc.keptlt("Biginteger", 63614));
+            INumericRowField LocationID = prvhil(2, dyfmpc.keptlt("LocationID", 62188), 1, 0, 1, 1, dyfmpc.keptlt("int", 63044));
             prvhil(3, dyfmpc.keptlt("NKDBroj", 58427), 1, 0, 1, 0);
             prvhil(4, dyfmpc.keptlt("IdentNumber", 62216), 1, 0, 1, 0, dyfmpc.keptlt("string", 61070));
             prvhil(5, dyfmpc.keptlt("CardHolderName", 59710), 1, 0, 1, 0);

@@ -132,12 +132,12 @@ namespace DradaRex.PrintModule.Core
     {
         public static void Debug(string format, params object[] args)
         {
-            nmdmip.nwbhfa(format, args);
+            AppLog.nwbhfa(format, args);
         }
 
         public static void Error(Exception exception)
         {
-            nmdmip.nwbhey(exception);
+            AppLog.nwbhey(exception);
         }
     }
 

@@ -37,7 +37,7 @@ namespace DradaRex.ServiceContracts.Cashbox
     }
 
     /// <summary>Сведения облака о кассе: поддержка автономного режима, версия протокола ОФД, состояние кассы</summary>
-    internal class GetInformationResponse : ietghw
+    internal class GetInformationResponse : CloudCashboxInformation
     {
         /// <summary>Фискальные настройки кассы (разделы)</summary>
         public FiscalSettings FiscalSettings { get; set; }

@@ -11,7 +11,7 @@ namespace DradaRex.Utils.Devices
 
     internal class BdfArgs
     {
-        public dyfmlz ComPort
+        public IComPortRequestHandler ComPort
         {
             get; set;
         }
@@ -45,7 +45,7 @@ namespace DradaRex.Utils.Devices
         {
             get; set;
         }
-        protected dyfmlz ComPort
+        protected IComPortRequestHandler ComPort
         {
             get { return Args.ComPort; }
         }
@@ -54,7 +54,7 @@ namespace DradaRex.Utils.Devices
         {
             get; protected set;
         }
-        protected vufrvz Port
+        protected IEmulatorSerialPort Port
         {
             get; set;
         }
@@ -101,10 +101,10 @@ namespace DradaRex.Utils.Devices
         {
             if (args == null) throw new ArgumentException("BDFArgs value can not be null", "bdfArgs");
 
-            dyfmlz comPort = args.ComPort;
+            IComPortRequestHandler comPort = args.ComPort;
             if (comPort == null) throw new ArgumentException("bdfArgs.ComPort can not be null");
 
-            if (nmdmji.owayne(args.PortName)) throw new ArgumentException("bdfArgs.PortName can not be null or empty");
+            if (NullOrEmptyExtensions.owayne(args.PortName)) throw new ArgumentException("bdfArgs.PortName can not be null or empty");
 
             string[] portNames = SerialPort.GetPortNames();
             if (!portNames.Contains(args.PortName)) throw new ArgumentException("Current port configuration is not valid");
@@ -119,7 +119,7 @@ namespace DradaRex.Utils.Devices
         protected void OpenPort()
         {
             dataReceived = new AutoResetEvent(false);
-            Port = vufrwc.mrgwvo(Args.PortName, (int)Args.BaudRate, Parity.None, 8, StopBits.One, false);
+            Port = EmulatorSerialPortFactory.mrgwvo(Args.PortName, (int)Args.BaudRate, Parity.None, 8, StopBits.One, false);
             Port.ytpxsl();
             if (Port.nihcxg)
             {
@@ -228,7 +228,7 @@ namespace DradaRex.Utils.Devices
 
         private BdfState ReadAnswer()
         {
-            nmdmip.nwbhez("ZMAnswerWaiting()");
+            AppLog.nwbhez("ZMAnswerWaiting()");
             try
             {
                 byte[] reply = Port.ytpxsn();
@@ -236,7 +236,7 @@ namespace DradaRex.Utils.Devices
             }
             catch (TimeoutException)
             {
-                nmdmip.nwbhfb("ZMAnswerWaiting(): port has not answer");
+                AppLog.nwbhfb("ZMAnswerWaiting(): port has not answer");
             }
             return BdfState.PacketReceived;
         }
@@ -461,12 +461,12 @@ namespace DradaRex.Utils.Devices
 
         private void LogReceived(params byte[] data)
         {
-            nmdmip.nwbhfa("s: com_recv:{0}", nmdmkc.tuxgwq(data.Select(c => c.ToString("X2")), " "));
+            AppLog.nwbhfa("s: com_recv:{0}", SequenceJoiner.tuxgwq(data.Select(c => c.ToString("X2")), " "));
         }
 
         private void LogSent(params byte[] data)
         {
-            nmdmip.nwbhfa("s: com_send:{0}", nmdmkc.tuxgwq(data.Select(c => c.ToString("X2")), " "));
+            AppLog.nwbhfa("s: com_send:{0}", SequenceJoiner.tuxgwq(data.Select(c => c.ToString("X2")), " "));
         }
         #endregion Automat
 

@@ -7,18 +7,18 @@ namespace DradaRex.Utils.Logging
     {
         public static void WriteLog(string message)
         {
-            nmdmip.nwbhfb("{0}", message);
+            AppLog.nwbhfb("{0}", message);
         }
 
         public static void WriteErrorLog(string format, params object[] args)
         {
-            nmdmip.nwbhey(format, args);
+            AppLog.nwbhey(format, args);
         }
 
         /// <summary>Записи внутри области помечены ею (номер кассы)</summary>
         public static IDisposable BeginScope(string name)
         {
-            return nmdmip.Current.BeginScope(name);
+            return AppLog.Current.BeginScope(name);
         }
     }
 
@@ -27,27 +27,27 @@ namespace DradaRex.Utils.Logging
     {
         public static void Debug(string message)
         {
-            nmdmip.nwbhfa("{0}", message);
+            AppLog.nwbhfa("{0}", message);
         }
 
         public static void Info(string message)
         {
-            nmdmip.nwbhfb("{0}", message);
+            AppLog.nwbhfb("{0}", message);
         }
 
         public static void Error(string message)
         {
-            nmdmip.nwbhey("{0}", message);
+            AppLog.nwbhey("{0}", message);
         }
 
         public static void Fatal(string message)
         {
-            nmdmip.Current.Fatal("{0}", message);
+            AppLog.Current.Fatal("{0}", message);
         }
 
         public static IDisposable BeginScope(string name)
         {
-            return nmdmip.Current.BeginScope(name);
+            return AppLog.Current.BeginScope(name);
         }
     }
 }

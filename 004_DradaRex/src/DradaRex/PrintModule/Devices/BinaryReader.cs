@@ -3,7 +3,7 @@ using System.Text;
 
 namespace DradaRex.PrintModule.Devices
 {
-    /// <summary>Чтение полей ответа устройства по порядку (двойня vufrzj)</summary>
+    /// <summary>Чтение полей ответа устройства по порядку (двойня ShtrihResponseReader)</summary>
     class BinaryReader
     {
         private readonly byte[] input;
@@ -35,8 +35,8 @@ namespace DradaRex.PrintModule.Devices
         }
     }
 
-    /// <summary>Кодировка текста ФР ШТРИХ (двойня vufrwi)</summary>
-    class ShtrihEncoding : vufrwi
+    /// <summary>Кодировка текста ФР ШТРИХ (двойня ShtrihTextEncoding)</summary>
+    class ShtrihEncoding : ShtrihTextEncoding
     {
     }
 }

@@ -2,8 +2,8 @@ using System;
 
 namespace DradaRex.PrintModule.Devices
 {
-    /// <summary>Значение, которое вычисляется заново, когда старше срока (мс), или один раз; читаемая двойня nmdmkk</summary>
-    internal class CachedValue<T> : nmdmkk<T>, IDisposable
+    /// <summary>Значение, которое вычисляется заново, когда старше срока (мс), или один раз; читаемая двойня TimedCachedValue</summary>
+    internal class CachedValue<T> : TimedCachedValue<T>, IDisposable
     {
         /// <summary>Значение, вычисляемое один раз при первом чтении</summary>
         public CachedValue(Func<T> factory)

@@ -24,23 +24,23 @@ namespace DradaRex.PrintModule.Devices
     /// <summary>Отрезки ESC/POS (GS V m) под именами мобильного принтера</summary>
     internal static class CutCommand
     {
-        public const vufsao FullCut = vufsao.full;
-        public const vufsao PartialCut = vufsao.partial;
-        public const vufsao FullCutWithFeed = vufsao.feedFull;
-        public const vufsao PartialCutWithFeed = vufsao.feedPartial;
+        public const EscPosCutMode FullCut = EscPosCutMode.full;
+        public const EscPosCutMode PartialCut = EscPosCutMode.partial;
+        public const EscPosCutMode FullCutWithFeed = EscPosCutMode.feedFull;
+        public const EscPosCutMode PartialCutWithFeed = EscPosCutMode.feedPartial;
     }
 
     /// <summary>Ширина символа (GS !) под именами мобильного принтера</summary>
     internal static class CharacterSize
     {
-        public const vufsam Normal = vufsam.normal;
-        public const vufsam DoubleWidth = vufsam.x2;
+        public const EscPosCharacterWidth Normal = EscPosCharacterWidth.normal;
+        public const EscPosCharacterWidth DoubleWidth = EscPosCharacterWidth.x2;
     }
 
     /// <summary>Кодовая таблица мобильного принтера: PC866</summary>
     internal static class CodePage
     {
-        public const vufsan Default = vufsan.vnebhx;
+        public const EscPosCodeTable Default = EscPosCodeTable.vnebhx;
     }
 
     /// <summary>Межстрочный интервал: по умолчанию (ESC 2) или вплотную для строк растра в 8 точек (ESC 3 8)</summary>
@@ -84,7 +84,7 @@ namespace DradaRex.PrintModule.Devices
         }
 
         /// <summary>Кодовая таблица (ESC t) и кодировка текста</summary>
-        public void SelectCodePage(vufsan table)
+        public void SelectCodePage(EscPosCodeTable table)
         {
             SelectCodeTable(table);
             SetCodePage(table);
@@ -107,9 +107,9 @@ namespace DradaRex.PrintModule.Devices
             WriteRaw(new byte[] { 0x1D, 0x21, characterSize });
         }
 
-        public void SetCharacterStyle(vufsam width, CharacterFont font)
+        public void SetCharacterStyle(EscPosCharacterWidth width, CharacterFont font)
         {
-            SetCharacterSize(width, vufsak.normal);
+            SetCharacterSize(width, EscPosCharacterHeight.normal);
             SelectFont(font);
         }
 

@@ -68,31 +68,31 @@ namespace DradaRex.PrintModule.Devices
     {
         public static void WriteLine(string message)
         {
-            nmdmip.nwbhfa("{0}", message);
+            AppLog.nwbhfa("{0}", message);
         }
 
         public static void Error(string message)
         {
-            nmdmip.nwbhey("{0}", message);
+            AppLog.nwbhey("{0}", message);
         }
 
         public static void Error(Exception exception)
         {
-            nmdmip.nwbhey(exception);
+            AppLog.nwbhey(exception);
         }
 
         public static void Exception(Exception exception)
         {
-            nmdmip.nwbhey(exception);
+            AppLog.nwbhey(exception);
         }
     }
 
-    /// <summary>Штрихкод: цифры из байтов (двойня vufrwd.amc)</summary>
+    /// <summary>Штрихкод: цифры из байтов (двойня BarcodeDigitEncoder.amc)</summary>
     internal static class Global
     {
         public static string EncodeBinaryBarcode(byte[] barcode)
         {
-            return System.Text.Encoding.ASCII.GetString(vufrwd.amc(barcode));
+            return System.Text.Encoding.ASCII.GetString(BarcodeDigitEncoder.amc(barcode));
         }
     }
 }

@@ -36,12 +36,12 @@ namespace DradaRex.PrintModule.Devices
         }
     }
 
-    /// <summary>Данные штрихкода для GS k (двойня vufrwd.amc)</summary>
+    /// <summary>Данные штрихкода для GS k (двойня BarcodeDigitEncoder.amc)</summary>
     internal static class BarcodeData
     {
         public static byte[] Encode(byte[] data)
         {
-            return vufrwd.amc(data);
+            return BarcodeDigitEncoder.amc(data);
         }
     }
 }

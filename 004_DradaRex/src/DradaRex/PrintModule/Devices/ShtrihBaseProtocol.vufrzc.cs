@@ -1,9 +1,9 @@
 namespace DradaRex.PrintModule.Devices
 {
     /// <summary>Протокол ФР ШТРИХ как канал команд принтера ФР (ShtrihCommands)</summary>
-    public partial class ShtrihBaseProtocol : vufrzc
+    public partial class ShtrihBaseProtocol : IShtrihConnector
     {
-        byte[] vufrzc.leeqni(byte command, byte[] data)
+        byte[] IShtrihConnector.leeqni(byte command, byte[] data)
         {
             return ExectuteCommand(command, data);
         }

@@ -3,9 +3,9 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih;
 namespace DradaRex.PrintModule.Devices
 {
     /// <summary>
-    /// Принтер ФР ШТРИХ с параметрами модели (читаемая двойня vufrzb): шрифты модели, автоотрезка из таблицы, тип принтера.
+    /// Принтер ФР ШТРИХ с параметрами модели (читаемая двойня ShtrihReceiptPrinterBase): шрифты модели, автоотрезка из таблицы, тип принтера.
     /// </summary>
-    internal abstract class ShtrihBaseValueProvider : vufrzb
+    internal abstract class ShtrihBaseValueProvider : ShtrihReceiptPrinterBase
     {
         protected ShtrihBaseValueProvider(Shtrih_FR fiskalnik)
             : base(fiskalnik)
@@ -25,7 +25,7 @@ namespace DradaRex.PrintModule.Devices
         /// <summary>Число строк подачи перед отрезкой</summary>
         protected abstract byte GetPrinterType();
 
-        protected override vufrwy ssaeps(byte fontNumber)
+        protected override IShtrihFontMetrics ssaeps(byte fontNumber)
         {
             return GetModelInfo(fontNumber);
         }
@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Devices
     }
 
     /// <summary>Размеры шрифта принтера ФР</summary>
-    internal class PrinterInfo : vufrwx
+    internal class PrinterInfo : ShtrihFontMetrics
     {
         public PrinterInfo(ushort width, float characterWidth, float characterHeight)
             : base(width, characterWidth, characterHeight)

@@ -23,13 +23,13 @@ namespace DradaRex.PrintModule.Window
         /// <summary>Перечитать настройки из файла.</summary>
         public void qljmsb()
         {
-            dyfmat.hweysg.ReloadSettings();
+            SettingsManagerAccessor.hweysg.ReloadSettings();
         }
 
         /// <summary>Запустить кассу с указанным номером; true, если она запущена.</summary>
         public bool qljmsc(string name)
         {
-            var settings = dyfmat.hweysg.ykqwjp();
+            var settings = SettingsManagerAccessor.hweysg.ykqwjp();
             if (!settings.Cashboxes.TryGetValue(name, out var cashboxSettings))
                 return false;
 
@@ -40,14 +40,14 @@ namespace DradaRex.PrintModule.Window
             }
             catch (Exception ex)
             {
-                nmdmip.nwbhey(ex);
+                AppLog.nwbhey(ex);
             }
 
             if (started)
-                nmdmip.nwbhfb("Cashbox {0} started", name);
+                AppLog.nwbhfb("Cashbox {0} started", name);
             else
             {
-                nmdmip.nwbhez("Cashbox {0} was not started", name);
+                AppLog.nwbhez("Cashbox {0} was not started", name);
                 window?.imanek(name, CommonResource.CashboxNotRunning);
             }
             return started;
@@ -63,23 +63,23 @@ namespace DradaRex.PrintModule.Window
             }
             catch (Exception ex)
             {
-                nmdmip.nwbhey(ex);
+                AppLog.nwbhey(ex);
             }
-            nmdmip.nwbhfb("Cashbox {0} stopped", name);
+            AppLog.nwbhfb("Cashbox {0} stopped", name);
         }
 
         /// <summary>Кассы из настроек с портом и состоянием.</summary>
-        public obgcqz[] qljmse()
+        public CashboxMenuEntry[] qljmse()
         {
-            return dyfmat.hweysg.ykqwjp().Cashboxes
-                .Select(cashbox => new obgcqz(cashbox.Key, cashbox.Value.Emulator?.PortName, dyfmar.todson(cashbox.Key)))
+            return SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes
+                .Select(cashbox => new CashboxMenuEntry(cashbox.Key, cashbox.Value.Emulator?.PortName, CashboxContainerFacade.todson(cashbox.Key)))
                 .ToArray();
         }
 
         /// <summary>Завершение программы: остановить все кассы.</summary>
         public void Exit()
         {
-            dyfmar.todson();
+            CashboxContainerFacade.todson();
         }
     }
 }

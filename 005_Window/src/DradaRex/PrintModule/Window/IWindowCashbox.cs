@@ -1,7 +1,7 @@
 namespace DradaRex.PrintModule.Window
 {
     /// <summary>Окно программы, которое запускает Program: главное окно или значок в трее для режима сервера.</summary>
-    internal interface IWindowCashbox : obgcrc
+    internal interface IWindowCashbox : ITrayWindow
     {
         void InitApplication(AppContext context, CashboxApplicationContext cashboxService);
 

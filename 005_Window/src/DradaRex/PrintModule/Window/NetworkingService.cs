@@ -92,7 +92,7 @@ namespace DradaRex.PrintModule.Window
         {
             using (var client = new TimeoutWebClient { BaseAddress = host, Encoding = Encoding.UTF8 })
             {
-                client.Timeout = TimeSpan.FromMilliseconds(dyfmat.hweysg.ykqwjp().NetworkTimeout);
+                client.Timeout = TimeSpan.FromMilliseconds(SettingsManagerAccessor.hweysg.ykqwjp().NetworkTimeout);
                 if (proxy.Enabled)
                 {
                     client.Proxy = new WebProxy(proxy.Address);
@@ -107,12 +107,12 @@ namespace DradaRex.PrintModule.Window
                 }
                 catch (WebException exception) when (exception.Response == null)
                 {
-                    nmdmip.nwbhey(exception);
+                    AppLog.nwbhey(exception);
                     return null;
                 }
                 catch (WebException exception)
                 {
-                    nmdmip.nwbhey(exception);
+                    AppLog.nwbhey(exception);
                     throw new NetworkErrorException(exception.Message, exception);
                 }
             }

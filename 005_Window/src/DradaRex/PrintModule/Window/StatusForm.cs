@@ -53,7 +53,7 @@ namespace DradaRex.PrintModule.Window
 
         private void ShowLogsButton_Click(object sender, EventArgs e)
         {
-            var logDir = dyfmar.todson(m_CashboxName) ? Log.Folder : null;
+            var logDir = CashboxContainerFacade.todson(m_CashboxName) ? Log.Folder : null;
             if (string.IsNullOrEmpty(logDir))
             {
                 MessageBox.Show(CommonResource.CashboxNotRunning, CommonResource.Warning, MessageBoxButtons.OK,

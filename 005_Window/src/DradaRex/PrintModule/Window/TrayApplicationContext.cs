@@ -43,7 +43,7 @@ namespace DradaRex.PrintModule.Window
             Assembly updaterAssembly = null;
             AutoUpdater.Start(updaterAssembly);
 
-            var autoStartCashboxes = dyfmat.hweysg.ykqwjp().Cashboxes.Where(ch => ch.Value.AutoStart).ToArray();
+            var autoStartCashboxes = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes.Where(ch => ch.Value.AutoStart).ToArray();
 
             foreach (var x in autoStartCashboxes)
                 menu.qljmsc(x.Key);
@@ -56,7 +56,7 @@ namespace DradaRex.PrintModule.Window
         public void imanek(string c, string t)
         {
             notifyIcon.ShowBalloonTip(1000, c, t, ToolTipIcon.Info);
-            nmdmip.nwbhfb("{0}: {1}", new object[] { c, t });
+            AppLog.nwbhfb("{0}: {1}", new object[] { c, t });
         }
 
         public void imanel(string printerName) {

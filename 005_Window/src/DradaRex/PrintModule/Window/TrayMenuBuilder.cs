@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Window
 {
     internal static class TrayMenuBuilder
     {
-        public static ContextMenu CreateContextMenu(obgcrb cashboxService, obgcrc observer)
+        public static ContextMenu CreateContextMenu(obgcrb cashboxService, ITrayWindow observer)
         {
             var settingsMenu = new MenuItem(CommonResource.Settings,
                 (sender, _) =>
@@ -97,17 +97,17 @@ namespace DradaRex.PrintModule.Window
             );
         }
 
-        private static void SetStopText(MenuItem item, obgcqz cashbox)
+        private static void SetStopText(MenuItem item, CashboxMenuEntry cashbox)
         {
             item.Text = string.Format(CommonResource.StopCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
         }
 
-        private static void SetStartText(MenuItem item, obgcqz cashbox)
+        private static void SetStartText(MenuItem item, CashboxMenuEntry cashbox)
         {
             item.Text = string.Format(CommonResource.StartCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
         }
 
-        private static void ShowSettings(obgcrb cashboxService, obgcrc observer)
+        private static void ShowSettings(obgcrb cashboxService, ITrayWindow observer)
         {
             var form = new fcrqxh();
 
@@ -123,14 +123,14 @@ namespace DradaRex.PrintModule.Window
 
             cashboxService.qljmsb();
 
-            var config = dyfmat.hweysg.ykqwjp();
+            var config = SettingsManagerAccessor.hweysg.ykqwjp();
 
             // Running cashboxes are restarted only if the user agrees
             if (cashboxService.qljmse().All(cbx => !cbx.uxovol) || ConfirmRestart())
             {
                 foreach (var cashbox in cashboxes)
                 {
-                    if (!dyfmar.todson(cashbox.uxovoj))
+                    if (!CashboxContainerFacade.todson(cashbox.uxovoj))
                     {
                         continue;
                     }
@@ -174,7 +174,7 @@ namespace DradaRex.PrintModule.Window
 
         private static void ExitMenuItem_Click(object sender, EventArgs e)
         {
-            dyfmar.todson();
+            CashboxContainerFacade.todson();
 
             Application.Exit();
         }

@@ -7,7 +7,7 @@ using DradaRex.Resources;
 
 namespace DradaRex.PrintModule.Window
 {
-    internal partial class TrayMenuForm : Form, obgcrc, dyfmmd
+    internal partial class TrayMenuForm : Form, ITrayWindow, ICashboxNotifier
     {
         private obgcrb m_CashboxService;
         private ToolTip m_ToolTip;
@@ -49,7 +49,7 @@ namespace DradaRex.PrintModule.Window
         }
 
         public void imaneh(
-            obgcrf dependency,
+            IStartupContext dependency,
             obgcrb cashboxService
         )
         {
@@ -78,7 +78,7 @@ namespace DradaRex.PrintModule.Window
         {
             AutoUpdater.Start();
 
-            foreach (var cashbox in dyfmat.hweysg.ykqwjp().Cashboxes.Where(cbx => cbx.Value.AutoStart)
+            foreach (var cashbox in SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes.Where(cbx => cbx.Value.AutoStart)
                          .ToArray())
             {
                 m_CashboxService.qljmsc(cashbox.Key);

@@ -11,7 +11,7 @@ namespace DradaRex.Constants.Enums
         Charge = Markup,
         Minus = Discount,
         Plus = Markup,
-        // Под этими именами их зовёт расчёт чека из шагов (dyfmnk, dyfmnb): скидка вычитается, наценка прибавляется
+        // Под этими именами их зовёт расчёт чека из шагов (CheckModifierStep, CloudCheckOperation): скидка вычитается, наценка прибавляется
         DiscountByCardNumber = Discount,
         DiscountByCoupon = Markup,
         qejkhg = Discount,

@@ -8,14 +8,14 @@ using DradaRex.PrintModule.Core.Shtrih.Results;
 
 namespace DradaRex.PrintModule.Core.Commands
 {
-    [dyfmlx((ushort) 40, "Открыть денежный ящик", DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None, "1.12")]
-    internal class OpenCashDrawerCommand : dyfmil<dyfmes> {
+    [TapeCommandAttribute((ushort) 40, "Открыть денежный ящик", DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType.None, "1.12")]
+    internal class OpenCashDrawerCommand : DeviceControlCommand<ShtrihCashier> {
         private byte drawerNumber;
 
-        public OpenCashDrawerCommand(dyfmbf xt, dyfmfz a)
+        public OpenCashDrawerCommand(CashboxFiscalRegister xt, TapeCommandFrame a)
             : base(xt, a) { }
 
-        [dyfmlv("Number", dyfmlw.ptcask)]
+        [TapeCommandParameterAttribute("Number", TapeParameterDataType.ptcask)]
         public byte DrawerNumber {
             get { return drawerNumber; }
             set { drawerNumber = value; }
@@ -31,12 +31,12 @@ namespace DradaRex.PrintModule.Core.Commands
         }
 
         /// <summary>
-        /// Returns the status vufrzp.wqgiut.hcqsvx whenever wftrst returns normally; this method
+        /// Returns the status ShtrihReplyCode.wqgiut.hcqsvx whenever wftrst returns normally; this method
         /// does not check the drawer call's outcome.
         /// </summary>
-        protected override dyfmfy ygxerq() {
+        protected override TapeCommandResult ygxerq() {
             acnmkx.feobdi.wftrst(DrawerNumber);
-            return new dyfmfy() { nqrqxw = vufrzp.wqgiut.hcqsvx };
+            return new TapeCommandResult() { nqrqxw = ShtrihReplyCode.wqgiut.hcqsvx };
         }
     }
 }

@@ -2,7 +2,7 @@
  * Base for commands that must match a 32-bit password to a single pending TRequest. Parsing takes
  * the password, then looks it up by xssiuj among the dyfmct items of acnmkx.feobdi. If nothing
  * matches, it retries with the bytes reversed and keeps that value only when it matches. umblpb
- * then reports vufrzp.wqgivi through tvxeqw while Request is still null.
+ * then reports ShtrihReplyCode.wqgivi through tvxeqw while Request is still null.
  */
 using System;
 using System.Linq;
@@ -12,14 +12,14 @@ using DradaRex.PrintModule.Core.Shtrih.Requests;
 
 namespace DradaRex.PrintModule.Core.Commands
 {
-    internal abstract class PasswordCommand<TRequest> : dyfmim, dyfmin where TRequest : dyfmev {
+    internal abstract class PasswordCommand<TRequest> : CommandModel, dyfmin where TRequest : ShtrihOperator {
         private int password;
         private TRequest request;
 
-        protected PasswordCommand(dyfmbf yb, dyfmfz a)
+        protected PasswordCommand(CashboxFiscalRegister yb, TapeCommandFrame a)
             : base(yb, a) { }
 
-        [dyfmlv("Pwd", dyfmlw.ptcask)]
+        [TapeCommandParameterAttribute("Pwd", TapeParameterDataType.ptcask)]
         public int Password {
             get { return password; }
             private set { password = value; }
@@ -30,7 +30,7 @@ namespace DradaRex.PrintModule.Core.Commands
             private set { request = value; }
         }
 
-        dyfmev dyfmin.rmhjoh {
+        ShtrihOperator dyfmin.rmhjoh {
             get { return Request; }
         }
 
@@ -64,7 +64,7 @@ namespace DradaRex.PrintModule.Core.Commands
             base.umblpb();
             if (Request != null)
                 return;
-            tvxeqw(vufrzp.wqgivi);
+            tvxeqw(ShtrihReplyCode.wqgivi);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Configuration
 {
     /// <summary>
     /// Имена, под которыми менеджер настроек зовут модуль печати и окно:
-    /// dyfmat.hweysg (ykqwjp/ykqwjq), ApplicationConfigurationManager, ApplicationSettingsStorage, App.Container.AppSettings.
+    /// SettingsManagerAccessor.hweysg (ykqwjp/ykqwjq), ApplicationConfigurationManager, ApplicationSettingsStorage, App.Container.AppSettings.
     /// </summary>
     partial class SettingsManager
     {

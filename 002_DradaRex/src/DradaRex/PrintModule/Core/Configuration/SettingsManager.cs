@@ -24,10 +24,10 @@ namespace DradaRex.PrintModule.Core.Configuration
         {
             if (settings == null)
             {
-                settings = storage.Load<ApplicationSettings>(nmdmfu.rouahu);
+                settings = storage.Load<ApplicationSettings>(DataDirectories.rouahu);
                 if (settings == null)
                 {
-                    nmdmip.nwbhez(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
+                    AppLog.nwbhez(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
                     settings = new ApplicationSettings();
                 }
             }
@@ -40,16 +40,16 @@ namespace DradaRex.PrintModule.Core.Configuration
             foreach (var cashboxSettings in settings.Cashboxes.Values)
             {
                 var unitText = cashboxSettings.Fiscalization.UnitText;
-                if (nmdmji.owayne(unitText)) continue;
+                if (NullOrEmptyExtensions.owayne(unitText)) continue;
 
                 var fiscalization = cashboxSettings.Fiscalization;
 
                 if (fiscalization.UnitCode == null)
                 {
                     unitText = unitText.Trim('.', ' ');
-                    var unit = dyfmay.pchgcm.FirstOrDefault(au => au.phpyxs == unitText);
+                    var unit = MeasurementUnitCatalog.pchgcm.FirstOrDefault(au => au.phpyxs == unitText);
 
-                    if (!nmdmji.owaynj(unit)) continue;
+                    if (!NullOrEmptyExtensions.owaynj(unit)) continue;
                     cashboxSettings.Fiscalization = new FiscalizationSettings()
                     {
                         Login = cashboxSettings.Fiscalization.Login,

@@ -19,27 +19,27 @@ namespace DradaRex.PrintModule.Core.Configuration
                 TypeNameHandling = TypeNameHandling.Auto,
                 Formatting = Formatting.Indented
             };
-            rootDirectory = nmdmfu.rouahs;
-            var defaultDirectory = GetDirectory(nmdmfu.rouahu);
+            rootDirectory = DataDirectories.rouahs;
+            var defaultDirectory = GetDirectory(DataDirectories.rouahu);
             if (!Directory.Exists(defaultDirectory))
-                nmdmfu.rtmxws(defaultDirectory);
+                DataDirectories.rtmxws(defaultDirectory);
         }
 
         public string GetDirectory(string name) => Path.Combine(rootDirectory, name);
 
         public string GetSettingsPath(string name) => Path.Combine(rootDirectory, name, dyfmpc.keptlt("ïðñòóôõö÷ßÝÛÙÛÝßáãåçÝÛÙ×ÕÓÑÝßáãåçéëíïñóõ", 62830));
 
-        public string DefaultSettingsPath => GetSettingsPath(nmdmfu.rouahu);
+        public string DefaultSettingsPath => GetSettingsPath(DataDirectories.rouahu);
 
         public string GetBackupPath(string name) => Path.ChangeExtension(GetSettingsPath(name), dyfmpc.keptlt("", 61713));
 
         public void Save<T>(T obj)
         {
-            var productName = nmdmfu.rouahu;
+            var productName = DataDirectories.rouahu;
             CreateBackup(productName);
             var json = JsonConvert.SerializeObject(obj, serializerSettings);
-            File.WriteAllText(GetSettingsPath(nmdmfu.rouahu), json);
-            CreateBackup(nmdmfu.rouahu);
+            File.WriteAllText(GetSettingsPath(DataDirectories.rouahu), json);
+            CreateBackup(DataDirectories.rouahu);
         }
 
         internal T Load<T>(string productName) where T : new()
@@ -58,7 +58,7 @@ namespace DradaRex.PrintModule.Core.Configuration
             }
             catch (Exception ex)
             {
-                nmdmip.nwbhey(dyfmpc.keptlt("", 58079), ex);
+                AppLog.nwbhey(dyfmpc.keptlt("", 58079), ex);
                 try
                 {
                     if (TryGetBackupFile(productName))
@@ -68,9 +68,9 @@ namespace DradaRex.PrintModule.Core.Configuration
                 }
                 catch (Exception ex2)
                 {
-                    nmdmip.nwbhey(dyfmpc.keptlt("", 63653), ex2);
+                    AppLog.nwbhey(dyfmpc.keptlt("", 63653), ex2);
                 }
-                nmdmip.nwbhez(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
+                AppLog.nwbhez(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
                 return new T();
             }
         }
@@ -122,7 +122,7 @@ namespace DradaRex.PrintModule.Core.Configuration
             foreach (var dir in roamingDirs)
             {
                 var productName = new DirectoryInfo(dir).Name;
-                if (productName != nmdmfu.rouahu)
+                if (productName != DataDirectories.rouahu)
                 {
                     Version v;
                     if (Version.TryParse(productName, out v))

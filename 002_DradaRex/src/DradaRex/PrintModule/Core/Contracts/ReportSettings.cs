@@ -121,7 +121,7 @@ namespace DradaRex.PrintModule.Core.Contracts
                     Add(new PaymentReport { FieldKey = Amount(PaymentTypeRegister(type, operation)), TypeId = type, OperationType = operation });
                 Add(new ReportSetting { FieldKey = Count((byte)(ShtrihDevice.CheckCountRegister + (int)operation)), OperationType = operation });
             }
-            Add(new ReportSetting { FieldKey = new ReportFieldKey(ReportFiledEnum.Counter, dyfmna.OperationRegisterNumbers.XReportCount), CommandCode = CommandCodeEnum.ShiftStatus });
+            Add(new ReportSetting { FieldKey = new ReportFieldKey(ReportFiledEnum.Counter, CloudOperationRegisters.OperationRegisterNumbers.XReportCount), CommandCode = CommandCodeEnum.ShiftStatus });
             foreach (var type in new[] { MoneyPlacementTypeEnum.Deposit, MoneyPlacementTypeEnum.Withdrawal })
             {
                 var deposit = type == MoneyPlacementTypeEnum.Deposit;

@@ -66,7 +66,7 @@ namespace DradaRex.PrintModule.Core.Infrastructure
 
             public void Dispose()
             {
-                nmdmip.nwbhfa("{0} {1}: {2} мс", _name, _details, (DateTime.Now - _start).TotalMilliseconds);
+                AppLog.nwbhfa("{0} {1}: {2} мс", _name, _details, (DateTime.Now - _start).TotalMilliseconds);
             }
         }
     }
@@ -87,7 +87,7 @@ namespace DradaRex.PrintModule.Core.Infrastructure
                 }
                 catch (Exception e)
                 {
-                    nmdmip.nwbhez("Фоновое действие: {0}", e.Message);
+                    AppLog.nwbhez("Фоновое действие: {0}", e.Message);
                 }
                 finally
                 {

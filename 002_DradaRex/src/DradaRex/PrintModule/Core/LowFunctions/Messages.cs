@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.LowFunctions
     {
         public static void Debug(string message)
         {
-            nmdmip.nwbhfa("{0}", message);
+            AppLog.nwbhfa("{0}", message);
         }
     }
 

@@ -1,14 +1,14 @@
 namespace DradaRex.PrintModule.Core.Models
 {
     /// <summary>Подключённое устройство: владелец параметров его действий</summary>
-    internal interface Device : dyfmbt
+    internal interface Device : ITableRowOwner
     {
     }
 
     /// <summary>
     /// Действие устройства с параметрами — полями (номер, название, размер, диапазон, значение по умолчанию).
     /// </summary>
-    internal abstract class DeviceAction : dyfmew
+    internal abstract class DeviceAction : FrTableRow
     {
         protected DeviceAction(Device connectedDevice, byte actionNumber)
             : base(connectedDevice, actionNumber)

@@ -55,12 +55,12 @@ namespace DradaRex.PrintModule.Core.Modes
     {
         public static void Info(string message)
         {
-            nmdmip.nwbhfb("{0}", message);
+            AppLog.nwbhfb("{0}", message);
         }
 
         public static void Warn(string message)
         {
-            nmdmip.nwbhez("{0}", message);
+            AppLog.nwbhez("{0}", message);
         }
     }
 }

@@ -68,9 +68,9 @@ namespace DradaRex.PrintModule.Core
     /// <summary>Настройки чека ФР: значение поля таблицы 1 по его коду (0, если поля нет)</summary>
     internal class CheckModel
     {
-        private readonly Func<dyfmew> row;
+        private readonly Func<FrTableRow> row;
 
-        public CheckModel(Func<dyfmew> row)
+        public CheckModel(Func<FrTableRow> row)
         {
             this.row = row;
         }

@@ -11,7 +11,7 @@ using ZXing.QrCode.Internal;
 namespace DradaRex.PrintModule.Core
 {
     /// <summary>
-    /// Содержимое печати: строки, протяжка, отрезка, графика и QR-коды на принтере ФР (<see cref="vufrwz"/>),
+    /// Содержимое печати: строки, протяжка, отрезка, графика и QR-коды на принтере ФР (<see cref="IShtrihReceiptPrinter"/>),
     /// будь то принтер кассы или принтер, собирающий текст (<see cref="TextCapturePrinter"/>).
     /// </summary>
     internal class PrintContent
@@ -19,12 +19,12 @@ namespace DradaRex.PrintModule.Core
         /// <summary>Строк от печатающей головки до ножа</summary>
         private const int LinesToCutter = 4;
 
-        public PrintContent(vufrwz printer)
+        public PrintContent(IShtrihReceiptPrinter printer)
         {
             Printer = printer;
         }
 
-        public vufrwz Printer { get; private set; }
+        public IShtrihReceiptPrinter Printer { get; private set; }
 
         /// <summary>Шапка следующего чека уже напечатана до отрезки</summary>
         public bool HeaderPrinted { get; set; }
@@ -52,17 +52,17 @@ namespace DradaRex.PrintModule.Core
 
         public void Cut(CutMode mode)
         {
-            Printer.xnpusg(mode == CutMode.Partial ? vufrxa.olrbbl : vufrxa.olrbbk);
+            Printer.xnpusg(mode == CutMode.Partial ? ReceiptPrinterCutType.olrbbl : ReceiptPrinterCutType.olrbbk);
         }
 
         public void FeedAndCut(CutMode mode = CutMode.Full)
         {
-            Printer.xnpush(mode == CutMode.Partial ? vufrxa.olrbbl : vufrxa.olrbbk);
+            Printer.xnpush(mode == CutMode.Partial ? ReceiptPrinterCutType.olrbbl : ReceiptPrinterCutType.olrbbk);
         }
 
         public void OpenDrawer(byte pin, byte pulse)
         {
-            var drawer = Printer as vufrwo;
+            var drawer = Printer as IPinCashDrawer;
             if (drawer != null)
                 drawer.wftrst(pin);
         }
@@ -124,10 +124,10 @@ namespace DradaRex.PrintModule.Core
         }
     }
 
-    /// <summary>Принтер, собирающий напечатанный текст и шрифты строк (<see cref="dyfmmg"/>)</summary>
-    internal class TextCapturePrinter : dyfmmg
+    /// <summary>Принтер, собирающий напечатанный текст и шрифты строк (<see cref="TextCapturePrinterBase"/>)</summary>
+    internal class TextCapturePrinter : TextCapturePrinterBase
     {
-        public TextCapturePrinter(vufrwz printer) : base(printer)
+        public TextCapturePrinter(IShtrihReceiptPrinter printer) : base(printer)
         {
         }
 
@@ -151,7 +151,7 @@ namespace DradaRex.PrintModule.Core
     /// Принтер кассы как принтер ФР: строки, протяжка, отрезка, графика и QR-код уходят на принтер, созданный фабрикой
     /// драйверов (<see cref="PrinterFacade"/>), денежный ящик — ящик кассы; у кассы без принтера печатать нечего.
     /// </summary>
-    internal class CashboxReceiptPrinter : vufrwz, vufrwo
+    internal class CashboxReceiptPrinter : IShtrihReceiptPrinter, IPinCashDrawer
     {
         private readonly Func<PrinterFacade> printer;
         private readonly Action<byte> drawer;
@@ -175,12 +175,12 @@ namespace DradaRex.PrintModule.Core
             Run(facade => facade.Printer.Initialize());
         }
 
-        public vufrwy xnpusc(PrinterFont font)
+        public IShtrihFontMetrics xnpusc(PrinterFont font)
         {
             var facade = printer();
             var metrics = facade == null ? null : facade.GetFontMetrics(font);
             // FontMetrics хранит ширину символа как VerticalSize, высоту — как CharWidth
-            return metrics == null ? new vufrwx(432, 12, 24) : metrics as vufrwy ?? new vufrwx(metrics.HorizontalSize, metrics.VerticalSize, metrics.CharWidth);
+            return metrics == null ? new ShtrihFontMetrics(432, 12, 24) : metrics as IShtrihFontMetrics ?? new ShtrihFontMetrics(metrics.HorizontalSize, metrics.VerticalSize, metrics.CharWidth);
         }
 
         public void xnpusd(PrinterFont font, string text)
@@ -198,12 +198,12 @@ namespace DradaRex.PrintModule.Core
             xnpuse(rowCount);
         }
 
-        public void xnpusg(vufrxa cutType)
+        public void xnpusg(ReceiptPrinterCutType cutType)
         {
-            Run(facade => facade.Cut(cutType == vufrxa.olrbbl ? CutMode.Partial : CutMode.Full));
+            Run(facade => facade.Cut(cutType == ReceiptPrinterCutType.olrbbl ? CutMode.Partial : CutMode.Full));
         }
 
-        public void xnpush(vufrxa cutType)
+        public void xnpush(ReceiptPrinterCutType cutType)
         {
             xnpusg(cutType);
         }

@@ -2,7 +2,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     internal class AsciiStaticString : ByteField
     {
-        public AsciiStaticString(dyfmew owner, string name, byte value, string code) :
+        public AsciiStaticString(FrTableRow owner, string name, byte value, string code) :
             base(owner, 0, name, 1, value, value, value, code)
         {
         }

@@ -4,7 +4,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     internal class ByteField : NumericField
     {
-        public ByteField(dyfmew owner, byte number, string name, byte length, uint minValue,
+        public ByteField(FrTableRow owner, byte number, string name, byte length, uint minValue,
                   uint maxValue, byte defaultValue, string code) : base(owner, number, name, 
                       length, minValue, maxValue, defaultValue, code)
         {

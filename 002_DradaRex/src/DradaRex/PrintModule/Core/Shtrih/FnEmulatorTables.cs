@@ -4,10 +4,10 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     internal class FnEmulatorTables
     {
-        private dyfmel counter;
+        private FnPaymentRequisiteTag counter;
         private decimal value;
 
-        public dyfmel Counter
+        public FnPaymentRequisiteTag Counter
         {
             get { return counter; }
             set { counter = value; }

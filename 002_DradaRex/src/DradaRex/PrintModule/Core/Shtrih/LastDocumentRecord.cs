@@ -16,9 +16,9 @@ namespace DradaRex.PrintModule.Core.Shtrih
     }
 
     /// <summary>Строка таблицы 2: четыре текстовых поля, 20–23</summary>
-    internal class LastDocumentRow : dyfmew
+    internal class LastDocumentRow : FrTableRow
     {
-        public LastDocumentRow(dyfmbt owner, byte number)
+        public LastDocumentRow(ITableRowOwner owner, byte number)
             : base(owner, number)
         {
             prvhil(20, "Номер документа", 64, string.Empty);

@@ -30,21 +30,21 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         protected override void Perform()
         {
-            var kkt = (dyfmbf)Device;
-            ietgcz<Model.Responses.MoneyPlacementResponse> response;
+            var kkt = (CashboxFiscalRegister)Device;
+            CloudApiResult<Model.Responses.MoneyPlacementResponse> response;
             try
             {
                 response = kkt.feobdi.hnlvmw.PlaceMoney(kkt.feobdi.qfclmw, MoneyPlacementType, Sum);
             }
             catch (ApiException e)
             {
-                nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
+                AppLog.nwbhez("Облако недоступно: {0}", e.Message);
                 SetError((ErrorCode)ResultCode.ExchangeError.Code);
                 return;
             }
             if (response.donugd())
             {
-                nmdmip.nwbhez("Облако отказало в операции {0} на {1}: {2}", MoneyPlacementType, Sum, response.Errors[0].Text);
+                AppLog.nwbhez("Облако отказало в операции {0} на {1}: {2}", MoneyPlacementType, Sum, response.Errors[0].Text);
                 SetError((ErrorCode)ResultCode.FromApiError(response.Errors[0].Code).Code);
             }
             kkt.DeviceState.CasheboxManager.PlaceMoney(MoneyPlacementType, Sum, response.Data.Sum);

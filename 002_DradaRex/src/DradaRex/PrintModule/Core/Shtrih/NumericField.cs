@@ -7,7 +7,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         private readonly uint maxValue;
         private readonly uint minValue;
 
-        protected NumericField(dyfmew owner, byte number, string name, byte length, uint minValue, uint maxValue,
+        protected NumericField(FrTableRow owner, byte number, string name, byte length, uint minValue, uint maxValue,
             object defaultValue, string code) : base(owner, number, name, length, defaultValue, code)
         {
             this.minValue = minValue;
@@ -33,12 +33,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
         protected override void Decode(byte[] data)
         {
             RawValue =
-                new nmdmkf(data).fiqqtd(Length);
+                new LittleEndianNumberReader(data).fiqqtd(Length);
         }
 
         protected override byte[] Encode()
         {
-            return new nmdmkg().tghtdo(Convert.ToUInt64(RawValue), Length).tghtdo();
+            return new LittleEndianFieldWriter().tghtdo(Convert.ToUInt64(RawValue), Length).tghtdo();
         }
     }
 }

@@ -1,8 +1,8 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class OurDefaultTable : dyfmew
+    internal class OurDefaultTable : FrTableRow
     {
-        public OurDefaultTable(dyfmbt owner, byte number) : base(owner, number)
+        public OurDefaultTable(ITableRowOwner owner, byte number) : base(owner, number)
         {
             prvhil(1, "NX", 20, string.Empty);
             prvhil(2, "AP", 1, 0, 255, 1);

@@ -1,8 +1,8 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal abstract class PrintPackageFlags : dyfmew
+    internal abstract class PrintPackageFlags : FrTableRow
     {
-        protected PrintPackageFlags(dyfmbt owner, byte number) : base(owner, number)
+        protected PrintPackageFlags(ITableRowOwner owner, byte number) : base(owner, number)
         {
         }
 

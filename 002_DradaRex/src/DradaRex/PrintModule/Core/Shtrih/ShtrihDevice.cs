@@ -46,12 +46,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
             try
             {
                 var command = _factory.CreateCommand(request);
-                nmdmip.nwbhfa("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
+                AppLog.nwbhfa("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
                 return (Intercept(command) ?? command.Execute()).ToArray();
             }
             catch (Exception e)
             {
-                nmdmip.nwbhey(string.Format("Команда 0x{0:X2} не выполнена", request.CommandCode), e);
+                AppLog.nwbhey(string.Format("Команда 0x{0:X2} не выполнена", request.CommandCode), e);
                 return new ShtrihCommandStruct(request, ResultCode.InvalidParameterValue).ToArray();
             }
         }

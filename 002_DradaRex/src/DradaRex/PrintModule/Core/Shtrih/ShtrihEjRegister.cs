@@ -1,12 +1,12 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihEjRegister : dyfmfe<dyfmeg>
+    internal class ShtrihEjRegister : dyfmfe<ShtrihEjRegisterRow>
     {
         public ShtrihEjRegister(): base("") 
         {
             for (byte number = 1; number <= 1; ++number)
             {
-                rouman.Add(number, new dyfmeg(this, number));
+                rouman.Add(number, new ShtrihEjRegisterRow(this, number));
             }
         }
 

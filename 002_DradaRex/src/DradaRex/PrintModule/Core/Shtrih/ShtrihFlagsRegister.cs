@@ -1,12 +1,12 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihFlagsRegister : dyfmfe<dyfmeh>
+    internal class ShtrihFlagsRegister : dyfmfe<ShtrihFlagsRegisterRow>
     {
         public ShtrihFlagsRegister(): base("") 
         {
             for (byte number = 1; number <= 1; ++number)
             {
-                rouman.Add(number, new dyfmeh(this, number));
+                rouman.Add(number, new ShtrihFlagsRegisterRow(this, number));
             }
         }
 

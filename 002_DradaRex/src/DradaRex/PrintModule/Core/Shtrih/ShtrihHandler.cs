@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     {
         public static void GetInfoFromLastFiscalMessage(IShtrihInProc client, DeviceState state)
         {
-            var receipt = ((dyfmbf)client).CreateReceiptContext();
+            var receipt = ((CashboxFiscalRegister)client).CreateReceiptContext();
             DuplicatePrinter.PrintDuplicate(receipt, state.LastDocument);
             receipt.Printer.Cut(PaperCutType.Full);
         }

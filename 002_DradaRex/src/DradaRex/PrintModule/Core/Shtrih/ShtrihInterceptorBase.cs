@@ -207,12 +207,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public void CloseReceipt(ShtrihReceiptClose close)
         {
-            nmdmip.nwbhfa("Перехватчик: чек {0} закрыт, оператор {1}", close.HeadOperationType, close.Operator);
+            AppLog.nwbhfa("Перехватчик: чек {0} закрыт, оператор {1}", close.HeadOperationType, close.Operator);
         }
 
         public void PrintRaw(byte[] data)
         {
-            nmdmip.nwbhfa("Перехватчик: служебная команда {0}", BitConverter.ToString(data));
+            AppLog.nwbhfa("Перехватчик: служебная команда {0}", BitConverter.ToString(data));
         }
     }
 

@@ -1,12 +1,12 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihOperationsRegister : dyfmfe<dyfmeq>
+    internal class ShtrihOperationsRegister : dyfmfe<ShtrihOperationsRegisterRow>
     {
         public ShtrihOperationsRegister(): base("") 
         {
             for (byte number = 1; number <= 20; ++number)
             {
-                rouman.Add(number, new dyfmeq(this, number));
+                rouman.Add(number, new ShtrihOperationsRegisterRow(this, number));
             }
         }
 

@@ -3,7 +3,7 @@ using System;
 
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihTablesRegister : dyfmfe<dyfmev>
+    internal class ShtrihTablesRegister : dyfmfe<ShtrihOperator>
     {
         public ShtrihTablesRegister(): base("") 
         {
@@ -13,21 +13,21 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 {
                     case 29:
                         rouman.Add(number,
-                            new dyfmer(this, number) { xssiuj = "" });
+                            new ShtrihSeniorCashier(this, number) { xssiuj = "" });
                         continue;
                     case 30:
                         rouman.Add(number,
-                            new dyfmet(this, number) { xssiuj = "" });
+                            new ShtrihAdministrator(this, number) { xssiuj = "" });
                         continue;
                     default:
                         rouman.Add(number,
-                            new dyfmes(this, number) { xssiuj = String.Format("Ряд {0}", number) });
+                            new ShtrihCashier(this, number) { xssiuj = String.Format("Ряд {0}", number) });
                         continue;
                 }
             }
         }
 
-        public dyfmev this[ushort number]
+        public ShtrihOperator this[ushort number]
         {
             get { return rouman[number]; }
         }

@@ -1,12 +1,12 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihTaxRegister : dyfmfe<dyfmef>
+    internal class ShtrihTaxRegister : dyfmfe<ShtrihTaxRegisterRow>
     {
         public ShtrihTaxRegister(): base("") 
         {
             for (byte number = 1; number <= 1; ++number)
             {
-                rouman.Add(number, new dyfmef(this, number));
+                rouman.Add(number, new ShtrihTaxRegisterRow(this, number));
             }
         }
 

@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal abstract class ShtrihRecord : dyfmfe<dyfmew>
+    internal abstract class ShtrihRecord : dyfmfe<FrTableRow>
     {
         protected ShtrihRecord() : base("")
         {

@@ -5,7 +5,7 @@ using DradaRex.PrintModule.Core.Shtrih.Enums;
 namespace DradaRex.PrintModule.Core.Shtrih
 {
     /// <summary>Поле строки таблицы как поле таблицы ФР</summary>
-    internal abstract partial class StorageField : dyfmdc
+    internal abstract partial class StorageField : ITableRowField
     {
         /// <summary>Размер поля в байтах</summary>
         public byte Size
@@ -29,7 +29,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     {
         public override void SetValue(byte[] value)
         {
-            var number = new nmdmkf(value).fiqqtd(Length);
+            var number = new LittleEndianNumberReader(value).fiqqtd(Length);
             if (number < MinValue || number > MaxValue)
                 throw new ShtrihCommandException(ResultCode.InvalidParameterValue);
             base.SetValue(value);

@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
     {
         private readonly object defaultValue;
         private object currentValue;
-        private readonly dyfmew owner;
+        private readonly FrTableRow owner;
         private readonly byte number;
         private readonly byte length;
         private readonly string name;
@@ -14,7 +14,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         protected abstract void Decode(byte[] data);
         protected abstract byte[] Encode();
 
-        protected StorageField(dyfmew owner, byte number, string name, byte length, object defaultValue, string code)
+        protected StorageField(FrTableRow owner, byte number, string name, byte length, object defaultValue, string code)
         {
             if (defaultValue == null)
             {
@@ -22,13 +22,13 @@ namespace DradaRex.PrintModule.Core.Shtrih
             }
             this.owner = owner;
             this.number = number;
-            this.name = dyfmll.edxwei(name, 40);
+            this.name = FixedLengthStringHelper.edxwei(name, 40);
             this.length = length;
             this.code = code;
             this.defaultValue = defaultValue;
         }
 
-        public dyfmew Owner
+        public FrTableRow Owner
         {
             get { return owner; }
         }

@@ -5,12 +5,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     internal class TaxParameters
     {
-        private dyfmep tax;
+        private FnTag tax;
         private decimal sum;
         private decimal taxSum;
         private decimal turnover;
 
-        public dyfmep Tax
+        public FnTag Tax
         {
             get { return tax; }
             set { tax = value; }

@@ -7,10 +7,10 @@ namespace DradaRex.PrintModule.Core.Shtrih
     {
         private System.Text.Encoding encoding;
 
-        public TextData(dyfmew owner, byte number, string name, byte length, string defaultValue, string code) :
+        public TextData(FrTableRow owner, byte number, string name, byte length, string defaultValue, string code) :
             base(owner, number, name, length, defaultValue, code)
         {
-            TextEncoding = new vufrwi();
+            TextEncoding = new ShtrihTextEncoding();
         }
 
         protected Encoding TextEncoding
@@ -23,11 +23,11 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             get
             {
-                return dyfmll.edxwei((string)RawValue);
+                return FixedLengthStringHelper.edxwei((string)RawValue);
             }
             set
             {
-                RawValue = dyfmll.edxwei(value, Length);
+                RawValue = FixedLengthStringHelper.edxwei(value, Length);
             }
         }
 
@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         protected override byte[] Encode()
         {
-            return nmdmjt.edirin(dyfmll.edxwei(Text, Length), TextEncoding).Take(Length).ToArray();
+            return nmdmjt.edirin(FixedLengthStringHelper.edxwei(Text, Length), TextEncoding).Take(Length).ToArray();
         }
     }
 }

@@ -4,7 +4,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 {
     internal class UIntField : NumericField
     {
-        public UIntField(dyfmew owner, byte number, string name, byte length, uint minValue,
+        public UIntField(FrTableRow owner, byte number, string name, byte length, uint minValue,
                    uint maxValue, uint defaultValue, string code) : base(owner, number, name, length, 
                        minValue, maxValue, defaultValue, code)
         {

@@ -2,11 +2,11 @@ using System;
 
 namespace DradaRex.PrintModule.Core.jfimov;
 
-internal class dyfmnc : dyfmmy
+internal class dyfmnc : CloudOperation
 {
-  private readonly dyfmou _apiClient;
+  private readonly CashboxCloudClient _apiClient;
 
-  public dyfmnc(dyfmou apiClient) => _apiClient = apiClient;
+  public dyfmnc(CashboxCloudClient apiClient) => _apiClient = apiClient;
 
   public bool IsOfflineActive
   {

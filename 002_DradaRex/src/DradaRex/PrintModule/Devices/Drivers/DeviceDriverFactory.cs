@@ -153,15 +153,15 @@ namespace DradaRex.PrintModule.Devices.Drivers
 				case EmulatorModelEnum.ShtrihFrF:
 				case EmulatorModelEnum.ShtrihFrK:
 				case EmulatorModelEnum.ShtrihFrPTKZ:
-					PrinterDevice = new vufrza(protocol);
+					PrinterDevice = new ShtrihReceiptPrinter(protocol);
 					break;
 				case EmulatorModelEnum.ShtrihMFr:
 				case EmulatorModelEnum.ShtrihOnline:
-					PrinterDevice = new vufrza(protocol);
+					PrinterDevice = new ShtrihReceiptPrinter(protocol);
 					PrinterDevice.Prepare();
 					break;
 				case EmulatorModelEnum.ShtrihLightFKZ:
-					PrinterDevice = new vufrza(protocol);
+					PrinterDevice = new ShtrihReceiptPrinter(protocol);
 					PrinterDevice.Prepare();
 					break;
 				default:

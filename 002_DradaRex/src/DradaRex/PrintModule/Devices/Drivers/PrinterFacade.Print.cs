@@ -16,7 +16,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             var printer = facade.Printer;
             if (printer is IPrinterDevice device) device.PrintText(font, text);
             else if (printer is IPrinter line) line.PrintLine(font, text);
-            else if (printer is vufrwz shtrih) shtrih.xnpusd(font, text);
+            else if (printer is IShtrihReceiptPrinter shtrih) shtrih.xnpusd(font, text);
             else if (printer is TextPrinter windows) windows.PrintText(font, text);
         }
 
@@ -57,11 +57,11 @@ namespace DradaRex.PrintModule.Devices.Drivers
                 var line = lines[i].Select(ByteHelper.ReverseBits).ToArray();
                 if (printer is FilePrinter file) file.SetImageLine((short)(i + 1), line);
                 else if (printer is EscPosThermalPrinter escPos) escPos.SetImageLine((short)(i + 1), line);
-                else if (printer is vufrwz shtrih) shtrih.xnpusj((short)(i + 1), lines[i]);
+                else if (printer is IShtrihReceiptPrinter shtrih) shtrih.xnpusj((short)(i + 1), lines[i]);
             }
             if (printer is FilePrinter filePrinter) filePrinter.PrintImageLines(1, (short)lines.Count);
             else if (printer is EscPosThermalPrinter escPosPrinter) escPosPrinter.PrintImageLines(1, (short)lines.Count);
-            else if (printer is vufrwz shtrihPrinter) shtrihPrinter.xnpusk(1, (short)lines.Count);
+            else if (printer is IShtrihReceiptPrinter shtrihPrinter) shtrihPrinter.xnpusk(1, (short)lines.Count);
             else if (printer is IImagePrinter image)
             {
                 using (var bitmap = new Bitmap(lines.Max(line => line.Length) * 8, lines.Count))
@@ -79,7 +79,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             var printer = facade.Printer;
             if (printer is IPrinterDevice device) device.FeedLines(lines);
             else if (printer is IPrinter line) line.FeedLines(lines);
-            else if (printer is vufrwz shtrih) shtrih.xnpuse(lines);
+            else if (printer is IShtrihReceiptPrinter shtrih) shtrih.xnpuse(lines);
         }
 
         public static void Cut(this PrinterFacade facade, CutMode mode)
@@ -87,7 +87,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
             var printer = facade.Printer;
             if (printer is IPrinterDevice device) device.Cut();
             else if (printer is IPrinter line) line.FeedAndCut(mode);
-            else if (printer is vufrwz shtrih) shtrih.xnpush(mode == CutMode.Partial ? vufrxa.olrbbl : vufrxa.olrbbk);
+            else if (printer is IShtrihReceiptPrinter shtrih) shtrih.xnpush(mode == CutMode.Partial ? ReceiptPrinterCutType.olrbbl : ReceiptPrinterCutType.olrbbk);
             else if (printer is TextPrinter windows) windows.PrintRelease(new PrintPageSettings());
         }
     }

@@ -33,7 +33,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
         {
             if (Printer is IPrinterDevice device) return device.GetFontMetrics(font);
             if (Printer is IPrinter printer) return printer.GetFontMetrics(font);
-            if (Printer is vufrwz shtrih) return shtrih.xnpusc(font);
+            if (Printer is IShtrihReceiptPrinter shtrih) return shtrih.xnpusc(font);
             throw new NotSupportedException();
         }
 
@@ -41,7 +41,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
         {
             if (Printer is IPrinterDevice device) device.PrintText(PrinterFont.Regular, text);
             else if (Printer is IPrinter printer) printer.PrintLine(PrinterFont.Regular, text);
-            else if (Printer is vufrwz shtrih) shtrih.xnpusd(PrinterFont.Regular, text);
+            else if (Printer is IShtrihReceiptPrinter shtrih) shtrih.xnpusd(PrinterFont.Regular, text);
             else if (Printer is TextPrinter windows) windows.PrintText(PrinterFont.Regular, text);
             else throw new NotSupportedException();
         }
@@ -51,8 +51,8 @@ namespace DradaRex.PrintModule.Devices.Drivers
         {
             if (Printer is IQrPrinter qr && qr.IsQrCodeSupported()) qr.PrintQrCode(text, size);
             else if (Printer is IPrinter printer && printer.CanPrintQr()) printer.PrintQrCode(text, size);
-            else if (Printer is vufrwz shtrih && shtrih.xnpusp()) shtrih.xnpusq(text, size);
-            else if (Printer is vufrwz graphics) PrintGraphics(graphics, text, size);
+            else if (Printer is IShtrihReceiptPrinter shtrih && shtrih.xnpusp()) shtrih.xnpusq(text, size);
+            else if (Printer is IShtrihReceiptPrinter graphics) PrintGraphics(graphics, text, size);
             else if (Printer is IImagePrinter image && !string.IsNullOrEmpty(text)) image.PrintBarcode(QrImage(text, 60 + 40 * (int)size));
             else PrintLine(text);
         }
@@ -61,12 +61,12 @@ namespace DradaRex.PrintModule.Devices.Drivers
         {
             if (Printer is IPrinterDevice device) device.Cut();
             else if (Printer is IPrinter printer) printer.FeedAndCut(CutMode.Full);
-            else if (Printer is vufrwz shtrih) shtrih.xnpush(vufrxa.olrbbk);
+            else if (Printer is IShtrihReceiptPrinter shtrih) shtrih.xnpush(ReceiptPrinterCutType.olrbbk);
             else if (Printer is TextPrinter windows) windows.PrintRelease(new PrintPageSettings());
         }
 
         /// <summary>Изображение QR-кода в строки графики ФР (по 1 байту на 8 точек) и их печать; пустой текст не печатается, как командой принтера</summary>
-        private static void PrintGraphics(vufrwz printer, string text, QRSizeEnum size)
+        private static void PrintGraphics(IShtrihReceiptPrinter printer, string text, QRSizeEnum size)
         {
             if (string.IsNullOrEmpty(text))
                 return;
@@ -110,7 +110,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
         /// <summary>Сброс принтера в начальное состояние</summary>
         public static void Initialize(this IReceiptPrinter printer)
         {
-            if (printer is vufrwz shtrih) shtrih.xnpusb();
+            if (printer is IShtrihReceiptPrinter shtrih) shtrih.xnpusb();
         }
 
         /// <summary>Подготовка принтера ФР новых моделей: то же, что сброс</summary>

@@ -3,8 +3,8 @@ using System.IO.Ports;
 
 namespace DradaRex.PrintModule.Devices.Drivers
 {
-    /// <summary>Канал к принтеру (поставщик связи) в роли порта команд ESC/POS и денежного ящика (vufsaa)</summary>
-    internal sealed class DeviceConnectionPort : vufsaa
+    /// <summary>Канал к принтеру (поставщик связи) в роли порта команд ESC/POS и денежного ящика (PrinterPortBase)</summary>
+    internal sealed class DeviceConnectionPort : PrinterPortBase
     {
         private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IDeviceConnection, DeviceConnectionPort> Ports = new System.Runtime.CompilerServices.ConditionalWeakTable<IDeviceConnection, DeviceConnectionPort>();
         private readonly IDeviceConnection connection;
@@ -41,9 +41,9 @@ namespace DradaRex.PrintModule.Devices.Drivers
         }
 
         /// <summary>Порт команд над каналом, один на канал (сам канал, если он уже такой порт)</summary>
-        public static vufsaa For(IDeviceConnection connection)
+        public static PrinterPortBase For(IDeviceConnection connection)
         {
-            return connection as vufsaa ?? Ports.GetValue(connection, c => new DeviceConnectionPort(c));
+            return connection as PrinterPortBase ?? Ports.GetValue(connection, c => new DeviceConnectionPort(c));
         }
     }
 }

@@ -85,7 +85,7 @@ namespace DradaRex.PrintModule.Devices.Drivers
     }
 
     /// <summary>Денежный ящик кассы</summary>
-    internal interface ICashDrawer : vufrwo, IDisposable
+    internal interface ICashDrawer : IPinCashDrawer, IDisposable
     {
         void Initialize();
     }

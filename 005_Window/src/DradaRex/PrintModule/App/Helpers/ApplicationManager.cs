@@ -11,8 +11,8 @@ namespace DradaRex.PrintModule.App.Helpers
         {
             get
             {
-                var folder = nmdmfu.rouahs;
-                nmdmfu.rtmxws(folder);
+                var folder = DataDirectories.rouahs;
+                DataDirectories.rtmxws(folder);
                 return folder;
             }
         }
@@ -45,7 +45,7 @@ namespace DradaRex.PrintModule.App.Helpers
             }
             catch (Exception ex)
             {
-                nmdmip.nwbhey(ex);
+                AppLog.nwbhey(ex);
             }
         }
     }

@@ -1,23 +1,23 @@
-// Итераторы COM-портов под обфусцированным интерфейсом fcrqwt, которым их зовёт вкладка кассы.
+// Итераторы COM-портов под обфусцированным интерфейсом IEmulatorPortIterator, которым их зовёт вкладка кассы.
 namespace DradaRex.PrintModule.Window.UI
 {
-    partial class SerialPortIterator : fcrqwt
+    partial class SerialPortIterator : IEmulatorPortIterator
     {
-        string[] fcrqwt.sfdvaq() => GetComPorts();
-        string[] fcrqwt.sfdvar() => GetInternalCommPorts();
-        void fcrqwt.sfdvas() => CreateCrossPortPair();
-        void fcrqwt.sfdvat() => RemoveAllDrivers();
-        bool fcrqwt.spwqfy => CanRemoveInternalCommPorts;
-        bool fcrqwt.spwqfz => CanEmulateCrossover;
+        string[] IEmulatorPortIterator.sfdvaq() => GetComPorts();
+        string[] IEmulatorPortIterator.sfdvar() => GetInternalCommPorts();
+        void IEmulatorPortIterator.sfdvas() => CreateCrossPortPair();
+        void IEmulatorPortIterator.sfdvat() => RemoveAllDrivers();
+        bool IEmulatorPortIterator.spwqfy => CanRemoveInternalCommPorts;
+        bool IEmulatorPortIterator.spwqfz => CanEmulateCrossover;
     }
 
-    partial class Com0ComPortIterator : fcrqwt
+    partial class Com0ComPortIterator : IEmulatorPortIterator
     {
-        string[] fcrqwt.sfdvaq() => GetComPorts();
-        string[] fcrqwt.sfdvar() => GetInternalCommPorts();
-        void fcrqwt.sfdvas() => CreateCrossPortPair();
-        void fcrqwt.sfdvat() => RemoveAllDrivers();
-        bool fcrqwt.spwqfy => CanRemoveInternalCommPorts;
-        bool fcrqwt.spwqfz => CanEmulateCrossover;
+        string[] IEmulatorPortIterator.sfdvaq() => GetComPorts();
+        string[] IEmulatorPortIterator.sfdvar() => GetInternalCommPorts();
+        void IEmulatorPortIterator.sfdvas() => CreateCrossPortPair();
+        void IEmulatorPortIterator.sfdvat() => RemoveAllDrivers();
+        bool IEmulatorPortIterator.spwqfy => CanRemoveInternalCommPorts;
+        bool IEmulatorPortIterator.spwqfz => CanEmulateCrossover;
     }
 }

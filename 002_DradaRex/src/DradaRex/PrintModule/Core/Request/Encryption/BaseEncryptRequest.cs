@@ -3,12 +3,12 @@ using DradaRex.PrintModule.Core.Shtrih;
 namespace DradaRex.PrintModule.Core.Request.Encryption
 {
     /// <summary>Построитель запросов настроек к устройству: владелец их полей</summary>
-    internal interface BaseRequestBuilder : dyfmbt
+    internal interface BaseRequestBuilder : ITableRowOwner
     {
     }
 
     /// <summary>Запрос настроек к устройству: номер и поля (номер, название, размер, диапазон, значение по умолчанию)</summary>
-    internal abstract class BaseSettingsRequest : dyfmew
+    internal abstract class BaseSettingsRequest : FrTableRow
     {
         protected BaseSettingsRequest(BaseRequestBuilder builder, byte data)
             : base(builder, data)

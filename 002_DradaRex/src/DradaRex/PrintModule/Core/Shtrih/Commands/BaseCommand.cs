@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
 {
     /// <summary>
     /// Кадр команды печати ФР: запрос или ответ (код ошибки, номер оператора). Звено цепочки запроса
-    /// между SumTable и dyfmfz (кадр команд ленты и ящика, над ним — <see cref="ShtrihCommandStruct"/>).
+    /// между SumTable и TapeCommandFrame (кадр команд ленты и ящика, над ним — <see cref="ShtrihCommandStruct"/>).
     /// </summary>
     internal class CashDesc : SumTable
     {
@@ -62,7 +62,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         {
             public static void Error(string message)
             {
-                nmdmip.nwbhez(message);
+                AppLog.nwbhez(message);
             }
         }
 
@@ -240,7 +240,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
     /// <summary>Текст команд печати (Windows-1251, до первого нуля)</summary>
     internal static class TextEncoder
     {
-        private static readonly System.Text.Encoding Encoding = new vufrwi();
+        private static readonly System.Text.Encoding Encoding = new ShtrihTextEncoding();
 
         public static string Decode(byte[] data)
         {

@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
     /// Данные кадра протокола ФР: код команды (1 байт или FF xx) и то, что идёт за ним.
     /// В запросе это параметры команды, в ответе — код ошибки и данные ответа.
     /// </summary>
-    internal class ShtrihCommandStruct : dyfmfz
+    internal class ShtrihCommandStruct : TapeCommandFrame
     {
         private const byte ExtendedPrefix = 0xFF;
 

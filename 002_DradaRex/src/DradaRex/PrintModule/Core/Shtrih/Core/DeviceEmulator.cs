@@ -13,7 +13,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Core
     /// </summary>
     internal abstract class DeviceEmulator : EmulatorFiscalRegistrator
     {
-        private static readonly Encoding TextEncoding = new vufrwi();
+        private static readonly Encoding TextEncoding = new ShtrihTextEncoding();
         private readonly List<byte> _answer = new List<byte>();
 
         /// <summary>Следующий байт параметров запроса</summary>

@@ -19,9 +19,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     /// </summary>
     internal class DecimalPointSetting
     {
-        private readonly dyfmbf _kkt;
+        private readonly CashboxFiscalRegister _kkt;
 
-        public DecimalPointSetting(dyfmbf kkt)
+        public DecimalPointSetting(CashboxFiscalRegister kkt)
         {
             _kkt = kkt;
         }

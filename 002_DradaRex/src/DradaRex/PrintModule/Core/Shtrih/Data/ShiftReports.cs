@@ -23,10 +23,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     internal class ShiftReports
     {
         private readonly List<ietgie> _reports = new List<ietgie>();
-        private readonly dyfmbf _kkt;
+        private readonly CashboxFiscalRegister _kkt;
         private CasheboxManager _registers;
 
-        public ShiftReports(dyfmbf kkt)
+        public ShiftReports(CashboxFiscalRegister kkt)
         {
             _kkt = kkt;
             ConnectionHandler = new ReportConnectionHandler(kkt);
@@ -179,9 +179,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     /// </summary>
     internal partial class ReportConnectionHandler
     {
-        private readonly dyfmbf _kkt;
+        private readonly CashboxFiscalRegister _kkt;
 
-        public ReportConnectionHandler(dyfmbf kkt)
+        public ReportConnectionHandler(CashboxFiscalRegister kkt)
         {
             _kkt = kkt;
         }
@@ -195,37 +195,37 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         /// <summary>Регистры ФР перед последним Z-отчётом, который их гасит: по ним он печатается</summary>
         public CasheboxManager ZReportRegisters { get; private set; }
 
-        /// <summary>X-отчёт (<see cref="dyfmnd"/>); облако недоступно или отказало — ошибка 11</summary>
+        /// <summary>X-отчёт (<see cref="CloudXReportOperation"/>); облако недоступно или отказало — ошибка 11</summary>
         public void XReport()
         {
-            var report = new dyfmnd(_kkt.feobdi.hnlvmw, Registers, _kkt.Worker);
+            var report = new CloudXReportOperation(_kkt.feobdi.hnlvmw, Registers, _kkt.Worker);
             try
             {
                 report.CreateXReport();
             }
             catch (Exception e) when (e is ApiException || e is InvalidOperationException)
             {
-                nmdmip.nwbhez("X-отчёт не получен: {0}", e.Message);
+                AppLog.nwbhez("X-отчёт не получен: {0}", e.Message);
                 throw new ShtrihCommandException(ResultCode.ExchangeError);
             }
             XReportResult = report.Report;
             Remember(XReportResult);
         }
 
-        /// <summary>Z-отчёт (<see cref="dyfmne"/>): облако закрывает смену, ФР закрывает свою</summary>
+        /// <summary>Z-отчёт (<see cref="CloudZReportOperation"/>): облако закрывает смену, ФР закрывает свою</summary>
         public ZreportResponse ZReport()
         {
-            var report = new dyfmne(_kkt, _kkt.feobdi.hnlvmw, Registers, new dyfmmz(_kkt));
+            var report = new CloudZReportOperation(_kkt, _kkt.feobdi.hnlvmw, Registers, new ZReportShiftState(_kkt));
             ZReportRegisters = _kkt.DeviceState.CasheboxManager.CopyRegisters();
             ZreportResponse response;
             try
             {
-                response = new ZreportResponse((ietgcz<ietgie>)report.CloseShift());
+                response = new ZreportResponse((CloudApiResult<ietgie>)report.CloseShift());
             }
             catch (ApiException e)
             {
-                nmdmip.nwbhez("Облако недоступно: {0}", e.Message);
-                response = new ZreportResponse(new ietgcz<ietgie>());
+                AppLog.nwbhez("Облако недоступно: {0}", e.Message);
+                response = new ZreportResponse(new CloudApiResult<ietgie>());
                 response.AddError(ApiErrorCode.NetworkError, e.Message);
             }
             ZReportResult = report.Report;
@@ -242,9 +242,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>Регистры ФР для отчётов</summary>
-        private dyfmna Registers
+        private CloudOperationRegisters Registers
         {
-            get { return new dyfmna(_kkt.DeviceState.CasheboxManager); }
+            get { return new CloudOperationRegisters(_kkt.DeviceState.CasheboxManager); }
         }
 
         /// <summary>Необнуляемые суммы последнего отчёта облака</summary>

@@ -226,17 +226,17 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
 
         public void AddItemBarCode(TransactionItemBarCode barCode)
         {
-            nmdmip.nwbhfa("Перехватчик: штрихкод {0}", barCode.Barcode);
+            AppLog.nwbhfa("Перехватчик: штрихкод {0}", barCode.Barcode);
         }
 
         public void AddTransactionHeader(string header)
         {
-            nmdmip.nwbhfa("Перехватчик: заголовок {0}", header);
+            AppLog.nwbhfa("Перехватчик: заголовок {0}", header);
         }
 
         public void AddReferenceLink(ReferenceLinkInfo referenceLink)
         {
-            nmdmip.nwbhfa("Перехватчик: ссылка на чек {0}", referenceLink.ReferenceLink);
+            AppLog.nwbhfa("Перехватчик: ссылка на чек {0}", referenceLink.ReferenceLink);
         }
 
         public void AddLastString(LastStringInfo lastString)

@@ -6,23 +6,23 @@ using System.Text.RegularExpressions;
 using DradaRex.Constants;
 using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.Core.Shtrih.Enums;
-using dyfmcn = DradaRex.PrintModule.Core.Shtrih.Entities.Payment.dyfmcn;
-using dyfmff = DradaRex.PrintModule.Core.Shtrih.Exceptions.dyfmff;
-using dyfmip = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmip;
-using dyfmja = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmja;
-using dyfmjd = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmjd;
-using dyfmjj = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.dyfmjj;
-using dyfmjk = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.dyfmjk;
-using dyfmjl = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmjl;
-using dyfmkp = DradaRex.PrintModule.Core.Shtrih.Commands.Model.dyfmkp;
+using FiscalTaxGroupList = DradaRex.PrintModule.Core.Shtrih.Entities.Payment.FiscalTaxGroupList;
+using InterceptorRejectionException = DradaRex.PrintModule.Core.Shtrih.Exceptions.InterceptorRejectionException;
+using TextBlockCommandModel = DradaRex.PrintModule.Core.Shtrih.Commands.Model.TextBlockCommandModel;
+using CancelItemCommandModel = DradaRex.PrintModule.Core.Shtrih.Commands.Model.CancelItemCommandModel;
+using SaleCommandModel = DradaRex.PrintModule.Core.Shtrih.Commands.Model.SaleCommandModel;
+using ModifierCommandModel = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.ModifierCommandModel;
+using CancelModifierCommandModel = DradaRex.PrintModule.Core.Shtrih.Commands.Jsrw.CancelModifierCommandModel;
+using CloseReceiptCommandModel = DradaRex.PrintModule.Core.Shtrih.Commands.Model.CloseReceiptCommandModel;
+using ModelLineCommand = DradaRex.PrintModule.Core.Shtrih.Commands.Model.ModelLineCommand;
 using DradaRex.Utils.Utility;
 
 namespace DradaRex.PrintModule.Core.Shtrih.Logic
 {
-    [dyfmly(InterceptorType.FrontolV4Template)]
-    internal class FrontolV4TemplateInterceptor : dyfmgl
+    [ModelCommandInterceptorAttribute(InterceptorType.FrontolV4Template)]
+    internal class FrontolV4TemplateInterceptor : CommandModelInterceptor
     {
-        private readonly nmdmht<ReceiptState, CommandKind> _stateMachine;
+        private readonly InterceptorStateMachine<ReceiptState, CommandKind> _stateMachine;
         protected OperationTypeEnum _operationType;
         private readonly Regex _separatorRegex;
         private readonly Regex _itemTextRegex;
@@ -36,25 +36,25 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         private string _itemQuantity;
 
-        private List<dyfmnm> _pendingEntries;
+        private List<CheckSumStep> _pendingEntries;
 
-        private List<dyfmcw> _payments;
+        private List<ReceiptLineTax> _payments;
 
         private string _pendingCode;
 
         private CodeContinuation _codeContinuation;
 
-        public FrontolV4TemplateInterceptor(dyfmbf factory) : base(factory)
+        public FrontolV4TemplateInterceptor(CashboxFiscalRegister factory) : base(factory)
         {
-            _payments = new List<dyfmcw>(4);
-            _pendingEntries = new List<dyfmnm>();
+            _payments = new List<ReceiptLineTax>(4);
+            _pendingEntries = new List<CheckSumStep>();
             _separatorRegex = new Regex(dyfmpc.keptlt("", 58168));
             _itemTextRegex = new Regex(dyfmpc.keptlt("", 61480));
             _itemAmountRegex = new Regex(dyfmpc.keptlt("", 59597));
             _paymentRegex = new Regex(dyfmpc.keptlt("", 63595));
             _discountRegex = new Regex(dyfmpc.keptlt("", 61382));
             _codeContinuation = CodeContinuation.None;
-            _stateMachine = new nmdmht<ReceiptState, CommandKind>(ReceiptState.Idle);
+            _stateMachine = new InterceptorStateMachine<ReceiptState, CommandKind>(ReceiptState.Idle);
             _stateMachine.pvyjpg(CommandKind.OpenReceipt, ReceiptState.Idle, ReceiptState.Opened);
             _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Idle, ReceiptState.Idle);
             _stateMachine.pvyjpg(CommandKind.Separator, ReceiptState.Opened, ReceiptState.Separated);
@@ -94,20 +94,20 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             _stateMachine.pvyjpg(CommandKind.CancelReceipt, ReceiptState.Idle, ReceiptState.Cancelled);
             _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Separated, ReceiptState.Item);
             _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Idle, ReceiptState.Idle);
-            var mode = (dyfmlq)(byte)nmdmke.dwsdng(hlyklv.feobdi.vamklj(dyfmpc.keptlt("", 61646)).khxgdr());
-            if (mode == default(dyfmlq))
+            var mode = (PaymentLinePrintMode)(byte)FixedLengthBytes.dwsdng(hlyklv.feobdi.vamklj(dyfmpc.keptlt("", 61646)).khxgdr());
+            if (mode == default(PaymentLinePrintMode))
             {
-                nmdmip.nwbhez(dyfmpc.keptlt("", 59237));
+                AppLog.nwbhez(dyfmpc.keptlt("", 59237));
                 return;
             }
 
-            if (mode == dyfmlq.qmctwe)
+            if (mode == PaymentLinePrintMode.qmctwe)
             {
-                nmdmip.nwbhez(dyfmpc.keptlt("", 57611));
+                AppLog.nwbhez(dyfmpc.keptlt("", 57611));
             }
         }
 
-        public override void yquxgz(dyfmim command)
+        public override void yquxgz(CommandModel command)
         {
             try
             {
@@ -121,7 +121,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 {
                     case CommandKind.TextBlock:
                         {
-                            HandleTextBlock((dyfmip)command);
+                            HandleTextBlock((TextBlockCommandModel)command);
                             return;
                         }
                     case CommandKind.CancelReceipt:
@@ -136,7 +136,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case CommandKind.ItemLine:
                         {
-                            var vvbsrw = ((dyfmkp)command).vvbsrw;
+                            var vvbsrw = ((ModelLineCommand)command).vvbsrw;
                             var match = _itemTextRegex.Match(vvbsrw);
                             var match2 = _itemAmountRegex.Match(vvbsrw);
                             _itemText = match.Groups[dyfmpc.keptlt("", 57969)].Value;
@@ -146,12 +146,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case CommandKind.PaymentLine:
                         {
-                            if (hlyklv.feobdi[dyfmpc.keptlt("", 61646)] == 1) AddPaymentFromLine(((dyfmkp)command).vvbsrw);
+                            if (hlyklv.feobdi[dyfmpc.keptlt("", 61646)] == 1) AddPaymentFromLine(((ModelLineCommand)command).vvbsrw);
                             return;
                         }
                     case CommandKind.DiscountLine:
                         {
-                            AddDiscountFromLine(((dyfmkp)command).vvbsrw);
+                            AddDiscountFromLine(((ModelLineCommand)command).vvbsrw);
                             return;
                         }
                     case CommandKind.ItemCode:
@@ -161,22 +161,22 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case CommandKind.ExtraLine:
                         {
-                            ProcessExtraLine((dyfmkp)command);
+                            ProcessExtraLine((ModelLineCommand)command);
                             return;
                         }
                     case CommandKind.ItemCodeLine:
                         {
-                            AppendItemCodeLine((dyfmkp)command);
+                            AppendItemCodeLine((ModelLineCommand)command);
                             return;
                         }
                     case CommandKind.ItemCodeData:
                         {
-                            ApplyItemCodeData((dyfmiq)command);
+                            ApplyItemCodeData((ReceiptRequisiteCommandModel)command);
                             return;
                         }
                     case CommandKind.Unsupported:
                         {
-                            kosuwe(vufrzp.wqgivc);
+                            kosuwe(ShtrihReplyCode.wqgivc);
                             break;
                         }
                 }
@@ -185,15 +185,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 {
                     case ReceiptState.Opened:
                         {
-                            _operationType = ((dyfmiu)command).vwhpyk;
+                            _operationType = ((OpenReceiptCommandModel)command).vwhpyk;
                             hlyklv.feobdi.hnlvmw.dfapjg();
                             break;
                         }
                     case ReceiptState.OpenedBySale:
                         {
-                            _operationType = ((dyfmjc)command).xmfbyf;
+                            _operationType = ((PositionCommandModel)command).xmfbyf;
                             hlyklv.feobdi.hnlvmw.dfapjg();
-                            AddItem((dyfmjd)command);
+                            AddItem((SaleCommandModel)command);
                             break;
                         }
                     case ReceiptState.Separated:
@@ -203,9 +203,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case ReceiptState.Item:
                         {
-                            if (command is dyfmkp line)
+                            if (command is ModelLineCommand line)
                                 AddItem(line);
-                            if (command is dyfmjc sale)
+                            if (command is PositionCommandModel sale)
                             {
                                 FlushPendingEntries(sale);
                                 AddPayments(sale);
@@ -216,23 +216,23 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case ReceiptState.ItemCancelled:
                         {
-                            AddItemCancellation((dyfmja)command);
+                            AddItemCancellation((CancelItemCommandModel)command);
                             ResetItemFields();
                             break;
                         }
                     case ReceiptState.Modifier:
                         {
-                            AddModifier((dyfmjj)command);
+                            AddModifier((ModifierCommandModel)command);
                             break;
                         }
                     case ReceiptState.ModifierCancelled:
                         {
-                            AddModifierCancellation((dyfmjk)command);
+                            AddModifierCancellation((CancelModifierCommandModel)command);
                             break;
                         }
                     case ReceiptState.Closed:
                         {
-                            CloseReceipt((dyfmjl)command);
+                            CloseReceipt((CloseReceiptCommandModel)command);
                             _stateMachine.pvyjpg(ReceiptState.Idle);
                             _payments.Clear();
                             _pendingEntries.Clear();
@@ -240,7 +240,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case ReceiptState.Cancelled:
                         {
-                            AddReceiptCancellation((dyfmis)command);
+                            AddReceiptCancellation((CancelReceiptCommandModel)command);
                             _stateMachine.pvyjpg(ReceiptState.Idle);
                             _payments.Clear();
                             _pendingEntries.Clear();
@@ -250,36 +250,36 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
                 _stateMachine.pvyjph(kind);
             }
-            catch (nmdmhs h)
+            catch (TransitionNotFoundException h)
             {
-                throw new dyfmff(vufrzp.wqgiwa, dyfmpc.keptlt("", 61858) + h.Message);
+                throw new InterceptorRejectionException(ShtrihReplyCode.wqgiwa, dyfmpc.keptlt("", 61858) + h.Message);
             }
         }
 
-        private void AddPayments(dyfmjc sale)
+        private void AddPayments(PositionCommandModel sale)
         {
-            _payments.AddRange(dyfmlm.shnmwd(((dyfmjm)sale).nximmg));
+            _payments.AddRange(BreakableTaxFilter.shnmwd(((AmountCommandModel)sale).nximmg));
         }
 
-        private void FlushPendingEntries(dyfmjc sale)
+        private void FlushPendingEntries(PositionCommandModel sale)
         {
             var difference = _pendingEntries.Sum(entry => entry.Sum) - sale.ypgqes;
             if (difference != decimal.Zero)
             {
-                var modifier = new dyfmnk { Sum = Math.Abs(difference), IsItemModifier = false };
+                var modifier = new CheckModifierStep { Sum = Math.Abs(difference), IsItemModifier = false };
                 modifier.Type = difference > decimal.Zero ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
                 modifier.Name = dyfmpc.keptlt("", 57515);
-                modifier.Items = new dyfmcw[0];
+                modifier.Items = new ReceiptLineTax[0];
                 modifier.OperationType = _operationType;
                 _pendingEntries.Add(modifier);
             }
 
-            foreach (var item in _pendingEntries.OfType<dyfmnh>())
+            foreach (var item in _pendingEntries.OfType<CheckPositionStep>())
             {
                 hlyklv.feobdi.hnlvmw.dfapjg(item);
             }
 
-            foreach (var modifier in _pendingEntries.OfType<dyfmnk>())
+            foreach (var modifier in _pendingEntries.OfType<CheckModifierStep>())
             {
                 hlyklv.feobdi.hnlvmw.dfapjg(modifier);
             }
@@ -291,12 +291,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             var amount = nmdmjt.edirin(match.Groups[dyfmpc.keptlt("", 58032)].Value);
             var sign = match.Groups[dyfmpc.keptlt("", 57741)].Value;
             if (amount == decimal.Zero) return;
-            var modifier = new dyfmnk { Sum = amount, IsItemModifier = false };
+            var modifier = new CheckModifierStep { Sum = amount, IsItemModifier = false };
             modifier.Type = sign == dyfmpc.keptlt("", 62719) ? ModifierTypeEnum.mrewry : ModifierTypeEnum.mrewrz;
             modifier.Name = sign == dyfmpc.keptlt("", 62719)
                 ? ModifierTypeEnum.mrewry.GetDisplayName()
                 : ModifierTypeEnum.mrewrz.GetDisplayName();
-            modifier.Items = new dyfmcw[0];
+            modifier.Items = new ReceiptLineTax[0];
             modifier.OperationType = _operationType;
             _pendingEntries.Add(modifier);
         }
@@ -306,7 +306,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             _itemText = (_itemPrice = (_itemQuantity = string.Empty));
         }
 
-        private void ProcessExtraLine(dyfmkp line)
+        private void ProcessExtraLine(ModelLineCommand line)
         {
             var text = line.vvbsrw;
             if (!dyfmoz.ofrqpy.IsMatch(text))
@@ -318,19 +318,19 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             hlyklv.feobdi.hnlvmw.dfapjg(value);
         }
 
-        private void ApplyItemCodeData(dyfmiq data)
+        private void ApplyItemCodeData(ReceiptRequisiteCommandModel data)
         {
-            var lastItem = hlyklv.feobdi.OfType<dyfmjd>().LastOrDefault();
+            var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
             if (lastItem == null)
             {
                 return;
             }
 
-            lastItem.evsihy = dyfmay.qnsymr(((dyfmbm)data.jimarr).kjgacw);
+            lastItem.evsihy = MeasurementUnitCatalog.qnsymr(((InterceptorMarkingCodeTag)data.jimarr).kjgacw);
             hlyklv.feobdi.hnlvmw.dfapjg(lastItem.evsihy);
         }
 
-        private void HandleTextBlock(dyfmip block)
+        private void HandleTextBlock(TextBlockCommandModel block)
         {
             if (block.nnctbo == null) return;
             hlyklv.feobdi.hnlvmw.dfapjg(block.nnctbo);
@@ -343,16 +343,16 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 CultureInfo.InvariantCulture);
             var amount = decimal.Parse(match.Groups[dyfmpc.keptlt("", 59284)].Value.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
-            dyfmep paymentType = hlyklv.feobdi.djucpv<dyfmcp>().FirstOrDefault(type => type.pjvxwv == paymentCode);
+            FnTag paymentType = hlyklv.feobdi.djucpv<FnItemInfoTagList>().FirstOrDefault(type => type.pjvxwv == paymentCode);
 
-            var payment = new dyfmcw();
+            var payment = new ReceiptLineTax();
             payment.Tax = paymentType;
             payment.siaibr = amount;
             payment.siaibt = amount;
             _payments.Add(payment);
         }
 
-        private void AppendItemCodeLine(dyfmkp line)
+        private void AppendItemCodeLine(ModelLineCommand line)
         {
             string text = null;
             if (_codeContinuation == CodeContinuation.Continued)
@@ -372,33 +372,33 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 _codeContinuation = CodeContinuation.None;
             }
 
-            if (nmdmji.owayne(text)) return;
-            var lastItem = hlyklv.feobdi.OfType<dyfmjd>().LastOrDefault();
+            if (NullOrEmptyExtensions.owayne(text)) return;
+            var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
             if (lastItem == null) return;
             lastItem.evsihy += text;
             hlyklv.feobdi.hnlvmw.dfapjh(lastItem.evsihy);
         }
 
-        private void ApplyItemCode<TCommand>(TCommand command) where TCommand : dyfmim
+        private void ApplyItemCode<TCommand>(TCommand command) where TCommand : CommandModel
         {
             string code = null;
             _pendingCode = string.Empty;
-            if (command is dyfmkp line)
+            if (command is ModelLineCommand line)
             {
                 code = dyfmoz.ofrqpt.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
             }
-            else if (command is dyfmir scanned)
+            else if (command is ScannedItemCodeCommandModel scanned)
             {
                 code = scanned.ltvtdd.mrrwht;
             }
-            else if (command is dyfmiq data && data.jimarr is dyfmbk codeData)
+            else if (command is ReceiptRequisiteCommandModel data && data.jimarr is InterceptorProductCodeTag codeData)
             {
                 code = codeData.ndginv.mrrwht;
             }
 
-            if (nmdmji.owayne(code)) return;
-            var lastItem = hlyklv.feobdi.OfType<dyfmjd>().LastOrDefault();
-            if (lastItem == null || nmdmji.owaynj(lastItem.evsihy))
+            if (NullOrEmptyExtensions.owayne(code)) return;
+            var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
+            if (lastItem == null || NullOrEmptyExtensions.owaynj(lastItem.evsihy))
             {
                 _pendingCode = code;
                 return;
@@ -408,42 +408,42 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             hlyklv.feobdi.hnlvmw.dfapjh(code);
         }
 
-        protected virtual void AddItem(dyfmjd sale)
+        protected virtual void AddItem(SaleCommandModel sale)
         {
-            dyfmem tax = ((dyfmjc)sale).nkadko;
-            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => rate.Id == 1);
-            var item = new dyfmnh();
+            dyfmem tax = ((PositionCommandModel)sale).nkadko;
+            if (tax == null) tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
+            var item = new CheckPositionStep();
             item.OperationType = _operationType;
-            item.PaymentType = ((dyfmjc)sale).nkadko;
+            item.PaymentType = ((PositionCommandModel)sale).nkadko;
             item.Commission = sale.nkadkp;
             item.PaymentType = tax;
-            item.Items = ((dyfmjm)sale).nximmg;
+            item.Items = ((AmountCommandModel)sale).nximmg;
             item.Sum = sale.ypgqes;
-            item.Operation = ExtractName(((dyfmjc)sale).Name);
-            item.CardCompanyName = ExtractCode(((dyfmjc)sale).Name);
-            _payments.AddRange(dyfmlm.shnmwd(((dyfmjm)sale).nximmg));
+            item.Operation = ExtractName(((PositionCommandModel)sale).Name);
+            item.CardCompanyName = ExtractCode(((PositionCommandModel)sale).Name);
+            _payments.AddRange(BreakableTaxFilter.shnmwd(((AmountCommandModel)sale).nximmg));
             hlyklv.feobdi.hnlvmw.dfapjg(item);
         }
 
-        protected virtual void AddItem(dyfmkp line)
+        protected virtual void AddItem(ModelLineCommand line)
         {
             RoundTypeEnum roundType;
             if (hlyklv.feobdi.hnlvmw.pvcwpe.hrsgte) roundType = RoundTypeEnum.mrewrr;
             else roundType = RoundTypeEnum.mrewrq;
-            var rounding = ietgdd.wpkfrh(roundType, false);
-            dyfmem tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => rate.Id == 1);
+            var rounding = PositionSumRounding.wpkfrh(roundType, false);
+            dyfmem tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
             var quantity = decimal.Parse(_itemQuantity.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
             var price = decimal.Parse(_itemPrice.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
             var amount = rounding.wjvuak(quantity * price);
             var text = nmdmjt.edirip(_itemText);
-            var item = new dyfmnh();
+            var item = new CheckPositionStep();
             item.OperationType = _operationType;
             item.TotalSum = price;
             item.Commission = quantity;
             item.PaymentType = tax;
-            item.Items = new dyfmcw[0];
+            item.Items = new ReceiptLineTax[0];
             item.Sum = amount;
             item.Operation = ExtractName(text);
             item.CardCompanyName = ExtractCode(text);
@@ -473,8 +473,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         protected string ExtractCode(string text)
         {
-            if (nmdmji.owaynj(_pendingCode)) return _pendingCode;
-            if (nmdmji.owayne(text)) return null;
+            if (NullOrEmptyExtensions.owaynj(_pendingCode)) return _pendingCode;
+            if (NullOrEmptyExtensions.owayne(text)) return null;
             var match = dyfmoz.ofrqpu.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
             match = dyfmoz.ofrqpv.Match(text);
@@ -482,62 +482,62 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             return null;
         }
 
-        private void AddItemCancellation(dyfmja cancellation)
+        private void AddItemCancellation(CancelItemCommandModel cancellation)
         {
-            dyfmem tax = ((dyfmjc)cancellation).nkadko;
-            if (tax == null) tax = hlyklv.feobdi.djucpv<dyfmcn>().First(rate => rate.Id == 1);
-            var item = new dyfmnh();
+            dyfmem tax = ((PositionCommandModel)cancellation).nkadko;
+            if (tax == null) tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
+            var item = new CheckPositionStep();
             item.OperationType = cancellation.xmfbyf;
-            item.PaymentType = ((dyfmjc)cancellation).nkadko;
+            item.PaymentType = ((PositionCommandModel)cancellation).nkadko;
             item.Commission = cancellation.nkadkp;
             item.PaymentType = tax;
-            item.Items = ((dyfmjm)cancellation).nximmg;
+            item.Items = ((AmountCommandModel)cancellation).nximmg;
             item.Sum = cancellation.ypgqes;
-            item.Operation = ((dyfmjc)cancellation).Name;
+            item.Operation = ((PositionCommandModel)cancellation).Name;
             item.SubstitutedByIncome = true;
             hlyklv.feobdi.hnlvmw.dfapjh(item);
         }
 
-        private void AddModifier(dyfmjj modifierCommand)
+        private void AddModifier(ModifierCommandModel modifierCommand)
         {
-            var modifier = new dyfmnk();
+            var modifier = new CheckModifierStep();
             modifier.OperationType = _operationType;
             modifier.Type = modifierCommand.ypgqet;
-            modifier.Items = ((dyfmjm)modifierCommand).nximmg;
-            modifier.Sum = ((dyfmjm)modifierCommand).ypgqes;
+            modifier.Items = ((AmountCommandModel)modifierCommand).nximmg;
+            modifier.Sum = ((AmountCommandModel)modifierCommand).ypgqes;
             modifier.Name = modifierCommand.Name;
             hlyklv.feobdi.hnlvmw.dfapjg(modifier);
         }
 
-        private void AddModifierCancellation(dyfmjk cancellation)
+        private void AddModifierCancellation(CancelModifierCommandModel cancellation)
         {
-            var modifier = new dyfmnk();
+            var modifier = new CheckModifierStep();
             modifier.IsItemModifier = true;
             modifier.OperationType = _operationType;
             modifier.Type = cancellation.ypgqet;
-            modifier.Items = ((dyfmjm)cancellation).nximmg;
-            modifier.Sum = ((dyfmjm)cancellation).ypgqes;
+            modifier.Items = ((AmountCommandModel)cancellation).nximmg;
+            modifier.Sum = ((AmountCommandModel)cancellation).ypgqes;
             modifier.Name = cancellation.Name;
             hlyklv.feobdi.hnlvmw.dfapjh(modifier);
         }
 
-        private void AddReceiptCancellation(dyfmis cancellation)
+        private void AddReceiptCancellation(CancelReceiptCommandModel cancellation)
         {
-            hlyklv.feobdi.hnlvmw.dfapjg(new dyfmni
+            hlyklv.feobdi.hnlvmw.dfapjg(new CheckCancellationStep
             {
                 OperationType = _operationType,
                 Remainder = hlyklv.feobdi.lofvmt
             });
         }
 
-        private void CloseReceipt(dyfmjl closing)
+        private void CloseReceipt(CloseReceiptCommandModel closing)
         {
-            if (nmdmji.owayne(dyfmlm.shnmwd(((dyfmjm)closing).nximmg)))
+            if (NullOrEmptyExtensions.owayne(BreakableTaxFilter.shnmwd(((AmountCommandModel)closing).nximmg)))
             {
                 closing.oybhts(_payments.ToArray());
             }
 
-            var receipt = new dyfmnj();
+            var receipt = new CheckCloseStep();
             receipt.OperationType = _operationType;
             receipt.Sum = closing.ypgqes;
             receipt.DiscountType = closing.stjxpe;
@@ -545,53 +545,53 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             receipt.SubstitutedPayments = closing.stjxpb;
             receipt.DiscountSum = closing.stjxpd;
             receipt.AdditionSum = closing.stjxpd;
-            receipt.Items = ((dyfmjm)closing).nximmg;
+            receipt.Items = ((AmountCommandModel)closing).nximmg;
             receipt.AssociationCode = closing.stjxpc;
             hlyklv.feobdi.hnlvmw.dfapjg(receipt);
         }
 
-        internal CommandKind Classify(dyfmim command)
+        internal CommandKind Classify(CommandModel command)
         {
-            if (command is dyfmip) return CommandKind.TextBlock;
-            if (command is dyfmiu) return CommandKind.OpenReceipt;
+            if (command is TextBlockCommandModel) return CommandKind.TextBlock;
+            if (command is OpenReceiptCommandModel) return CommandKind.OpenReceipt;
             switch (command)
             {
-                case dyfmjd _:
+                case SaleCommandModel _:
                     return CommandKind.Sale;
-                case dyfmja _:
+                case CancelItemCommandModel _:
                     return CommandKind.CancelItem;
-                case dyfmjj _:
+                case ModifierCommandModel _:
                     return CommandKind.Modifier;
-                case dyfmjk _:
+                case CancelModifierCommandModel _:
                     return CommandKind.CancelModifier;
-                case dyfmjl _:
+                case CloseReceiptCommandModel _:
                     return CommandKind.CloseReceipt;
             }
 
-            if (command is dyfmir)
+            if (command is ScannedItemCodeCommandModel)
                 return CommandKind.ItemCode;
-            var data = command as dyfmiq;
+            var data = command as ReceiptRequisiteCommandModel;
             if (data != null)
             {
-                if (data.jimarr is dyfmbk)
+                if (data.jimarr is InterceptorProductCodeTag)
                     return CommandKind.ItemCode;
-                if (data.jimarr is dyfmbm)
+                if (data.jimarr is InterceptorMarkingCodeTag)
                     return CommandKind.ItemCodeData;
             }
-            else if (command is dyfmkp line)
+            else if (command is ModelLineCommand line)
             {
                 if (_separatorRegex.IsMatch(line.vvbsrw)) return CommandKind.Separator;
                 if (dyfmoz.ofrqpt.IsMatch(line.vvbsrw)) return CommandKind.ItemCode;
                 if (dyfmoz.ofrqpw.IsMatch(line.vvbsrw)) return CommandKind.ItemCodeLine;
                 if (_codeContinuation == CodeContinuation.Continued) return CommandKind.ItemCodeLine;
                 if (_itemTextRegex.IsMatch(line.vvbsrw) && _itemAmountRegex.IsMatch(line.vvbsrw)) return CommandKind.ItemLine;
-                if (_paymentRegex.IsMatch(line.vvbsrw) && dyfmlr.mdajxs.Contains(hlyklv.feobdi)) return CommandKind.PaymentLine;
+                if (_paymentRegex.IsMatch(line.vvbsrw) && FrCommandMode.mdajxs.Contains(hlyklv.feobdi)) return CommandKind.PaymentLine;
                 if (_discountRegex.IsMatch(line.vvbsrw)) return CommandKind.DiscountLine;
                 if (dyfmoz.ofrqpy.IsMatch(line.vvbsrw)) return CommandKind.ExtraLine;
                 return CommandKind.UnknownLine;
             }
 
-            if (command is dyfmis)
+            if (command is CancelReceiptCommandModel)
             {
                 return CommandKind.CancelReceipt;
             }

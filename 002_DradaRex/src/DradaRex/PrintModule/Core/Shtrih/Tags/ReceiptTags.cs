@@ -94,7 +94,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Tags
         /// <summary>Шаблон чека: у эмулятора чек не печатается по шаблону</summary>
         public void Print(string template)
         {
-            nmdmip.nwbhfa("Чек по шаблону {0}", template);
+            AppLog.nwbhfa("Чек по шаблону {0}", template);
         }
 
         /// <summary>Документ чека: ФР регистрирует чек и закрывает его</summary>

@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers
         // Сжатый шрифт строк позиций чека (CheckTemplateCooker); принтер печатает его своим шрифтом по умолчанию
         Small,
 
-        // Обычный шрифт под вторым именем (dyfmmg)
+        // Обычный шрифт под вторым именем (TextCapturePrinterBase)
         Normal = Regular,
 
         // Шрифты ФР 1–7 (таблица шрифтов, TablesFonts) под номерами своих значений

@@ -46,7 +46,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
                             Action[] array;
                             lock (syncRoot)
                             {
-                                if (!nmdmji.owaynj(pendingActions))
+                                if (!NullOrEmptyExtensions.owaynj(pendingActions))
                                 {
                                     isProcessing = false;
                                     break;

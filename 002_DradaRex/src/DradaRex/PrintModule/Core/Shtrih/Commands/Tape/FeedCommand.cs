@@ -3,33 +3,33 @@ using DradaRex.PrintModule.Core.Shtrih.Enums;
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 {
     [
-        dyfmlx(
+        TapeCommandAttribute(
             41,
             "Протяжка",
             InterceptorType.None,
             "1.12"
         )
     ]
-    internal class FeedCommand : dyfmkm<dyfmes>
+    internal class FeedCommand : TapeResultCommand<ShtrihCashier>
     {
-        private dyfmlu tape;
+        private FeedTapeFlags tape;
 
         private byte lines;
 
-        public FeedCommand(dyfmbf device, dyfmfz frame) : base(device, frame)
+        public FeedCommand(CashboxFiscalRegister device, TapeCommandFrame frame) : base(device, frame)
         {
-            acnmkx.Remove(dyfmlr.mdajwy);
-            acnmkx.Remove(dyfmlr.mdajwz);
-            acnmkx.Remove(dyfmlr.mdajxa);
-            acnmkx.Remove(dyfmlr.mdajxb);
-            acnmkx.Remove(dyfmlr.mdajxd);
-            acnmkx.Remove(dyfmlr.mdajxe);
+            acnmkx.Remove(FrCommandMode.mdajwy);
+            acnmkx.Remove(FrCommandMode.mdajwz);
+            acnmkx.Remove(FrCommandMode.mdajxa);
+            acnmkx.Remove(FrCommandMode.mdajxb);
+            acnmkx.Remove(FrCommandMode.mdajxd);
+            acnmkx.Remove(FrCommandMode.mdajxe);
         }
 
         [
-            dyfmlv("Tape", dyfmlw.ptcask)
+            TapeCommandParameterAttribute("Tape", TapeParameterDataType.ptcask)
         ]
-        public dyfmlu Tape
+        public FeedTapeFlags Tape
         {
             get
             {
@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
         }
 
         [
-            dyfmlv("Lines", dyfmlw.ptcask)
+            TapeCommandParameterAttribute("Lines", TapeParameterDataType.ptcask)
         ]
         public byte Lines
         {
@@ -61,34 +61,34 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
             base.xtyaiu();
             if (acnmkx.feobdi == SubMode.PassiveOutOfPaper)
             {
-                this.tvxeqw(vufrzp.wqgivv);
+                this.tvxeqw(ShtrihReplyCode.wqgivv);
             }
             if (acnmkx.feobdi == SubMode.ActiveOutOfPaper)
             {
-                this.tvxeqw(vufrzp.wqgivv);
+                this.tvxeqw(ShtrihReplyCode.wqgivv);
             }
             if (acnmkx.feobdi == SubMode.AfterActiveOutOfPaper)
             {
-                this.tvxeqw(vufrzp.wqgivm);
+                this.tvxeqw(ShtrihReplyCode.wqgivm);
             }
         }
 
         protected override void ygxerp()
         {
             base.ygxerp();
-            Tape = (dyfmlu)this.acnmkx.fiqqtd();
+            Tape = (FeedTapeFlags)this.acnmkx.fiqqtd();
             Lines = acnmkx.fiqqtd();
         }
 
-        protected override dyfmfy ygxerq()
+        protected override TapeCommandResult ygxerq()
         {
-            if (Tape.HasFlag(dyfmlu.juggrg))
+            if (Tape.HasFlag(FeedTapeFlags.juggrg))
             {
                 DeferredActions.Run(FeedLines);
             }
-            return new dyfmfy
+            return new TapeCommandResult
             {
-                nqrqxw = vufrzp.wqgiut.hcqsvx
+                nqrqxw = ShtrihReplyCode.wqgiut.hcqsvx
             };
         }
 

@@ -3,24 +3,24 @@ using DradaRex.PrintModule.Core.Shtrih.Enums;
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 {
     [
-        dyfmlx(
+        TapeCommandAttribute(
             98,
             "Запрос суммы записей в ФП",
             InterceptorType.ObveLin,
             "1.12"
         )
     ]
-    internal class FiscalMemorySumRequestCommand : dyfmio<dyfmer>
+    internal class FiscalMemorySumRequestCommand : TapeCommandBase<ShtrihSeniorCashier>
     {
         private byte requestType;
 
-        public FiscalMemorySumRequestCommand(dyfmbf device, dyfmfz frame) : base(device, frame)
+        public FiscalMemorySumRequestCommand(CashboxFiscalRegister device, TapeCommandFrame frame) : base(device, frame)
         {
-            nmdmiw.bgukdo(acnmkx, dyfmlr.oknjny);
+            CollectionAddHelper.bgukdo(acnmkx, FrCommandMode.oknjny);
         }
 
         [
-            dyfmlv("RequestType", dyfmlw.ptcask)
+            TapeCommandParameterAttribute("RequestType", TapeParameterDataType.ptcask)
         ]
         public byte RequestType
         {
@@ -40,10 +40,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
             RequestType = acnmkx.fiqqtd();
         }
 
-        protected override dyfmfz ygxero()
+        protected override TapeCommandFrame ygxero()
         {
             dyfmoy totals = acnmkx.feobdi.hnlvmw.pvcwpe;
-            return new dyfmfz(acnmkx.lhjddj, acnmkx.tghtdo(vufrzp.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo((ulong)(totals.gavfvj * acnmkx.feobdi.RegisterMultiplier), 8).tghtdo((ulong)(totals.gavfvk * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvl * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvm * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo());
+            return new TapeCommandFrame(acnmkx.lhjddj, acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo((ulong)(totals.gavfvj * acnmkx.feobdi.RegisterMultiplier), 8).tghtdo((ulong)(totals.gavfvk * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvl * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvm * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo());
         }
     }
 }

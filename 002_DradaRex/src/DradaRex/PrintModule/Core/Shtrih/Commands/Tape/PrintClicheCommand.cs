@@ -4,21 +4,21 @@ using DradaRex.PrintModule.Core.Shtrih.Enums;
 namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 {
     [
-        dyfmlx(
+        TapeCommandAttribute(
             82,
             "Печать клише",
             InterceptorType.None,
             "1.12"
         )
     ]
-    internal class PrintClicheCommand : dyfmio<dyfmes>
+    internal class PrintClicheCommand : TapeCommandBase<ShtrihCashier>
     {
-        public PrintClicheCommand(dyfmbf device, dyfmfz frame) : base(device, frame)
+        public PrintClicheCommand(CashboxFiscalRegister device, TapeCommandFrame frame) : base(device, frame)
         {
-            nmdmiw.bgukdo(acnmkx, dyfmlr.oknjny);
+            CollectionAddHelper.bgukdo(acnmkx, FrCommandMode.oknjny);
         }
 
-        protected override dyfmfz ygxero()
+        protected override TapeCommandFrame ygxero()
         {
             string[] clicheLines = acnmkx.feobdi.djucpv<dyfmfe>()
                 .OrderByDescending(entry => entry.pjvxwv)
@@ -30,7 +30,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
             {
                 DeferredActions.Run(delegate
                 {
-                    vufrxc.ybxkhb(acnmkx.feobdi, key, true);
+                    TapeTextPrinter.ybxkhb(acnmkx.feobdi, key, true);
                 });
             }
             byte[] data = new byte[2]
@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
                 0,
                 1
             };
-            return new dyfmfz(acnmkx.lhjddj, acnmkx.tghtdo(vufrzp.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo(data).tghtdo());
+            return new TapeCommandFrame(acnmkx.lhjddj, acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo(data).tghtdo());
         }
     }
 }

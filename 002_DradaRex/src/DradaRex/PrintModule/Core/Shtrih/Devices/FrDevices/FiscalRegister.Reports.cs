@@ -15,7 +15,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
         /// <summary>Отчёты смены и их связь с облаком</summary>
         public ShiftReports Zreport
         {
-            get { return _zreport ?? (_zreport = new ShiftReports((dyfmbf)this)); }
+            get { return _zreport ?? (_zreport = new ShiftReports((CashboxFiscalRegister)this)); }
         }
 
         /// <summary>Открытый документ ФР (null — документа нет)</summary>
@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
         /// <summary>Отвечает ошибкой облака</summary>
         protected void Exec(ErrorItem error)
         {
-            nmdmip.nwbhez("Облако отказало в отчёте: {0} {1}", error.Code, error.Text);
+            AppLog.nwbhez("Облако отказало в отчёте: {0} {1}", error.Code, error.Text);
             throw new ShtrihCommandException(ResultCode.FromApiError(error.Code));
         }
 

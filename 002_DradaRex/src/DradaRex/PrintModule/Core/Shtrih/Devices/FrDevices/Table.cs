@@ -119,7 +119,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
                 var tableData = data.Tables.SingleOrDefault(item => item.Number == table.Key);
                 if (tableData == null)
                     data.Tables.Add(tableData = new Storage.Tables.Data.Table { Number = table.Key });
-                foreach (var row in (IEnumerable<dyfmew>)table.Value)
+                foreach (var row in (IEnumerable<FrTableRow>)table.Value)
                 {
                     var rowData = tableData.Rows.SingleOrDefault(item => item.Number == row.pjvxwv);
                     if (rowData == null)

@@ -3,9 +3,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.OFD.Responses
     /// <summary>
     /// Ответ облака на Z-отчёт.
     /// </summary>
-    internal class ZreportResponse : ietgcz<ietgie>
+    internal class ZreportResponse : CloudApiResult<ietgie>
     {
-        public ZreportResponse(ietgcz<ietgie> response)
+        public ZreportResponse(CloudApiResult<ietgie> response)
         {
             Data = response.Data;
             Errors = response.Errors;

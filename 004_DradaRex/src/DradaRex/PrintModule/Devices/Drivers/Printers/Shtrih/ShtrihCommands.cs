@@ -11,7 +11,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
     /// </summary>
     public partial class ShtrihCommands : IDisposable
     {
-        private readonly vufrzc connector;
+        private readonly IShtrihConnector connector;
 
         private readonly int password;
 
@@ -22,11 +22,11 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// </summary>
         /// <param name="connector">Коннектор.</param>
         /// <param name="password">Пароль оператора.</param>
-        public ShtrihCommands(vufrzc connector, int password)
+        public ShtrihCommands(IShtrihConnector connector, int password)
         {
             this.connector = connector;
             this.password = password;
-            TextEncoding = new vufrwi();
+            TextEncoding = new ShtrihTextEncoding();
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <summary>
         /// Коннектор.
         /// </summary>
-        protected vufrzc Connector
+        protected IShtrihConnector Connector
         {
             get
             {
@@ -70,19 +70,19 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <summary>
         /// 0x10. Короткий запрос состояния ККТ.
         /// </summary>
-        internal vufrzi RequestShortState()
+        internal ShtrihShortState RequestShortState()
         {
             LogRequest(vufscz.mxmigi("УЏуЪ§уђžуГуДхХФхРљ", 59913));
-            return Execute<vufrzi>(0x10, WriteShortStateRequest, ReadShortState);
+            return Execute<ShtrihShortState>(0x10, WriteShortStateRequest, ReadShortState);
         }
 
         /// <summary>
         /// 0x11. Запрос состояния ККТ.
         /// </summary>
-        internal vufrzh RequestState()
+        internal ShtrihFullState RequestState()
         {
             LogRequest(vufscz.mxmigi("УзуфуЉуЛтХшена", 59377));
-            return Execute<vufrzh>(0x11, WriteStateRequest, ReadState);
+            return Execute<ShtrihFullState>(0x11, WriteStateRequest, ReadState);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             });
             this.Execute<byte>(0x12, x =>
             {
-                x.tghtdo(Password).tghtdo((byte)printingTape).tghtdo(nmdmke.dwsdng(nmdmjt.edirin(text, TextEncoding), 20, 0));
+                x.tghtdo(Password).tghtdo((byte)printingTape).tghtdo(FixedLengthBytes.dwsdng(nmdmjt.edirin(text, TextEncoding), 20, 0));
             }, reader => reader.fiqqtd());
         }
 
@@ -135,7 +135,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             });
             this.Execute<byte>(0x17, x =>
             {
-                x.tghtdo(Password).tghtdo((byte)printingTape).tghtdo(nmdmke.dwsdng(nmdmjt.edirin(text, TextEncoding), 40, 0));
+                x.tghtdo(Password).tghtdo((byte)printingTape).tghtdo(FixedLengthBytes.dwsdng(nmdmjt.edirin(text, TextEncoding), 40, 0));
             }, reader => reader.fiqqtd());
         }
 
@@ -203,18 +203,18 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// </summary>
         /// <param name="font">Номер шрифта.</param>
         /// <returns>Параметры шрифта.</returns>
-        internal vufrzg GetFontParameters(byte font)
+        internal ShtrihFontParameters GetFontParameters(byte font)
         {
             LogRequest(vufscz.mxmigi("ТЇуКуВтIюüВ", 61750), new Dictionary<string, object>
             {
                 { vufscz.mxmigi("ТЇуКуВтIюüВ", 61192), font },
             });
-            return Execute<vufrzg>(0x26, a =>
+            return Execute<ShtrihFontParameters>(0x26, a =>
             {
                 a.tghtdo(Password).tghtdo(font);
             }, reader =>
             {
-                var fontParameters = new vufrzg();
+                var fontParameters = new ShtrihFontParameters();
                 fontParameters.kacnqe = reader.fiqqtd((byte)2);
                 fontParameters.kacnqe = reader.fiqqtd();
                 fontParameters.kacnqf = reader.fiqqtd();
@@ -278,7 +278,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             {
                 PrintLineWithFont(DefaultPrintingTape, font, text);
             }
-            catch (vufrzo exception)
+            catch (ShtrihReplyException exception)
             {
                 if (exception.ovkjqb == 55)
                 {
@@ -314,7 +314,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             });
             this.Execute<byte>(0x2F, x =>
             {
-                x.tghtdo(Password).tghtdo((byte)printingTape).tghtdo(font).tghtdo(nmdmke.dwsdng(nmdmjt.edirin(text, TextEncoding), 40, 0));
+                x.tghtdo(Password).tghtdo((byte)printingTape).tghtdo(font).tghtdo(FixedLengthBytes.dwsdng(nmdmjt.edirin(text, TextEncoding), 40, 0));
             }, reader => reader.fiqqtd());
         }
 
@@ -334,7 +334,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <param name="data">Графические данные.</param>
         public void LoadGraphics(byte lineNumber, byte[] data)
         {
-            this.Execute<byte>(0xC0, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(nmdmke.dwsdnh(data, 40, 0)), reader => reader.fiqqtd());
+            this.Execute<byte>(0xC0, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(FixedLengthBytes.dwsdnh(data, 40, 0)), reader => reader.fiqqtd());
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <param name="barcode">Штрихкод.</param>
         public void PrintBarcode(byte[] barcode)
         {
-            this.Execute<byte>(0xC2, x => x.tghtdo(Password).tghtdo(nmdmke.dwsdnh(barcode, 5, 0)), reader => reader.fiqqtd());
+            this.Execute<byte>(0xC2, x => x.tghtdo(Password).tghtdo(FixedLengthBytes.dwsdnh(barcode, 5, 0)), reader => reader.fiqqtd());
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <param name="data">Графические данные.</param>
         public void LoadExtendedGraphics(short lineNumber, byte[] data)
         {
-            this.Execute<byte>(0xC4, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(nmdmke.dwsdnh(data, 40, 0)), reader => reader.fiqqtd());
+            this.Execute<byte>(0xC4, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(FixedLengthBytes.dwsdnh(data, 40, 0)), reader => reader.fiqqtd());
         }
 
         /// <summary>
@@ -385,24 +385,24 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         {
             this.Execute<byte>(0xC5, x =>
             {
-                x.tghtdo(Password).tghtdo(repeatCount).tghtdo(nmdmke.dwsdnh(data, (data.Length < 248) ? data.Length : 248, 0));
+                x.tghtdo(Password).tghtdo(repeatCount).tghtdo(FixedLengthBytes.dwsdnh(data, (data.Length < 248) ? data.Length : 248, 0));
             }, reader => reader.fiqqtd());
         }
 
         /// <summary>
         /// 0xFC. Получение типа устройства.
         /// </summary>
-        internal vufrzf GetDeviceType()
+        internal ShtrihDeviceType GetDeviceType()
         {
-            return this.Execute<vufrzf>(0xFC, reader =>
+            return this.Execute<ShtrihDeviceType>(0xFC, reader =>
             {
-                var deviceType = new vufrzf();
-                deviceType.prhieh = vufrzm.urjfko(reader.fiqqtd()) ?? vufscz.mxmigi("", 58684);
-                deviceType.prhiei = vufrzm.urjfkp(reader.fiqqtd()) ?? vufscz.mxmigi("", 62955);
+                var deviceType = new ShtrihDeviceType();
+                deviceType.prhieh = ShtrihDeviceTypeNames.urjfko(reader.fiqqtd()) ?? vufscz.mxmigi("", 58684);
+                deviceType.prhiei = ShtrihDeviceTypeNames.urjfkp(reader.fiqqtd()) ?? vufscz.mxmigi("", 62955);
                 deviceType.prhieh = reader.fiqqtd();
                 deviceType.prhiei = reader.fiqqtd();
-                deviceType.prhiej = vufrzl.pauvxb(reader.fiqqtd()) ?? vufscz.mxmigi("", 61549);
-                deviceType.prhiek = vufrzk.ynuuej(reader.fiqqtd()) ?? vufscz.mxmigi("", 61897);
+                deviceType.prhiej = ShtrihModelNames.pauvxb(reader.fiqqtd()) ?? vufscz.mxmigi("", 61549);
+                deviceType.prhiek = ShtrihLanguageNames.ynuuej(reader.fiqqtd()) ?? vufscz.mxmigi("", 61897);
                 deviceType.prhiel = reader.fiqqtd();
                 return deviceType;
             });
@@ -420,7 +420,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <summary>
         /// Выполнить команду без разбора ответа.
         /// </summary>
-        internal void Execute(byte command, System.Action<nmdmkg> writeArguments)
+        internal void Execute(byte command, System.Action<LittleEndianFieldWriter> writeArguments)
         {
             this.Execute<object>(command, writeArguments, x => new object());
         }
@@ -429,7 +429,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// Выполнить команду без аргументов.
         /// </summary>
         /// <typeparam name="T">Тип ответа.</typeparam>
-        internal T Execute<T>(byte command, Func<vufrzj, T> readResponse)
+        internal T Execute<T>(byte command, Func<ShtrihResponseReader, T> readResponse)
         {
             return Execute(command, x => { }, readResponse);
         }
@@ -438,22 +438,22 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// Выполнить команду.
         /// </summary>
         /// <typeparam name="T">Тип ответа.</typeparam>
-        internal T Execute<T>(byte command, System.Action<nmdmkg> writeArguments, Func<vufrzj, T> readResponse)
+        internal T Execute<T>(byte command, System.Action<LittleEndianFieldWriter> writeArguments, Func<ShtrihResponseReader, T> readResponse)
         {
-            var writer = new nmdmkg(TextEncoding);
+            var writer = new LittleEndianFieldWriter(TextEncoding);
             writeArguments(writer);
             var request = writer.tghtdo();
             var response = Connector.leeqni(command, request);
-            nmdmgc.shrmrp<byte[]>(response).ypqhpq<vufrzo>(255, vufscz.mxmigi("ТкуЅуЇсICб", 61228));
-            nmdmgc.shrmrm<int>(response.Length).cdktgb(2).ypqhpq<vufrzo>(255, vufscz.mxmigi("", 63157));
-            var reader = new vufrzj(TextEncoding, response);
+            ValueCheck.shrmrp<byte[]>(response).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТкуЅуЇсICб", 61228));
+            ValueCheck.shrmrm<int>(response.Length).cdktgb(2).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("", 63157));
+            var reader = new ShtrihResponseReader(TextEncoding, response);
             var responseCommand = reader.fiqqtd();
-            nmdmgc.shrmrm(command).cdktfu(responseCommand).ypqhpq<vufrzo>(255, vufscz.mxmigi("ТьуЇуБтђЉЯь", 57769));
+            ValueCheck.shrmrm(command).cdktfu(responseCommand).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТьуЇуБтђЉЯь", 57769));
             var errorCode = reader.fiqqtd();
-            var errorDescription = vufrzp.istigh(errorCode);
-            nmdmgc.shrmrm(errorCode).cdktfu(0).ypqhpq<vufrzo>(errorCode, string.Format(vufscz.mxmigi("мkuЧ", 58217), errorCode) + (nmdmji.owaynj(errorDescription) ? errorDescription.yyfrqu : string.Empty));
+            var errorDescription = ShtrihReplyCode.istigh(errorCode);
+            ValueCheck.shrmrm(errorCode).cdktfu(0).ypqhpq<ShtrihReplyException>(errorCode, string.Format(vufscz.mxmigi("мkuЧ", 58217), errorCode) + (NullOrEmptyExtensions.owaynj(errorDescription) ? errorDescription.yyfrqu : string.Empty));
             var result = readResponse(reader);
-            nmdmgc.shrmrn(reader.yuyvij).ypqhpq<vufrzo>(255, vufscz.mxmigi("ктуРуДхХФалvydel", 60019));
+            ValueCheck.shrmrn(reader.yuyvij).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ктуРуДхХФалvydel", 60019));
             return result;
         }
 
@@ -461,20 +461,20 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         {
             if (fields == null)
             {
-                nmdmip.nwbhfb(vufscz.mxmigi("нДлFмkü", 61277), name);
+                AppLog.nwbhfb(vufscz.mxmigi("нДлFмkü", 61277), name);
                 return;
             }
-            nmdmip.nwbhfb(vufscz.mxmigi("нДлFмkTхХФalina", 59783), name, string.Join(vufscz.mxmigi("нДлFмkоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFмkТПal", 60719), field.Key, field.Value))));
+            AppLog.nwbhfb(vufscz.mxmigi("нДлFмkTхХФalina", 59783), name, string.Join(vufscz.mxmigi("нДлFмkоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFмkТПal", 60719), field.Key, field.Value))));
         }
 
         private void LogResponse(string name, Dictionary<string, object> fields = null)
         {
             if (fields == null)
             {
-                nmdmip.nwbhfb(vufscz.mxmigi("нДлFоаүРу", 61256), name);
+                AppLog.nwbhfb(vufscz.mxmigi("нДлFоаүРу", 61256), name);
                 return;
             }
-            nmdmip.nwbhfb(vufscz.mxmigi("нДлFоаdкalina", 57692), name, string.Join(vufscz.mxmigi("нДлFоаоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFоаТПal", 60719), field.Key, field.Value))));
+            AppLog.nwbhfb(vufscz.mxmigi("нДлFоаdкalina", 57692), name, string.Join(vufscz.mxmigi("нДлFоаоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFоаТПal", 60719), field.Key, field.Value))));
         }
 
         public void Dispose()
@@ -485,18 +485,18 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             }
         }
 
-        private void WriteShortStateRequest(nmdmkg writer)
+        private void WriteShortStateRequest(LittleEndianFieldWriter writer)
         {
             writer.tghtdo(Password);
         }
 
-        private vufrzi ReadShortState(vufrzj reader)
+        private ShtrihShortState ReadShortState(ShtrihResponseReader reader)
         {
-            var c = new vufrzi();
+            var c = new ShtrihShortState();
             c.dnwicx = reader.fiqqtd();
             c.dnwicx = (ShtrihfrStateFlags)reader.fiqqtd((byte)2);
-            c.dnwicx = vufrzn.yotlfw(reader.fiqqtd());
-            c.dnwicy = vufrzn.yotlfx(reader.fiqqtd());
+            c.dnwicx = ShtrihModeNames.yotlfw(reader.fiqqtd());
+            c.dnwicy = ShtrihModeNames.yotlfx(reader.fiqqtd());
             c.dnwicy = reader.fiqqtd();
             c.dnwida = reader.fiqqtd();
             c.dnwidb = reader.fiqqtd();
@@ -518,14 +518,14 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             return a;
         }
 
-        private void WriteStateRequest(nmdmkg writer)
+        private void WriteStateRequest(LittleEndianFieldWriter writer)
         {
             writer.tghtdo(Password);
         }
 
-        private vufrzh ReadState(vufrzj reader)
+        private ShtrihFullState ReadState(ShtrihResponseReader reader)
         {
-            var b = new vufrzh();
+            var b = new ShtrihFullState();
             b.gksqub = reader.fiqqtd();
             b.gksqub = reader.aoy();
             b.gksqub = reader.fiqqtd((byte)2);
@@ -533,8 +533,8 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             b.gksqub = (int)reader.fiqqtd();
             b.gksquc = reader.fiqqtd((byte)2);
             b.gksqub = (ShtrihfrStateFlags)reader.fiqqtd((byte)2);
-            b.gksquc = vufrzn.yotlfw(reader.fiqqtd());
-            b.gksqud = vufrzn.yotlfx(reader.fiqqtd());
+            b.gksquc = ShtrihModeNames.yotlfw(reader.fiqqtd());
+            b.gksqud = ShtrihModeNames.yotlfx(reader.fiqqtd());
             b.gksquc = reader.fiqqtd();
             b.gksque = reader.aoy();
             b.gksqud = reader.fiqqtd((byte)2);
@@ -559,12 +559,12 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             return a;
         }
 
-        private void WriteContinuePrintingRequest(nmdmkg writer)
+        private void WriteContinuePrintingRequest(LittleEndianFieldWriter writer)
         {
             writer.tghtdo(Password);
         }
 
-        private void WriteBeepRequest(nmdmkg writer)
+        private void WriteBeepRequest(LittleEndianFieldWriter writer)
         {
             writer.tghtdo(Password);
         }

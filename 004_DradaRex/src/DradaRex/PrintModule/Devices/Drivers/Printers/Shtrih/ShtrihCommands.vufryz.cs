@@ -2,36 +2,36 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih.Enums;
 
 namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
 {
-    /// <summary>Команды ФР под именами, которыми их зовёт принтер ФР (vufrzb, ShtrihBaseValueProvider)</summary>
-    public partial class ShtrihCommands : vufryz, Shtrih_FR
+    /// <summary>Команды ФР под именами, которыми их зовёт принтер ФР (ShtrihReceiptPrinterBase, ShtrihBaseValueProvider)</summary>
+    public partial class ShtrihCommands : IShtrihPrinterCommands, Shtrih_FR
     {
-        byte[] vufryz.rloupl(byte table, ushort row, byte field) { return ReadTable(table, row, field); }
+        byte[] IShtrihPrinterCommands.rloupl(byte table, ushort row, byte field) { return ReadTable(table, row, field); }
 
-        void vufryz.rloupm(string text) { PrintLine(text); }
+        void IShtrihPrinterCommands.rloupm(string text) { PrintLine(text); }
 
-        void vufryz.rloupl(byte font, string text) { PrintLineWithFont(font, text); }
+        void IShtrihPrinterCommands.rloupl(byte font, string text) { PrintLineWithFont(font, text); }
 
-        void vufryz.rloupl(string text) { PrintBoldLine(text); }
+        void IShtrihPrinterCommands.rloupl(string text) { PrintBoldLine(text); }
 
-        void vufryz.rloupm(byte lineCount) { Feed(lineCount); }
+        void IShtrihPrinterCommands.rloupm(byte lineCount) { Feed(lineCount); }
 
-        void vufryz.rloupl(SHTRIHCutType cutType) { Cut(cutType); }
+        void IShtrihPrinterCommands.rloupl(SHTRIHCutType cutType) { Cut(cutType); }
 
-        void vufryz.rloupl(short lineNumber, byte[] data) { LoadExtendedGraphics(lineNumber, data); }
+        void IShtrihPrinterCommands.rloupl(short lineNumber, byte[] data) { LoadExtendedGraphics(lineNumber, data); }
 
-        void vufryz.rloupl(short firstLine, short lastLine) { PrintExtendedGraphics(firstLine, lastLine); }
+        void IShtrihPrinterCommands.rloupl(short firstLine, short lastLine) { PrintExtendedGraphics(firstLine, lastLine); }
 
-        vufrzi vufryz.rloupl() { return RequestShortState(); }
+        ShtrihShortState IShtrihPrinterCommands.rloupl() { return RequestShortState(); }
 
-        vufrzg vufryz.rloupl(byte font) { return GetFontParameters(font); }
+        ShtrihFontParameters IShtrihPrinterCommands.rloupl(byte font) { return GetFontParameters(font); }
 
-        void vufryz.rloupl(byte[] barcode) { PrintBarcode(barcode); }
+        void IShtrihPrinterCommands.rloupl(byte[] barcode) { PrintBarcode(barcode); }
 
-        void vufryz.rloupm() { ContinuePrinting(); }
+        void IShtrihPrinterCommands.rloupm() { ContinuePrinting(); }
 
-        void vufryz.rloupm(short repeatCount, byte[] data) { PrintGraphicLine(repeatCount, data); }
+        void IShtrihPrinterCommands.rloupm(short repeatCount, byte[] data) { PrintGraphicLine(repeatCount, data); }
 
-        void vufryz.aop() { Beep(); }
+        void IShtrihPrinterCommands.aop() { Beep(); }
 
         byte[] Shtrih_FR.CheckRealTimeClockError(byte table, ushort row, byte field) { return ReadTable(table, row, field); }
     }

@@ -37,7 +37,7 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
     /// <summary>Команды принтера ШТРИХ-Ф под его именами: команды ESC/POS из EscPosCommandSet над портом принтера</summary>
     internal class ShtrihFPrinterConnector : EscPosCommandSet
     {
-        public ShtrihFPrinterConnector(vufsaa printerPort)
+        public ShtrihFPrinterConnector(PrinterPortBase printerPort)
             : base(printerPort)
         {
         }
@@ -60,7 +60,7 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
 
         public void SetJustification(int justification) // ESC a n
         {
-            SetAlignment((vufsaq)justification);
+            SetAlignment((EscPosAlignment)justification);
         }
 
         public void SetLineSpacing(LineSpacingMode mode)
@@ -88,7 +88,7 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
 
         public void SetCharacterSize(CharacterHeight height, CharacterWidth width)
         {
-            SetCharacterSize((vufsam)width, (vufsak)height);
+            SetCharacterSize((EscPosCharacterWidth)width, (EscPosCharacterHeight)height);
         }
 
         public void Print(string text)
@@ -103,22 +103,22 @@ namespace DradaRex.PrintModule.Devices.TextFile.Drivers.Printers
 
         public void FullCut()
         {
-            Cut(vufsao.full);
+            Cut(EscPosCutMode.full);
         }
 
         public void PartialCut()
         {
-            Cut(vufsao.partial);
+            Cut(EscPosCutMode.partial);
         }
 
         public void PrintBitImage8(byte[] data)
         {
-            PrintBitImage(vufsaj.single8, data);
+            PrintBitImage(EscPosBitImageMode.single8, data);
         }
 
         public void PrintBitImage24(byte[] data)
         {
-            PrintBitImage(vufsaj.single24, data);
+            PrintBitImage(EscPosBitImageMode.single24, data);
         }
 
         public void SendRaw(byte[] data)

@@ -1,0 +1,38 @@
+using DradaRex.PrintModule.Core.Shtrih;
+
+/// <summary>Строка таблицы клише ФР (<see cref="dyfmfe"/>): номер строки — её порядок в клише (pjvxwv), поле 1 — текст (ulaquj)</summary>
+internal class ClicheRow : FrTableRow
+{
+	private readonly TextData text;
+
+	public ClicheRow(ITableRowOwner fe, byte a) : base(fe, a)
+	{
+		text = (TextData)prvhil(1, "Строка", 40, string.Empty);
+	}
+
+	/// <summary>Текст строки</summary>
+	public string ulaquj
+	{
+		get { return text.Text; }
+	}
+}
+
+/// <summary>
+/// Таблица 4 ФР, клише: шесть строк текста (<see cref="ClicheRow"/>), которые печатает команда 0x52; читается и пишется
+/// командами 0x1F и 0x1E, как таблица 1.
+/// </summary>
+internal class dyfmfe : dyfmfe<ClicheRow>
+{
+	public dyfmfe() : base("Клише")
+	{
+		for (byte number = 1; number <= 6; ++number)
+		{
+			rouman.Add(number, new ClicheRow(this, number));
+		}
+	}
+
+	public override byte yoyhei
+	{
+		get { return 4; }
+	}
+}

@@ -1,0 +1,7 @@
+using DradaRex.PrintModule.Core.Configuration;
+
+/// <summary>Проверка фискализации кассы (читаемая двойня — SettingsValidator).</summary>
+internal static class CashboxFiscalizationValidator
+{
+    public static void qlmwkc(string cashboxNumber, FiscalizationSettings settings) => SettingsValidator.ValidateFiscalization(cashboxNumber, settings);
+}

@@ -1,0 +1,7 @@
+using DradaRex.PrintModule.Core.Configuration;
+
+/// <summary>Доступ к менеджеру настроек приложения.</summary>
+internal static class SettingsManagerAccessor
+{
+    public static SettingsManager hweysg => SettingsManager.Instance;
+}

@@ -1,7 +1,0 @@
-using DradaRex.PrintModule.Core.Configuration;
-
-/// <summary>Проверка фискализации кассы (читаемая двойня — SettingsValidator).</summary>
-internal static class dyfmaw
-{
-    public static void qlmwkc(string cashboxNumber, FiscalizationSettings settings) => SettingsValidator.ValidateFiscalization(cashboxNumber, settings);
-}

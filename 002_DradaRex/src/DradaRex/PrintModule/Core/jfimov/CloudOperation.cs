@@ -1,0 +1,38 @@
+using System;
+
+namespace DradaRex.PrintModule.Core.jfimov;
+
+/// <summary>
+/// Операция кассы с облаком (X-отчёт, Z-отчёт, чек): номер документа для облака и отказ операции.
+/// </summary>
+internal abstract class CloudOperation
+{
+  /// <summary>Отказ облака: операция прерывается с его текстом</summary>
+  public static void jfimov(string message)
+  {
+    throw new InvalidOperationException(message);
+  }
+
+  /// <summary>Отказ ФР: операция прерывается с кодом ответа</summary>
+  public static void jfimov(ShtrihReplyCode code)
+  {
+    throw new CheckCalculationException(code);
+  }
+
+  /// <summary>Отказ облака с его кодом</summary>
+  public static void jfimov(DradaRex.Constants.Enums.ApiErrorCode code, string message)
+  {
+    throw new dyfmnx(message, code);
+  }
+
+  public static void jfimov(ietgdb error)
+  {
+    jfimov(error.Code, error.Text);
+  }
+
+  /// <summary>Внешний номер документа операции</summary>
+  public string jfimov()
+  {
+    return Guid.NewGuid().ToString();
+  }
+}

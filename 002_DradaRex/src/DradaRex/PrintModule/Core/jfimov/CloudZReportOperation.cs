@@ -1,0 +1,53 @@
+using System;
+using DradaRex.Constants.Enums;
+using DradaRex.Resources;
+
+namespace DradaRex.PrintModule.Core.jfimov;
+
+internal class CloudZReportOperation : CloudOperation
+{
+  private readonly CashboxFiscalRegister _state;
+  private readonly CashboxCloudClient _apiClient;
+  private readonly ZReportShiftState _session;
+  private readonly CloudOperationRegisters _registers;
+
+  public ietgie Report { get; private set; }
+
+  public CloudZReportOperation(CashboxFiscalRegister state, CashboxCloudClient apiClient, CloudOperationRegisters registers, ZReportShiftState session)
+  {
+    _state = state;
+    _apiClient = apiClient;
+    _registers = registers;
+    _session = session;
+  }
+
+  public ietgcy CloseShift()
+  {
+    if (_session.hxseyf())
+      _state.feobdi.igsnph();
+    CloudZReportRequest request = new CloudZReportRequest();
+    request.CashboxUniqueNumber = _state.feobdi.hnlvmw.pvcwpe.hrsgtg;
+    request.Token = _state.feobdi.hnlvmw.pvcwpe.scitay;
+    request.OfflineDate = DateTime.Now;
+    request.ExternalCheckNumber = this.jfimov();
+    CloudApiResult<ietgie> response = _apiClient.nkljgj(request);
+    if (response.donugd())
+      return response;
+    response.Data.Type = ReportTypeEnum.ZReport;
+    _registers.wkdqeh(response.Data.EndNonNullable.Sell, response.Data.EndNonNullable.Buy, response.Data.EndNonNullable.ReturnSell, response.Data.EndNonNullable.ReturnBuy);
+    _registers.wkdqeh(DocumentRegisterKind.xplprm);
+    Report = response.Data;
+    return response;
+  }
+
+  public ietghj GetCurrentTotals()
+  {
+    return new ietghj()
+    {
+      Sell = _apiClient.pvcwpe.gavfvj,
+      Buy = _apiClient.pvcwpe.gavfvk,
+      ReturnSell = _apiClient.pvcwpe.gavfvl,
+      ReturnBuy = _apiClient.pvcwpe.gavfvm
+    };
+  }
+}

@@ -1,0 +1,12 @@
+using System.IO.Ports;
+
+/// <summary>
+/// Создание последовательного порта эмулятора ФР; читаемая двойня — SerialPortFactory.
+/// </summary>
+internal static class EmulatorSerialPortFactory
+{
+    public static IEmulatorSerialPort mrgwvo(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits, bool dtrEnable)
+    {
+        return (IEmulatorSerialPort)SerialPortFactory.Create(portName, baudRate, parity, dataBits, stopBits, dtrEnable);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>Строки текста</summary>
+internal static class TextSplitHelper
+{
+    /// <summary>Части текста между разделителями separator</summary>
+    public static string[] xkubce(string text, string separator, StringSplitOptions options)
+    {
+        return text.Split(new[] { separator }, options);
+    }
+}

@@ -1,7 +1,0 @@
-/// <summary>Строка таблицы налоговых регистров ФР (ShtrihTaxRegister): её поля не заданы ни в одном файле, строка их не держит</summary>
-internal class dyfmef : dyfmew
-{
-	public dyfmef(dyfmbt fe, byte a) : base(fe, a)
-	{
-	}
-}

@@ -1,7 +1,0 @@
-/// <summary>Строка таблицы регистров ЭКЛЗ (ShtrihEjRegister): её поля не заданы ни в одном файле, строка их не держит</summary>
-internal class dyfmeg : dyfmew
-{
-	public dyfmeg(dyfmbt fe, byte a) : base(fe, a)
-	{
-	}
-}

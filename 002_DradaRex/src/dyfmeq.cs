@@ -1,7 +1,0 @@
-/// <summary>Строка таблицы операционных регистров ФР (ShtrihOperationsRegister): её поля не заданы ни в одном файле, строка их не держит</summary>
-internal class dyfmeq : dyfmew
-{
-	public dyfmeq(dyfmbt fe, byte a) : base(fe, a)
-	{
-	}
-}

@@ -1,0 +1,93 @@
+/// <summary>Короткое состояние ФР (0x10)</summary>
+internal class ShtrihShortState
+{
+    private PackageValue flags, submode;
+
+    /// <summary>Режим, флаги ФР, подрежим</summary>
+    public PackageValue dnwicx
+    {
+        get { return flags; }
+        set { flags = PackageValue.Merge(flags, value); }
+    }
+
+    /// <summary>Подрежим и его описание</summary>
+    public PackageValue dnwicy
+    {
+        get { return submode; }
+        set { submode = PackageValue.Merge(submode, value); }
+    }
+
+    public PackageValue dnwicz { get; set; }
+    public PackageValue dnwida { get; set; }
+    public PackageValue dnwidb { get; set; }
+    public PackageValue dnwidc { get; set; }
+    public PackageValue dnwidd { get; set; }
+}
+
+/// <summary>Состояние ФР (0x11)</summary>
+internal class ShtrihFullState
+{
+    private PackageValue b, c, d, e, f;
+
+    public PackageValue gksqub { get { return b; } set { b = PackageValue.Merge(b, value); } }
+    public PackageValue gksquc { get { return c; } set { c = PackageValue.Merge(c, value); } }
+    public PackageValue gksqud { get { return d; } set { d = PackageValue.Merge(d, value); } }
+    public PackageValue gksque { get { return e; } set { e = PackageValue.Merge(e, value); } }
+    public PackageValue gksquf { get { return f; } set { f = PackageValue.Merge(f, value); } }
+}
+
+/// <summary>Параметры шрифта ФР (0x26): ширина области печати, ширина и высота символа, число шрифтов</summary>
+internal class ShtrihFontParameters
+{
+    private PackageValue width;
+
+    public PackageValue kacnqe { get { return width; } set { width = PackageValue.Merge(width, value); } }
+    public PackageValue kacnqf { get; set; }
+    public PackageValue kacnqg { get; set; }
+}
+
+/// <summary>Тип устройства ФР (0xFC)</summary>
+internal class ShtrihDeviceType
+{
+    private PackageValue h, i;
+
+    public PackageValue prhieh { get { return h; } set { h = PackageValue.Merge(h, value); } }
+    public PackageValue prhiei { get { return i; } set { i = PackageValue.Merge(i, value); } }
+    public PackageValue prhiej { get; set; }
+    public PackageValue prhiek { get; set; }
+    public PackageValue prhiel { get; set; }
+}
+
+/// <summary>Описания режимов ФР</summary>
+internal static class ShtrihModeNames
+{
+    /// <summary>Режим (младшие 4 бита) как текст</summary>
+    public static string yotlfw(byte mode)
+    {
+        return (mode & 0x0F).ToString();
+    }
+
+    /// <summary>Подрежим как текст (ShtrihPrinterStateHelper; неизвестный — числом)</summary>
+    public static string yotlfx(byte submode)
+    {
+        return DradaRex.PrintModule.Devices.ShtrihPrinterStateHelper.ToShortString(submode) ?? submode.ToString();
+    }
+}
+
+/// <summary>Названия типа, подтипа, модели и языка устройства (0xFC): числом, названия не поставлены</summary>
+internal static class ShtrihDeviceTypeNames
+{
+    public static string urjfko(byte type) { return type.ToString(); }
+
+    public static string urjfkp(byte subtype) { return subtype.ToString(); }
+}
+
+internal static class ShtrihModelNames
+{
+    public static string pauvxb(byte model) { return model.ToString(); }
+}
+
+internal static class ShtrihLanguageNames
+{
+    public static string ynuuej(byte language) { return language.ToString(); }
+}

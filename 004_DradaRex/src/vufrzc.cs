@@ -1,5 +1,0 @@
-/// <summary>Канал к ФР ШТРИХ: команда и её данные → ответ (null, если ответа нет)</summary>
-public interface vufrzc : System.IDisposable
-{
-    byte[] leeqni(byte command, byte[] data);
-}

@@ -1,0 +1,4 @@
+/// <summary>Контекст запуска, который получает окно при инициализации.</summary>
+internal interface IStartupContext
+{
+}

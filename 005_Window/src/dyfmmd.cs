@@ -1,9 +1,0 @@
-/// <summary>Извещения пользователя о работе касс (читаемая двойня — IEventNotifier).</summary>
-internal interface dyfmmd
-{
-    /// <summary>Извещение.</summary>
-    void mjdnpg(string source, string message);
-
-    /// <summary>Извещение об ошибке.</summary>
-    void mjdnph(string source, string message);
-}

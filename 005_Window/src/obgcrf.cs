@@ -1,4 +1,0 @@
-/// <summary>Контекст запуска, который получает окно при инициализации.</summary>
-internal interface obgcrf
-{
-}

@@ -1,0 +1,6 @@
+/// <summary>Числа в байты.</summary>
+internal static class BigEndianBytes
+{
+  /// <summary>Два байта числа, старший первым.</summary>
+  internal static byte[] pnpvby(ushort value) => new[] { (byte)(value >> 8), (byte)value };
+}

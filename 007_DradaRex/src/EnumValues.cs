@@ -1,0 +1,8 @@
+using System;
+using System.Linq;
+
+/// <summary>Значения перечисления.</summary>
+internal static class EnumValues
+{
+  internal static T[] ynwegf<T>() where T : struct => Enum.GetValues(typeof(T)).Cast<T>().ToArray();
+}

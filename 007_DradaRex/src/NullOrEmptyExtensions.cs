@@ -1,0 +1,10 @@
+using System.Collections;
+
+using DradaRex.Utils;
+
+/// <summary>Проверки на пустоту; читаемая двойня — DradaRex.Utils.Util.</summary>
+internal static partial class NullOrEmptyExtensions
+{
+  /// <summary>null, пустая строка или пустая коллекция.</summary>
+  internal static bool owayne(this IEnumerable target) => Util.IsNullOrEmpty(target);
+}

@@ -1,0 +1,6 @@
+/// <summary>Байты растра (читаемая двойня — DradaRex.PrintModule.ByteHelper)</summary>
+internal static class RasterByteHelper
+{
+  /// <summary>Инверсия битов.</summary>
+  internal static byte yqeglg(byte value) => DradaRex.PrintModule.ByteHelper.Invert(value);
+}

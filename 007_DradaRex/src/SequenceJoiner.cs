@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Склейка строк последовательности через разделитель.
+/// </summary>
+internal static class SequenceJoiner
+{
+  internal static string tuxgwq<T>(IEnumerable<T> items, string separator) => string.Join(separator, items);
+}

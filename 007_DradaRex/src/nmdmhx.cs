@@ -1,9 +1,0 @@
-using Newtonsoft.Json;
-
-/// <summary>
-/// XML-представление объекта (через его JSON-представление).
-/// </summary>
-internal static class nmdmhx
-{
-  internal static string oeckoe(object value) => JsonConvert.DeserializeXNode(JsonConvert.SerializeObject(value), "Settings").ToString();
-}

@@ -1,6 +1,0 @@
-/// <summary>Байты растра (читаемая двойня — DradaRex.PrintModule.ByteHelper)</summary>
-internal static class nmdmjb
-{
-  /// <summary>Инверсия битов.</summary>
-  internal static byte yqeglg(byte value) => DradaRex.PrintModule.ByteHelper.Invert(value);
-}

@@ -1,6 +1,0 @@
-/// <summary>Числа в байты.</summary>
-internal static class nmdmjh
-{
-  /// <summary>Два байта числа, старший первым.</summary>
-  internal static byte[] pnpvby(ushort value) => new[] { (byte)(value >> 8), (byte)value };
-}

@@ -1,8 +1,0 @@
-using System;
-using System.Linq;
-
-/// <summary>Значения перечисления.</summary>
-internal static class nmdmjn
-{
-  internal static T[] ynwegf<T>() where T : struct => Enum.GetValues(typeof(T)).Cast<T>().ToArray();
-}
