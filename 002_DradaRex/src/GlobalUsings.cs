@@ -10,7 +10,7 @@ global using PrimModelEnumTypeConverter = DradaRex.Utils.UI.PropertyGrid.EnumTyp
 global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
 global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
-global using CheckItemBase = DradaRex.PrintModule.Core.jfimov.CheckItemBase;
+global using CheckItemBase = DradaRex.PrintModule.Core.CloudOperations.CheckItemBase;
 // Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
 global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
 // Выравнивание, режим растра, плотность печати ESC/POS и кодировка PC866 под теми именами, которыми их зовёт принтер GP-58 (пространство Gp58Printer).
@@ -22,7 +22,7 @@ global using PrinterEncoding = DradaRex.PrintModule.Devices.CodePageEncoding;
 global using IFontMetrics = DradaRex.PrintModule.Devices.Drivers.IFontMetrics;
 global using FontMetrics = DradaRex.PrintModule.Devices.Drivers.FontMetrics;
 global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
-// Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (jfimov).
+// Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (CloudOperations).
 global using ietgcy = DradaRex.ServiceContracts.ApiResult;
 global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
 global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;

@@ -2,4 +2,4 @@
 global using IReceiptPrinter = DradaRex.PrintModule.Devices.Drivers.IReceiptPrinter;
 global using IPrinterSize = DradaRex.PrintModule.Devices.IPrinterFontSize;
 global using PrinterSize = DradaRex.PrintModule.Devices.PrinterFontSize;
-global using GraphicPrinterStatus = nmdmag.GraphicPrinterStatus;
+global using GraphicPrinterStatus = GraphicPrinter.GraphicPrinterStatus;

@@ -183,7 +183,7 @@ namespace DradaRex.PrintModule.Tests
 
                 // токен входа истёк (здесь он жил бы ещё час): X-отчёт и внесение идут с обновлённым
                 client.pvcwpe.Credentials.Token = first + "-expired";
-                var report = new DradaRex.PrintModule.Core.jfimov.CloudXReportOperation(client, new CloudOperationRegisters(new DradaRex.PrintModule.Core.Shtrih.CasheboxManager()), null);
+                var report = new DradaRex.PrintModule.Core.CloudOperations.CloudXReportOperation(client, new CloudOperationRegisters(new DradaRex.PrintModule.Core.Shtrih.CasheboxManager()), null);
                 report.CreateXReport();
                 Assert.Equal("CL003", report.Report.CashboxSN);
                 Assert.False(client.PlaceMoney("CL003", MoneyPlacementTypeEnum.Deposit, 10).donugd());

@@ -249,7 +249,7 @@ namespace DradaRex.PrintModule.Tests
         [Fact]
         public void EightStatusBytesSetTheirFlagsAndRefuseAMissingMarkerBit()
         {
-            var status = new nmdmag.GraphicPrinterStatus(new byte[] { 0xC1, 0x82, 0xA0, 0x80, 0x88, 0x90, 0x80, 0x80 });
+            var status = new GraphicPrinter.GraphicPrinterStatus(new byte[] { 0xC1, 0x82, 0xA0, 0x80, 0x88, 0x90, 0x80, 0x80 });
             Assert.True(status.escfdn && status.escfdr);                                                   // байт 0: биты 6 и 0
             Assert.False(status.escfdo || status.escfdq);
             Assert.True(status.escfds);                                                                    // байт 1: бит 1
@@ -257,8 +257,8 @@ namespace DradaRex.PrintModule.Tests
             Assert.True(status.escfed);                                                                    // байт 4: бит 3
             Assert.True(status.escfeh);                                                                    // байт 5: бит 4
 
-            Assert.Throws<DeviceExchangeException>(() => new nmdmag.GraphicPrinterStatus(new byte[] { 0x80, 0x00 }));                     // байт 1 без бита 7
-            Assert.Throws<DeviceExchangeException>(() => new nmdmag.GraphicPrinterStatus(new byte[] { 0x88 }));                            // байт 0: бит 3 должен быть снят
+            Assert.Throws<DeviceExchangeException>(() => new GraphicPrinter.GraphicPrinterStatus(new byte[] { 0x80, 0x00 }));                     // байт 1 без бита 7
+            Assert.Throws<DeviceExchangeException>(() => new GraphicPrinter.GraphicPrinterStatus(new byte[] { 0x88 }));                            // байт 0: бит 3 должен быть снят
         }
 
         [Fact]

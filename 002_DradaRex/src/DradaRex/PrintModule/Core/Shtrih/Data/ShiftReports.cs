@@ -7,7 +7,7 @@ using DradaRex.PrintModule.Core.Commands;
 using DradaRex.PrintModule.Core.Contracts;
 using DradaRex.PrintModule.DAL.Discount;
 using DradaRex.PrintModule.Core.Commands.ZReport;
-using DradaRex.PrintModule.Core.jfimov;
+using DradaRex.PrintModule.Core.CloudOperations;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Commands;
 using DradaRex.PrintModule.Core.Shtrih.Enums;

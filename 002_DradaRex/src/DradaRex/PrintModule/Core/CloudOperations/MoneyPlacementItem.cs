@@ -1,7 +1,7 @@
 using System;
 using DradaRex.Constants.Enums;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 internal class MoneyPlacementItem : CheckItemBase
 {

@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 internal abstract class CheckItemBase
 {

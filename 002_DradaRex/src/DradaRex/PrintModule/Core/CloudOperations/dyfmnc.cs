@@ -1,6 +1,6 @@
 using System;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 internal class dyfmnc : CloudOperation
 {

@@ -7,7 +7,7 @@ using DradaRex.PrintModule.DAL.Entities.Registers;
 using DradaRex.PrintModule.Devices.Models;
 using DradaRex.Utils;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 internal class CloudCheckOperation : CloudOperation
 {
@@ -73,7 +73,7 @@ internal class CloudCheckOperation : CloudOperation
       && item.Commission == position.Commission);
     if (original == null)
     {
-      CloudOperation.jfimov(ShtrihReplyCode.wqgivb);
+      CloudOperation.CloudOperations(ShtrihReplyCode.wqgivb);
       return;
     }
     _registers.wkdqeh(position);
@@ -132,7 +132,7 @@ internal class CloudCheckOperation : CloudOperation
     DateTime? lastDate = _apiClient.pvcwpe.LastDateTime;
     DateTime allowedTime = DateTime.Now + _clockTolerance;
     if (lastDate.HasValue && allowedTime < lastDate.Value)
-      CloudOperation.jfimov(ApiErrorCode.orvuzd, string.Format(dyfmpc.keptlt("", 61547), lastDate));
+      CloudOperation.CloudOperations(ApiErrorCode.orvuzd, string.Format(dyfmpc.keptlt("", 61547), lastDate));
     ApplyCheckModifier(check);
     if (NullOrEmptyExtensions.owaynj(check.SubtractiveModifier))
       _registers.wkdqeh(check.SubtractiveModifier);
@@ -144,7 +144,7 @@ internal class CloudCheckOperation : CloudOperation
     request.jejbml = startTime;
     CloudApiResult<ietgef> response = _apiClient.nkljgj(request);
     if (response.donugd() && !response.donugd(ApiErrorCode.orvuzo))
-      CloudOperation.jfimov(response.Errors.First<ietgdb>());
+      CloudOperation.CloudOperations(response.Errors.First<ietgdb>());
     if (response.Data.CashboxOfflineMode)
       _apiClient.pvcwpe.biyvps(response.Data.StartOfflineMode.Value);
     else

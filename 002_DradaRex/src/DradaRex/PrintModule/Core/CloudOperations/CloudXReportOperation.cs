@@ -4,7 +4,7 @@ using DradaRex.Constants.Enums;
 using DradaRex.PrintModule.DAL.Entities.Registers;
 using DradaRex.PrintModule.Devices;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 internal class CloudXReportOperation : CloudOperation
 {
@@ -28,7 +28,7 @@ internal class CloudXReportOperation : CloudOperation
     request.CashboxUniqueNumber = _apiClient.pvcwpe.hrsgtg;
     request.OfflineDate = DateTime.Now;
     request.Token = _apiClient.pvcwpe.scitay;
-    request.ExternalCheckNumber = this.jfimov();
+    request.ExternalCheckNumber = this.CloudOperations();
     CloudApiResult<ietgie> response = _apiClient.nkljgj(request);
     if (!response.donugd())
     {
@@ -36,6 +36,6 @@ internal class CloudXReportOperation : CloudOperation
       Report = response.Data;
       return;
     }
-    CloudOperation.jfimov(response.Errors.First<ietgdb>().ToString());
+    CloudOperation.CloudOperations(response.Errors.First<ietgdb>().ToString());
   }
 }

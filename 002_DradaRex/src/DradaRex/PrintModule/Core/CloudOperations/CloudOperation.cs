@@ -1,6 +1,6 @@
 using System;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 /// <summary>
 /// Операция кассы с облаком (X-отчёт, Z-отчёт, чек): номер документа для облака и отказ операции.
@@ -8,30 +8,30 @@ namespace DradaRex.PrintModule.Core.jfimov;
 internal abstract class CloudOperation
 {
   /// <summary>Отказ облака: операция прерывается с его текстом</summary>
-  public static void jfimov(string message)
+  public static void CloudOperations(string message)
   {
     throw new InvalidOperationException(message);
   }
 
   /// <summary>Отказ ФР: операция прерывается с кодом ответа</summary>
-  public static void jfimov(ShtrihReplyCode code)
+  public static void CloudOperations(ShtrihReplyCode code)
   {
     throw new CheckCalculationException(code);
   }
 
   /// <summary>Отказ облака с его кодом</summary>
-  public static void jfimov(DradaRex.Constants.Enums.ApiErrorCode code, string message)
+  public static void CloudOperations(DradaRex.Constants.Enums.ApiErrorCode code, string message)
   {
     throw new dyfmnx(message, code);
   }
 
-  public static void jfimov(ietgdb error)
+  public static void CloudOperations(ietgdb error)
   {
-    jfimov(error.Code, error.Text);
+    CloudOperations(error.Code, error.Text);
   }
 
   /// <summary>Внешний номер документа операции</summary>
-  public string jfimov()
+  public string CloudOperations()
   {
     return Guid.NewGuid().ToString();
   }

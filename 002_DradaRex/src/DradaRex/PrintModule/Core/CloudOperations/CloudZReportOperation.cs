@@ -2,7 +2,7 @@ using System;
 using DradaRex.Constants.Enums;
 using DradaRex.Resources;
 
-namespace DradaRex.PrintModule.Core.jfimov;
+namespace DradaRex.PrintModule.Core.CloudOperations;
 
 internal class CloudZReportOperation : CloudOperation
 {
@@ -29,7 +29,7 @@ internal class CloudZReportOperation : CloudOperation
     request.CashboxUniqueNumber = _state.feobdi.hnlvmw.pvcwpe.hrsgtg;
     request.Token = _state.feobdi.hnlvmw.pvcwpe.scitay;
     request.OfflineDate = DateTime.Now;
-    request.ExternalCheckNumber = this.jfimov();
+    request.ExternalCheckNumber = this.CloudOperations();
     CloudApiResult<ietgie> response = _apiClient.nkljgj(request);
     if (response.donugd())
       return response;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace nmdmag
+namespace GraphicPrinter
 {
     internal class GraphicPrinterStatus
     {
