@@ -370,7 +370,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
             int remaining = length * 2;
             while (remaining > 0)
             {
-                byte step = (byte)Math.Min(remaining, 255);
+                byte step = (byte)Math.Min(remaining, byte.MaxValue);
                 this.Commands.FeedDots(step);
                 remaining -= step;
             }

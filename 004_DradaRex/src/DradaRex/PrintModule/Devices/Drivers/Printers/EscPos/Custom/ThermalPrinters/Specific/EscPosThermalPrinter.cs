@@ -422,7 +422,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPri
             int remaining = dots * 2;
             while (remaining > 0)
             {
-                byte step = (byte)Math.Min(remaining, 255);
+                byte step = (byte)Math.Min(remaining, byte.MaxValue);
                 Commands.PrintAndFeedDots(step);
                 remaining -= step;
             }
