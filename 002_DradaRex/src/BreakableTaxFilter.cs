@@ -10,12 +10,12 @@ internal static class BreakableTaxFilter
         return (items ?? Enumerable.Empty<ReceiptLineTax>()).Where(item => item != null && item.Tax != null);
     }
 
-    public static IEnumerable<ReceiptLineTax> shnmwc(IEnumerable<ReceiptLineTax> items)
+    public static IEnumerable<ReceiptLineTax> SelectBreakableStepTaxes(IEnumerable<ReceiptLineTax> items)
     {
         return RemoveNotBreakables(items);
     }
 
-    public static IEnumerable<ReceiptLineTax> shnmwd(IEnumerable<ReceiptLineTax> items)
+    public static IEnumerable<ReceiptLineTax> SelectBreakableCommandTaxes(IEnumerable<ReceiptLineTax> items)
     {
         return RemoveNotBreakables(items);
     }

@@ -5,7 +5,7 @@ using System.IO.Ports;
 /// </summary>
 internal static class EmulatorSerialPortFactory
 {
-    public static IEmulatorSerialPort mrgwvo(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits, bool dtrEnable)
+    public static IEmulatorSerialPort CreateEmulatorPort(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits, bool dtrEnable)
     {
         return (IEmulatorSerialPort)SerialPortFactory.Create(portName, baudRate, parity, dataBits, stopBits, dtrEnable);
     }

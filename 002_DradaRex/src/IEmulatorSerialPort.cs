@@ -16,20 +16,20 @@ internal interface IEmulatorSerialPort : IDisposable
     bool nihcxh { get; }
 
     /// <summary>Открыть</summary>
-    void ytpxsl();
+    void OpenEmulatorPort();
 
     /// <summary>Закрыть</summary>
-    void ytpxsk();
+    void CloseEmulatorPort();
 
     /// <summary>Освободить</summary>
-    void ytpxsm();
+    void ReleaseEmulatorPort();
 
     /// <summary>Прочитать байт с таймаутом</summary>
-    byte ytpxsi(int timeOut);
+    byte ReadEmulatorPortByte(int timeOut);
 
     /// <summary>Записать байты</summary>
-    void ytpxsj(byte[] buffer);
+    void WriteEmulatorPortBytes(byte[] buffer);
 
     /// <summary>Прочитать всё, что пришло</summary>
-    byte[] ytpxsn();
+    byte[] ReadEmulatorPortBuffer();
 }

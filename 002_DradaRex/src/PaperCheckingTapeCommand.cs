@@ -1,6 +1,6 @@
 /*
  * Base for command modes over ShtrihCashier that check printer state: xtyaiu runs the paper checks in
- * hrwbus and then a sub-mode gate, while umblpb checks bol() and the sign of lofvmt.
+ * CheckPaperState and then a sub-mode gate, while umblpb checks bol() and the sign of lofvmt.
  */
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
@@ -11,14 +11,14 @@ internal abstract class PaperCheckingTapeCommand : TapeCommandBase<ShtrihCashier
 		protected override void xtyaiu() {
 			base.xtyaiu();
 			// Runs before the early return, so OpenReceiptCommandModel and SaleCommandModel still get the paper checks.
-			this.hrwbus();
+			this.CheckPaperState();
 			if(this.acnmkx.feobdi == FrCommandMode.mdajxs || this is OpenReceiptCommandModel || this is SaleCommandModel) {
 				return;
 			}
 			this.tvxeqw(ShtrihReplyCode.wqgiwa);
 		}
 
-		protected virtual void hrwbus() {
+		protected virtual void CheckPaperState() {
 			if(this.acnmkx.feobdi == SubMode.PassiveOutOfPaper) {
 				this.tvxeqw(ShtrihReplyCode.wqgivv);
 			}

@@ -67,13 +67,13 @@ internal class ShiftTracker
     {
         if (_shift.ClosedAt == null && _shift.OpenedAt != null)
         {
-            dyfmom.tagtqn(ValueCheck.shrmrm(date.Subtract(_shift.OpenedAt.Value).TotalHours).cdktfy(24d),
+            dyfmom.tagtqn(ValueCheck.CheckThat(date.Subtract(_shift.OpenedAt.Value).TotalHours).cdktfy(24d),
                 ApiErrorCode.ShiftExpired, dyfmpc.keptlt("", 58830));
         }
         else
         {
             if (_shift.ClosedAt != null)
-                dyfmom.tagtqn(ValueCheck.shrmrm(date > _shift.ClosedAt.Value), ApiErrorCode.InvalidDate,
+                dyfmom.tagtqn(ValueCheck.CheckThat(date > _shift.ClosedAt.Value), ApiErrorCode.InvalidDate,
                     dyfmpc.keptlt("", 60900));
 
             ++_shift.Number;
@@ -85,7 +85,7 @@ internal class ShiftTracker
 
             _shift.ClosedAt = null;
 
-            AppLog.nwbhfb(dyfmpc.keptlt("", 61036), new object[] { _shift.Number });
+            AppLog.WriteInfo(dyfmpc.keptlt("", 61036), new object[] { _shift.Number });
         }
 
         UseOperation(date);
@@ -99,12 +99,12 @@ internal class ShiftTracker
 
     public void Validate(CloudZReportRequest request)
     {
-        dyfmom.tagtqn(ValueCheck.shrmrm(_shift.OpenedAt.HasValue), ApiErrorCode.ShiftNotOpened,
+        dyfmom.tagtqn(ValueCheck.CheckThat(_shift.OpenedAt.HasValue), ApiErrorCode.ShiftNotOpened,
             dyfmpc.keptlt("", 63620));
-        dyfmom.tagtqn(ValueCheck.shrmrn(_shift.ClosedAt.HasValue), ApiErrorCode.ShiftAlreadyClosed,
+        dyfmom.tagtqn(ValueCheck.CheckCondition(_shift.ClosedAt.HasValue), ApiErrorCode.ShiftAlreadyClosed,
             dyfmpc.keptlt("", 60513));
 
-        dyfmom.tagtqn(ValueCheck.shrmrm(_shift.OpenedAt.GetValueOrDefault() < request.OfflineDate.GetValueOrDefault()),
+        dyfmom.tagtqn(ValueCheck.CheckThat(_shift.OpenedAt.GetValueOrDefault() < request.OfflineDate.GetValueOrDefault()),
             ApiErrorCode.InvalidDate, dyfmpc.keptlt("", 61970));
 
         _shift.ClosedAt = _shift.LastOperationDate;

@@ -67,7 +67,7 @@ internal abstract class ShtrihOperator {
 	public byte xssiuj { get; set; }
 
 	/// <summary>Оператор по номеру: 29 — старший кассир, 30 — администратор, остальные — кассиры</summary>
-	public static ShtrihOperator vkzrod(byte number) {
+	public static ShtrihOperator CreateOperatorByNumber(byte number) {
 		ShtrihOperator row = number == 30 ? new ShtrihAdministrator() : number == 29 ? (ShtrihOperator)new ShtrihSeniorCashier() : new ShtrihCashier();
 		row.xssiuj = number;
 		return row;
@@ -131,7 +131,7 @@ internal abstract class TapeCommandBase<T> : ShtrihCommand where T : ShtrihOpera
 	/// <summary>Разбор запроса: пароль оператора</summary>
 	protected virtual void ygxerp() {
 		var number = Device.FindOperator(Device.GetInt32());
-		rmhjoi = number == null ? null : ShtrihOperator.vkzrod(number.Value) as T;
+		rmhjoi = number == null ? null : ShtrihOperator.CreateOperatorByNumber(number.Value) as T;
 		if (rmhjoi == null)
 			tvxeqw(ShtrihReplyCode.wqgivi);
 	}
@@ -235,7 +235,7 @@ internal class TapeCommandCashboxInfo {
 	}
 
 	/// <summary>Протяжка чековой ленты</summary>
-	public void factlq(byte lines) {
+	public void FeedReceiptTape(byte lines) {
 		device.Printer.Feed(lines);
 	}
 
@@ -281,7 +281,7 @@ internal class TapeCommandCashboxInfo {
 /// <summary>Печать строк на принтере ФР</summary>
 internal static class TapeTextPrinter {
 	/// <summary>Печатает строку text на чековой ленте</summary>
-	public static void ybxkhb(TapeCommandCashboxInfo kkt, string text, bool wrap) {
+	public static void PrintTapeLine(TapeCommandCashboxInfo kkt, string text, bool wrap) {
 		kkt.Printer.PrintText(text, wrap);
 	}
 }

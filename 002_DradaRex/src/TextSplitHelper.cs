@@ -4,7 +4,7 @@ using System;
 internal static class TextSplitHelper
 {
     /// <summary>Части текста между разделителями separator</summary>
-    public static string[] xkubce(string text, string separator, StringSplitOptions options)
+    public static string[] SplitBySeparator(string text, string separator, StringSplitOptions options)
     {
         return text.Split(new[] { separator }, options);
     }

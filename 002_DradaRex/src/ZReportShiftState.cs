@@ -11,7 +11,7 @@ internal class ZReportShiftState
     }
 
     /// <summary>Смена ФР открыта</summary>
-    public bool hxseyf()
+    public bool IsRegisterShiftOpen()
     {
         return kkt.DeviceState.CasheboxManager.StatePOS.IsSessionOpened;
     }

@@ -20,7 +20,7 @@ internal static partial class nmdmjt
     {
         if (name == null || name.Length <= length)
             return name;
-        AppLog.nwbhez("{0}: {1}", message, name);
+        AppLog.WriteWarning("{0}: {1}", message, name);
         return name.Substring(0, length);
     }
 }

@@ -19,28 +19,28 @@ internal class DeviceDatabase : IDisposable
 	}
 
 	/// <summary>Выборка</summary>
-	public IQueryable<T> daahaf<T>() where T : class, new() => _repository.GetAll<T>();
+	public IQueryable<T> QueryEntities<T>() where T : class, new() => _repository.GetAll<T>();
 
 	/// <summary>Вставка</summary>
-	public T daahag<T>(T entity) where T : class => _repository.Add(entity);
+	public T InsertEntity<T>(T entity) where T : class => _repository.Add(entity);
 
 	/// <summary>Изменение</summary>
-	public T daahah<T>(T entity) where T : class => _repository.Update(entity);
+	public T UpdateEntity<T>(T entity) where T : class => _repository.Update(entity);
 
 	/// <summary>Удаление</summary>
-	public void daahai<T>(T entity) where T : class => _repository.Delete(entity);
+	public void DeleteEntity<T>(T entity) where T : class => _repository.Delete(entity);
 
 	/// <summary>Начало транзакции</summary>
-	public void daahac() => _repository.BeginTransaction();
+	public void BeginDbTransaction() => _repository.BeginTransaction();
 
 	/// <summary>Фиксация транзакции</summary>
-	public void daahad() => _repository.Save();
+	public void CommitDbTransaction() => _repository.Save();
 
 	/// <summary>Откат транзакции</summary>
-	public void daahae() => _repository.RollBack();
+	public void RollBackDbTransaction() => _repository.RollBack();
 
 	/// <summary>Восстановление сущности по базе: значения записи читаются в неё, а нет записи — она записывается снова.</summary>
-	public void daahaj(AbstractEntity entity) => _repository.SaveBySql(entity);
+	public void RestoreEntityFromDb(AbstractEntity entity) => _repository.SaveBySql(entity);
 
 	public void Dispose() => _repository.Dispose();
 }
@@ -62,7 +62,7 @@ internal class DeviceDatabaseFile : DeviceDatabase
 		}
 		catch (SQLite.SQLiteException ex)
 		{
-			throw rywmuo.gslqgp((SQLite3.Result)ex.Result, ex.Message);
+			throw SQLiteResultException.CreateSqliteError((SQLite3.Result)ex.Result, ex.Message);
 		}
 	}
 }
@@ -70,14 +70,14 @@ internal class DeviceDatabaseFile : DeviceDatabase
 /// <summary>
 /// Ошибка SQLite с её кодом.
 /// </summary>
-internal class rywmuo : Exception
+internal class SQLiteResultException : Exception
 {
 	public SQLite3.Result Result { get; }
 
-	protected rywmuo(SQLite3.Result result, string message) : base(message)
+	protected SQLiteResultException(SQLite3.Result result, string message) : base(message)
 	{
 		Result = result;
 	}
 
-	public static rywmuo gslqgp(SQLite3.Result result, string message) => new rywmuo(result, message);
+	public static SQLiteResultException CreateSqliteError(SQLite3.Result result, string message) => new SQLiteResultException(result, message);
 }

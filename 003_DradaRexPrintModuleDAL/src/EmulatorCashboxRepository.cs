@@ -23,5 +23,5 @@ internal class EmulatorCashboxRepository : CashboxRepository
 
 	public void igsnph() => Commit();
 
-	public void igsnpj() => Close();
+	public void CloseCashboxDatabase() => Close();
 }

@@ -147,7 +147,7 @@ public static class SQLite3
 		var r = raw.sqlite3_prepare_v2(db, query, out s);
 		if (r != 0)
 		{
-			throw rywmuo.gslqgp((Result)r, GetErrmsg(db));
+			throw SQLiteResultException.CreateSqliteError((Result)r, GetErrmsg(db));
 		}
 		return s;
 	}
@@ -358,7 +358,7 @@ internal partial class SqliteContext
 	/// <returns></returns>
 	public IQueryable<TEntity> Query<TEntity>() where TEntity : DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity, new()
 	{
-		return this._database.daahaf<TEntity>();
+		return this._database.QueryEntities<TEntity>();
 	}
 
 	/// <summary>
@@ -375,11 +375,11 @@ internal partial class SqliteContext
 
 		if (entity.Id == 0)
 		{
-			return this._database.daahag<TEntity>(entity);
+			return this._database.InsertEntity<TEntity>(entity);
 		}
 		else
 		{
-			return this._database.daahah<TEntity>(entity);
+			return this._database.UpdateEntity<TEntity>(entity);
 		}
 	}
 
@@ -394,7 +394,7 @@ internal partial class SqliteContext
 		this._actionQueue.Remove(at);
 		this._actionQueue.AddLast(at);
 
-		this._database.daahai<TEntity>(entity);
+		this._database.DeleteEntity<TEntity>(entity);
 	}
 
 	public void SaveLater<TEntity>(TEntity entity) where TEntity : DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity
@@ -412,11 +412,11 @@ internal partial class SqliteContext
 		lock (this._queueLock)
 		{
 			var offsets = this._actionQueue.Where(it => it.State == ActionState.Executed).ToList();
-			if (offsets.owayne())
+			if (offsets.IsNullOrEmptyCollection())
 			{
 				return;
 			}
-			this._database.daahad();
+			this._database.CommitDbTransaction();
 			foreach (var at in offsets)
 			{
 				this._actionQueue.Remove(at);
@@ -431,11 +431,11 @@ internal partial class SqliteContext
 	{
 		lock (this._queueLock)
 		{
-			if (this._actionQueue.owayne())
+			if (this._actionQueue.IsNullOrEmptyCollection())
 			{
 				return;
 			}
-			this._database.daahac();
+			this._database.BeginDbTransaction();
 			foreach (var at in this._actionQueue.Where(it => it.State == ActionState.Pending))
 			{
 				switch (at.Kind)
@@ -443,21 +443,21 @@ internal partial class SqliteContext
 					case ActionKind.Save:
 						if (at.Entity.Id == 0)
 						{
-							this._database.daahag<DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity>(at.Entity);
+							this._database.InsertEntity<DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity>(at.Entity);
 						}
 						else
 						{
-							this._database.daahah<DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity>(at.Entity);
+							this._database.UpdateEntity<DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity>(at.Entity);
 						}
 						break;
 					case ActionKind.Delete:
-						this._database.daahai<DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity>(at.Entity);
+						this._database.DeleteEntity<DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity>(at.Entity);
 						break;
 					default:
 						throw new NotSupportedException();
 				}
 			}
-			this._database.daahad();
+			this._database.CommitDbTransaction();
 			this._actionQueue.Clear();
 		}
 	}
@@ -469,10 +469,10 @@ internal partial class SqliteContext
 	{
 		lock (this._queueLock)
 		{
-			this._database.daahae();
-			foreach (var at in this._actionQueue.Where(it => ValueChoiceHelper.qcmrmx(it.Kind, new[] { ActionKind.Save, ActionKind.Delete })))
+			this._database.RollBackDbTransaction();
+			foreach (var at in this._actionQueue.Where(it => ValueChoiceHelper.IsOneOf(it.Kind, new[] { ActionKind.Save, ActionKind.Delete })))
 			{
-				this._database.daahaj(at.Entity);
+				this._database.RestoreEntityFromDb(at.Entity);
 			}
 			this._actionQueue.Clear();
 		}
@@ -575,13 +575,13 @@ internal static class SqliteDatabases
 		return Databases.GetOrAdd(path, it =>
 		{
 			const string messageFormat = "BYJGODMO\u0004rb~fsNSx{NpxR~p\u0004EUOB";
-			AppLog.nwbhfb(messageFormat);
+			AppLog.WriteInfo(messageFormat);
 			DeviceDatabase? sqliteDatabase = null;
 			try
 			{
 				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.rouahs, it);
 			}
-			catch (rywmuo ex)
+			catch (SQLiteResultException ex)
 			{
 				if (!ex.Message.Contains(zwoozwwfon.t0b("YB\u0010[UBO\\]")))
 				{
@@ -598,7 +598,7 @@ internal static class SqliteDatabases
 				AppLog.nwbhey(zwoozwwfon.t0b("CBRFFOb}ba"), e.Message);
 				throw;
 			}
-			AppLog.nwbhfb(zwoozwwfon.t0b("GoJc\u0017NUAqJQ\\JMZ\\qNRpq^CvJ^\\b\u0017\\K}jJO\\SCh|ap~"));
+			AppLog.WriteInfo(zwoozwwfon.t0b("GoJc\u0017NUAqJQ\\JMZ\\qNRpq^CvJ^\\b\u0017\\K}jJO\\SCh|ap~"));
 			return sqliteDatabase;
 		});
 	}
@@ -607,11 +607,11 @@ internal static class SqliteDatabases
 	{
 		try
 		{
-			return ProcessLauncher.budnip(rywmxn.vwyflv("", 58867), rywmxn.vwyflv("", 60307), true);
+			return ProcessLauncher.RunProcessWithoutWindow(rywmxn.vwyflv("", 58867), rywmxn.vwyflv("", 60307), true);
 		}
 		catch (Win32Exception)
 		{
-			AppLog.nwbhez(rywmxn.vwyflv("", 58116));
+			AppLog.WriteWarning(rywmxn.vwyflv("", 58116));
 		}
 		return false;
 	}
@@ -626,7 +626,7 @@ internal static class SqliteDatabases
 	{
 		if (Databases.TryGetValue(path, out var db))
 		{
-			db.daahae();
+			db.RollBackDbTransaction();
 		}
 		db?.Dispose();
 	}

@@ -28,7 +28,7 @@ internal class CodePageEncodingLookup
 {
     public static readonly CodePageEncodingLookup vvahwe = new CodePageEncodingLookup();
 
-    public System.Text.Encoding ublwww(int codePage)
+    public System.Text.Encoding GetEncodingByCodePage(int codePage)
     {
         return System.Text.Encoding.GetEncoding(codePage);
     }

@@ -229,7 +229,7 @@ internal partial class EscPosCommandSet : IDisposable
     ) // ESC !
     {
         byte mode =
-            BitArrayPacking.aoiany(new BitArray(
+            BitArrayPacking.PackBitsToByte(new BitArray(
                 new bool[]
                 {
                     /*B1*/ fontB, false, false, /*B4*/emphasized, /*B5*/doubleHeight, /*B6*/doubleWidth, false, /*B8*/underline
@@ -455,7 +455,7 @@ internal partial class EscPosCommandSet : IDisposable
 
     protected static void CheckBit(BitArray bits, int index, bool expected)
     {
-        ValueCheck.shrmrm(bits[index]).cdktfu(expected).ypqhpq<DeviceExchangeException>
+        ValueCheck.CheckThat(bits[index]).EqualTo(expected).ypqhpq<DeviceExchangeException>
         (
             nmdmjt.edirin(vufscz.mxmigi("", 60748), index, expected ? vufscz.mxmigi("", 57905) : vufscz.mxmigi("", 61890)),
             null
@@ -492,7 +492,7 @@ internal partial class EscPosCommandSet : IDisposable
 
     public void Write(int codePageNumber, string text)
     {
-        this.Write(CodePageEncodingLookup.vvahwe.ublwww(codePageNumber), text);
+        this.Write(CodePageEncodingLookup.vvahwe.GetEncodingByCodePage(codePageNumber), text);
     }
 
     protected void Write(System.Text.Encoding textEncoding, string text)

@@ -12,7 +12,7 @@ internal class FiscalRasterImage : MonochromeImage
     {
     }
 
-    public void ldxsih(Bitmap bitmap, bool invert)
+    public void LoadBitmap(Bitmap bitmap, bool invert)
     {
         Load(bitmap, invert);
     }
@@ -94,7 +94,7 @@ internal struct vufscvValue
 internal static class BitmapComparison
 {
     /// <summary>Одинаковые размеры и точки</summary>
-    public static bool bcgosu(Bitmap first, Bitmap second)
+    public static bool AreBitmapsEqual(Bitmap first, Bitmap second)
     {
         if (first.Width != second.Width || first.Height != second.Height)
             return false;

@@ -138,7 +138,7 @@ internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable
         using (var graph = BuildGraphicBitmap(firstLine, lastLine))
         {
             Driver.cxtswc(graph);
-            Driver.cxtswe();
+            Driver.PrintBufferContents();
         }
     }
 
@@ -165,18 +165,18 @@ internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable
     }
 
     private void Initialize() {
-        AppLog.nwbhfa(
+        AppLog.WriteDebug(
             new StringBuilder().Append(Driver.anw()).AppendLine().Append(Driver.anx()).ToString());
 
-        ValueCheck.shrmrn(Driver.escfdx).kpgvjp("(global::vufsczuqd.vufscz.mxmigi(\"\u0001\u0001ëßÇë*ãjf§XHp^ú\u000f&±\", -733528412))");
+        ValueCheck.CheckCondition(Driver.escfdx).kpgvjp("(global::vufsczuqd.vufscz.mxmigi(\"\u0001\u0001ëßÇë*ãjf§XHp^ú\u000f&±\", -733528412))");
             
         var downloads = new GraphicPrinterDownloads();
         
         Driver.cxtswc(downloads);
 
-        ValueCheck.shrmrm(downloads.rgyjmj.ohlggk == "0").kpgvjp(vufscz.mxmigi("", 60053));
+        ValueCheck.CheckThat(downloads.rgyjmj.ohlggk == "0").kpgvjp(vufscz.mxmigi("", 60053));
 
-        ValueCheck.shrmrm(downloads.rgyjml.ohlggk == vufscz.mxmigi("", 60679) &&
+        ValueCheck.CheckThat(downloads.rgyjml.ohlggk == vufscz.mxmigi("", 60679) &&
                       downloads.rgyjmm.ohlggk == vufscz.mxmigi("", 60679)).kpgvjp(vufscz.mxmigi("", 58389));
 
         var settings = new GraphicPrinterSettings();
@@ -198,7 +198,7 @@ internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable
         }
         catch (Exception ex)
         {
-            AppLog.nwbhfa("(global::vufsczuqd.vufscz.mxmigi(\"\u0003\u0001Ôµî¥hÊ\u0012\u0005¦uudìùÛXÌdé[òº3\", 1124366788))");
+            AppLog.WriteDebug("(global::vufsczuqd.vufscz.mxmigi(\"\u0003\u0001Ôµî¥hÊ\u0012\u0005¦uudìùÛXÌdé[òº3\", 1124366788))");
             AppLog.nwbhey(ex);
 
             return null;
@@ -221,7 +221,7 @@ internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable
             }
 
 
-            var bytes = graphicLines[i].Select(hb => RasterByteHelper.yqeglg(hb)).ToArray(); 
+            var bytes = graphicLines[i].Select(hb => RasterByteHelper.InvertRasterByte(hb)).ToArray(); 
 
             var img = bitmap.LockBits(new Rectangle(0, i, bitmap.Width, 1), ImageLockMode.ReadWrite, bitmap.PixelFormat);
 

@@ -44,7 +44,7 @@ internal interface IGraphicPrinterDriver : IDisposable
     void cxtswc(Bitmap image);
 
     /// <summary>Печать буфера</summary>
-    void cxtswe();
+    void PrintBufferContents();
 }
 
 /// <summary>Параметр принтера: его значение текстом</summary>

@@ -4,7 +4,7 @@ using DradaRex.PrintModule.Devices.Drivers.Printers;
 internal static class PrinterFontFormatter
 {
     /// <summary>Имя шрифта</summary>
-    public static string sshuvo(PrinterFont font)
+    public static string GetFontName(PrinterFont font)
     {
         return font.ToString();
     }

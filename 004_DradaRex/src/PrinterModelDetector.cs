@@ -6,7 +6,7 @@ internal class PrinterModelDetector
     public EscPosLinePrinter Detect ()
     {
         string version = versionReader.ReadVersion ();
-        AppLog.nwbhfa (nmdmjt.edirin (StringsResources.FhHwVersion (), new object [] { ValueChoiceHelper.qcmrmw < string > (version, StringsResources.FaFwVersionUnexpected ()) }), new object [0]);
+        AppLog.WriteDebug (nmdmjt.edirin (StringsResources.FhHwVersion (), new object [] { ValueChoiceHelper.ValueOrFallback < string > (version, StringsResources.FaFwVersionUnexpected ()) }), new object [0]);
         switch (version) {
         case "Jul 24 2008 V 3.62.2": return new EscPosPrinterV362 (versionReader);
         case "Oct  3 2014 V 4.12.0": return new EscPosPrinterV412 (versionReader);

@@ -28,7 +28,7 @@ internal class PrinterVersionReader: SerialPortEscPosCommands
             0x1B,
             0x80
         };
-        c.AddRange (BigEndianBytes.pnpvby ((ushort) (8 + data.Length)));
+        c.AddRange (BigEndianBytes.ToBigEndianBytes ((ushort) (8 + data.Length)));
         c.Add (0x00);
         c.Add (operation);
         c.AddRange (data);

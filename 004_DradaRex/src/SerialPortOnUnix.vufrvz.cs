@@ -11,15 +11,15 @@ public partial class SerialPortOnUnix : IEmulatorSerialPort
 
 	bool IEmulatorSerialPort.nihcxh { get { return IsOpen; } }
 
-	void IEmulatorSerialPort.ytpxsl() { Open(); }
+	void IEmulatorSerialPort.OpenEmulatorPort() { Open(); }
 
-	void IEmulatorSerialPort.ytpxsk() { Close(); }
+	void IEmulatorSerialPort.CloseEmulatorPort() { Close(); }
 
-	void IEmulatorSerialPort.ytpxsm() { Dispose(); }
+	void IEmulatorSerialPort.ReleaseEmulatorPort() { Dispose(); }
 
-	byte IEmulatorSerialPort.ytpxsi(int timeOut) { return ReadByte(timeOut); }
+	byte IEmulatorSerialPort.ReadEmulatorPortByte(int timeOut) { return ReadByte(timeOut); }
 
-	void IEmulatorSerialPort.ytpxsj(byte[] buffer) { Write(buffer); }
+	void IEmulatorSerialPort.WriteEmulatorPortBytes(byte[] buffer) { Write(buffer); }
 
-	byte[] IEmulatorSerialPort.ytpxsn() { return ReadBuffer(); }
+	byte[] IEmulatorSerialPort.ReadEmulatorPortBuffer() { return ReadBuffer(); }
 }

@@ -23,7 +23,7 @@ internal class SerialPrinterPort: PrinterPortBase
         while (!blcyjc.DsrHolding)
             Thread.Sleep (pollDelay);
         blcyjc.Write (data, 0x00, data.Length);
-        AppLog.nwbhfa (StringsResources.HcSerialWrite (), SequenceJoiner.tuxgwq < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
+        AppLog.WriteDebug (StringsResources.HcSerialWrite (), SequenceJoiner.JoinWithSeparator < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
         if (blcyjc.Timeout == 0x00)
             return;
         Thread.Sleep (Math.Max ((int) Math.Round (data.Length * 1d / 1d), blcyjc.Timeout));
@@ -40,7 +40,7 @@ internal class SerialPrinterPort: PrinterPortBase
             byte [] payload = ReadBytes ((int) FixedLengthBytes.dwsdng (ReadBytes (0x02).ToArray ()));
             byte checksum = ahnhwo (), trailer = ahnhwo ();
             byte expected = ((byte) (status + payload.Aggregate ((byte) 0x00, (sum, x) => ((byte) (sum + x))) + trailer));
-            ((ValueCheckResult) ValueCheck.shrmrm < byte > (checksum).cdktfu (expected)).kpgvjp (nmdmjt.edirin (StringsResources.HcChechsumBoth (), new object [] { checksum, expected }), null);
+            ((ValueCheckResult) ValueCheck.CheckThat < byte > (checksum).EqualTo (expected)).kpgvjp (nmdmjt.edirin (StringsResources.HcChechsumBoth (), new object [] { checksum, expected }), null);
             return payload;
         }
         catch (EndOfStreamException)

@@ -217,11 +217,11 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
                     }
                 };
 
-                AppLog.nwbhfb("Шмшопшсубсш мзмнсшщшповп шётднзмшщцпшкшзм", new object[0]);
+                AppLog.WriteInfo("Шмшопшсубсш мзмнсшщшповп шётднзмшщцпшкшзм", new object[0]);
 
                 System.Threading.CancellationTokenSource cts = new System.Threading.CancellationTokenSource();
 
-                var task = new System.Func<byte>(() => ByteLimitProbe.sgdqjq(test, cts));
+                var task = new System.Func<byte>(() => ByteLimitProbe.FindLargestPassingCount(test, cts));
                 var t = task.BeginInvoke(null, null);
                 if (t.AsyncWaitHandle.WaitOne(System.TimeSpan.FromSeconds(2)))
                 {
@@ -231,11 +231,11 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
                 {
                     cts.Cancel();
 
-                    AppLog.nwbhez("Нзмшаупшміочё псчздттп", new object[0]);
+                    AppLog.WriteWarning("Нзмшаупшміочё псчздттп", new object[0]);
 
                     maxGraphicsLines = 0x63;
                 }
-                AppLog.nwbhfb("Овӄнкжйиудп псчздтк %d", new object[] { maxGraphicsLines.Value });
+                AppLog.WriteInfo("Овӄнкжйиудп псчздтк %d", new object[] { maxGraphicsLines.Value });
             }
             return maxGraphicsLines.Value;
         }
@@ -389,14 +389,14 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
             return;
 
         FiscalRasterImage qr = new FiscalRasterImage(MaxGraphicsLines, xnpusi(), new FiscalRasterPixelFilter());
-        qr.ldxsih(image, false);
+        qr.LoadBitmap(image, false);
 
         var prev = lastImage;
         if (prev != null)
         {
             if (qr.dykcgr.Length == 1)
             {
-                if (BitmapComparison.bcgosu(lastImage, image))
+                if (BitmapComparison.AreBitmapsEqual(lastImage, image))
                 {
                     xnpusk(0x01, (byte)qr.dykcgr[0].crsvrw);
                     return;

@@ -32,7 +32,7 @@ internal partial class ShtrihReplyCode
     }
 
     /// <summary>Код ошибки из ответа (null для 0)</summary>
-    public static ShtrihReplyCode istigh(byte code)
+    public static ShtrihReplyCode FromErrorCode(byte code)
     {
         return code == 0 ? null : new ShtrihReplyCode(code);
     }

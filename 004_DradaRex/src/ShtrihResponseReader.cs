@@ -52,14 +52,14 @@ internal class ShtrihResponseReader
     }
 
     /// <summary>Время ЧЧ ММ СС</summary>
-    public PackageValue trrknm()
+    public PackageValue ReadTime()
     {
         var bytes = fiqqtd(3).Bytes;
         return new PackageValue(bytes) { Text = string.Format("{0:00}:{1:00}:{2:00}", bytes[0], bytes[1], bytes[2]) };
     }
 
     /// <summary>Остаток ответа строкой (null, если ничего не осталось)</summary>
-    public string trrknn()
+    public string ReadRemainingText()
     {
         if (yuyvij)
             return null;

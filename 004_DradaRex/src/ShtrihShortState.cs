@@ -62,13 +62,13 @@ internal class ShtrihDeviceType
 internal static class ShtrihModeNames
 {
     /// <summary>Режим (младшие 4 бита) как текст</summary>
-    public static string yotlfw(byte mode)
+    public static string GetModeText(byte mode)
     {
         return (mode & 0x0F).ToString();
     }
 
     /// <summary>Подрежим как текст (ShtrihPrinterStateHelper; неизвестный — числом)</summary>
-    public static string yotlfx(byte submode)
+    public static string GetSubmodeText(byte submode)
     {
         return DradaRex.PrintModule.Devices.ShtrihPrinterStateHelper.ToShortString(submode) ?? submode.ToString();
     }
@@ -77,17 +77,17 @@ internal static class ShtrihModeNames
 /// <summary>Названия типа, подтипа, модели и языка устройства (0xFC): числом, названия не поставлены</summary>
 internal static class ShtrihDeviceTypeNames
 {
-    public static string urjfko(byte type) { return type.ToString(); }
+    public static string GetDeviceTypeText(byte type) { return type.ToString(); }
 
-    public static string urjfkp(byte subtype) { return subtype.ToString(); }
+    public static string GetDeviceSubtypeText(byte subtype) { return subtype.ToString(); }
 }
 
 internal static class ShtrihModelNames
 {
-    public static string pauvxb(byte model) { return model.ToString(); }
+    public static string GetModelText(byte model) { return model.ToString(); }
 }
 
 internal static class ShtrihLanguageNames
 {
-    public static string ynuuej(byte language) { return language.ToString(); }
+    public static string GetLanguageText(byte language) { return language.ToString(); }
 }

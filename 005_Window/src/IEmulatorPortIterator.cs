@@ -2,16 +2,16 @@
 internal interface IEmulatorPortIterator
 {
     /// <summary>Порты эмулятора.</summary>
-    string[] sfdvaq();
+    string[] GetEmulatorPorts();
 
     /// <summary>Порты для исходящих данных.</summary>
-    string[] sfdvar();
+    string[] GetOutgoingDataPorts();
 
     /// <summary>Создать пару связанных портов.</summary>
-    void sfdvas();
+    void CreateLinkedPortPair();
 
     /// <summary>Переустановить драйверы портов.</summary>
-    void sfdvat();
+    void ReinstallPortDrivers();
 
     /// <summary>Порт исходящих данных определяется портом эмулятора.</summary>
     bool spwqfy { get; }

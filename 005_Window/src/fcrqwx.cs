@@ -136,8 +136,8 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         CashboxComboBoxHelper.ccpttm<string>(cbProtocolVersion, new[] { "1.0", "2.0" }, cashboxSettings.Emulator.ProtocolVersion);
 
         IEmulatorPortIterator autodetectRepository = GetAutodetectRepository();
-        CashboxComboBoxHelper.ccpttm<string>(cbPort, autodetectRepository.sfdvaq(), cashboxSettings.Emulator.PortName);
-        CashboxComboBoxHelper.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar(), cashboxSettings.Emulator.OutPortName);
+        CashboxComboBoxHelper.ccpttm<string>(cbPort, autodetectRepository.GetEmulatorPorts(), cashboxSettings.Emulator.PortName);
+        CashboxComboBoxHelper.ccpttm<string>(cbOtherPort, autodetectRepository.GetOutgoingDataPorts(), cashboxSettings.Emulator.OutPortName);
 
         if (autodetectRepository.spwqfy)
         {
@@ -153,7 +153,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             {
                 btnAutoDetectCom.Text = "Поиск";
                 btnAutoDetectCom.Enabled = false;
-                autodetectRepository.sfdvas();
+                autodetectRepository.CreateLinkedPortPair();
             }
             catch (System.Exception ex)
             {
@@ -170,14 +170,14 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
             try
             {
-                CashboxComboBoxHelper.ccpttm<string>(cbOtherPort, autodetectRepository.sfdvar());
-                CashboxComboBoxHelper.ccpttm<string>(cbPort, autodetectRepository.sfdvaq());
+                CashboxComboBoxHelper.ccpttm<string>(cbOtherPort, autodetectRepository.GetOutgoingDataPorts());
+                CashboxComboBoxHelper.ccpttm<string>(cbPort, autodetectRepository.GetEmulatorPorts());
             }
             catch
             {
                 if (System.Windows.Forms.MessageBox.Show("Не найдено ни одного COM-порта.", "DradaRex печать", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
                 {
-                    GetAutodetectRepository().sfdvat();
+                    GetAutodetectRepository().ReinstallPortDrivers();
                 }
             }
         };
@@ -195,11 +195,11 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             {
                 btnAutodetect.Text = "Поиск";
                 btnAutodetect.Enabled = false;
-                autodetectRepository.sfdvat();
+                autodetectRepository.ReinstallPortDrivers();
             }
             catch (System.Exception ex)
             {
-                AppLog.nwbhez("Ошибка автоопределения COM-порта ({0})", ex.Message);
+                AppLog.WriteWarning("Ошибка автоопределения COM-порта ({0})", ex.Message);
             }
             finally
             {
@@ -246,7 +246,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
     private CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>[] GetSpeedItems()
     {
-        return EnumValues.ynwegf<DradaRex.PrintModule.Devices.Enums.BaudRates>()
+        return EnumValues.GetEnumValues<DradaRex.PrintModule.Devices.Enums.BaudRates>()
             .Select(rate => new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>(rate, ((int)rate).ToString()))
             .ToArray();
     }
@@ -264,7 +264,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
     private CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>[] GetPrinterTypeItems()
     {
-        return EnumValues.ynwegf<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>()
+        return EnumValues.GetEnumValues<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>()
             .Except(ExcludedPrinterTypes)
             .Select(type => new CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>(type, DradaRex.Constants.EnumExtensions.GetDisplayName(type)))
             .ToArray();
@@ -308,7 +308,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         try
         {
             DradaRex.PrintModule.Core.Configuration.FiscalizationSettings fiscalizationSettings = GetFiscalizationSettings();
-            CashboxFiscalizationValidator.qlmwkc(Url, fiscalizationSettings);
+            CashboxFiscalizationValidator.ValidateCashboxFiscalization(Url, fiscalizationSettings);
             OnRestartNeeded(fiscalizationSettings.Login, fiscalizationSettings.Password, tbUrl.Text);
         }
         catch (dyfmpa ex)

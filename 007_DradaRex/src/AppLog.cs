@@ -15,9 +15,9 @@ internal static partial class AppLog
 
   internal static void nwbhey(string message, Exception ex) => Current.Error(ex, message);
 
-  internal static void nwbhez(string format, params object[] args) => Current.Warn(format, args);
+  internal static void WriteWarning(string format, params object[] args) => Current.Warn(format, args);
 
-  internal static void nwbhfa(string format, params object[] args) => Current.Debug(format, args);
+  internal static void WriteDebug(string format, params object[] args) => Current.Debug(format, args);
 
-  internal static void nwbhfb(string format, params object[] args) => Current.Info(format, args);
+  internal static void WriteInfo(string format, params object[] args) => Current.Info(format, args);
 }

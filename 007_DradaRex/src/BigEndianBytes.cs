@@ -2,5 +2,5 @@
 internal static class BigEndianBytes
 {
   /// <summary>Два байта числа, старший первым.</summary>
-  internal static byte[] pnpvby(ushort value) => new[] { (byte)(value >> 8), (byte)value };
+  internal static byte[] ToBigEndianBytes(ushort value) => new[] { (byte)(value >> 8), (byte)value };
 }

@@ -4,7 +4,7 @@ using System.Collections;
 internal static class BitArrayPacking
 {
   /// <summary>Байт из восьми битов, бит 0 — младший.</summary>
-  internal static byte aoiany(BitArray bits)
+  internal static byte PackBitsToByte(BitArray bits)
   {
     var result = new byte[1];
     bits.CopyTo(result, 0);

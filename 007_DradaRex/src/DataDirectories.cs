@@ -18,5 +18,5 @@ internal static partial class DataDirectories
   /// <summary>Версия продукта: имя каталога настроек этой версии.</summary>
   internal static string rouahu => Environments.ProductVersion;
 
-  internal static void rtmxws(string directoryPath) => Environments.MakeDirectoryEvenIfNotExist(directoryPath);
+  internal static void EnsureDirectoryExists(string directoryPath) => Environments.MakeDirectoryEvenIfNotExist(directoryPath);
 }

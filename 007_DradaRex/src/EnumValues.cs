@@ -4,5 +4,5 @@ using System.Linq;
 /// <summary>Значения перечисления.</summary>
 internal static class EnumValues
 {
-  internal static T[] ynwegf<T>() where T : struct => Enum.GetValues(typeof(T)).Cast<T>().ToArray();
+  internal static T[] GetEnumValues<T>() where T : struct => Enum.GetValues(typeof(T)).Cast<T>().ToArray();
 }

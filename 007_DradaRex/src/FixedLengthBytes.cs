@@ -12,7 +12,7 @@ internal static class FixedLengthBytes
   }
 
   /// <summary>Поле данных графики и штрихкода: байты длины length.</summary>
-  internal static byte[] dwsdnh(byte[] data, int length, byte fill) => dwsdng(data, length, fill);
+  internal static byte[] ToGraphicsDataField(byte[] data, int length, byte fill) => dwsdng(data, length, fill);
 
   /// <summary>Число из двух байтов, старший первым.</summary>
   internal static ushort dwsdng(byte[] data) => (ushort)((data[0] << 8) | data[1]);

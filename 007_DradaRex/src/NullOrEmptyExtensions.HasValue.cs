@@ -2,14 +2,14 @@
 internal static partial class NullOrEmptyExtensions
 {
   /// <summary>Значение есть: объект задан, строка или коллекция не пусты.</summary>
-  internal static bool owaynj(object target) => target is System.Collections.IEnumerable items ? !owayne(items) : target != null;
+  internal static bool HasContent(object target) => target is System.Collections.IEnumerable items ? !IsNullOrEmptyCollection(items) : target != null;
 
   /// <summary>Объект задан (не null).</summary>
-  internal static bool Has(object target) => owaynj(target);
+  internal static bool Has(object target) => HasContent(target);
 
   /// <summary>null или пустая коллекция.</summary>
-  internal static bool IsEmpty(System.Collections.IEnumerable target) => owayne(target);
+  internal static bool IsEmpty(System.Collections.IEnumerable target) => IsNullOrEmptyCollection(target);
 
   /// <summary>Значение есть: объект задан, строка не пустая.</summary>
-  internal static bool owaynf(object target) => target is string text ? text.Length > 0 : target != null;
+  internal static bool IsNotNullOrEmptyString(object target) => target is string text ? text.Length > 0 : target != null;
 }

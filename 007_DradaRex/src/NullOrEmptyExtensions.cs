@@ -6,5 +6,5 @@ using DradaRex.Utils;
 internal static partial class NullOrEmptyExtensions
 {
   /// <summary>null, пустая строка или пустая коллекция.</summary>
-  internal static bool owayne(this IEnumerable target) => Util.IsNullOrEmpty(target);
+  internal static bool IsNullOrEmptyCollection(this IEnumerable target) => Util.IsNullOrEmpty(target);
 }

@@ -1,5 +1,5 @@
 /// <summary>Приведение объекта к типу.</summary>
 internal static class ObjectCast
 {
-  internal static T rnhxfy<T>(object value) => (T)value;
+  internal static T CastTo<T>(object value) => (T)value;
 }

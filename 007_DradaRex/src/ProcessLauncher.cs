@@ -7,7 +7,7 @@ internal static partial class ProcessLauncher
   /// Запускает программу без окна. С ожиданием возвращает, завершилась ли она с кодом 0, без ожидания — что запустилась.
   /// Если программу не запустить, бросает Win32Exception.
   /// </summary>
-  internal static bool budnip(string fileName, string arguments, bool waitForExit)
+  internal static bool RunProcessWithoutWindow(string fileName, string arguments, bool waitForExit)
   {
     var info = new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, CreateNoWindow = true };
     using (var process = Process.Start(info))

@@ -2,5 +2,5 @@
 internal static class RasterByteHelper
 {
   /// <summary>Инверсия битов.</summary>
-  internal static byte yqeglg(byte value) => DradaRex.PrintModule.ByteHelper.Invert(value);
+  internal static byte InvertRasterByte(byte value) => DradaRex.PrintModule.ByteHelper.Invert(value);
 }

@@ -5,5 +5,5 @@ using System.Collections.Generic;
 /// </summary>
 internal static class SequenceJoiner
 {
-  internal static string tuxgwq<T>(IEnumerable<T> items, string separator) => string.Join(separator, items);
+  internal static string JoinWithSeparator<T>(IEnumerable<T> items, string separator) => string.Join(separator, items);
 }

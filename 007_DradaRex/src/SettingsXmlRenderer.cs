@@ -5,5 +5,5 @@ using Newtonsoft.Json;
 /// </summary>
 internal static class SettingsXmlRenderer
 {
-  internal static string oeckoe(object value) => JsonConvert.DeserializeXNode(JsonConvert.SerializeObject(value), "Settings").ToString();
+  internal static string RenderSettingsXml(object value) => JsonConvert.DeserializeXNode(JsonConvert.SerializeObject(value), "Settings").ToString();
 }

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 internal static class ValueCheck
 {
   /// <summary>Проверка значения.</summary>
-  internal static Subject<T> shrmrm<T>(T value) => new Subject<T>(value);
+  internal static Subject<T> CheckThat<T>(T value) => new Subject<T>(value);
 
   /// <summary>Значение задано (не null).</summary>
-  internal static ValueCheckResult shrmrp<T>(T value) where T : class => new ValueCheckResult(value != null);
+  internal static ValueCheckResult CheckNotNull<T>(T value) where T : class => new ValueCheckResult(value != null);
 
   /// <summary>Условие истинно.</summary>
-  internal static ValueCheckResult shrmrn(bool condition) => new ValueCheckResult(condition);
+  internal static ValueCheckResult CheckCondition(bool condition) => new ValueCheckResult(condition);
 
   internal sealed class Subject<T>
   {
@@ -23,10 +23,10 @@ internal static class ValueCheck
     }
 
     /// <summary>Равно ожидаемому.</summary>
-    internal ValueCheckResult cdktfu(T expected) => new ValueCheckResult(EqualityComparer<T>.Default.Equals(value, expected));
+    internal ValueCheckResult EqualTo(T expected) => new ValueCheckResult(EqualityComparer<T>.Default.Equals(value, expected));
 
     /// <summary>Не меньше границы.</summary>
-    internal ValueCheckResult cdktgb(T minimum) => new ValueCheckResult(Comparer<T>.Default.Compare(value, minimum) >= 0);
+    internal ValueCheckResult AtLeast(T minimum) => new ValueCheckResult(Comparer<T>.Default.Compare(value, minimum) >= 0);
 
     /// <summary>Бросает DeviceExchangeException(message), если значение не true.</summary>
     internal void kpgvjp(string message) => new ValueCheckResult(Equals(value, true)).kpgvjp(message);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 internal static partial class ValueChoiceHelper
 {
   /// <summary>Значение равно одному из перечисленных.</summary>
-  internal static bool qcmrmx<T>(T value, T[] values)
+  internal static bool IsOneOf<T>(T value, T[] values)
   {
     foreach (var item in values)
     {
@@ -16,7 +16,7 @@ internal static partial class ValueChoiceHelper
 internal static partial class ValueChoiceHelper
 {
   /// <summary>Значение, а если его нет — замена.</summary>
-  internal static T qcmrmw<T>(T value, T fallback) where T : class => value ?? fallback;
+  internal static T ValueOrFallback<T>(T value, T fallback) where T : class => value ?? fallback;
 }
 
 internal static partial class ValueChoiceHelper

@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Tests
         {
             File.WriteAllText(_seed, Seed);
             Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.rouahu));
-            SettingsManagerAccessor.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            SettingsManagerAccessor.hweysg.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
             StartCloud();
         }
 
@@ -123,7 +123,7 @@ namespace DradaRex.PrintModule.Tests
         public CloudSideTests(CloudFixture cloud)
         {
             _cloud = cloud;
-            SettingsManagerAccessor.hweysg.ykqwjq(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            SettingsManagerAccessor.hweysg.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
         }
 
         private static UserTicket Receipt(string cashbox, decimal price) => new UserTicket {

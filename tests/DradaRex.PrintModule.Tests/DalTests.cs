@@ -73,7 +73,7 @@ namespace DradaRex.PrintModule.Tests
             context.SaveLater(new TableFieldValue { TableNumber = 1, RowNumber = 1, FieldNumber = 3, Value = new byte[] { 4 } });
             Assert.Single(context.Get<TableFieldValue>());
             context.SaveLater();
-            worker.igsnpj();
+            worker.CloseCashboxDatabase();
 
             IEntityContext reopened = new EmulatorCashboxRepository(fiscalNumber);
             Assert.Equal(new byte[] { 1, 2, 3 }, reopened.Get<TableFieldValue>().Single(v => v.FieldNumber == 2).Value);

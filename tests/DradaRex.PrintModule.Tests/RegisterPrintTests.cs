@@ -157,9 +157,9 @@ namespace DradaRex.PrintModule.Tests
 
         private void Restart(ApplicationSettings settings)
         {
-            SettingsManagerAccessor.hweysg.ykqwjq(settings);
-            _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
-            Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
+            SettingsManagerAccessor.hweysg.SaveApplicationSettings(settings);
+            _cashbox.Service.StopCashbox(CashboxFixture.Cashbox);
+            Assert.True(_cashbox.Service.TryStartCashbox(CashboxFixture.Cashbox));
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace DradaRex.PrintModule.Tests
             Pos.Open();
 
             Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.rouahu));
-            SettingsManagerAccessor.hweysg.ykqwjq(new ApplicationSettings {
+            SettingsManagerAccessor.hweysg.SaveApplicationSettings(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
@@ -73,7 +73,7 @@ namespace DradaRex.PrintModule.Tests
                 }
             });
             Service = new CashboxApplicationContext(null);
-            Assert.True(Service.qljmsc(number));
+            Assert.True(Service.TryStartCashbox(number));
         }
 
         /// <summary>Номер кассы в облаке</summary>
@@ -227,13 +227,13 @@ namespace DradaRex.PrintModule.Tests
         [Fact]
         public void Stop_ClosesThePort_AndStartOpensItAgain()
         {
-            _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
+            _cashbox.Service.StopCashbox(CashboxFixture.Cashbox);
             Assert.False(CashboxContainerFacade.todson(CashboxFixture.Cashbox));
             _cashbox.Pos.Write(Enq);
             Assert.Throws<TimeoutException>(() => _cashbox.Pos.ReadByte(500));
 
             // касса снова на порту: ENQ, оставшийся без ответа, получает ответ
-            Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
+            Assert.True(_cashbox.Service.TryStartCashbox(CashboxFixture.Cashbox));
             Assert.Equal(Nak, _cashbox.Pos.ReadByte(3000));
             Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, Send("13 1E 00 00 00"));
         }

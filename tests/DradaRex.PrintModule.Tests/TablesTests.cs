@@ -48,8 +48,8 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x1E, 0 }, Send("1E 1E 00 00 00 01 01 00 01 05"));
             Assert.Equal(new byte[] { 0x1F, 0, 5 }, Send("1F 1E 00 00 00 01 01 00 01"));
 
-            _cashbox.Service.qljmsd(CashboxFixture.Cashbox);
-            Assert.True(_cashbox.Service.qljmsc(CashboxFixture.Cashbox));
+            _cashbox.Service.StopCashbox(CashboxFixture.Cashbox);
+            Assert.True(_cashbox.Service.TryStartCashbox(CashboxFixture.Cashbox));
             Assert.Equal(new byte[] { 0x1F, 0, 5 }, Send("1F 1E 00 00 00 01 01 00 01"));
 
             var stored = _cashbox.Database().Get<TableFieldValue>().ToArray().Single(v => v.TableNumber == 1 && v.RowNumber == 1 && v.FieldNumber == 1);

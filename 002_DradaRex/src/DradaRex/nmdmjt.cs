@@ -6,7 +6,7 @@ namespace DradaRex
     internal static class nmdmjt
     {
         /// <summary>Строки текста одной строкой (<see cref="PrintModule.TextHelper.Normalize"/>)</summary>
-        public static string edirip(string text)
+        public static string JoinTextLines(string text)
         {
             return PrintModule.TextHelper.Normalize(text);
         }

@@ -93,7 +93,7 @@ namespace GraphicPrinter
 
         private static void RequireOff(StatusByteBit bit, bool value) => Require(bit, value, false);
 
-        private static void Require(StatusByteBit bit, bool value, bool expected) => ((ValueCheckResult)ValueCheck.shrmrm(value).cdktfu(expected)).ypqhpq<DeviceExchangeException>(nmdmjt.edirin("{0}: {1}", new object[] { bit, expected ? "Вкл" : "Выкл" }));
+        private static void Require(StatusByteBit bit, bool value, bool expected) => ((ValueCheckResult)ValueCheck.CheckThat(value).EqualTo(expected)).ypqhpq<DeviceExchangeException>(nmdmjt.edirin("{0}: {1}", new object[] { bit, expected ? "Вкл" : "Выкл" }));
 
         private static bool IsSet(byte status, StatusByteBit bit)
         {

@@ -9,7 +9,7 @@ namespace DradaRex.Utils
     {
         public static void Log(string message)
         {
-            AppLog.nwbhfa("{0}", message);
+            AppLog.WriteDebug("{0}", message);
         }
 
         public static void Error(string message, Exception exception)

@@ -7,7 +7,7 @@ namespace DradaRex.Utils
         /// <summary>Пишет строку в журнал программы</summary>
         public static void LogToFile(this string message)
         {
-            AppLog.nwbhfb("{0}", message);
+            AppLog.WriteInfo("{0}", message);
         }
 
         /// <summary>Пишет ошибку в журнал программы</summary>

@@ -9,12 +9,12 @@ namespace DradaRex.Utils
     {
         public static void Debug(string message)
         {
-            AppLog.nwbhfa("{0}", message);
+            AppLog.WriteDebug("{0}", message);
         }
 
         public static void Debug(string format, params object[] args)
         {
-            AppLog.nwbhfa(format, args);
+            AppLog.WriteDebug(format, args);
         }
 
         public static void Log(string message)
@@ -24,22 +24,22 @@ namespace DradaRex.Utils
 
         public static void Info(string message)
         {
-            AppLog.nwbhfb("{0}", message);
+            AppLog.WriteInfo("{0}", message);
         }
 
         public static void Info(string format, params object[] args)
         {
-            AppLog.nwbhfb(format, args);
+            AppLog.WriteInfo(format, args);
         }
 
         public static void Warn(string message)
         {
-            AppLog.nwbhez("{0}", message);
+            AppLog.WriteWarning("{0}", message);
         }
 
         public static void Warn(string format, params object[] args)
         {
-            AppLog.nwbhez(format, args);
+            AppLog.WriteWarning(format, args);
         }
 
         public static void Error(string format, params object[] args)

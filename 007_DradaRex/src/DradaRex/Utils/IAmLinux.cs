@@ -5,6 +5,6 @@ namespace DradaRex.Utils
     /// <summary>Установка платформы из конфигурации (читаемая двойня — Shell.Mono).</summary>
     internal static class IAmLinux
     {
-        internal static void ewydun(bool isLinux) => Shell.Mono(isLinux);
+        internal static void SetIsLinux(bool isLinux) => Shell.Mono(isLinux);
     }
 }

@@ -32,7 +32,7 @@ namespace DradaRex.PrintModule.Business
         public void AddJob(ReceiptJob job)
         {
             _jobs.Add(job);
-            AppLog.nwbhfa("Перехватчик: {0}", job.GetType().Name);
+            AppLog.WriteDebug("Перехватчик: {0}", job.GetType().Name);
             var end = job as FiscalEndJob;
             if (end != null)
                 Apply();

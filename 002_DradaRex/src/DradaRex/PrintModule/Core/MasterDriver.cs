@@ -61,13 +61,13 @@ namespace DradaRex.PrintModule.Core
 
             public void mjdnpg(string source, string message)
             {
-                AppLog.nwbhfb("{0}: {1}", source, message);
+                AppLog.WriteInfo("{0}: {1}", source, message);
                 if (handler != null) handler(source, message);
             }
 
             public void mjdnph(string source, string message)
             {
-                AppLog.nwbhez("{0}: {1}", source, message);
+                AppLog.WriteWarning("{0}: {1}", source, message);
                 if (handler != null) handler(source, message);
             }
         }

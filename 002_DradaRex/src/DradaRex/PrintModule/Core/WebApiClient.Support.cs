@@ -132,7 +132,7 @@ namespace DradaRex.PrintModule.Core
     {
         public static void Debug(string format, params object[] args)
         {
-            AppLog.nwbhfa(format, args);
+            AppLog.WriteDebug(format, args);
         }
 
         public static void Error(Exception exception)

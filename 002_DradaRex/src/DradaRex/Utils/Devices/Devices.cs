@@ -104,7 +104,7 @@ namespace DradaRex.Utils.Devices
             IComPortRequestHandler comPort = args.ComPort;
             if (comPort == null) throw new ArgumentException("bdfArgs.ComPort can not be null");
 
-            if (NullOrEmptyExtensions.owayne(args.PortName)) throw new ArgumentException("bdfArgs.PortName can not be null or empty");
+            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(args.PortName)) throw new ArgumentException("bdfArgs.PortName can not be null or empty");
 
             string[] portNames = SerialPort.GetPortNames();
             if (!portNames.Contains(args.PortName)) throw new ArgumentException("Current port configuration is not valid");
@@ -119,8 +119,8 @@ namespace DradaRex.Utils.Devices
         protected void OpenPort()
         {
             dataReceived = new AutoResetEvent(false);
-            Port = EmulatorSerialPortFactory.mrgwvo(Args.PortName, (int)Args.BaudRate, Parity.None, 8, StopBits.One, false);
-            Port.ytpxsl();
+            Port = EmulatorSerialPortFactory.CreateEmulatorPort(Args.PortName, (int)Args.BaudRate, Parity.None, 8, StopBits.One, false);
+            Port.OpenEmulatorPort();
             if (Port.nihcxg)
             {
                 Port.utjiio += OnDataReceived;
@@ -139,11 +139,11 @@ namespace DradaRex.Utils.Devices
 
             if (Port.nihcxh)
             {
-                Port.ytpxsk();
+                Port.CloseEmulatorPort();
             }
             Port.utjiio -= OnDataReceived;
 
-            Port.ytpxsm();
+            Port.ReleaseEmulatorPort();
             Port = null;
         }
 
@@ -228,15 +228,15 @@ namespace DradaRex.Utils.Devices
 
         private BdfState ReadAnswer()
         {
-            AppLog.nwbhez("ZMAnswerWaiting()");
+            AppLog.WriteWarning("ZMAnswerWaiting()");
             try
             {
-                byte[] reply = Port.ytpxsn();
+                byte[] reply = Port.ReadEmulatorPortBuffer();
                 LogReceived(reply);
             }
             catch (TimeoutException)
             {
-                AppLog.nwbhfb("ZMAnswerWaiting(): port has not answer");
+                AppLog.WriteInfo("ZMAnswerWaiting(): port has not answer");
             }
             return BdfState.PacketReceived;
         }
@@ -245,7 +245,7 @@ namespace DradaRex.Utils.Devices
         {
             try
             {
-                byte[] reply = Port.ytpxsn();
+                byte[] reply = Port.ReadEmulatorPortBuffer();
                 LogReceived(reply);
                 if (reply.Length != 0 && reply[reply.Length - 1] == Enq)
                     return BdfState.PacketReceived;
@@ -322,7 +322,7 @@ namespace DradaRex.Utils.Devices
             byte replyLength;
             try
             {
-                replyLength = Port.ytpxsi(Args.Timeout);
+                replyLength = Port.ReadEmulatorPortByte(Args.Timeout);
                 LogReceived(replyLength);
             }
             catch (TimeoutException)
@@ -337,7 +337,7 @@ namespace DradaRex.Utils.Devices
             {
                 try
                 {
-                    ReceivedPacket[i] = Port.ytpxsi(Args.Timeout);
+                    ReceivedPacket[i] = Port.ReadEmulatorPortByte(Args.Timeout);
                 }
                 catch (TimeoutException)
                 {
@@ -351,7 +351,7 @@ namespace DradaRex.Utils.Devices
             byte lrc;
             try
             {
-                lrc = Port.ytpxsi(Args.Timeout);
+                lrc = Port.ReadEmulatorPortByte(Args.Timeout);
                 LogReceived(lrc);
             }
             catch (TimeoutException)
@@ -430,7 +430,7 @@ namespace DradaRex.Utils.Devices
             byte reply;
             try
             {
-                reply = Port.ytpxsi(timeout);
+                reply = Port.ReadEmulatorPortByte(timeout);
                 LogReceived(reply);
             }
             catch (TimeoutException)
@@ -448,25 +448,25 @@ namespace DradaRex.Utils.Devices
         {
             byte[] query = { value };
             LogSent(query);
-            Port.ytpxsj(query);
+            Port.WriteEmulatorPortBytes(query);
             return next;
         }
 
         protected BdfState Send(byte[] data, BdfState next)
         {
             LogSent(data);
-            Port.ytpxsj(data);
+            Port.WriteEmulatorPortBytes(data);
             return next;
         }
 
         private void LogReceived(params byte[] data)
         {
-            AppLog.nwbhfa("s: com_recv:{0}", SequenceJoiner.tuxgwq(data.Select(c => c.ToString("X2")), " "));
+            AppLog.WriteDebug("s: com_recv:{0}", SequenceJoiner.JoinWithSeparator(data.Select(c => c.ToString("X2")), " "));
         }
 
         private void LogSent(params byte[] data)
         {
-            AppLog.nwbhfa("s: com_send:{0}", SequenceJoiner.tuxgwq(data.Select(c => c.ToString("X2")), " "));
+            AppLog.WriteDebug("s: com_send:{0}", SequenceJoiner.JoinWithSeparator(data.Select(c => c.ToString("X2")), " "));
         }
         #endregion Automat
 

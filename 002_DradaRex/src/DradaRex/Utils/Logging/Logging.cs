@@ -7,7 +7,7 @@ namespace DradaRex.Utils.Logging
     {
         public static void WriteLog(string message)
         {
-            AppLog.nwbhfb("{0}", message);
+            AppLog.WriteInfo("{0}", message);
         }
 
         public static void WriteErrorLog(string format, params object[] args)
@@ -27,12 +27,12 @@ namespace DradaRex.Utils.Logging
     {
         public static void Debug(string message)
         {
-            AppLog.nwbhfa("{0}", message);
+            AppLog.WriteDebug("{0}", message);
         }
 
         public static void Info(string message)
         {
-            AppLog.nwbhfb("{0}", message);
+            AppLog.WriteInfo("{0}", message);
         }
 
         public static void Error(string message)

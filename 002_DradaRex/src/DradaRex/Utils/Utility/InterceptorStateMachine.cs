@@ -4,7 +4,7 @@ namespace DradaRex.Utils.Utility
 {
     /// <summary>
     /// Таблица переходов перехватчика команд модели: pvyjpg(событие, из, в) — переход, pvyjpg(событие) — состояние после
-    /// события (<see cref="TransitionNotFoundException"/>, если перехода нет), pvyjph(событие) — переход, pvyjpg(состояние) — новое состояние.
+    /// события (<see cref="TransitionNotFoundException"/>, если перехода нет), ApplyTransition(событие) — переход, pvyjpg(состояние) — новое состояние.
     /// </summary>
     internal class InterceptorStateMachine<TState, TKind> : StateMachine<TState, TKind>
     {
@@ -30,7 +30,7 @@ namespace DradaRex.Utils.Utility
             }
         }
 
-        public void pvyjph(TKind kind)
+        public void ApplyTransition(TKind kind)
         {
             SetState(pvyjpg(kind));
         }

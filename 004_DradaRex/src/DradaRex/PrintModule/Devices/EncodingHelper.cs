@@ -40,6 +40,6 @@ namespace DradaRex.PrintModule.Devices
     /// <summary>Проверка настроек последовательного порта под именем, которым её зовут настройки принтеров.</summary>
     internal static class SerialPortConfigurationExtensions
     {
-        public static void pascqk(this SerialPortConfiguration configuration) => configuration.Validate();
+        public static void ValidateSerialPortConfiguration(this SerialPortConfiguration configuration) => configuration.Validate();
     }
 }

@@ -68,7 +68,7 @@ namespace DradaRex.PrintModule.Devices
     {
         public static void WriteLine(string message)
         {
-            AppLog.nwbhfa("{0}", message);
+            AppLog.WriteDebug("{0}", message);
         }
 
         public static void Error(string message)

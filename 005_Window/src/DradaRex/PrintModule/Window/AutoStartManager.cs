@@ -29,7 +29,7 @@ namespace DradaRex.PrintModule.Window
         {
             var appKey = OpenRunKey();
 
-            if (NullOrEmptyExtensions.owaynj(appKey.GetValue(name)))
+            if (NullOrEmptyExtensions.HasContent(appKey.GetValue(name)))
                 appKey.DeleteValue(name);
         }
 

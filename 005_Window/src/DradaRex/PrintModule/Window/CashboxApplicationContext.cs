@@ -21,13 +21,13 @@ namespace DradaRex.PrintModule.Window
         public IWindowCashbox Window => window;
 
         /// <summary>Перечитать настройки из файла.</summary>
-        public void qljmsb()
+        public void ReloadCashboxSettings()
         {
             SettingsManagerAccessor.hweysg.ReloadSettings();
         }
 
         /// <summary>Запустить кассу с указанным номером; true, если она запущена.</summary>
-        public bool qljmsc(string name)
+        public bool TryStartCashbox(string name)
         {
             var settings = SettingsManagerAccessor.hweysg.ykqwjp();
             if (!settings.Cashboxes.TryGetValue(name, out var cashboxSettings))
@@ -44,17 +44,17 @@ namespace DradaRex.PrintModule.Window
             }
 
             if (started)
-                AppLog.nwbhfb("Cashbox {0} started", name);
+                AppLog.WriteInfo("Cashbox {0} started", name);
             else
             {
-                AppLog.nwbhez("Cashbox {0} was not started", name);
+                AppLog.WriteWarning("Cashbox {0} was not started", name);
                 window?.imanek(name, CommonResource.CashboxNotRunning);
             }
             return started;
         }
 
         /// <summary>Остановить кассу с указанным номером.</summary>
-        public void qljmsd(string name)
+        public void StopCashbox(string name)
         {
             try
             {
@@ -65,11 +65,11 @@ namespace DradaRex.PrintModule.Window
             {
                 AppLog.nwbhey(ex);
             }
-            AppLog.nwbhfb("Cashbox {0} stopped", name);
+            AppLog.WriteInfo("Cashbox {0} stopped", name);
         }
 
         /// <summary>Кассы из настроек с портом и состоянием.</summary>
-        public CashboxMenuEntry[] qljmse()
+        public CashboxMenuEntry[] GetCashboxMenuEntries()
         {
             return SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes
                 .Select(cashbox => new CashboxMenuEntry(cashbox.Key, cashbox.Value.Emulator?.PortName, CashboxContainerFacade.todson(cashbox.Key)))

@@ -46,7 +46,7 @@ namespace DradaRex.PrintModule.Window
             var autoStartCashboxes = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes.Where(ch => ch.Value.AutoStart).ToArray();
 
             foreach (var x in autoStartCashboxes)
-                menu.qljmsc(x.Key);
+                menu.TryStartCashbox(x.Key);
 
             InitContextMenu();
 
@@ -56,7 +56,7 @@ namespace DradaRex.PrintModule.Window
         public void imanek(string c, string t)
         {
             notifyIcon.ShowBalloonTip(1000, c, t, ToolTipIcon.Info);
-            AppLog.nwbhfb("{0}: {1}", new object[] { c, t });
+            AppLog.WriteInfo("{0}: {1}", new object[] { c, t });
         }
 
         public void imanel(string printerName) {

@@ -24,7 +24,7 @@ namespace DradaRex.PrintModule.Window
 
             var cashboxesMenu = new MenuItem(CommonResource.Cashboxes);
 
-            var cashboxes = cashboxService.qljmse();
+            var cashboxes = cashboxService.GetCashboxMenuEntries();
 
             if (cashboxes.Length == 0)
             {
@@ -48,13 +48,13 @@ namespace DradaRex.PrintModule.Window
 
                             if (item.Checked)
                             {
-                                cashboxService.qljmsd(cashbox.uxovoj);
+                                cashboxService.StopCashbox(cashbox.uxovoj);
 
                                 SetStartText(item, cashbox);
                             }
                             else
                             {
-                                if (!cashboxService.qljmsc(cashbox.uxovoj))
+                                if (!cashboxService.TryStartCashbox(cashbox.uxovoj))
                                 {
                                     return;
                                 }
@@ -111,7 +111,7 @@ namespace DradaRex.PrintModule.Window
         {
             var form = new fcrqxh();
 
-            var cashboxes = cashboxService.qljmse();
+            var cashboxes = cashboxService.GetCashboxMenuEntries();
 
             var result = form.ShowDialog();
 
@@ -121,12 +121,12 @@ namespace DradaRex.PrintModule.Window
                 return;
             }
 
-            cashboxService.qljmsb();
+            cashboxService.ReloadCashboxSettings();
 
             var config = SettingsManagerAccessor.hweysg.ykqwjp();
 
             // Running cashboxes are restarted only if the user agrees
-            if (cashboxService.qljmse().All(cbx => !cbx.uxovol) || ConfirmRestart())
+            if (cashboxService.GetCashboxMenuEntries().All(cbx => !cbx.uxovol) || ConfirmRestart())
             {
                 foreach (var cashbox in cashboxes)
                 {
@@ -135,14 +135,14 @@ namespace DradaRex.PrintModule.Window
                         continue;
                     }
 
-                    cashboxService.qljmsd(cashbox.uxovoj);
+                    cashboxService.StopCashbox(cashbox.uxovoj);
 
                     if (!config.Cashboxes.ContainsKey(cashbox.uxovoj))
                     {
                         continue;
                     }
 
-                    cashboxService.qljmsc(cashbox.uxovoj);
+                    cashboxService.TryStartCashbox(cashbox.uxovoj);
                 }
             }
 

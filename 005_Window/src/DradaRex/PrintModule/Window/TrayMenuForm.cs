@@ -81,7 +81,7 @@ namespace DradaRex.PrintModule.Window
             foreach (var cashbox in SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes.Where(cbx => cbx.Value.AutoStart)
                          .ToArray())
             {
-                m_CashboxService.qljmsc(cashbox.Key);
+                m_CashboxService.TryStartCashbox(cashbox.Key);
             }
 
             UpdateContextMenu();

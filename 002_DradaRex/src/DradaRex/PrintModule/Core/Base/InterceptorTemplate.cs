@@ -220,7 +220,7 @@ namespace DradaRex.PrintModule.Core.Base
 
         public void Publish(string code)
         {
-            AppLog.nwbhfa("Перехватчик: код товара {0}", code);
+            AppLog.WriteDebug("Перехватчик: код товара {0}", code);
         }
 
         public void Update(string code)
@@ -260,14 +260,14 @@ namespace DradaRex.PrintModule.Core.Base
         public void Publish(CloseNotification close)
         {
             _device.DeviceState.ReplacePositions(_items.ToList());
-            AppLog.nwbhfa("Перехватчик: чек {0} закрыт, итог {1}", close.OperationType, close.Total);
+            AppLog.WriteDebug("Перехватчик: чек {0} закрыт, итог {1}", close.OperationType, close.Total);
             _items.Clear();
         }
 
         public void Publish(CancelNotification cancel)
         {
             _items.Clear();
-            AppLog.nwbhfa("Перехватчик: чек {0} аннулирован, номер {1}", cancel.OperationType, cancel.ReceiptNumber);
+            AppLog.WriteDebug("Перехватчик: чек {0} аннулирован, номер {1}", cancel.OperationType, cancel.ReceiptNumber);
         }
     }
 

@@ -134,7 +134,7 @@ internal class CloudCheckOperation : CloudOperation
     if (lastDate.HasValue && allowedTime < lastDate.Value)
       CloudOperation.CloudOperations(ApiErrorCode.orvuzd, string.Format(dyfmpc.keptlt("", 61547), lastDate));
     ApplyCheckModifier(check);
-    if (NullOrEmptyExtensions.owaynj(check.SubtractiveModifier))
+    if (NullOrEmptyExtensions.HasContent(check.SubtractiveModifier))
       _registers.wkdqeh(check.SubtractiveModifier);
     _registers.wkdqeh(check);
     _registers.wkdqeh(DocumentRegisterKind.xplprl);
@@ -151,22 +151,22 @@ internal class CloudCheckOperation : CloudOperation
       _apiClient.pvcwpe.bso();
     CheckRequest = request;
     CheckResponse = response.Data;
-    _state.feobdi = _state.feobdi.ecknlf(response.Data, check.OperationType);
+    _state.feobdi = _state.feobdi.ApplyAcceptedCheckNumbers(response.Data, check.OperationType);
     _checkBuilder.ClearSteps();
   }
 
   private string GetCustomerIdentifier()
   {
     ReceiptCustomerCode customer = _customerData.OfType<ReceiptCustomerCode>().FirstOrDefault();
-    if (NullOrEmptyExtensions.owaynf(customer))
+    if (NullOrEmptyExtensions.IsNotNullOrEmptyString(customer))
       return customer.sllcnu.Trim();
-    return NullOrEmptyExtensions.owaynf(CustomerCode) ? CustomerCode.Trim() : null;
+    return NullOrEmptyExtensions.IsNotNullOrEmptyString(CustomerCode) ? CustomerCode.Trim() : null;
   }
 
   private string GetCustomerContact()
   {
     ReceiptCustomerContact contact = _customerData.OfType<ReceiptCustomerContact>().FirstOrDefault();
-    return NullOrEmptyExtensions.owaynf(contact) ? contact.umisfi.Trim() : null;
+    return NullOrEmptyExtensions.IsNotNullOrEmptyString(contact) ? contact.umisfi.Trim() : null;
   }
 
   private void ApplyCheckModifier(CheckCloseStep check)
@@ -182,7 +182,7 @@ internal class CloudCheckOperation : CloudOperation
     modifier.IsItemModifier = false;
     check.SubtractiveModifier = modifier;
     decimal ratio = Math.Abs(check.AdditionSum / new decimal(100));
-    if (NullOrEmptyExtensions.owaynj(BreakableTaxFilter.shnmwc(((CheckSumStep) check).Items)))
+    if (NullOrEmptyExtensions.HasContent(BreakableTaxFilter.SelectBreakableStepTaxes(((CheckSumStep) check).Items)))
     {
       check.SubtractiveModifier.Items = new ReceiptLineTax[0];
       return;
@@ -192,7 +192,7 @@ internal class CloudCheckOperation : CloudOperation
     {
       List<ReceiptLineTax> positionTaxes = new List<ReceiptLineTax>();
       decimal sum = ((CheckSumStep) position).Sum * ratio;
-      foreach (ReceiptLineTax tax in BreakableTaxFilter.shnmwc(((CheckSumStep) position).Items))
+      foreach (ReceiptLineTax tax in BreakableTaxFilter.SelectBreakableStepTaxes(((CheckSumStep) position).Items))
       {
         ReceiptLineTax share = new ReceiptLineTax() { Tax = tax.Tax };
         share.siaibr = Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
@@ -209,7 +209,7 @@ internal class CloudCheckOperation : CloudOperation
       List<ReceiptLineTax> modifierTaxes = new List<ReceiptLineTax>();
       decimal sum = ((CheckSumStep) positionModifier).Sum * ratio;
       int sign = positionModifier.Type == ModifierTypeEnum.qejkhg ? -1 : 1;
-      foreach (ReceiptLineTax tax in BreakableTaxFilter.shnmwc(((CheckSumStep) positionModifier).Items))
+      foreach (ReceiptLineTax tax in BreakableTaxFilter.SelectBreakableStepTaxes(((CheckSumStep) positionModifier).Items))
       {
         ReceiptLineTax share = new ReceiptLineTax() { Tax = tax.Tax };
         share.siaibr = sign * Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
@@ -221,7 +221,7 @@ internal class CloudCheckOperation : CloudOperation
         share.siaibs -= modifierTaxes.Where(other => other != share).Sum(other => other.siaibr);
       taxes.AddRange(modifierTaxes);
     }
-    check.SubtractiveModifier.Items = BreakableTaxFilter.shnmwc(taxes)
+    check.SubtractiveModifier.Items = BreakableTaxFilter.SelectBreakableStepTaxes(taxes)
       .GroupBy(tax => tax.Tax)
       .Select(group =>
       {

@@ -23,7 +23,7 @@ internal class CloudZReportOperation : CloudOperation
 
   public ietgcy CloseShift()
   {
-    if (_session.hxseyf())
+    if (_session.IsRegisterShiftOpen())
       _state.feobdi.igsnph();
     CloudZReportRequest request = new CloudZReportRequest();
     request.CashboxUniqueNumber = _state.feobdi.hnlvmw.pvcwpe.hrsgtg;

@@ -3,5 +3,5 @@ using DradaRex.PrintModule.Core.Configuration;
 /// <summary>Проверка фискализации кассы (читаемая двойня — SettingsValidator).</summary>
 internal static class CashboxFiscalizationValidator
 {
-    public static void qlmwkc(string cashboxNumber, FiscalizationSettings settings) => SettingsValidator.ValidateFiscalization(cashboxNumber, settings);
+    public static void ValidateCashboxFiscalization(string cashboxNumber, FiscalizationSettings settings) => SettingsValidator.ValidateFiscalization(cashboxNumber, settings);
 }

@@ -35,7 +35,7 @@ internal static class MeasurementUnitCatalog
     };
 
     /// <summary>Код маркировки из байтов реквизита (как <see cref="DradaRex.PrintModule.Core.Shtrih.Emulation.CodeConverter.ToText"/>)</summary>
-    public static string qnsymr(byte[] data)
+    public static string MarkingCodeToText(byte[] data)
     {
         return DradaRex.PrintModule.Core.Shtrih.Emulation.CodeConverter.ToText(data);
     }

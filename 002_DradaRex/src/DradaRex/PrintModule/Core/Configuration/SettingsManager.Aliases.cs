@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Configuration
 {
     /// <summary>
     /// Имена, под которыми менеджер настроек зовут модуль печати и окно:
-    /// SettingsManagerAccessor.hweysg (ykqwjp/ykqwjq), ApplicationConfigurationManager, ApplicationSettingsStorage, App.Container.AppSettings.
+    /// SettingsManagerAccessor.hweysg (ykqwjp/SaveApplicationSettings), ApplicationConfigurationManager, ApplicationSettingsStorage, App.Container.AppSettings.
     /// </summary>
     partial class SettingsManager
     {
@@ -28,7 +28,7 @@ namespace DradaRex.PrintModule.Core.Configuration
 
         public ApplicationSettings ykqwjp() => GetSettings();
 
-        public void ykqwjq(ApplicationSettings settings) => SaveSettings(settings);
+        public void SaveApplicationSettings(ApplicationSettings settings) => SaveSettings(settings);
 
         public void ykqwjp<T>(Expression<Func<ApplicationSettings, T>> expression, T value) => SetSetting(expression, value);
 

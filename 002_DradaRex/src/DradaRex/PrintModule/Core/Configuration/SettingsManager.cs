@@ -27,7 +27,7 @@ namespace DradaRex.PrintModule.Core.Configuration
                 settings = storage.Load<ApplicationSettings>(DataDirectories.rouahu);
                 if (settings == null)
                 {
-                    AppLog.nwbhez(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
+                    AppLog.WriteWarning(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
                     settings = new ApplicationSettings();
                 }
             }
@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Configuration
             foreach (var cashboxSettings in settings.Cashboxes.Values)
             {
                 var unitText = cashboxSettings.Fiscalization.UnitText;
-                if (NullOrEmptyExtensions.owayne(unitText)) continue;
+                if (NullOrEmptyExtensions.IsNullOrEmptyCollection(unitText)) continue;
 
                 var fiscalization = cashboxSettings.Fiscalization;
 
@@ -49,7 +49,7 @@ namespace DradaRex.PrintModule.Core.Configuration
                     unitText = unitText.Trim('.', ' ');
                     var unit = MeasurementUnitCatalog.pchgcm.FirstOrDefault(au => au.phpyxs == unitText);
 
-                    if (!NullOrEmptyExtensions.owaynj(unit)) continue;
+                    if (!NullOrEmptyExtensions.HasContent(unit)) continue;
                     cashboxSettings.Fiscalization = new FiscalizationSettings()
                     {
                         Login = cashboxSettings.Fiscalization.Login,

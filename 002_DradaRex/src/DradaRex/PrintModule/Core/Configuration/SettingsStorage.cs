@@ -22,7 +22,7 @@ namespace DradaRex.PrintModule.Core.Configuration
             rootDirectory = DataDirectories.rouahs;
             var defaultDirectory = GetDirectory(DataDirectories.rouahu);
             if (!Directory.Exists(defaultDirectory))
-                DataDirectories.rtmxws(defaultDirectory);
+                DataDirectories.EnsureDirectoryExists(defaultDirectory);
         }
 
         public string GetDirectory(string name) => Path.Combine(rootDirectory, name);
@@ -70,7 +70,7 @@ namespace DradaRex.PrintModule.Core.Configuration
                 {
                     AppLog.nwbhey(dyfmpc.keptlt("", 63653), ex2);
                 }
-                AppLog.nwbhez(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
+                AppLog.WriteWarning(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
                 return new T();
             }
         }

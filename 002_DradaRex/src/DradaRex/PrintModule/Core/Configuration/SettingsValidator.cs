@@ -24,7 +24,7 @@ namespace DradaRex.PrintModule.Core.Configuration
             ValidationHelper.ValidateProxyUrl(address);
         }
 
-        /// <summary>Номер кассы и её фискализация (двойня — CashboxFiscalizationValidator.qlmwkc): проверка первой версии, <see cref="ValidationHelper"/>.</summary>
+        /// <summary>Номер кассы и её фискализация (двойня — CashboxFiscalizationValidator.ValidateCashboxFiscalization): проверка первой версии, <see cref="ValidationHelper"/>.</summary>
         public static void ValidateFiscalization(string cashboxNumber, FiscalizationSettings settings)
         {
             cashboxNumber.Validate(settings);

@@ -66,7 +66,7 @@ namespace DradaRex.PrintModule.Core.Infrastructure
 
             public void Dispose()
             {
-                AppLog.nwbhfa("{0} {1}: {2} мс", _name, _details, (DateTime.Now - _start).TotalMilliseconds);
+                AppLog.WriteDebug("{0} {1}: {2} мс", _name, _details, (DateTime.Now - _start).TotalMilliseconds);
             }
         }
     }
@@ -87,7 +87,7 @@ namespace DradaRex.PrintModule.Core.Infrastructure
                 }
                 catch (Exception e)
                 {
-                    AppLog.nwbhez("Фоновое действие: {0}", e.Message);
+                    AppLog.WriteWarning("Фоновое действие: {0}", e.Message);
                 }
                 finally
                 {

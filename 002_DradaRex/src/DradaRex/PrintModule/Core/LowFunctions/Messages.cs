@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.LowFunctions
     {
         public static void Debug(string message)
         {
-            AppLog.nwbhfa("{0}", message);
+            AppLog.WriteDebug("{0}", message);
         }
     }
 

@@ -55,12 +55,12 @@ namespace DradaRex.PrintModule.Core.Modes
     {
         public static void Info(string message)
         {
-            AppLog.nwbhfb("{0}", message);
+            AppLog.WriteInfo("{0}", message);
         }
 
         public static void Warn(string message)
         {
-            AppLog.nwbhez("{0}", message);
+            AppLog.WriteWarning("{0}", message);
         }
     }
 }

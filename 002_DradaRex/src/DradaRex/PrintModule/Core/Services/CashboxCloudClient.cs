@@ -209,7 +209,7 @@ internal partial class ConnectionState : ApplicationContext, IConnectionInfo, ID
             cashbox.ResetModeChangedDateTime();
             cashbox.SetMode(WorkModeEnum.Standart);
         }
-        AppLog.nwbhfb("Касса {0}: режим {1}", FiscalNumber, mode);
+        AppLog.WriteInfo("Касса {0}: режим {1}", FiscalNumber, mode);
     }
 
     /// <summary>Через данное время отправляет автономную очередь (касса вернётся в облако, когда очередь опустеет)</summary>
@@ -244,13 +244,13 @@ internal partial class ConnectionState : ApplicationContext, IConnectionInfo, ID
     }
 
     /// <summary>Периодически проверяет связь с облаком</summary>
-    public void oqdesg(TimeSpan dueTime, TimeSpan period)
+    public void StartCloudPing(TimeSpan dueTime, TimeSpan period)
     {
         Synchronizer.StartPing(dueTime, period);
     }
 
     /// <summary>Периодически обновляет сведения облака о кассе</summary>
-    public void rxpihj(TimeSpan dueTime, TimeSpan period)
+    public void StartInformationRefresh(TimeSpan dueTime, TimeSpan period)
     {
         Synchronizer.StartRefresh(dueTime, period);
     }

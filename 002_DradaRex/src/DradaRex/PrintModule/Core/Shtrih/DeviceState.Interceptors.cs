@@ -57,7 +57,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public void PrintText(string text)
         {
-            AppLog.nwbhfa("Перехватчик: строка {0}", text);
+            AppLog.WriteDebug("Перехватчик: строка {0}", text);
         }
 
         public void CloseCheck(CloseCheckData data)
@@ -73,7 +73,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         public void CancelCheck(CancelCheckData data)
         {
             _sales.Clear();
-            AppLog.nwbhfa("Перехватчик: чек {0} аннулирован, кассир {1}", data.OperationType, data.Cashier);
+            AppLog.WriteDebug("Перехватчик: чек {0} аннулирован, кассир {1}", data.OperationType, data.Cashier);
         }
     }
 }

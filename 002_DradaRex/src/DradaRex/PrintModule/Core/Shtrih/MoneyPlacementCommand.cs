@@ -38,13 +38,13 @@ namespace DradaRex.PrintModule.Core.Shtrih
             }
             catch (ApiException e)
             {
-                AppLog.nwbhez("Облако недоступно: {0}", e.Message);
+                AppLog.WriteWarning("Облако недоступно: {0}", e.Message);
                 SetError((ErrorCode)ResultCode.ExchangeError.Code);
                 return;
             }
             if (response.donugd())
             {
-                AppLog.nwbhez("Облако отказало в операции {0} на {1}: {2}", MoneyPlacementType, Sum, response.Errors[0].Text);
+                AppLog.WriteWarning("Облако отказало в операции {0} на {1}: {2}", MoneyPlacementType, Sum, response.Errors[0].Text);
                 SetError((ErrorCode)ResultCode.FromApiError(response.Errors[0].Code).Code);
             }
             kkt.DeviceState.CasheboxManager.PlaceMoney(MoneyPlacementType, Sum, response.Data.Sum);

@@ -47,7 +47,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             }
             catch (ShtrihCommandException e)
             {
-                AppLog.nwbhez("Перехватчик отверг команду 0x{0:X2}: {1}", command.Request.CommandCode, e.Message);
+                AppLog.WriteWarning("Перехватчик отверг команду 0x{0:X2}: {1}", command.Request.CommandCode, e.Message);
                 return new ShtrihCommandStruct(command.Request, e.ResultCode);
             }
         }

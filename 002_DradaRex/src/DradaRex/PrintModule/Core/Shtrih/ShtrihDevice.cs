@@ -46,7 +46,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             try
             {
                 var command = _factory.CreateCommand(request);
-                AppLog.nwbhfa("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
+                AppLog.WriteDebug("Команда 0x{0:X2}: {1}", request.CommandCode, command.GetType().Name);
                 return (Intercept(command) ?? command.Execute()).ToArray();
             }
             catch (Exception e)

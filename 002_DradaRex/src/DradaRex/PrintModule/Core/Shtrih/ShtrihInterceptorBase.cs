@@ -207,12 +207,12 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public void CloseReceipt(ShtrihReceiptClose close)
         {
-            AppLog.nwbhfa("Перехватчик: чек {0} закрыт, оператор {1}", close.HeadOperationType, close.Operator);
+            AppLog.WriteDebug("Перехватчик: чек {0} закрыт, оператор {1}", close.HeadOperationType, close.Operator);
         }
 
         public void PrintRaw(byte[] data)
         {
-            AppLog.nwbhfa("Перехватчик: служебная команда {0}", BitConverter.ToString(data));
+            AppLog.WriteDebug("Перехватчик: служебная команда {0}", BitConverter.ToString(data));
         }
     }
 

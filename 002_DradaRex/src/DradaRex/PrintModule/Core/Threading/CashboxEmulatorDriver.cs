@@ -81,7 +81,7 @@ namespace DradaRex.PrintModule.Core.Threading
         private string GetSettingsXml()
         {
             CashboxSettings cashboxSettings = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes[kkt.feobdi.qfclmw];
-            string xmlSettings = SettingsXmlRenderer.oeckoe(cashboxSettings);
+            string xmlSettings = SettingsXmlRenderer.RenderSettingsXml(cashboxSettings);
             return xmlSettings.Replace(cashboxSettings.Fiscalization.Password, dyfmpc.keptlt("", 62719));
         }
 
@@ -100,7 +100,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 string message = string.Format(dyfmpc.keptlt("", 59932), name, price / 100D);
                 uiController.mjdnph(settings.qfclmw, message);
 
-                AppLog.nwbhez(message);
+                AppLog.WriteWarning(message);
             }
         }
 
@@ -108,7 +108,7 @@ namespace DradaRex.PrintModule.Core.Threading
         {
             if (eapFrOfdInfo.donugd())
             {
-                throw new Exception(dyfmpc.keptlt("", 60971) + SequenceJoiner.tuxgwq(eapFrOfdInfo.Errors, Environment.NewLine));
+                throw new Exception(dyfmpc.keptlt("", 60971) + SequenceJoiner.JoinWithSeparator(eapFrOfdInfo.Errors, Environment.NewLine));
             }
 
             if (eapFrOfdInfo.Data.OfflineSupportMode == OfflineSupportMode.Unsupport)
@@ -171,7 +171,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 if (kkt.feobdi != null) kkt.feobdi.Dispose();
             }
             if (controlManager != null) controlManager.lrakxs();
-            if (worker != null) worker.igsnpj();
+            if (worker != null) worker.CloseCashboxDatabase();
         }
 
         private void ReplaceUnsupportedPayments(CashboxFiscalRegister eapKkt)
@@ -207,7 +207,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 cs.Cashboxes.Remove(settings.qfclmw);
                 cs.Cashboxes.Add(settings.qfclmw, cashboxSettings);
 
-                SettingsManagerAccessor.hweysg.ykqwjq(cs);
+                SettingsManagerAccessor.hweysg.SaveApplicationSettings(cs);
 
                 FnPaymentTagList paymentTags = eapKkt.feobdi.djucpv<FnPaymentTagList>();
 
@@ -215,7 +215,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 {
                     if (chPaymentForClosing.Contains(tag1084.pjvxwv))
                     {
-                        paymentTags.ycdygb(tag1084.pjvxwv, 1).khxgdr(Encoding.GetEncoding(1251).GetBytes(dyfmpc.keptlt("", 58749)));
+                        paymentTags.GetPaymentRequisiteChild(tag1084.pjvxwv, 1).khxgdr(Encoding.GetEncoding(1251).GetBytes(dyfmpc.keptlt("", 58749)));
                     }
                 }
             }
@@ -299,8 +299,8 @@ namespace DradaRex.PrintModule.Core.Threading
             kkt.feobdi = kkt.bok();
             kkt.feobdi.hnlvmw.Proxy.Session.OfflineApi = kkt.CreateOfflineApi();
 
-            kkt.feobdi.hnlvmw.pvcwpe.oqdesg(TimeSpan.FromSeconds(5), TimeSpan.FromMinutes(1));
-            kkt.feobdi.hnlvmw.pvcwpe.rxpihj(TimeSpan.FromSeconds(5), TimeSpan.FromHours(1));
+            kkt.feobdi.hnlvmw.pvcwpe.StartCloudPing(TimeSpan.FromSeconds(5), TimeSpan.FromMinutes(1));
+            kkt.feobdi.hnlvmw.pvcwpe.StartInformationRefresh(TimeSpan.FromSeconds(5), TimeSpan.FromHours(1));
 
             EmulatorPortRequestHandler newKktData = new EmulatorPortRequestHandler(kkt);
 
@@ -308,7 +308,7 @@ namespace DradaRex.PrintModule.Core.Threading
 
             if (!restrictedMode && deviceConfig.Printer == PrinterTypeEnum.Emulator)
             {
-                EmulatorPrinterConnector.igyueh(amount => { }, kkt, controlManager.coongw);
+                EmulatorPrinterConnector.ConnectEmulatorPrinter(amount => { }, kkt, controlManager.coongw);
             }
 
             CheckItemPrices(kkt.feobdi);

@@ -55,12 +55,12 @@ internal partial class CashboxFiscalRegister
         }
         catch (Exception e) when (e is ApiException || e is PrintModuleException)
         {
-            AppLog.nwbhez("Чек не зарегистрирован: {0}", e.Message);
+            AppLog.WriteWarning("Чек не зарегистрирован: {0}", e.Message);
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
         }
         if (response.HasErrors())
         {
-            AppLog.nwbhez("Облако не приняло чек: {0}", string.Join("; ", response.Errors.Select(error => error.Text)));
+            AppLog.WriteWarning("Облако не приняло чек: {0}", string.Join("; ", response.Errors.Select(error => error.Text)));
             throw new ShtrihCommandException(ResultCode.FiscalStorageRefused);
         }
 
@@ -69,7 +69,7 @@ internal partial class CashboxFiscalRegister
         DeviceMetrics.DocumentNumber = (ushort)response.Data.CheckOrderNumber;
         DeviceState.CasheboxManager.IterationOperations = new DradaRex.ServiceContracts.Response.CheckOperationResponse { CheckNumber = checkNumber, DateTime = response.Data.DateTime,
             Cashbox = new DradaRex.ServiceContracts.Response.CashboxInfo(feobdi.qfclmw, DeviceState.RegistrationNumber, null, null, null) };
-        AppLog.nwbhfb("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
+        AppLog.WriteInfo("Чек {0} зарегистрирован: смена {1}, сумма {2}, сдача {3}", checkNumber, response.Data.ShiftNumber, check.Amount, check.MoneySumDelta);
         base.RegisterReceipt(check);
         PrintReceipt(check, response.Data);
         SaveReceipt(check, response.Data);

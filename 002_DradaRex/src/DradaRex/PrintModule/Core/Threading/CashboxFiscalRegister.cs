@@ -79,7 +79,7 @@ internal partial class CashboxFiscalRegister : ShtrihDevice, ICashboxFiscalRegis
             DeviceMetrics.Inn = information.TaxPayerIN;
             DeviceState.RegistrationNumber = information.RegistrationNumber;
         }
-        AppLog.nwbhfb("ФР {0} ({1}): смена {2}, документ {3}", feobdi.qfclmw, emulator.Name, state.ShiftNumber, state.DocumentNumber);
+        AppLog.WriteInfo("ФР {0} ({1}): смена {2}, документ {3}", feobdi.qfclmw, emulator.Name, state.ShiftNumber, state.DocumentNumber);
     }
 
     /// <summary>Сведения кассы после переноса состояния</summary>
@@ -142,7 +142,7 @@ internal class CashboxDeviceManager
 /// <summary>Подключение принтера эмулятора к ФР</summary>
 internal static class EmulatorPrinterConnector
 {
-    public static void igyueh(Action<decimal> eapPayout, CashboxFiscalRegister eapKkt, DeviceDriversConfiguration eapPrinter)
+    public static void ConnectEmulatorPrinter(Action<decimal> eapPayout, CashboxFiscalRegister eapKkt, DeviceDriversConfiguration eapPrinter)
     {
         eapKkt.PayoutHandler = eapPayout;
     }

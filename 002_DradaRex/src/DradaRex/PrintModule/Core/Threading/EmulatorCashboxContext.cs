@@ -39,7 +39,7 @@ internal class EmulatorCashboxContext : IDisposable
     public Dictionary<byte, PaymentTypeEnum> PaymentTypesMap { get; set; }
 
     /// <summary>Сведения кассы после чека, принятого облаком: номер смены и документа из ответа</summary>
-    public EmulatorCashboxContext ecknlf(ietgef response, OperationTypeEnum operationType)
+    public EmulatorCashboxContext ApplyAcceptedCheckNumbers(ietgef response, OperationTypeEnum operationType)
     {
         var state = hnlvmw.CurrentState;
         if (state != null)
@@ -140,7 +140,7 @@ internal class FnItemInfoTagList : List<FnTag>
 internal class FnPaymentTagList : List<FnPaymentRequisiteTag>
 {
     /// <summary>Вложенный тег реквизита оплаты с номером</summary>
-    public FnTag ycdygb(byte payment, int number)
+    public FnTag GetPaymentRequisiteChild(byte payment, int number)
     {
         return this.First(tag => tag.pjvxwv == payment).bon((byte)number);
     }

@@ -202,12 +202,12 @@ namespace DradaRex.PrintModule.Core.Threading
 
         protected void AppendLines(PrinterFont font, string str)
         {
-            var strings = TextSplitHelper.xkubce(str.Replace('\0', ' '), Environment.NewLine, StringSplitOptions.None);
+            var strings = TextSplitHelper.SplitBySeparator(str.Replace('\0', ' '), Environment.NewLine, StringSplitOptions.None);
 
             for (int i = 0; i < strings.Length; i++)
             {
                 var s = strings[i];
-                mwcqvp.AppendLine(PrinterFontFormatter.sshuvo(font));
+                mwcqvp.AppendLine(PrinterFontFormatter.GetFontName(font));
                 mwcqvo.AppendLine(s);
             }
         }

@@ -12,7 +12,7 @@ namespace DradaRex.PrintModule.App.Helpers
             get
             {
                 var folder = DataDirectories.rouahs;
-                DataDirectories.rtmxws(folder);
+                DataDirectories.EnsureDirectoryExists(folder);
                 return folder;
             }
         }

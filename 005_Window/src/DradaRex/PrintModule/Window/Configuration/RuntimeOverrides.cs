@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Window.Configuration
 	{
 		public string IsLinux { get; set; }
 
-		public void msmnvr()
+		public void ApplyIsLinuxOverride()
 		{
 			if (string.IsNullOrEmpty(IsLinux))
 				return;
@@ -17,7 +17,7 @@ namespace DradaRex.PrintModule.Window.Configuration
 			if (!bool.TryParse(IsLinux, out isLinux))
 				return;
 
-			IAmLinux.ewydun(isLinux);
+			IAmLinux.SetIsLinux(isLinux);
 		}
 	}
 }

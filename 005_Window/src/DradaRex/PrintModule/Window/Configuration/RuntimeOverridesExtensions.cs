@@ -5,7 +5,7 @@ namespace DradaRex.PrintModule.Window.Configuration
         /// <summary>Применяет установки секции runtimeOverrides файла конфигурации.</summary>
         public static void SetupParameters(this RuntimeOverrides overrides)
         {
-            overrides.msmnvr();
+            overrides.ApplyIsLinuxOverride();
         }
     }
 }

@@ -3,20 +3,20 @@ namespace DradaRex.PrintModule.Window.UI
 {
     partial class SerialPortIterator : IEmulatorPortIterator
     {
-        string[] IEmulatorPortIterator.sfdvaq() => GetComPorts();
-        string[] IEmulatorPortIterator.sfdvar() => GetInternalCommPorts();
-        void IEmulatorPortIterator.sfdvas() => CreateCrossPortPair();
-        void IEmulatorPortIterator.sfdvat() => RemoveAllDrivers();
+        string[] IEmulatorPortIterator.GetEmulatorPorts() => GetComPorts();
+        string[] IEmulatorPortIterator.GetOutgoingDataPorts() => GetInternalCommPorts();
+        void IEmulatorPortIterator.CreateLinkedPortPair() => CreateCrossPortPair();
+        void IEmulatorPortIterator.ReinstallPortDrivers() => RemoveAllDrivers();
         bool IEmulatorPortIterator.spwqfy => CanRemoveInternalCommPorts;
         bool IEmulatorPortIterator.spwqfz => CanEmulateCrossover;
     }
 
     partial class Com0ComPortIterator : IEmulatorPortIterator
     {
-        string[] IEmulatorPortIterator.sfdvaq() => GetComPorts();
-        string[] IEmulatorPortIterator.sfdvar() => GetInternalCommPorts();
-        void IEmulatorPortIterator.sfdvas() => CreateCrossPortPair();
-        void IEmulatorPortIterator.sfdvat() => RemoveAllDrivers();
+        string[] IEmulatorPortIterator.GetEmulatorPorts() => GetComPorts();
+        string[] IEmulatorPortIterator.GetOutgoingDataPorts() => GetInternalCommPorts();
+        void IEmulatorPortIterator.CreateLinkedPortPair() => CreateCrossPortPair();
+        void IEmulatorPortIterator.ReinstallPortDrivers() => RemoveAllDrivers();
         bool IEmulatorPortIterator.spwqfy => CanRemoveInternalCommPorts;
         bool IEmulatorPortIterator.spwqfz => CanEmulateCrossover;
     }

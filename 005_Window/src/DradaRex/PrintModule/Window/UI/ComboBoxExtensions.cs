@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Window.UI
         {
             object obj;
             if ((obj = sender.SelectedItem) == null) return default(T);
-            return ObjectCast.rnhxfy<T>(sender.SelectedItem);
+            return ObjectCast.CastTo<T>(sender.SelectedItem);
         }
 
         public static void FillItems<T>(this System.Windows.Forms.ComboBox sender, ICollection<T> comList)

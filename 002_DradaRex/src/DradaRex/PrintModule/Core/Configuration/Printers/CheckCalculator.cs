@@ -57,7 +57,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <inheritdoc/>
         public void Validate()
         {
-            Connection.pascqk();
+            Connection.ValidateSerialPortConfiguration();
 
             if (Model == null)
                 throw new dyfmpa(dyfmpc.keptlt("", 58522), dyfmpc.keptlt("", 58361));

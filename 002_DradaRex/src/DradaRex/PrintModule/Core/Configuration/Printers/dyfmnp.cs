@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <inheritdoc/>
         public void Validate()
         {
-            Connection.pascqk();
+            Connection.ValidateSerialPortConfiguration();
         }
     }
     /// <summary>
@@ -99,7 +99,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <inheritdoc/>
         public void Validate()
         {
-            Connection.pascqk();
+            Connection.ValidateSerialPortConfiguration();
         }
     }
 }

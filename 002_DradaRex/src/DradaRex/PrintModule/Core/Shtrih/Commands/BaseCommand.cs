@@ -62,7 +62,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         {
             public static void Error(string message)
             {
-                AppLog.nwbhez(message);
+                AppLog.WriteWarning(message);
             }
         }
 

@@ -82,7 +82,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         protected void Message(ResultCode resultCode, string text = null)
         {
             if (text != null)
-                AppLog.nwbhez("Команда 0x{0:X2}: {1}", Request.CommandCode, text);
+                AppLog.WriteWarning("Команда 0x{0:X2}: {1}", Request.CommandCode, text);
             throw new ShtrihCommandException(resultCode);
         }
 
@@ -179,7 +179,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         /// <summary>Записывает в журнал, что передаётся в чек</summary>
         protected void TransferDataToSchtrih()
         {
-            AppLog.nwbhfa("Команда 0x{0:X2}: {1} {2} × {3} = {4}", Request.CommandCode, OperationType, Quantity, Price, Amount);
+            AppLog.WriteDebug("Команда 0x{0:X2}: {1} {2} × {3} = {4}", Request.CommandCode, OperationType, Quantity, Price, Amount);
         }
 
         protected override CommandMessage DefaultMessage()

@@ -14,7 +14,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
 
         public override ShtrihCommandStruct Execute()
         {
-            AppLog.nwbhez("Команда 0x{0:X2} не поддерживается", Request.CommandCode);
+            AppLog.WriteWarning("Команда 0x{0:X2} не поддерживается", Request.CommandCode);
             return new ShtrihCommandStruct(Request, ResultCode.CommandNotSupported);
         }
     }

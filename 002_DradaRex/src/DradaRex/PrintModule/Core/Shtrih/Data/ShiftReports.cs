@@ -205,7 +205,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             }
             catch (Exception e) when (e is ApiException || e is InvalidOperationException)
             {
-                AppLog.nwbhez("X-отчёт не получен: {0}", e.Message);
+                AppLog.WriteWarning("X-отчёт не получен: {0}", e.Message);
                 throw new ShtrihCommandException(ResultCode.ExchangeError);
             }
             XReportResult = report.Report;
@@ -224,7 +224,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             }
             catch (ApiException e)
             {
-                AppLog.nwbhez("Облако недоступно: {0}", e.Message);
+                AppLog.WriteWarning("Облако недоступно: {0}", e.Message);
                 response = new ZreportResponse(new CloudApiResult<ietgie>());
                 response.AddError(ApiErrorCode.NetworkError, e.Message);
             }

@@ -136,7 +136,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Document
 
         public void PrintText(string text)
         {
-            AppLog.nwbhfa("Перехватчик: строка {0}", text);
+            AppLog.WriteDebug("Перехватчик: строка {0}", text);
         }
 
         /// <summary>Наименование последней позиции</summary>
@@ -184,7 +184,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Document
 
         public void CloseReceipt(CloseOperation close)
         {
-            AppLog.nwbhfa("Перехватчик: документ {0} закрыт, итог {1}", close.OperationType, close.Totals);
+            AppLog.WriteDebug("Перехватчик: документ {0} закрыт, итог {1}", close.OperationType, close.Totals);
         }
     }
 }

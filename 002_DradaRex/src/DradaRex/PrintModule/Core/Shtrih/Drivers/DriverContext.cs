@@ -226,17 +226,17 @@ namespace DradaRex.PrintModule.Core.Shtrih.Drivers
 
         public void AddItemBarCode(TransactionItemBarCode barCode)
         {
-            AppLog.nwbhfa("Перехватчик: штрихкод {0}", barCode.Barcode);
+            AppLog.WriteDebug("Перехватчик: штрихкод {0}", barCode.Barcode);
         }
 
         public void AddTransactionHeader(string header)
         {
-            AppLog.nwbhfa("Перехватчик: заголовок {0}", header);
+            AppLog.WriteDebug("Перехватчик: заголовок {0}", header);
         }
 
         public void AddReferenceLink(ReferenceLinkInfo referenceLink)
         {
-            AppLog.nwbhfa("Перехватчик: ссылка на чек {0}", referenceLink.ReferenceLink);
+            AppLog.WriteDebug("Перехватчик: ссылка на чек {0}", referenceLink.ReferenceLink);
         }
 
         public void AddLastString(LastStringInfo lastString)

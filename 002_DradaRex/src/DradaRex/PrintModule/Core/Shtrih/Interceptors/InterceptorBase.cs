@@ -30,7 +30,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
         /// <summary>Велит печатать сообщение как есть: ФР и так выполняет каждую команду, это отмечается в журнале</summary>
         protected void ContinuePrint(ResultCode result)
         {
-            AppLog.nwbhfa("Перехватчик {0}: печать как есть ({1:X2})", GetType().Name, result.Code);
+            AppLog.WriteDebug("Перехватчик {0}: печать как есть ({1:X2})", GetType().Name, result.Code);
         }
     }
 }

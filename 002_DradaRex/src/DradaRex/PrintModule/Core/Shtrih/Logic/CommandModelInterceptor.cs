@@ -179,7 +179,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         }
 
         /// <summary>Поле таблицы 1 ФР по коду поля</summary>
-        public InterceptorField vamklj(string code)
+        public InterceptorField GetTableField(string code)
         {
             return new InterceptorField(this[code]);
         }
@@ -247,12 +247,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         public void dfapjg(string text)
         {
-            AppLog.nwbhfa("Перехватчик: {0}", text);
+            AppLog.WriteDebug("Перехватчик: {0}", text);
         }
 
         public void dfapjh(string code)
         {
-            AppLog.nwbhfa("Перехватчик: код товара {0}", code);
+            AppLog.WriteDebug("Перехватчик: код товара {0}", code);
         }
 
         public void dfapjg(CheckPositionStep item)
@@ -291,14 +291,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         public void dfapjg(CheckCloseStep receipt)
         {
             _device.DeviceState.ReplacePositions(_items.ToList());
-            AppLog.nwbhfa("Перехватчик: чек {0} закрыт, итог {1}", receipt.OperationType, receipt.Sum);
+            AppLog.WriteDebug("Перехватчик: чек {0} закрыт, итог {1}", receipt.OperationType, receipt.Sum);
             _items.Clear();
         }
 
         public void dfapjg(CheckCancellationStep cancellation)
         {
             _items.Clear();
-            AppLog.nwbhfa("Перехватчик: чек {0} аннулирован, номер {1}", cancellation.OperationType, cancellation.Remainder);
+            AppLog.WriteDebug("Перехватчик: чек {0} аннулирован, номер {1}", cancellation.OperationType, cancellation.Remainder);
         }
     }
 
@@ -374,7 +374,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         public string Name { get; set; }
 
         /// <summary>Налоги команды</summary>
-        public void oybhts(ReceiptLineTax[] taxes)
+        public void AssignCommandTaxes(ReceiptLineTax[] taxes)
         {
             nximmg = taxes;
         }
@@ -401,7 +401,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
     internal static class PositionSumRounding
     {
         /// <summary>Округление типа type (Half — до 0,50, иначе до копейки)</summary>
-        public static PositionSumRounding.Rounding wpkfrh(RoundTypeEnum type, bool down)
+        public static PositionSumRounding.Rounding CreateSumRounding(RoundTypeEnum type, bool down)
         {
             return new Rounding(type == RoundTypeEnum.Half ? 0.5m : 0.01m, down);
         }
@@ -417,7 +417,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 _down = down;
             }
 
-            public decimal wjvuak(decimal value)
+            public decimal RoundToStep(decimal value)
             {
                 var steps = value / _step;
                 return (_down ? Math.Floor(steps) : Math.Round(steps, MidpointRounding.AwayFromZero)) * _step;

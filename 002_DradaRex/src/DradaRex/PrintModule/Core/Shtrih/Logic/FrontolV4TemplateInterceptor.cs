@@ -94,16 +94,16 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             _stateMachine.pvyjpg(CommandKind.CancelReceipt, ReceiptState.Idle, ReceiptState.Cancelled);
             _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Separated, ReceiptState.Item);
             _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Idle, ReceiptState.Idle);
-            var mode = (PaymentLinePrintMode)(byte)FixedLengthBytes.dwsdng(hlyklv.feobdi.vamklj(dyfmpc.keptlt("", 61646)).khxgdr());
+            var mode = (PaymentLinePrintMode)(byte)FixedLengthBytes.dwsdng(hlyklv.feobdi.GetTableField(dyfmpc.keptlt("", 61646)).khxgdr());
             if (mode == default(PaymentLinePrintMode))
             {
-                AppLog.nwbhez(dyfmpc.keptlt("", 59237));
+                AppLog.WriteWarning(dyfmpc.keptlt("", 59237));
                 return;
             }
 
             if (mode == PaymentLinePrintMode.qmctwe)
             {
-                AppLog.nwbhez(dyfmpc.keptlt("", 57611));
+                AppLog.WriteWarning(dyfmpc.keptlt("", 57611));
             }
         }
 
@@ -248,7 +248,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                 }
 
-                _stateMachine.pvyjph(kind);
+                _stateMachine.ApplyTransition(kind);
             }
             catch (TransitionNotFoundException h)
             {
@@ -258,7 +258,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         private void AddPayments(PositionCommandModel sale)
         {
-            _payments.AddRange(BreakableTaxFilter.shnmwd(((AmountCommandModel)sale).nximmg));
+            _payments.AddRange(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)sale).nximmg));
         }
 
         private void FlushPendingEntries(PositionCommandModel sale)
@@ -326,7 +326,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 return;
             }
 
-            lastItem.evsihy = MeasurementUnitCatalog.qnsymr(((InterceptorMarkingCodeTag)data.jimarr).kjgacw);
+            lastItem.evsihy = MeasurementUnitCatalog.MarkingCodeToText(((InterceptorMarkingCodeTag)data.jimarr).kjgacw);
             hlyklv.feobdi.hnlvmw.dfapjg(lastItem.evsihy);
         }
 
@@ -372,7 +372,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 _codeContinuation = CodeContinuation.None;
             }
 
-            if (NullOrEmptyExtensions.owayne(text)) return;
+            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(text)) return;
             var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
             if (lastItem == null) return;
             lastItem.evsihy += text;
@@ -396,9 +396,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 code = codeData.ndginv.mrrwht;
             }
 
-            if (NullOrEmptyExtensions.owayne(code)) return;
+            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(code)) return;
             var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
-            if (lastItem == null || NullOrEmptyExtensions.owaynj(lastItem.evsihy))
+            if (lastItem == null || NullOrEmptyExtensions.HasContent(lastItem.evsihy))
             {
                 _pendingCode = code;
                 return;
@@ -421,7 +421,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             item.Sum = sale.ypgqes;
             item.Operation = ExtractName(((PositionCommandModel)sale).Name);
             item.CardCompanyName = ExtractCode(((PositionCommandModel)sale).Name);
-            _payments.AddRange(BreakableTaxFilter.shnmwd(((AmountCommandModel)sale).nximmg));
+            _payments.AddRange(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)sale).nximmg));
             hlyklv.feobdi.hnlvmw.dfapjg(item);
         }
 
@@ -430,14 +430,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             RoundTypeEnum roundType;
             if (hlyklv.feobdi.hnlvmw.pvcwpe.hrsgte) roundType = RoundTypeEnum.mrewrr;
             else roundType = RoundTypeEnum.mrewrq;
-            var rounding = PositionSumRounding.wpkfrh(roundType, false);
+            var rounding = PositionSumRounding.CreateSumRounding(roundType, false);
             dyfmem tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
             var quantity = decimal.Parse(_itemQuantity.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
             var price = decimal.Parse(_itemPrice.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
-            var amount = rounding.wjvuak(quantity * price);
-            var text = nmdmjt.edirip(_itemText);
+            var amount = rounding.RoundToStep(quantity * price);
+            var text = nmdmjt.JoinTextLines(_itemText);
             var item = new CheckPositionStep();
             item.OperationType = _operationType;
             item.TotalSum = price;
@@ -473,8 +473,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         protected string ExtractCode(string text)
         {
-            if (NullOrEmptyExtensions.owaynj(_pendingCode)) return _pendingCode;
-            if (NullOrEmptyExtensions.owayne(text)) return null;
+            if (NullOrEmptyExtensions.HasContent(_pendingCode)) return _pendingCode;
+            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(text)) return null;
             var match = dyfmoz.ofrqpu.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
             match = dyfmoz.ofrqpv.Match(text);
@@ -532,9 +532,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         private void CloseReceipt(CloseReceiptCommandModel closing)
         {
-            if (NullOrEmptyExtensions.owayne(BreakableTaxFilter.shnmwd(((AmountCommandModel)closing).nximmg)))
+            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)closing).nximmg)))
             {
-                closing.oybhts(_payments.ToArray());
+                closing.AssignCommandTaxes(_payments.ToArray());
             }
 
             var receipt = new CheckCloseStep();

@@ -131,7 +131,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
         /// <summary>Оплата и аннулирование: их выполняют команды закрытия и аннулирования чека ФР</summary>
         public void Add(ReceiptItem item)
         {
-            AppLog.nwbhfa("Перехватчик: {0} на {1}", item.GetType().Name, item.Amount);
+            AppLog.WriteDebug("Перехватчик: {0} на {1}", item.GetType().Name, item.Amount);
         }
 
         /// <summary>Коррекция итога чека до суммы закрытия: позиция, сторно — скидка</summary>

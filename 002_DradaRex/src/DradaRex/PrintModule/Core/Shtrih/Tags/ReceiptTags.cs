@@ -94,7 +94,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Tags
         /// <summary>Шаблон чека: у эмулятора чек не печатается по шаблону</summary>
         public void Print(string template)
         {
-            AppLog.nwbhfa("Чек по шаблону {0}", template);
+            AppLog.WriteDebug("Чек по шаблону {0}", template);
         }
 
         /// <summary>Документ чека: ФР регистрирует чек и закрывает его</summary>

@@ -3,7 +3,7 @@ using System;
 namespace DradaRex.PrintModule.Devices.Drivers.Printers
 {
     /// <summary>
-    /// Шрифт строки по его имени в тексте документа (имя пишет PrinterFontFormatter.sshuvo); имя, которого нет среди шрифтов, — шрифт по умолчанию.
+    /// Шрифт строки по его имени в тексте документа (имя пишет PrinterFontFormatter.GetFontName); имя, которого нет среди шрифтов, — шрифт по умолчанию.
     /// </summary>
     internal static class PrinterFontParser
     {

@@ -46,7 +46,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
                             Action[] array;
                             lock (syncRoot)
                             {
-                                if (!NullOrEmptyExtensions.owaynj(pendingActions))
+                                if (!NullOrEmptyExtensions.HasContent(pendingActions))
                                 {
                                     isProcessing = false;
                                     break;

@@ -94,7 +94,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         private void FeedLines()
         {
-            acnmkx.feobdi.factlq(Lines);
+            acnmkx.feobdi.FeedReceiptTape(Lines);
         }
     }
 }

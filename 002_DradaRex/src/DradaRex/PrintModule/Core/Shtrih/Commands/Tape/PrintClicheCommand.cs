@@ -30,7 +30,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
             {
                 DeferredActions.Run(delegate
                 {
-                    TapeTextPrinter.ybxkhb(acnmkx.feobdi, key, true);
+                    TapeTextPrinter.PrintTapeLine(acnmkx.feobdi, key, true);
                 });
             }
             byte[] data = new byte[2]

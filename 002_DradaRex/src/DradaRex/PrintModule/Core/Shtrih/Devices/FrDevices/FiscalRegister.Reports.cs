@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices
         /// <summary>Отвечает ошибкой облака</summary>
         protected void Exec(ErrorItem error)
         {
-            AppLog.nwbhez("Облако отказало в отчёте: {0} {1}", error.Code, error.Text);
+            AppLog.WriteWarning("Облако отказало в отчёте: {0} {1}", error.Code, error.Text);
             throw new ShtrihCommandException(ResultCode.FromApiError(error.Code));
         }
 

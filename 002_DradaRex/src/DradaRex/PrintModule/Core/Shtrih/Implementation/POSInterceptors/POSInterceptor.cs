@@ -104,7 +104,7 @@ namespace DradaRex.PrintModule.Devices.Shtrih.Structs
         public void AddCorrection(decimal sum)
         {
             Correction += sum;
-            AppLog.nwbhfa("Перехватчик: округление {0}", sum);
+            AppLog.WriteDebug("Перехватчик: округление {0}", sum);
         }
 
         /// <summary>Команда ФР в виде перехватчика; команды чека копятся до следующего открытия</summary>
@@ -229,24 +229,24 @@ namespace DradaRex.PrintModule.Devices.Shtrih.Structs
         public void AddCancel(CancelItem cancel)
         {
             _items.Clear();
-            AppLog.nwbhfa("Перехватчик: чек {0} аннулирован, кассир {1}", cancel.OperationType, cancel.Cashier);
+            AppLog.WriteDebug("Перехватчик: чек {0} аннулирован, кассир {1}", cancel.OperationType, cancel.Cashier);
         }
 
         /// <summary>Код товара последней позиции</summary>
         public void SetProductCode(string code)
         {
-            AppLog.nwbhfa("Перехватчик: код товара {0}", code);
+            AppLog.WriteDebug("Перехватчик: код товара {0}", code);
         }
 
         /// <summary>Код маркировки последней позиции</summary>
         public void SetMarkCode(string code)
         {
-            AppLog.nwbhfa("Перехватчик: код маркировки {0}", code);
+            AppLog.WriteDebug("Перехватчик: код маркировки {0}", code);
         }
 
         public void AddTag(object tag)
         {
-            AppLog.nwbhfa("Перехватчик: тег {0}", tag);
+            AppLog.WriteDebug("Перехватчик: тег {0}", tag);
         }
     }
 

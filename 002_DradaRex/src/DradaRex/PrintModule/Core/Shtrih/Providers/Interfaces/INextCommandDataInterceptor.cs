@@ -176,7 +176,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Providers.Interfaces
         /// <summary>Текст чека вне позиций</summary>
         public void Add(string text)
         {
-            AppLog.nwbhfa("Перехватчик: текст чека {0}", text);
+            AppLog.WriteDebug("Перехватчик: текст чека {0}", text);
         }
 
         /// <summary>Скидка или надбавка позицией чека</summary>
@@ -188,7 +188,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Providers.Interfaces
         /// <summary>Код маркировки последней позиции</summary>
         public void SetMarkCode(string markCode)
         {
-            AppLog.nwbhfa("Перехватчик: код маркировки {0}", markCode);
+            AppLog.WriteDebug("Перехватчик: код маркировки {0}", markCode);
         }
 
         private void Apply()

@@ -334,7 +334,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <param name="data">Графические данные.</param>
         public void LoadGraphics(byte lineNumber, byte[] data)
         {
-            this.Execute<byte>(0xC0, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(FixedLengthBytes.dwsdnh(data, 40, 0)), reader => reader.fiqqtd());
+            this.Execute<byte>(0xC0, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(FixedLengthBytes.ToGraphicsDataField(data, 40, 0)), reader => reader.fiqqtd());
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <param name="barcode">Штрихкод.</param>
         public void PrintBarcode(byte[] barcode)
         {
-            this.Execute<byte>(0xC2, x => x.tghtdo(Password).tghtdo(FixedLengthBytes.dwsdnh(barcode, 5, 0)), reader => reader.fiqqtd());
+            this.Execute<byte>(0xC2, x => x.tghtdo(Password).tghtdo(FixedLengthBytes.ToGraphicsDataField(barcode, 5, 0)), reader => reader.fiqqtd());
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         /// <param name="data">Графические данные.</param>
         public void LoadExtendedGraphics(short lineNumber, byte[] data)
         {
-            this.Execute<byte>(0xC4, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(FixedLengthBytes.dwsdnh(data, 40, 0)), reader => reader.fiqqtd());
+            this.Execute<byte>(0xC4, x => x.tghtdo(Password).tghtdo(lineNumber).tghtdo(FixedLengthBytes.ToGraphicsDataField(data, 40, 0)), reader => reader.fiqqtd());
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         {
             this.Execute<byte>(0xC5, x =>
             {
-                x.tghtdo(Password).tghtdo(repeatCount).tghtdo(FixedLengthBytes.dwsdnh(data, (data.Length < 248) ? data.Length : 248, 0));
+                x.tghtdo(Password).tghtdo(repeatCount).tghtdo(FixedLengthBytes.ToGraphicsDataField(data, (data.Length < 248) ? data.Length : 248, 0));
             }, reader => reader.fiqqtd());
         }
 
@@ -397,12 +397,12 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             return this.Execute<ShtrihDeviceType>(0xFC, reader =>
             {
                 var deviceType = new ShtrihDeviceType();
-                deviceType.prhieh = ShtrihDeviceTypeNames.urjfko(reader.fiqqtd()) ?? vufscz.mxmigi("", 58684);
-                deviceType.prhiei = ShtrihDeviceTypeNames.urjfkp(reader.fiqqtd()) ?? vufscz.mxmigi("", 62955);
+                deviceType.prhieh = ShtrihDeviceTypeNames.GetDeviceTypeText(reader.fiqqtd()) ?? vufscz.mxmigi("", 58684);
+                deviceType.prhiei = ShtrihDeviceTypeNames.GetDeviceSubtypeText(reader.fiqqtd()) ?? vufscz.mxmigi("", 62955);
                 deviceType.prhieh = reader.fiqqtd();
                 deviceType.prhiei = reader.fiqqtd();
-                deviceType.prhiej = ShtrihModelNames.pauvxb(reader.fiqqtd()) ?? vufscz.mxmigi("", 61549);
-                deviceType.prhiek = ShtrihLanguageNames.ynuuej(reader.fiqqtd()) ?? vufscz.mxmigi("", 61897);
+                deviceType.prhiej = ShtrihModelNames.GetModelText(reader.fiqqtd()) ?? vufscz.mxmigi("", 61549);
+                deviceType.prhiek = ShtrihLanguageNames.GetLanguageText(reader.fiqqtd()) ?? vufscz.mxmigi("", 61897);
                 deviceType.prhiel = reader.fiqqtd();
                 return deviceType;
             });
@@ -444,16 +444,16 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             writeArguments(writer);
             var request = writer.tghtdo();
             var response = Connector.leeqni(command, request);
-            ValueCheck.shrmrp<byte[]>(response).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТкуЅуЇсICб", 61228));
-            ValueCheck.shrmrm<int>(response.Length).cdktgb(2).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("", 63157));
+            ValueCheck.CheckNotNull<byte[]>(response).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТкуЅуЇсICб", 61228));
+            ValueCheck.CheckThat<int>(response.Length).AtLeast(2).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("", 63157));
             var reader = new ShtrihResponseReader(TextEncoding, response);
             var responseCommand = reader.fiqqtd();
-            ValueCheck.shrmrm(command).cdktfu(responseCommand).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТьуЇуБтђЉЯь", 57769));
+            ValueCheck.CheckThat(command).EqualTo(responseCommand).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТьуЇуБтђЉЯь", 57769));
             var errorCode = reader.fiqqtd();
-            var errorDescription = ShtrihReplyCode.istigh(errorCode);
-            ValueCheck.shrmrm(errorCode).cdktfu(0).ypqhpq<ShtrihReplyException>(errorCode, string.Format(vufscz.mxmigi("мkuЧ", 58217), errorCode) + (NullOrEmptyExtensions.owaynj(errorDescription) ? errorDescription.yyfrqu : string.Empty));
+            var errorDescription = ShtrihReplyCode.FromErrorCode(errorCode);
+            ValueCheck.CheckThat(errorCode).EqualTo(0).ypqhpq<ShtrihReplyException>(errorCode, string.Format(vufscz.mxmigi("мkuЧ", 58217), errorCode) + (NullOrEmptyExtensions.HasContent(errorDescription) ? errorDescription.yyfrqu : string.Empty));
             var result = readResponse(reader);
-            ValueCheck.shrmrn(reader.yuyvij).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ктуРуДхХФалvydel", 60019));
+            ValueCheck.CheckCondition(reader.yuyvij).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ктуРуДхХФалvydel", 60019));
             return result;
         }
 
@@ -461,20 +461,20 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         {
             if (fields == null)
             {
-                AppLog.nwbhfb(vufscz.mxmigi("нДлFмkü", 61277), name);
+                AppLog.WriteInfo(vufscz.mxmigi("нДлFмkü", 61277), name);
                 return;
             }
-            AppLog.nwbhfb(vufscz.mxmigi("нДлFмkTхХФalina", 59783), name, string.Join(vufscz.mxmigi("нДлFмkоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFмkТПal", 60719), field.Key, field.Value))));
+            AppLog.WriteInfo(vufscz.mxmigi("нДлFмkTхХФalina", 59783), name, string.Join(vufscz.mxmigi("нДлFмkоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFмkТПal", 60719), field.Key, field.Value))));
         }
 
         private void LogResponse(string name, Dictionary<string, object> fields = null)
         {
             if (fields == null)
             {
-                AppLog.nwbhfb(vufscz.mxmigi("нДлFоаүРу", 61256), name);
+                AppLog.WriteInfo(vufscz.mxmigi("нДлFоаүРу", 61256), name);
                 return;
             }
-            AppLog.nwbhfb(vufscz.mxmigi("нДлFоаdкalina", 57692), name, string.Join(vufscz.mxmigi("нДлFоаоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFоаТПal", 60719), field.Key, field.Value))));
+            AppLog.WriteInfo(vufscz.mxmigi("нДлFоаdкalina", 57692), name, string.Join(vufscz.mxmigi("нДлFоаоěğ", 63005), (from field in fields select string.Format(vufscz.mxmigi("нДлFоаТПal", 60719), field.Key, field.Value))));
         }
 
         public void Dispose()
@@ -495,8 +495,8 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             var c = new ShtrihShortState();
             c.dnwicx = reader.fiqqtd();
             c.dnwicx = (ShtrihfrStateFlags)reader.fiqqtd((byte)2);
-            c.dnwicx = ShtrihModeNames.yotlfw(reader.fiqqtd());
-            c.dnwicy = ShtrihModeNames.yotlfx(reader.fiqqtd());
+            c.dnwicx = ShtrihModeNames.GetModeText(reader.fiqqtd());
+            c.dnwicy = ShtrihModeNames.GetSubmodeText(reader.fiqqtd());
             c.dnwicy = reader.fiqqtd();
             c.dnwida = reader.fiqqtd();
             c.dnwidb = reader.fiqqtd();
@@ -529,17 +529,17 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             b.gksqub = reader.fiqqtd();
             b.gksqub = reader.aoy();
             b.gksqub = reader.fiqqtd((byte)2);
-            b.gksqub = reader.trrknm();
+            b.gksqub = reader.ReadTime();
             b.gksqub = (int)reader.fiqqtd();
             b.gksquc = reader.fiqqtd((byte)2);
             b.gksqub = (ShtrihfrStateFlags)reader.fiqqtd((byte)2);
-            b.gksquc = ShtrihModeNames.yotlfw(reader.fiqqtd());
-            b.gksqud = ShtrihModeNames.yotlfx(reader.fiqqtd());
+            b.gksquc = ShtrihModeNames.GetModeText(reader.fiqqtd());
+            b.gksqud = ShtrihModeNames.GetSubmodeText(reader.fiqqtd());
             b.gksquc = reader.fiqqtd();
             b.gksque = reader.aoy();
             b.gksqud = reader.fiqqtd((byte)2);
-            b.gksquc = reader.trrknm();
-            b.gksqud = reader.trrknm();
+            b.gksquc = reader.ReadTime();
+            b.gksqud = reader.ReadTime();
             b.gksqub = reader.aox();
             b.gksqud = reader.fiqqtd();
             b.gksquc = reader.fiqqtd((byte)4);
@@ -547,7 +547,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             b.gksquf = reader.fiqqtd((byte)2);
             b.gksque = reader.fiqqtd();
             b.gksquf = reader.fiqqtd();
-            b.gksquf = reader.trrknn() ?? string.Empty;
+            b.gksquf = reader.ReadRemainingText() ?? string.Empty;
             var a = b;
             LogResponse(vufscz.mxmigi("УЗуфуЉуЛтХшена", 59377), new Dictionary<string, object>
             {
