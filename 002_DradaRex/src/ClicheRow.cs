@@ -1,6 +1,6 @@
 using DradaRex.PrintModule.Core.Shtrih;
 
-/// <summary>Строка таблицы клише ФР (<see cref="dyfmfe"/>): номер строки — её порядок в клише (pjvxwv), поле 1 — текст (ulaquj)</summary>
+/// <summary>Строка таблицы клише ФР (<see cref="ClicheTable"/>): номер строки — её порядок в клише (pjvxwv), поле 1 — текст (ulaquj)</summary>
 internal class ClicheRow : FrTableRow
 {
 	private readonly TextData text;
@@ -21,9 +21,9 @@ internal class ClicheRow : FrTableRow
 /// Таблица 4 ФР, клише: шесть строк текста (<see cref="ClicheRow"/>), которые печатает команда 0x52; читается и пишется
 /// командами 0x1F и 0x1E, как таблица 1.
 /// </summary>
-internal class dyfmfe : dyfmfe<ClicheRow>
+internal class ClicheTable : FrRowTable<ClicheRow>
 {
-	public dyfmfe() : base("Клише")
+	public ClicheTable() : base("Клише")
 	{
 		for (byte number = 1; number <= 6; ++number)
 		{

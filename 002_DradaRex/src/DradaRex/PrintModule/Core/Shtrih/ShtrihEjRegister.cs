@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihEjRegister : dyfmfe<ShtrihEjRegisterRow>
+    internal class ShtrihEjRegister : FrRowTable<ShtrihEjRegisterRow>
     {
         public ShtrihEjRegister(): base("") 
         {

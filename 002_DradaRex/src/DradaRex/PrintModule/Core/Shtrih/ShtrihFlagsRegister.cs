@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihFlagsRegister : dyfmfe<ShtrihFlagsRegisterRow>
+    internal class ShtrihFlagsRegister : FrRowTable<ShtrihFlagsRegisterRow>
     {
         public ShtrihFlagsRegister(): base("") 
         {

@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihOperationsRegister : dyfmfe<ShtrihOperationsRegisterRow>
+    internal class ShtrihOperationsRegister : FrRowTable<ShtrihOperationsRegisterRow>
     {
         public ShtrihOperationsRegister(): base("") 
         {

@@ -3,7 +3,7 @@ using System;
 
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihTablesRegister : dyfmfe<ShtrihOperator>
+    internal class ShtrihTablesRegister : FrRowTable<ShtrihOperator>
     {
         public ShtrihTablesRegister(): base("") 
         {

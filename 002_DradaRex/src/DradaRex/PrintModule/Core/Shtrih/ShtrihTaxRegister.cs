@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal class ShtrihTaxRegister : dyfmfe<ShtrihTaxRegisterRow>
+    internal class ShtrihTaxRegister : FrRowTable<ShtrihTaxRegisterRow>
     {
         public ShtrihTaxRegister(): base("") 
         {

@@ -1,6 +1,6 @@
 namespace DradaRex.PrintModule.Core.Shtrih
 {
-    internal abstract class ShtrihRecord : dyfmfe<FrTableRow>
+    internal abstract class ShtrihRecord : FrRowTable<FrTableRow>
     {
         protected ShtrihRecord() : base("")
         {

@@ -47,7 +47,7 @@ internal partial class CashboxFiscalRegister : ShtrihDevice, ICashboxFiscalRegis
         {
             { 1, feobdi.djucpv<GeneralParamsRecord>() },
             { 2, feobdi.djucpv<LastDocumentRecord>() },
-            { 4, feobdi.djucpv<dyfmfe>() }
+            { 4, feobdi.djucpv<ClicheTable>() }
         });
         feobdi.PaymentTypesMap = eapSettings._unitToPaymentType;
         CreateLayout(printingFormatSettings);

@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         protected override TapeCommandFrame ygxero()
         {
-            string[] clicheLines = acnmkx.feobdi.djucpv<dyfmfe>()
+            string[] clicheLines = acnmkx.feobdi.djucpv<ClicheTable>()
                 .OrderByDescending(entry => entry.pjvxwv)
                 .Take(6)
                 .OrderBy(entry => entry.pjvxwv)

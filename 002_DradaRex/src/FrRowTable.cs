@@ -4,9 +4,9 @@ using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 /// <summary>
 /// Таблица ФР из строк одного вида (<see cref="FrTableRow"/>), пронумерованных с 1 (rouman — строки по номерам).
 /// </summary>
-internal abstract class dyfmfe<T> : TableCollection<T>, Table where T : FrTableRow
+internal abstract class FrRowTable<T> : TableCollection<T>, Table where T : FrTableRow
 {
-    protected dyfmfe(string name)
+    protected FrRowTable(string name)
         : base(name)
     {
     }
