@@ -4,7 +4,7 @@ using DradaRex.PrintModule.Core.Enums;
 using DradaRex.PrintModule.Devices.Enums;
 
 /// <summary>
-/// Кассы модуля печати под именами, которыми их зовёт окно; читаемая двойня — DradaRexContainer.
+/// Кассы модуля печати под именами, которыми их зовёт окно; двойня — DradaRexContainer.
 /// </summary>
 internal static class CashboxContainerFacade
 {

@@ -1,7 +1,7 @@
 using System.IO.Ports;
 
 /// <summary>
-/// Создание последовательного порта эмулятора ФР; читаемая двойня — SerialPortFactory.
+/// Создание последовательного порта эмулятора ФР; двойня — SerialPortFactory.
 /// </summary>
 internal static class EmulatorSerialPortFactory
 {

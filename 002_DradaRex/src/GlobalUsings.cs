@@ -1,15 +1,14 @@
-// Имена настроек устройств, под которыми их зовут части модуля печати (обфусцированные и читаемые двойни).
+// Имена настроек устройств, под которыми их зовут части модуля печати.
 global using BaseSettings = DradaRex.Utils.UI.PropertyGrid.CustomTypeDescriptor;
-global using nmdmhk = DradaRex.Utils.UI.PropertyGrid.CustomTypeDescriptor;
-global using nmdmhq = DradaRex.Utils.UI.PropertyGrid.PrinterTypeConverter;
+global using CustomTypeDescriptor = DradaRex.Utils.UI.PropertyGrid.CustomTypeDescriptor;
+global using PrinterTypeConverter = DradaRex.Utils.UI.PropertyGrid.PrinterTypeConverter;
 global using PrinterNameConverter = DradaRex.Utils.UI.PropertyGrid.PrinterTypeConverter;
 global using FontNameConverter = DradaRex.Utils.UI.PropertyGrid.FontTypeConverter;
 global using PortNameConverter = DradaRex.Utils.UI.PropertyGrid.RsComPortTypeConverter;
 global using BaudRateConverter = DradaRex.Utils.UI.PropertyGrid.EnumTypeConverter;
 global using PrimModelEnumTypeConverter = DradaRex.Utils.UI.PropertyGrid.EnumTypeConverter;
-global using dyfman = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
-global using dyfmao = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
-global using dyfmnp = DradaRex.PrintModule.Core.NewEmulatorDriver;
+global using EscPosModelConverter = DradaRex.PrintModule.Core.Configuration.Printers.EscPosModelConverter;
+global using NewEmulatorDriver = DradaRex.PrintModule.Core.NewEmulatorDriver;
 global using CheckItemBase = DradaRex.PrintModule.Core.CloudOperations.CheckItemBase;
 // Принтер кассы под тем именем, которым его зовут модуль печати киоска и его транзакция (пространство DradaRex.PrintModule).
 global using PrinterFacade = DradaRex.PrintModule.Devices.Drivers.PrinterFacade;
@@ -23,10 +22,9 @@ global using IFontMetrics = DradaRex.PrintModule.Devices.Drivers.IFontMetrics;
 global using FontMetrics = DradaRex.PrintModule.Devices.Drivers.FontMetrics;
 global using ModifierItem = DradaRex.PrintModule.Core.AdjustmentItem;
 // Ответ облака без данных, его ошибка и необнуляемые суммы под именами, которыми их зовут операции кассы (CloudOperations).
-global using ietgcy = DradaRex.ServiceContracts.ApiResult;
-global using ietgdb = DradaRex.ServiceContracts.ErrorItem;
-global using ietghj = DradaRex.PrintModule.Core.Shtrih.SumRegister;
-global using dyfmoy = global::ConnectionState;
+global using ApiResult = DradaRex.ServiceContracts.ApiResult;
+global using ErrorItem = DradaRex.ServiceContracts.ErrorItem;
+global using SumRegister = DradaRex.PrintModule.Core.Shtrih.SumRegister;
 // Итоги операции в отчёте облака под именем, которым их зовёт печать X- и Z-отчёта.
 global using StringHelper = DradaRex.Utils.StringHelper;
 global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTypeSummaryApiModel;
@@ -34,15 +32,15 @@ global using CheckTemplateData = DradaRex.ServiceContracts.Response.OperationTyp
 global using OperationTotalData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
 global using MoneyPlacementTemplateData = DradaRex.PrintModule.DAL.Discount.OperationSummary;
 // Ошибки, которые бросают операции чека (OperationBase): код ответа ФР и ошибка облака с её кодом.
-global using dyfmnw = DradaRex.PrintModule.Core.Shtrih.Results.TapeCommandException;
-global using dyfmnx = DradaRex.PrintModule.Core.Modes.ApiFaultException;
-global using ietgie = DradaRex.ServiceContracts.Cashbox.ReportResponse;
+global using TapeCommandException = DradaRex.PrintModule.Core.Shtrih.Results.TapeCommandException;
+global using ApiFaultException = DradaRex.PrintModule.Core.Modes.ApiFaultException;
+global using ReportResponse = DradaRex.ServiceContracts.Cashbox.ReportResponse;
 // Ответ облака на чек, рассчитанный из шагов (CloudCheckOperation).
-global using ietgef = DradaRex.ServiceContracts.Response.CheckOperationResponse;
+global using CheckOperationResponse = DradaRex.ServiceContracts.Response.CheckOperationResponse;
 // ФР эмулятора под именем, которым его зовут печатающие команды (Emulator, Printable) без using Core.Drivers.
 global using EmulatorFiscalRegistrator = DradaRex.PrintModule.Core.Drivers.EmulatorFiscalRegistrator;
 // Шаблоны строк Frontol под именем, которым их зовёт перехватчик Frontol V4.
-global using dyfmoz = DradaRex.PrintModule.Core.Shtrih.FrontolPatterns;
+global using FrontolPatterns = DradaRex.PrintModule.Core.Shtrih.FrontolPatterns;
 // Порядок типов операций, которым наборы команд регистратора (Core.Devices) перебирают операции.
 global using OperationTypeComparer = DradaRex.PrintModule.Core.Comparers.OperationTypeComparer;
 // Выравнивание строки дубликата (DuplicatePrinter) — текстовые помощники документа.

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Последовательный порт эмулятора ФР под именами, которыми его зовёт канальный уровень (Bdf);
-/// читаемая двойня — IDeviceRS232, её реализации (WindtransSerialPort, SerialPortOnUnix) реализуют и этот тип.
+/// двойня — IDeviceRS232, её реализации (WindtransSerialPort, SerialPortOnUnix) реализуют и этот тип.
 /// </summary>
 internal interface IEmulatorSerialPort : IDisposable
 {

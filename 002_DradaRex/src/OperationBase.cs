@@ -13,13 +13,13 @@ internal class OperationBase
     /// </summary>
     protected static void ThrowError(ShtrihReplyCode ofdError)
     {
-        throw new dyfmnw(ofdError);
+        throw new TapeCommandException(ofdError);
     }
 
     /// <summary>
     /// Обрабатывает ошибку на сервере по API
     /// </summary>
-    protected static void ThrowError(ietgdb error)
+    protected static void ThrowError(ErrorItem error)
     {
         ThrowError(error.Code, error.Text);
     }
@@ -29,7 +29,7 @@ internal class OperationBase
     /// </summary>
     protected static void ThrowError(ApiErrorCode errorCode, string internalMessage)
     {
-        throw new dyfmnx(internalMessage, errorCode);
+        throw new ApiFaultException(internalMessage, errorCode);
     }
 
     protected string NewExternalCheckNumber()

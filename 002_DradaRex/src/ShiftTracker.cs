@@ -112,7 +112,7 @@ internal class ShiftTracker
         UseOperation(request.OfflineDate.Value);
     }
 
-    public void Validate(ietghj hashState)
+    public void Validate(SumRegister hashState)
     {
         _shift.SellAmount = hashState.Sell;
         _shift.ReturnSellAmount = hashState.ReturnSell;

@@ -5,7 +5,7 @@ using DradaRex.PrintModule.Core;
 using DradaRex.PrintModule.DAL.Entities.Base;
 
 /// <summary>
-/// База кассы под именами, которыми её зовёт эмулятор; читаемая двойня — CashboxRepository.
+/// База кассы под именами, которыми её зовёт эмулятор; двойня — CashboxRepository.
 /// </summary>
 internal class EmulatorCashboxRepository : CashboxRepository
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using DradaRex.PrintModule.Devices;
 
-/// <summary>Растр изображения для графики ФР (читаемая двойня — MonochromeImage)</summary>
+/// <summary>Растр изображения для графики ФР (двойня — MonochromeImage)</summary>
 internal class FiscalRasterImage : MonochromeImage
 {
     public FiscalRasterImage(int bandLines, int width, FiscalRasterPixelFilter filter)

@@ -1,6 +1,6 @@
 using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih.Enums;
 
-/// <summary>Команды ФР ШТРИХ, которыми печатает принтер ФР (читаемая двойня — ShtrihCommands)</summary>
+/// <summary>Команды ФР ШТРИХ, которыми печатает принтер ФР (двойня — ShtrihCommands)</summary>
 internal interface IShtrihPrinterCommands : System.IDisposable
 {
     byte[] rloupl(byte table, ushort row, byte field);

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DradaRex.PrintModule.Window.UI;
 
-/// <summary>Заполнение выпадающих списков и выбранный элемент (читаемая двойня — ComboBoxExtensions).</summary>
+/// <summary>Заполнение выпадающих списков и выбранный элемент (двойня — ComboBoxExtensions).</summary>
 internal static class CashboxComboBoxHelper
 {
     public static void ccpttm<T>(ComboBox comboBox, ICollection<T> items) => comboBox.FillItems(items);

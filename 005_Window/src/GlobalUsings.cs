@@ -1,5 +1,5 @@
-// Имена окна, под которыми части модуля печати зовут одни и те же классы (обфусцированные и читаемые двойни).
-global using obgcrb = DradaRex.PrintModule.Window.CashboxApplicationContext;
+// Имена окна, под которыми части модуля печати зовут одни и те же классы.
+global using CashboxApplicationContext = DradaRex.PrintModule.Window.CashboxApplicationContext;
 global using ApplicationMenuSet = DradaRex.PrintModule.Window.CashboxApplicationContext;
 global using ApplicationUpdaterSet = global::ITrayWindow;
 global using AppNotifyIcon = global::ICashboxNotifier;
@@ -7,13 +7,11 @@ global using ApplicationUpdater = global::IStartupContext;
 global using ApplicationConfigurationManager = DradaRex.PrintModule.Core.Configuration.SettingsManager;
 global using ApplicationSettingsStorage = DradaRex.PrintModule.Core.Configuration.SettingsManager;
 global using WebClientExtendedWithTimeout = DradaRex.PrintModule.Core.Services.TimeoutWebClient;
-global using fcrqwp = DradaRex.PrintModule.Window.LogViewer;
+global using LogViewer = DradaRex.PrintModule.Window.LogViewer;
 global using CredentialsCheckEventArgs = global::CashboxCredentialsEventArgs;
-global using fcrqwv = DradaRex.PrintModule.Window.UI.SerialPortIterator;
-global using fcrqwr = DradaRex.PrintModule.Window.UI.Com0ComPortIterator;
-global using fcrqxb = global::StatusEventHandler;
-global using fcrqwz = global::DataEventHandler;
+global using SerialPortIterator = DradaRex.PrintModule.Window.UI.SerialPortIterator;
+global using Com0ComPortIterator = DradaRex.PrintModule.Window.UI.Com0ComPortIterator;
 global using AutorunHelper = DradaRex.PrintModule.Window.AutoStartManager;
-global using dyfmpa = DradaRex.PrintModule.Core.Configuration.Exceptions.SettingsValidationException;
-global using fcrqxh = DradaRex.PrintModule.Window.MainSettingsForm;
+global using SettingsValidationException = DradaRex.PrintModule.Core.Configuration.Exceptions.SettingsValidationException;
+global using MainSettingsForm = DradaRex.PrintModule.Window.MainSettingsForm;
 global using CashboxSettingsControl = global::fcrqwx;

@@ -1,4 +1,4 @@
-/// <summary>Извещения пользователя о работе касс (читаемая двойня — IEventNotifier).</summary>
+/// <summary>Извещения пользователя о работе касс (двойня — IEventNotifier).</summary>
 internal interface ICashboxNotifier
 {
     /// <summary>Извещение.</summary>

@@ -1,4 +1,4 @@
-/// <summary>Поиск COM-портов для эмулятора (читаемая двойня — DradaRex.PrintModule.Window.UI.IComIterator).</summary>
+/// <summary>Поиск COM-портов для эмулятора (двойня — DradaRex.PrintModule.Window.UI.IComIterator).</summary>
 internal interface IEmulatorPortIterator
 {
     /// <summary>Порты эмулятора.</summary>

@@ -3,7 +3,7 @@ using DradaRex.PrintModule.Core.Configuration;
 /// <summary>Окно программы в трее: инициализация, запуск, извещения и перестройка меню.</summary>
 internal interface ITrayWindow
 {
-    void imaneh(IStartupContext dependency, obgcrb cashboxService);
+    void imaneh(IStartupContext dependency, CashboxApplicationContext cashboxService);
 
     /// <summary>Настройки приложения изменились: перестроить меню.</summary>
     void imanei(ApplicationSettings settings);

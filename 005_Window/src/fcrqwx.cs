@@ -22,8 +22,8 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
 
     public string Url { get; private set; }
 
-    public event fcrqxb RestartNeeded;
-    public event fcrqwz AutoUpdateSource;
+    public event StatusEventHandler RestartNeeded;
+    public event DataEventHandler AutoUpdateSource;
     public void LoadSettings(string url, DradaRex.PrintModule.Core.Configuration.CashboxSettings cashboxSettings)
     {
         InitControls(cashboxSettings);
@@ -59,18 +59,18 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         if (RuntimePlatform.qihvlx)
         {
-            return new fcrqwv();
+            return new SerialPortIterator();
         }
 
         try
         {
-            return new fcrqwr();
+            return new Com0ComPortIterator();
         }
         catch (System.Exception ex)
         {
             AppLog.nwbhey(ex);
 
-            return new fcrqwv();
+            return new SerialPortIterator();
         }
     }
 
@@ -311,7 +311,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             CashboxFiscalizationValidator.ValidateCashboxFiscalization(Url, fiscalizationSettings);
             OnRestartNeeded(fiscalizationSettings.Login, fiscalizationSettings.Password, tbUrl.Text);
         }
-        catch (dyfmpa ex)
+        catch (SettingsValidationException ex)
         {
             System.Windows.Forms.MessageBox.Show(ex.Message, "DradaRex печать", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
         }

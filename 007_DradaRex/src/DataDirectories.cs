@@ -1,6 +1,6 @@
 using DradaRex.Utils.Config;
 
-/// <summary>Каталоги программы; читаемая двойня — DradaRex.Utils.Config.Environments.</summary>
+/// <summary>Каталоги программы; двойня — DradaRex.Utils.Config.Environments.</summary>
 internal static partial class DataDirectories
 {
   private static string root;

@@ -2,7 +2,7 @@ using System.Collections;
 
 using DradaRex.Utils;
 
-/// <summary>Проверки на пустоту; читаемая двойня — DradaRex.Utils.Util.</summary>
+/// <summary>Проверки на пустоту; двойня — DradaRex.Utils.Util.</summary>
 internal static partial class NullOrEmptyExtensions
 {
   /// <summary>null, пустая строка или пустая коллекция.</summary>

@@ -1,4 +1,4 @@
-/// <summary>Байты растра (читаемая двойня — DradaRex.PrintModule.ByteHelper)</summary>
+/// <summary>Байты растра (двойня — DradaRex.PrintModule.ByteHelper)</summary>
 internal static class RasterByteHelper
 {
   /// <summary>Инверсия битов.</summary>

@@ -11,7 +11,7 @@ namespace DradaRex.PrintModule.Core
     internal delegate void SyncTimeHandler(string fiscalNumber, string message);
 
     /// <summary>
-    /// Драйвер кассы (читаемая двойня CashboxEmulatorDriver): эмулируемый ФР, вход в облако и порт эмулятора.
+    /// Драйвер кассы (двойня CashboxEmulatorDriver): эмулируемый ФР, вход в облако и порт эмулятора.
     /// </summary>
     internal class MasterDriver : CashboxEmulatorDriver
     {

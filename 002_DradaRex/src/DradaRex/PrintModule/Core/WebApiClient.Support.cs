@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Core
         }
     }
 
-    /// <summary>Клиент API облака для отправки автономной очереди (читаемая двойня — <see cref="WebApiClient"/>, который и шлёт запрос)</summary>
+    /// <summary>Клиент API облака для отправки автономной очереди (двойня — <see cref="WebApiClient"/>, который и шлёт запрос)</summary>
     internal class DradaRexWebApiClient
     {
         private readonly WebApiClient client;

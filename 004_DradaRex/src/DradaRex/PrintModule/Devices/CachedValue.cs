@@ -2,7 +2,7 @@ using System;
 
 namespace DradaRex.PrintModule.Devices
 {
-    /// <summary>Значение, которое вычисляется заново, когда старше срока (мс), или один раз; читаемая двойня TimedCachedValue</summary>
+    /// <summary>Значение, которое вычисляется заново, когда старше срока (мс), или один раз; двойня TimedCachedValue</summary>
     internal class CachedValue<T> : TimedCachedValue<T>, IDisposable
     {
         /// <summary>Значение, вычисляемое один раз при первом чтении</summary>

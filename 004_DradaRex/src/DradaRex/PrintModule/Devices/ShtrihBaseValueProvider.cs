@@ -3,7 +3,7 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih;
 namespace DradaRex.PrintModule.Devices
 {
     /// <summary>
-    /// Принтер ФР ШТРИХ с параметрами модели (читаемая двойня ShtrihReceiptPrinterBase): шрифты модели, автоотрезка из таблицы, тип принтера.
+    /// Принтер ФР ШТРИХ с параметрами модели (двойня ShtrihReceiptPrinterBase): шрифты модели, автоотрезка из таблицы, тип принтера.
     /// </summary>
     internal abstract class ShtrihBaseValueProvider : ShtrihReceiptPrinterBase
     {

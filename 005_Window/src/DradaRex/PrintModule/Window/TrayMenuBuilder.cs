@@ -8,7 +8,7 @@ namespace DradaRex.PrintModule.Window
 {
     internal static class TrayMenuBuilder
     {
-        public static ContextMenu CreateContextMenu(obgcrb cashboxService, ITrayWindow observer)
+        public static ContextMenu CreateContextMenu(CashboxApplicationContext cashboxService, ITrayWindow observer)
         {
             var settingsMenu = new MenuItem(CommonResource.Settings,
                 (sender, _) =>
@@ -80,7 +80,7 @@ namespace DradaRex.PrintModule.Window
 
                 item.Enabled = false;
 
-                var form = new fcrqwp();
+                var form = new LogViewer();
                 form.FormClosed += (_, _) => item.Enabled = true;
 
                 form.ShowDialog();
@@ -107,9 +107,9 @@ namespace DradaRex.PrintModule.Window
             item.Text = string.Format(CommonResource.StartCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
         }
 
-        private static void ShowSettings(obgcrb cashboxService, ITrayWindow observer)
+        private static void ShowSettings(CashboxApplicationContext cashboxService, ITrayWindow observer)
         {
-            var form = new fcrqxh();
+            var form = new MainSettingsForm();
 
             var cashboxes = cashboxService.GetCashboxMenuEntries();
 

@@ -9,7 +9,7 @@ namespace DradaRex.PrintModule.Window
 {
     internal partial class TrayMenuForm : Form, ITrayWindow, ICashboxNotifier
     {
-        private obgcrb m_CashboxService;
+        private CashboxApplicationContext m_CashboxService;
         private ToolTip m_ToolTip;
         private System.ComponentModel.IContainer components;
         private Button btnSettings;
@@ -50,7 +50,7 @@ namespace DradaRex.PrintModule.Window
 
         public void imaneh(
             IStartupContext dependency,
-            obgcrb cashboxService
+            CashboxApplicationContext cashboxService
         )
         {
             m_CashboxService = cashboxService;

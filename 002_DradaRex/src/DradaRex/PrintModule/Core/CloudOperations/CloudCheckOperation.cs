@@ -19,7 +19,7 @@ internal class CloudCheckOperation : CloudOperation
   private readonly TimeSpan _clockTolerance = TimeSpan.FromHours(1);
   private List<ReceiptCustomerData> _customerData = new List<ReceiptCustomerData>();
   private CalculatedCheckRequest _checkRequest;
-  private ietgef _checkResponse;
+  private CheckOperationResponse _checkResponse;
   private string _customerCode;
 
   public CalculatedCheckRequest CheckRequest
@@ -28,7 +28,7 @@ internal class CloudCheckOperation : CloudOperation
     set => _checkRequest = value;
   }
 
-  public ietgef CheckResponse
+  public CheckOperationResponse CheckResponse
   {
     get => _checkResponse;
     private set => _checkResponse = value;
@@ -142,9 +142,9 @@ internal class CloudCheckOperation : CloudOperation
     request.jejbmn = GetCustomerIdentifier();
     request.jejbmo = GetCustomerContact();
     request.jejbml = startTime;
-    CloudApiResult<ietgef> response = _apiClient.nkljgj(request);
+    CloudApiResult<CheckOperationResponse> response = _apiClient.nkljgj(request);
     if (response.donugd() && !response.donugd(ApiErrorCode.orvuzo))
-      CloudOperation.CloudOperations(response.Errors.First<ietgdb>());
+      CloudOperation.CloudOperations(response.Errors.First<ErrorItem>());
     if (response.Data.CashboxOfflineMode)
       _apiClient.pvcwpe.biyvps(response.Data.StartOfflineMode.Value);
     else

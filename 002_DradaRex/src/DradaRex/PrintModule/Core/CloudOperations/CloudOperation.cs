@@ -22,10 +22,10 @@ internal abstract class CloudOperation
   /// <summary>Отказ облака с его кодом</summary>
   public static void CloudOperations(DradaRex.Constants.Enums.ApiErrorCode code, string message)
   {
-    throw new dyfmnx(message, code);
+    throw new ApiFaultException(message, code);
   }
 
-  public static void CloudOperations(ietgdb error)
+  public static void CloudOperations(ErrorItem error)
   {
     CloudOperations(error.Code, error.Text);
   }

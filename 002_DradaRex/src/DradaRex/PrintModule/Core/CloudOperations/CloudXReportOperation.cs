@@ -19,7 +19,7 @@ internal class CloudXReportOperation : CloudOperation
     _cashboxState = cashboxState;
   }
 
-  public ietgie Report { get; private set; }
+  public ReportResponse Report { get; private set; }
 
   public void CreateXReport()
   {
@@ -29,13 +29,13 @@ internal class CloudXReportOperation : CloudOperation
     request.OfflineDate = DateTime.Now;
     request.Token = _apiClient.pvcwpe.scitay;
     request.ExternalCheckNumber = this.CloudOperations();
-    CloudApiResult<ietgie> response = _apiClient.nkljgj(request);
+    CloudApiResult<ReportResponse> response = _apiClient.nkljgj(request);
     if (!response.donugd())
     {
       response.Data.Type = ReportTypeEnum.XReport;
       Report = response.Data;
       return;
     }
-    CloudOperation.CloudOperations(response.Errors.First<ietgdb>().ToString());
+    CloudOperation.CloudOperations(response.Errors.First<ErrorItem>().ToString());
   }
 }

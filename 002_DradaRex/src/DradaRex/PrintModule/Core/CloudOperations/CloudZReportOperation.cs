@@ -11,7 +11,7 @@ internal class CloudZReportOperation : CloudOperation
   private readonly ZReportShiftState _session;
   private readonly CloudOperationRegisters _registers;
 
-  public ietgie Report { get; private set; }
+  public ReportResponse Report { get; private set; }
 
   public CloudZReportOperation(CashboxFiscalRegister state, CashboxCloudClient apiClient, CloudOperationRegisters registers, ZReportShiftState session)
   {
@@ -21,7 +21,7 @@ internal class CloudZReportOperation : CloudOperation
     _session = session;
   }
 
-  public ietgcy CloseShift()
+  public ApiResult CloseShift()
   {
     if (_session.IsRegisterShiftOpen())
       _state.feobdi.igsnph();
@@ -30,7 +30,7 @@ internal class CloudZReportOperation : CloudOperation
     request.Token = _state.feobdi.hnlvmw.pvcwpe.scitay;
     request.OfflineDate = DateTime.Now;
     request.ExternalCheckNumber = this.CloudOperations();
-    CloudApiResult<ietgie> response = _apiClient.nkljgj(request);
+    CloudApiResult<ReportResponse> response = _apiClient.nkljgj(request);
     if (response.donugd())
       return response;
     response.Data.Type = ReportTypeEnum.ZReport;
@@ -40,9 +40,9 @@ internal class CloudZReportOperation : CloudOperation
     return response;
   }
 
-  public ietghj GetCurrentTotals()
+  public SumRegister GetCurrentTotals()
   {
-    return new ietghj()
+    return new SumRegister()
     {
       Sell = _apiClient.pvcwpe.gavfvj,
       Buy = _apiClient.pvcwpe.gavfvk,

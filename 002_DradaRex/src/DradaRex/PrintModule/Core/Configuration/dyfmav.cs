@@ -1,4 +1,4 @@
 using DradaRex.PrintModule.Core.Configuration;
 
-/// <summary>Обработчик изменения настроек приложения (читаемая двойня — ApplicationSettingsChangedHandler).</summary>
+/// <summary>Обработчик изменения настроек приложения (двойня — ApplicationSettingsChangedHandler).</summary>
 internal delegate void dyfmav(ApplicationSettings settings, string propertyName);

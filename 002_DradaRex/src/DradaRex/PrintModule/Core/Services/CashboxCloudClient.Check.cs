@@ -5,9 +5,9 @@ using DradaRex.PrintModule.ServiceContracts;
 internal partial class CashboxCloudClient
 {
     /// <summary>Чек, рассчитанный из шагов (CloudCheckOperation): облако регистрирует его (api/check)</summary>
-    public CloudApiResult<ietgef> nkljgj(CalculatedCheckRequest request)
+    public CloudApiResult<CheckOperationResponse> nkljgj(CalculatedCheckRequest request)
     {
-        var response = Send<ietgef>(ApiRoutes.TrTiTicket, request);
+        var response = Send<CheckOperationResponse>(ApiRoutes.TrTiTicket, request);
         if (!response.donugd())
             pvcwpe.LastDateTime = response.Data.DateTime;
         return response;

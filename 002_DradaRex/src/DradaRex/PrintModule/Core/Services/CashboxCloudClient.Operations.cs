@@ -42,17 +42,17 @@ internal partial class ConnectionState
 internal partial class CashboxCloudClient
 {
     /// <summary>X-отчёт через клиент облака: без связи — посчитанный по регистрам ФР и поставленный в очередь</summary>
-    public CloudApiResult<ietgie> nkljgj(CloudXReportRequest request)
+    public CloudApiResult<ReportResponse> nkljgj(CloudXReportRequest request)
     {
         var response = Proxy.XReport(request);
-        return new CloudApiResult<ietgie> { Data = response.Data, Errors = response.Errors };
+        return new CloudApiResult<ReportResponse> { Data = response.Data, Errors = response.Errors };
     }
 
     /// <summary>Z-отчёт через клиент облака: облако закрывает смену; без связи — как X-отчёт, в очередь</summary>
-    public CloudApiResult<ietgie> nkljgj(CloudZReportRequest request)
+    public CloudApiResult<ReportResponse> nkljgj(CloudZReportRequest request)
     {
         var response = Proxy.ZReport(request);
-        return new CloudApiResult<ietgie> { Data = response.Data, Errors = response.Errors };
+        return new CloudApiResult<ReportResponse> { Data = response.Data, Errors = response.Errors };
     }
 
     /// <summary>Внесение или выплата; в ответе — наличные в кассе после операции</summary>

@@ -35,7 +35,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public static readonly Regex CodeSuffix = new Regex(@" \((?<value>\d+)\)$");
 
-        // Те же шаблоны под именами, которыми их зовёт перехватчик Frontol V4 (dyfmoz): код товара, код перед и после
+        // Те же шаблоны под именами, которыми их зовёт перехватчик Frontol V4 (FrontolPatterns): код товара, код перед и после
         // наименования, начало и конец кода в несколько строк, строка кода. Имя их группы V4 читает скрытой строкой.
         public static readonly Regex ofrqpt = ProductCode;
 

@@ -20,7 +20,7 @@ namespace DradaRex.PrintModule.Core.Threading
         private readonly EmulatorModelEnum emulatorModel;
         private readonly bool enableProto;
         private readonly bool useXZReportForPrintInfo;
-        private readonly dyfmnp settings;
+        private readonly NewEmulatorDriver settings;
         private readonly PrintingFormatSettings printingFormatSettings;
         private readonly ICashboxNotifier uiController;
         private CashboxFiscalRegister kkt;
@@ -31,7 +31,7 @@ namespace DradaRex.PrintModule.Core.Threading
         private BaudRates baudRate;
         private int timeout;
 
-        public CashboxEmulatorDriver(InterceptorType eapInterceptorType, EmulatorModelEnum eapEmulatorModel, bool enableProto, bool useXZReportForPrintInfo, DeviceDriversConfiguration eapDeviceConfig, dyfmnp eapSettings, ICashboxNotifier eapUIController, PrintingFormatSettings printingFormatSettings)
+        public CashboxEmulatorDriver(InterceptorType eapInterceptorType, EmulatorModelEnum eapEmulatorModel, bool enableProto, bool useXZReportForPrintInfo, DeviceDriversConfiguration eapDeviceConfig, NewEmulatorDriver eapSettings, ICashboxNotifier eapUIController, PrintingFormatSettings printingFormatSettings)
         {
             interceptorType = eapInterceptorType;
             emulatorModel = eapEmulatorModel;

@@ -30,7 +30,7 @@ internal partial class CashboxFiscalRegister : ShtrihDevice, ICashboxFiscalRegis
     /// <summary>База кассы</summary>
     public EmulatorCashboxRepository Worker { get { return worker; } }
 
-    public CashboxFiscalRegister(InterceptorType eapInterceptorType, EmulatedRegisterModel eapEmulator, ControlModeObserver eapControlModeObserver, EmulatorCashboxContext eapEmulatorSettings, dyfmnp eapSettings, CashboxDeviceManager eapControlManager, IEmulatorPortDriver eapDriver, bool enableProto, bool useXZReportForPrintInfo, EmulatorCashboxRepository eapWorker, PrintingFormatSettings printingFormatSettings)
+    public CashboxFiscalRegister(InterceptorType eapInterceptorType, EmulatedRegisterModel eapEmulator, ControlModeObserver eapControlModeObserver, EmulatorCashboxContext eapEmulatorSettings, NewEmulatorDriver eapSettings, CashboxDeviceManager eapControlManager, IEmulatorPortDriver eapDriver, bool enableProto, bool useXZReportForPrintInfo, EmulatorCashboxRepository eapWorker, PrintingFormatSettings printingFormatSettings)
         : base(eapInterceptorType)
     {
         emulator = eapEmulator;

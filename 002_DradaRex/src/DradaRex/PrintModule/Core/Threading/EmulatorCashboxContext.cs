@@ -39,7 +39,7 @@ internal class EmulatorCashboxContext : IDisposable
     public Dictionary<byte, PaymentTypeEnum> PaymentTypesMap { get; set; }
 
     /// <summary>Сведения кассы после чека, принятого облаком: номер смены и документа из ответа</summary>
-    public EmulatorCashboxContext ApplyAcceptedCheckNumbers(ietgef response, OperationTypeEnum operationType)
+    public EmulatorCashboxContext ApplyAcceptedCheckNumbers(CheckOperationResponse response, OperationTypeEnum operationType)
     {
         var state = hnlvmw.CurrentState;
         if (state != null)

@@ -19,7 +19,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
     /// EscPos принтер представляет из себя печатающее устройство соединяемое через COM порт.
     /// </remarks>
     [Serializable]
-    internal class SerialEscPosPrinterSettings : nmdmhk, IPrinterSettings
+    internal class SerialEscPosPrinterSettings : CustomTypeDescriptor, IPrinterSettings
     {
         /// <summary>
         /// Возвращает или задает параметры соединения для печатающего устройства.
@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// </summary>
         [GlobalizedProperty("Model", pkduwl
             = "ModelDescription", pkduwm = typeof(NameResource))]
-        [TypeConverter(typeof(dyfman))]
+        [TypeConverter(typeof(EscPosModelConverter))]
         public EscPosPrinterDescriptionBase Model { get; set; }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
             Connection.ValidateSerialPortConfiguration();
 
             if (Model == null)
-                throw new dyfmpa(dyfmpc.keptlt("", 58522), dyfmpc.keptlt("", 58361));
+                throw new SettingsValidationException(dyfmpc.keptlt("", 58522), dyfmpc.keptlt("", 58361));
         }
     }
     /// <summary>
@@ -70,7 +70,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
     /// EscPos принтер представляет из себя печатающее устройство соединяемое через USB порт.
     /// </remarks>
     [Serializable]
-    internal class UsbEscPosPrinterSettings : nmdmhk, IPrinterSettings
+    internal class UsbEscPosPrinterSettings : CustomTypeDescriptor, IPrinterSettings
     {
         /// <summary>
         /// Возвращает или задает имя принтера из системного списка стандартных принтеров,
@@ -78,7 +78,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// </summary>
         [GlobalizedProperty("Printer", pkduwl
             = "PrinterDescription", pkduwm = typeof(NameResource))]
-        [TypeConverter(typeof(nmdmhq))]
+        [TypeConverter(typeof(PrinterTypeConverter))]
         public string PrinterPath { get; set; }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// </summary>
         [GlobalizedProperty("Model", pkduwl
             = "ModelDescription", pkduwm = typeof(NameResource))]
-        [TypeConverter(typeof(dyfmao))]
+        [TypeConverter(typeof(EscPosModelConverter))]
         public EscPosPrinterDescriptionBase Model { get; set; }
 
         /// <summary>
@@ -111,15 +111,15 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
             if (RuntimePlatform.qihvlx)
             {
                 if (string.IsNullOrEmpty(PrinterPath))
-                    throw new dyfmpa(dyfmpc.keptlt("", 57788), dyfmpc.keptlt("", 62712));
+                    throw new SettingsValidationException(dyfmpc.keptlt("", 57788), dyfmpc.keptlt("", 62712));
             }
             else if (!System.Drawing.Printing.PrinterSettings.InstalledPrinters.OfType<string>().Contains(PrinterPath))
             {
-                throw new dyfmpa(dyfmpc.keptlt("", 58895) + PrinterPath + dyfmpc.keptlt("", 63430), dyfmpc.keptlt("", 62712));
+                throw new SettingsValidationException(dyfmpc.keptlt("", 58895) + PrinterPath + dyfmpc.keptlt("", 63430), dyfmpc.keptlt("", 62712));
             }
             
             if (Model == null)
-                throw new dyfmpa(dyfmpc.keptlt("", 58522), dyfmpc.keptlt("", 58361));
+                throw new SettingsValidationException(dyfmpc.keptlt("", 58522), dyfmpc.keptlt("", 58361));
         }
     }
 }

@@ -6,7 +6,7 @@ using DradaRex.PrintModule.Devices.Drivers.Printers.EscPos.Custom.ThermalPrinter
 
 namespace DradaRex.PrintModule.Core.Configuration.Printers
 {
-    /// <summary>Выбор модели ESC/POS принтера из известных описаний (dyfman — COM, dyfmao — USB).</summary>
+    /// <summary>Выбор модели ESC/POS принтера из известных описаний (EscPosModelConverter — COM, EscPosModelConverter — USB).</summary>
     internal class EscPosModelConverter : ExpandableObjectConverter
     {
         private static EscPosPrinterDescriptionBase[] Models() => new EscPosPrinterDescriptionBase[]

@@ -22,7 +22,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
     /// </summary>
     internal class ShiftReports
     {
-        private readonly List<ietgie> _reports = new List<ietgie>();
+        private readonly List<ReportResponse> _reports = new List<ReportResponse>();
         private readonly CashboxFiscalRegister _kkt;
         private CasheboxManager _registers;
 
@@ -36,13 +36,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         public ReportConnectionHandler ConnectionHandler { get; private set; }
 
         /// <summary>Отчёты, полученные от облака</summary>
-        public IList<ietgie> Reports
+        public IList<ReportResponse> Reports
         {
             get { return _reports; }
         }
 
         /// <summary>Запоминает отчёт облака</summary>
-        public void Add(ietgie report)
+        public void Add(ReportResponse report)
         {
             if (report != null)
                 _reports.Add(report);
@@ -77,7 +77,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>Данные отчёта для построителей на принтере чека: отчёт облака и регистры отделов, скидок и наценок ФР</summary>
-        private ReportUserData UserData(ietgie report)
+        private ReportUserData UserData(ReportResponse report)
         {
             var data = new ReportUserData { ShiftNumber = report.ShiftNumber, OfflineMode = report.OfflineMode };
             data.Sell = report.Sell ?? data.Sell;
@@ -134,7 +134,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>Реквизиты кассы из отчёта облака</summary>
-        private static TemplateConfiguration Configuration(ietgie report)
+        private static TemplateConfiguration Configuration(ReportResponse report)
         {
             var configuration = new TemplateConfiguration();
             var requisites = configuration.Device.Requisites;
@@ -146,7 +146,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>Данные отчёта для печати: ответ облака и суммы секций из денежных регистров отделов ФР</summary>
-        private ReportTemplateData Model(ietgie report)
+        private ReportTemplateData Model(ReportResponse report)
         {
             var model = new ReportTemplateData {
                 Type = report.Type, ShiftNumber = report.ShiftNumber, StartOn = report.StartOn, CloseOn = report.CloseOn, ReportOn = report.ReportOn,
@@ -187,10 +187,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>Последний X-отчёт</summary>
-        public ietgie XReportResult { get; private set; }
+        public ReportResponse XReportResult { get; private set; }
 
         /// <summary>Последний Z-отчёт</summary>
-        public ietgie ZReportResult { get; private set; }
+        public ReportResponse ZReportResult { get; private set; }
 
         /// <summary>Регистры ФР перед последним Z-отчётом, который их гасит: по ним он печатается</summary>
         public CasheboxManager ZReportRegisters { get; private set; }
@@ -220,12 +220,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             ZreportResponse response;
             try
             {
-                response = new ZreportResponse((CloudApiResult<ietgie>)report.CloseShift());
+                response = new ZreportResponse((CloudApiResult<ReportResponse>)report.CloseShift());
             }
             catch (ApiException e)
             {
                 AppLog.WriteWarning("Облако недоступно: {0}", e.Message);
-                response = new ZreportResponse(new CloudApiResult<ietgie>());
+                response = new ZreportResponse(new CloudApiResult<ReportResponse>());
                 response.AddError(ApiErrorCode.NetworkError, e.Message);
             }
             ZReportResult = report.Report;
@@ -248,7 +248,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
         }
 
         /// <summary>Необнуляемые суммы последнего отчёта облака</summary>
-        private void Remember(ietgie report)
+        private void Remember(ReportResponse report)
         {
             if (report == null || report.EndNonNullable == null)
                 return;

@@ -309,12 +309,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         private void ProcessExtraLine(ModelLineCommand line)
         {
             var text = line.vvbsrw;
-            if (!dyfmoz.ofrqpy.IsMatch(text))
+            if (!FrontolPatterns.ofrqpy.IsMatch(text))
             {
                 return;
             }
 
-            var value = dyfmoz.ofrqpy.Match(text).Groups[dyfmpc.keptlt("", 62026)].Value;
+            var value = FrontolPatterns.ofrqpy.Match(text).Groups[dyfmpc.keptlt("", 62026)].Value;
             hlyklv.feobdi.hnlvmw.dfapjg(value);
         }
 
@@ -360,15 +360,15 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 text = line.vvbsrw;
             }
 
-            if (dyfmoz.ofrqpw.IsMatch(line.vvbsrw))
+            if (FrontolPatterns.ofrqpw.IsMatch(line.vvbsrw))
             {
-                text = dyfmoz.ofrqpw.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                text = FrontolPatterns.ofrqpw.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
                 _codeContinuation = CodeContinuation.Continued;
             }
 
-            if (dyfmoz.ofrqpx.IsMatch(line.vvbsrw))
+            if (FrontolPatterns.ofrqpx.IsMatch(line.vvbsrw))
             {
-                text = dyfmoz.ofrqpx.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                text = FrontolPatterns.ofrqpx.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
                 _codeContinuation = CodeContinuation.None;
             }
 
@@ -385,7 +385,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             _pendingCode = string.Empty;
             if (command is ModelLineCommand line)
             {
-                code = dyfmoz.ofrqpt.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                code = FrontolPatterns.ofrqpt.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
             }
             else if (command is ScannedItemCodeCommandModel scanned)
             {
@@ -453,7 +453,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         protected string ExtractName(string text)
         {
             if (string.IsNullOrEmpty(text)) return text;
-            var match = dyfmoz.ofrqpu.Match(text);
+            var match = FrontolPatterns.ofrqpu.Match(text);
             if (match.Success)
             {
                 var prefix = match.Groups[dyfmpc.keptlt("", 61138)].Value;
@@ -461,7 +461,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 return text;
             }
 
-            match = dyfmoz.ofrqpv.Match(text);
+            match = FrontolPatterns.ofrqpv.Match(text);
             if (match.Success)
             {
                 var suffix = match.Groups[dyfmpc.keptlt("", 61138)].Value;
@@ -475,9 +475,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         {
             if (NullOrEmptyExtensions.HasContent(_pendingCode)) return _pendingCode;
             if (NullOrEmptyExtensions.IsNullOrEmptyCollection(text)) return null;
-            var match = dyfmoz.ofrqpu.Match(text);
+            var match = FrontolPatterns.ofrqpu.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
-            match = dyfmoz.ofrqpv.Match(text);
+            match = FrontolPatterns.ofrqpv.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
             return null;
         }
@@ -581,13 +581,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             else if (command is ModelLineCommand line)
             {
                 if (_separatorRegex.IsMatch(line.vvbsrw)) return CommandKind.Separator;
-                if (dyfmoz.ofrqpt.IsMatch(line.vvbsrw)) return CommandKind.ItemCode;
-                if (dyfmoz.ofrqpw.IsMatch(line.vvbsrw)) return CommandKind.ItemCodeLine;
+                if (FrontolPatterns.ofrqpt.IsMatch(line.vvbsrw)) return CommandKind.ItemCode;
+                if (FrontolPatterns.ofrqpw.IsMatch(line.vvbsrw)) return CommandKind.ItemCodeLine;
                 if (_codeContinuation == CodeContinuation.Continued) return CommandKind.ItemCodeLine;
                 if (_itemTextRegex.IsMatch(line.vvbsrw) && _itemAmountRegex.IsMatch(line.vvbsrw)) return CommandKind.ItemLine;
                 if (_paymentRegex.IsMatch(line.vvbsrw) && FrCommandMode.mdajxs.Contains(hlyklv.feobdi)) return CommandKind.PaymentLine;
                 if (_discountRegex.IsMatch(line.vvbsrw)) return CommandKind.DiscountLine;
-                if (dyfmoz.ofrqpy.IsMatch(line.vvbsrw)) return CommandKind.ExtraLine;
+                if (FrontolPatterns.ofrqpy.IsMatch(line.vvbsrw)) return CommandKind.ExtraLine;
                 return CommandKind.UnknownLine;
             }
 

@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         protected override TapeCommandFrame ygxero()
         {
-            dyfmoy totals = acnmkx.feobdi.hnlvmw.pvcwpe;
+            ConnectionState totals = acnmkx.feobdi.hnlvmw.pvcwpe;
             return new TapeCommandFrame(acnmkx.lhjddj, acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo((ulong)(totals.gavfvj * acnmkx.feobdi.RegisterMultiplier), 8).tghtdo((ulong)(totals.gavfvk * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvl * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvm * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo());
         }
     }

@@ -3,9 +3,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.OFD.Responses
     /// <summary>
     /// Ответ облака на Z-отчёт.
     /// </summary>
-    internal class ZreportResponse : CloudApiResult<ietgie>
+    internal class ZreportResponse : CloudApiResult<ReportResponse>
     {
-        public ZreportResponse(CloudApiResult<ietgie> response)
+        public ZreportResponse(CloudApiResult<ReportResponse> response)
         {
             Data = response.Data;
             Errors = response.Errors;

@@ -1,4 +1,4 @@
-// Итераторы COM-портов под обфусцированным интерфейсом IEmulatorPortIterator, которым их зовёт вкладка кассы.
+// Итераторы COM-портов под интерфейсом IEmulatorPortIterator, которым их зовёт вкладка кассы.
 namespace DradaRex.PrintModule.Window.UI
 {
     partial class SerialPortIterator : IEmulatorPortIterator

@@ -19,7 +19,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
     /// Порт-принтер представляет из себя печатающее устройство соединяемое через COM порт.
     /// </remarks>
     [Serializable]
-    internal class PortPrinterSettings : nmdmhk, IPrinterSettings
+    internal class PortPrinterSettings : CustomTypeDescriptor, IPrinterSettings
     {
         /// <summary>
         /// Возвращает или задает параметры соединения для печатающего устройства.
@@ -50,7 +50,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
     /// Файловый принтер сохраняет отправляемые для печати данные в файле.
     /// </remarks>
     [Serializable]
-    internal class FilePrinterSettings : nmdmhk, IPrinterSettings
+    internal class FilePrinterSettings : CustomTypeDescriptor, IPrinterSettings
     {
         /// <summary>
         /// Возвращает или задает имя файла для сохранения отправляемых данных для печати.
@@ -71,14 +71,14 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         public void Validate()
         {
             if (string.IsNullOrEmpty(FileName))
-                throw new dyfmpa(dyfmpc.keptlt("", 60553), dyfmpc.keptlt("", 61569));
+                throw new SettingsValidationException(dyfmpc.keptlt("", 60553), dyfmpc.keptlt("", 61569));
         }
     }
     /// <summary>
     /// Представляет класс с параметрами конфигурации для принтера NCR 7197.
     /// </summary>
     [Serializable]
-    internal class Ncr7197PrinterSettings : nmdmhk, IPrinterSettings
+    internal class Ncr7197PrinterSettings : CustomTypeDescriptor, IPrinterSettings
     {
         /// <summary>
         /// Возвращает или задает параметры соединения для печатающего устройства.
