@@ -43,7 +43,7 @@ internal class AnnulmentOperation : OperationBase
             return false;
         registerContext.wkdqeh(registerContext.wkdqeh(chequeCommand), decimal.Zero);
         registerContext.wkdqeh(c => c.wkdqeh(c.ynljpz.epkrkx(DocumentRegisterKind.xplprm, MoneyPlacementTypeEnum.Server)), sum);
-        registerContext.wkdqeh(c => c.bqr(c.ynljqb.epkrkx(DocumentRegisterKind.xplprm, MoneyPlacementTypeEnum.Server)), (ushort)1);
+        registerContext.wkdqeh(c => c.bqr(c.RegisterNumbers.epkrkx(DocumentRegisterKind.xplprm, MoneyPlacementTypeEnum.Server)), (ushort)1);
         return true;
     }
 
@@ -55,9 +55,9 @@ internal class AnnulmentOperation : OperationBase
             ExternalCheckNumber = this.NewExternalCheckNumber(),
             OfflineDate = checkItem.Date,
             Sum = checkItem.RoundedSum,
-            CashboxUniqueNumber = cashbox.feobdi.hnlvmw.pvcwpe.hrsgtg
+            CashboxUniqueNumber = cashbox.feobdi.hnlvmw.pvcwpe.ReportCashboxUniqueNumber
         };
-        request.Token = cashbox.feobdi.hnlvmw.pvcwpe.scitay;
+        request.Token = cashbox.feobdi.hnlvmw.pvcwpe.CurrentSessionToken;
         return request;
     }
 }

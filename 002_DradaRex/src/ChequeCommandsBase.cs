@@ -8,12 +8,12 @@ using DradaRex.Constants.Enums;
 /// </summary>
 internal abstract class ChequeCommandsBase
 {
-    protected readonly List<PrintCommand> amudwh = new List<PrintCommand>();
+    protected readonly List<PrintCommand> printCommands = new List<PrintCommand>();
 
     /// <summary>Команды раскладки по кодам</summary>
     public IList<PrintCommand> Commands
     {
-        get { return amudwh; }
+        get { return printCommands; }
     }
 
     /// <summary>Раздел</summary>
@@ -96,8 +96,8 @@ internal abstract class ChequeCommandsBase
 
     private void Add(PrintCommand command, DocumentRegisterKind chequeType)
     {
-        command.Code = (byte)amudwh.Count;
+        command.Code = (byte)printCommands.Count;
         command.ChequeType = chequeType;
-        amudwh.Add(command);
+        printCommands.Add(command);
     }
 }

@@ -1,6 +1,6 @@
 using DradaRex.PrintModule.Core.Shtrih;
 
-/// <summary>Строка таблицы клише ФР (<see cref="ClicheTable"/>): номер строки — её порядок в клише (pjvxwv), поле 1 — текст (ulaquj)</summary>
+/// <summary>Строка таблицы клише ФР (<see cref="ClicheTable"/>): номер строки — её порядок в клише (pjvxwv), поле 1 — текст (LineText)</summary>
 internal class ClicheRow : FrTableRow
 {
 	private readonly TextData text;
@@ -11,7 +11,7 @@ internal class ClicheRow : FrTableRow
 	}
 
 	/// <summary>Текст строки</summary>
-	public string ulaquj
+	public string LineText
 	{
 		get { return text.Text; }
 	}
@@ -27,7 +27,7 @@ internal class ClicheTable : FrRowTable<ClicheRow>
 	{
 		for (byte number = 1; number <= 6; ++number)
 		{
-			rouman.Add(number, new ClicheRow(this, number));
+			RowsByNumber.Add(number, new ClicheRow(this, number));
 		}
 	}
 

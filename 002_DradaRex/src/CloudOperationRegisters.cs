@@ -6,7 +6,7 @@ using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.DAL.Entities.Registers;
 
 /// <summary>
-/// Регистры ФР, как их видят операции кассы с облаком (X- и Z-отчёт): операционные регистры (ynljqb — их номера),
+/// Регистры ФР, как их видят операции кассы с облаком (X- и Z-отчёт): операционные регистры (RegisterNumbers — их номера),
 /// необнуляемые суммы и регистры смены. Хранятся в регистрах эмулятора (<see cref="CasheboxManager"/>).
 /// </summary>
 internal class CloudOperationRegisters
@@ -16,11 +16,11 @@ internal class CloudOperationRegisters
     public CloudOperationRegisters(CasheboxManager manager)
     {
         this.manager = manager;
-        ynljqb = new OperationRegisterNumbers();
+        RegisterNumbers = new OperationRegisterNumbers();
     }
 
     /// <summary>Номера операционных регистров</summary>
-    public OperationRegisterNumbers ynljqb { get; private set; }
+    public OperationRegisterNumbers RegisterNumbers { get; private set; }
 
     /// <summary>Операционный регистр по номеру</summary>
     public T bqr<T>(byte number) where T : OperationRegister, new()

@@ -24,12 +24,12 @@ internal class FiscalChequeCommands : ChequeCommandsBase
         bqn(DocumentSection.aroygc, DocumentRegisterKind.xplpro);
         epkrla(DocumentRegisterKind.xplprn);
         epkrlb(DocumentRegisterKind.xplprm);
-        epkrkx(amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        epkrkx(amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        epkrkx(amudwh.OfType<NameCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<NameCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        epkrkx(amudwh.OfType<AlignmentCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<AlignmentCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        epkrkx(amudwh.OfType<PaddingCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<PaddingCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        while (amudwh.Count < 256)
+        epkrkx(printCommands.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(printCommands.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(printCommands.OfType<NameCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<NameCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(printCommands.OfType<AlignmentCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<AlignmentCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(printCommands.OfType<PaddingCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<PaddingCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        while (printCommands.Count < 256)
         {
             bqn(DocumentSection.aroygq, DocumentRegisterKind.xplpro);
         }

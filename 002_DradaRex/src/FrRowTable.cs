@@ -2,7 +2,7 @@ using System.Linq;
 using DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices;
 
 /// <summary>
-/// Таблица ФР из строк одного вида (<see cref="FrTableRow"/>), пронумерованных с 1 (rouman — строки по номерам).
+/// Таблица ФР из строк одного вида (<see cref="FrTableRow"/>), пронумерованных с 1 (RowsByNumber — строки по номерам).
 /// </summary>
 internal abstract class FrRowTable<T> : TableCollection<T>, Table where T : FrTableRow
 {
@@ -12,7 +12,7 @@ internal abstract class FrRowTable<T> : TableCollection<T>, Table where T : FrTa
     }
 
     /// <summary>Строки по номерам</summary>
-    protected System.Collections.Generic.Dictionary<ushort, T> rouman
+    protected System.Collections.Generic.Dictionary<ushort, T> RowsByNumber
     {
         get { return tables; }
     }

@@ -1,6 +1,6 @@
 /*
  * Base for command modes over ShtrihCashier that check printer state: xtyaiu runs the paper checks in
- * CheckPaperState and then a sub-mode gate, while umblpb checks bol() and the sign of lofvmt.
+ * CheckPaperState and then a sub-mode gate, while umblpb checks bol() and the sign of LatestDocumentNumber.
  */
 using DradaRex.PrintModule.Core.Shtrih.Enums;
 
@@ -12,30 +12,30 @@ internal abstract class PaperCheckingTapeCommand : TapeCommandBase<ShtrihCashier
 			base.xtyaiu();
 			// Runs before the early return, so OpenReceiptCommandModel and SaleCommandModel still get the paper checks.
 			this.CheckPaperState();
-			if(this.acnmkx.feobdi == FrCommandMode.mdajxs || this is OpenReceiptCommandModel || this is SaleCommandModel) {
+			if(this.RegisterView.feobdi == FrCommandMode.mdajxs || this is OpenReceiptCommandModel || this is SaleCommandModel) {
 				return;
 			}
-			this.tvxeqw(ShtrihReplyCode.wqgiwa);
+			this.tvxeqw(ShtrihReplyCode.CommandSequenceViolation);
 		}
 
 		protected virtual void CheckPaperState() {
-			if(this.acnmkx.feobdi == SubMode.PassiveOutOfPaper) {
-				this.tvxeqw(ShtrihReplyCode.wqgivv);
+			if(this.RegisterView.feobdi == SubMode.PassiveOutOfPaper) {
+				this.tvxeqw(ShtrihReplyCode.NoReceiptTape);
 			}
-			if(this.acnmkx.feobdi == SubMode.ActiveOutOfPaper) {
-				this.tvxeqw(ShtrihReplyCode.wqgivv);
+			if(this.RegisterView.feobdi == SubMode.ActiveOutOfPaper) {
+				this.tvxeqw(ShtrihReplyCode.NoReceiptTape);
 			}
-			if(this.acnmkx.feobdi == SubMode.AfterActiveOutOfPaper) {
-				this.tvxeqw(ShtrihReplyCode.wqgivm);
+			if(this.RegisterView.feobdi == SubMode.AfterActiveOutOfPaper) {
+				this.tvxeqw(ShtrihReplyCode.WaitingForPrintContinuation);
 			}
 		}
 
 		protected override void umblpb() {
 			base.umblpb();
-			if(this.acnmkx.bol() == FrCommandMode.mdajww) {
+			if(this.RegisterView.bol() == FrCommandMode.mdajww) {
 				this.tvxeqw(ShtrihReplyCode.wqgiwj);
 			}
-			if(this.acnmkx.feobdi.lofvmt < 0) {
+			if(this.RegisterView.feobdi.LatestDocumentNumber < 0) {
 				this.tvxeqw(ShtrihReplyCode.wqgivp);
 			}
 		}

@@ -9,8 +9,8 @@ internal class QuaneriaMoneyRegisterRequestCommand : TapeMoneyRegisterRequestCom
 		}
 
 		protected override TapeCommandFrame ygxero() {
-			// Chained order is wqgiut.yyfrqu, then xssiuj, then a zero of width 6; the cast throws
-			// if rmhjoi isn't a ShtrihOperator.
-			return new TapeCommandFrame(this.acnmkx.lhjddj, this.acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(((ShtrihOperator)rmhjoi).xssiuj).tghtdo(0ul, 6).tghtdo());
+			// Chained order is NoErrors.CodeText, then xssiuj, then a zero of width 6; the cast throws
+			// if ExecutingOperator isn't a ShtrihOperator.
+			return new TapeCommandFrame(this.RegisterView.RequestCommandCode, this.RegisterView.tghtdo(ShtrihReplyCode.NoErrors.CodeByte).tghtdo(((ShtrihOperator)ExecutingOperator).xssiuj).tghtdo(0ul, 6).tghtdo());
 		}
 }

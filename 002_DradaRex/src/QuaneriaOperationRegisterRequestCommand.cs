@@ -10,6 +10,6 @@ internal class QuaneriaOperationRegisterRequestCommand : TapeOperationRegisterRe
 
 		protected override TapeCommandFrame ygxero() {
 			// Same chain as code 26, but the trailing zero has width 2, not 6.
-			return new TapeCommandFrame(this.acnmkx.lhjddj, this.acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(((ShtrihOperator)rmhjoi).xssiuj).tghtdo(0ul, 2).tghtdo());
+			return new TapeCommandFrame(this.RegisterView.RequestCommandCode, this.RegisterView.tghtdo(ShtrihReplyCode.NoErrors.CodeByte).tghtdo(((ShtrihOperator)ExecutingOperator).xssiuj).tghtdo(0ul, 2).tghtdo());
 		}
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Налог строки чека: ставка (Tax), сумма строки с налогом (TotalItemSum, она же siaibs), сумма налога (siaibr)
-/// и доля налога, которую снимает скидка или наценка на чек (siaibt).
+/// Налог строки чека: ставка (Tax), сумма строки с налогом (TotalItemSum, она же ItemSumWithTax), сумма налога (LineTaxSum)
+/// и доля налога, которую снимает скидка или наценка на чек (ReceiptModifierTaxShare).
 /// </summary>
 internal class ReceiptLineTax
 {
@@ -8,13 +8,13 @@ internal class ReceiptLineTax
 
     public decimal TotalItemSum { get; set; }
 
-    public decimal siaibs
+    public decimal ItemSumWithTax
     {
         get { return TotalItemSum; }
         set { TotalItemSum = value; }
     }
 
-    public decimal siaibr { get; set; }
+    public decimal LineTaxSum { get; set; }
 
-    public decimal siaibt { get; set; }
+    public decimal ReceiptModifierTaxShare { get; set; }
 }

@@ -47,9 +47,9 @@ internal class ShortChequeCommands : ChequeCommandsBase
         bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
         bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
         bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
-        epkrkx(amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        epkrkx(amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), amudwh.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
-        while (amudwh.Count < 256)
+        epkrkx(printCommands.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<TapeStartCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        epkrkx(printCommands.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprl), printCommands.OfType<LineCommand>().Where(c => c.ChequeType == DocumentRegisterKind.xplprm));
+        while (printCommands.Count < 256)
         {
             bqn(DocumentSection.aroygq, DocumentRegisterKind.xplprp);
         }

@@ -5,7 +5,7 @@ internal partial class ShtrihReplyCode
     public static readonly ShtrihReplyCode wqgivh = new ShtrihReplyCode(0x4E);
 
     /// <summary>Некорректная операция: сторно позиции, которой нет в чеке</summary>
-    public static readonly ShtrihReplyCode wqgivb = new ShtrihReplyCode(0x5E);
+    public static readonly ShtrihReplyCode IncorrectOperation = new ShtrihReplyCode(0x5E);
 
     /// <summary>Безналичные оплаты больше суммы чека</summary>
     public static readonly ShtrihReplyCode SubstitutedPaymentsSumExceeded = new ShtrihReplyCode(0x4D);
@@ -16,6 +16,6 @@ internal partial class ShtrihReplyCode
     /// <summary>Текст кода</summary>
     public string Description
     {
-        get { return yyfrqu; }
+        get { return CodeText; }
     }
 }

@@ -3,7 +3,7 @@ using DradaRex.PrintModule.Core;
 internal class SourceEntry : NamedValue {
     private readonly ShtrihReplyCode source;
 
-    public SourceEntry(ShtrihReplyCode fj) : this(fj, fj.yyfrqu) { }
+    public SourceEntry(ShtrihReplyCode fj) : this(fj, fj.CodeText) { }
 
     public SourceEntry(ShtrihReplyCode fk, string name) : base(name, (string)null) {
         this.source = fk;

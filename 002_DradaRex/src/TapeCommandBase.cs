@@ -1,6 +1,6 @@
 /*
  * Family of the register's tape and drawer commands (0x29 feed, 0x52 cliché, 0x28 drawer): the command
- * reads the operator password and its parameters through acnmkx (the register seen by the command), checks
+ * reads the operator password and its parameters through RegisterView (the register seen by the command), checks
  * the register's state, runs and answers code, error, operator.
  */
 using System;
@@ -19,7 +19,7 @@ internal class TapeCommandFrame : CashDesc
 
 /// <summary>Результат команды: код ошибки</summary>
 internal class TapeCommandResult {
-	public byte nqrqxw { get; set; }
+	public byte ResultErrorCode { get; set; }
 }
 
 /// <summary>Команда ленты и ящика, атрибут фабрики команд</summary>
@@ -89,13 +89,13 @@ internal class ShtrihAdministrator : ShtrihSeniorCashier {
 /// <summary>Код ответа ФР команд ленты</summary>
 internal partial class ShtrihReplyCode {
 	/// <summary>Неверный пароль</summary>
-	public static readonly ShtrihReplyCode wqgivi = new ShtrihReplyCode(0x4F);
+	public static readonly ShtrihReplyCode WrongOperatorPassword = new ShtrihReplyCode(0x4F);
 
 	/// <summary>Нет чековой ленты</summary>
-	public static readonly ShtrihReplyCode wqgivv = new ShtrihReplyCode(0x6B);
+	public static readonly ShtrihReplyCode NoReceiptTape = new ShtrihReplyCode(0x6B);
 
 	/// <summary>Ожидание команды продолжения печати</summary>
-	public static readonly ShtrihReplyCode wqgivm = new ShtrihReplyCode(0x58);
+	public static readonly ShtrihReplyCode WaitingForPrintContinuation = new ShtrihReplyCode(0x58);
 }
 
 /// <summary>
@@ -104,14 +104,14 @@ internal partial class ShtrihReplyCode {
 /// </summary>
 internal abstract class TapeCommandBase<T> : ShtrihCommand where T : ShtrihOperator {
 	protected TapeCommandBase(CashboxFiscalRegister device, TapeCommandFrame command) : base(device, (ShtrihCommandStruct)command) {
-		acnmkx = new TapeCommandDeviceView(device, command);
+		RegisterView = new TapeCommandDeviceView(device, command);
 	}
 
 	/// <summary>ФР, как его видит команда</summary>
-	protected TapeCommandDeviceView acnmkx { get; private set; }
+	protected TapeCommandDeviceView RegisterView { get; private set; }
 
 	/// <summary>Оператор</summary>
-	protected T rmhjoi { get; private set; }
+	protected T ExecutingOperator { get; private set; }
 
 	public override ShtrihCommandStruct Execute() {
 		Device.BeginRequest(Request);
@@ -123,7 +123,7 @@ internal abstract class TapeCommandBase<T> : ShtrihCommand where T : ShtrihOpera
 			answer = ygxero();
 		}
 		catch (TapeCommandException e) {
-			answer = new TapeCommandFrame(acnmkx.lhjddj, rmhjoi == null ? new[] { e.Code.hcqsvx } : new[] { e.Code.hcqsvx, rmhjoi.xssiuj });
+			answer = new TapeCommandFrame(RegisterView.RequestCommandCode, ExecutingOperator == null ? new[] { e.Code.CodeByte } : new[] { e.Code.CodeByte, ExecutingOperator.xssiuj });
 		}
 		return new ShtrihCommandStruct(answer.Command, answer.Data);
 	}
@@ -131,9 +131,9 @@ internal abstract class TapeCommandBase<T> : ShtrihCommand where T : ShtrihOpera
 	/// <summary>Разбор запроса: пароль оператора</summary>
 	protected virtual void ygxerp() {
 		var number = Device.FindOperator(Device.GetInt32());
-		rmhjoi = number == null ? null : ShtrihOperator.CreateOperatorByNumber(number.Value) as T;
-		if (rmhjoi == null)
-			tvxeqw(ShtrihReplyCode.wqgivi);
+		ExecutingOperator = number == null ? null : ShtrihOperator.CreateOperatorByNumber(number.Value) as T;
+		if (ExecutingOperator == null)
+			tvxeqw(ShtrihReplyCode.WrongOperatorPassword);
 	}
 
 	/// <summary>Проверка состояния ФР</summary>
@@ -162,12 +162,12 @@ internal abstract class TapeResultCommand<T> : TapeCommandBase<T> where T : Shtr
 
 	protected override TapeCommandFrame ygxero() {
 		var result = ygxerq();
-		return new TapeCommandFrame(acnmkx.lhjddj, acnmkx.tghtdo(result.nqrqxw).tghtdo(rmhjoi.xssiuj).tghtdo());
+		return new TapeCommandFrame(RegisterView.RequestCommandCode, RegisterView.tghtdo(result.ResultErrorCode).tghtdo(ExecutingOperator.xssiuj).tghtdo());
 	}
 }
 
 /// <summary>
-/// ФР, как его видит команда ленты и ящика: параметры запроса (fiqqtd), код команды (lhjddj), сборка ответа (tghtdo),
+/// ФР, как его видит команда ленты и ящика: параметры запроса (fiqqtd), код команды (RequestCommandCode), сборка ответа (tghtdo),
 /// сведения кассы (feobdi); сам он — режимы, в которых команда выполняется.
 /// </summary>
 internal class TapeCommandDeviceView : List<FrCommandMode> {
@@ -184,7 +184,7 @@ internal class TapeCommandDeviceView : List<FrCommandMode> {
 	public TapeCommandCashboxInfo feobdi { get; private set; }
 
 	/// <summary>Код команды</summary>
-	public ushort lhjddj {
+	public ushort RequestCommandCode {
 		get { return command.Command; }
 	}
 

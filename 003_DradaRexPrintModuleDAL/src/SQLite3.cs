@@ -579,7 +579,7 @@ internal static class SqliteDatabases
 			DeviceDatabase? sqliteDatabase = null;
 			try
 			{
-				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.rouahs, it);
+				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.DataRootDirectory, it);
 			}
 			catch (SQLiteResultException ex)
 			{
@@ -591,7 +591,7 @@ internal static class SqliteDatabases
 				{
 					throw;
 				}
-				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.rouahs, it);
+				sqliteDatabase = new DeviceDatabaseFile(DataDirectories.DataRootDirectory, it);
 			}
 			catch (Exception e)
 			{

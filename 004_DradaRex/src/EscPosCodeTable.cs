@@ -26,7 +26,7 @@ internal static class EscPosCodeTableEncoding
 /// <summary>Кодировки по номеру кодовой страницы</summary>
 internal class CodePageEncodingLookup
 {
-    public static readonly CodePageEncodingLookup vvahwe = new CodePageEncodingLookup();
+    public static readonly CodePageEncodingLookup SharedInstance = new CodePageEncodingLookup();
 
     public System.Text.Encoding GetEncodingByCodePage(int codePage)
     {
@@ -122,9 +122,9 @@ internal class EscPosPrinterException : System.Exception
 {
     public EscPosPrinterException(string message) : base(message) { }
 
-    public EscPosPrinterException(byte code, string message) : base(message) { ikligc = code; }
+    public EscPosPrinterException(byte code, string message) : base(message) { PrinterErrorCode = code; }
 
-    public byte ikligc { get; private set; }
+    public byte PrinterErrorCode { get; private set; }
 }
 
 /// <summary>Данные штрихкода EAN-13 для GS k</summary>

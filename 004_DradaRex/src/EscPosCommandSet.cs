@@ -492,7 +492,7 @@ internal partial class EscPosCommandSet : IDisposable
 
     public void Write(int codePageNumber, string text)
     {
-        this.Write(CodePageEncodingLookup.vvahwe.GetEncodingByCodePage(codePageNumber), text);
+        this.Write(CodePageEncodingLookup.SharedInstance.GetEncodingByCodePage(codePageNumber), text);
     }
 
     protected void Write(System.Text.Encoding textEncoding, string text)

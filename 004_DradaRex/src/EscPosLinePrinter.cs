@@ -5,11 +5,11 @@ internal class EscPosPortCommands
 {
     public EscPosPortCommands(PrinterPortBase port)
     {
-        xvbrsi = port;
+        EscPosPort = port;
     }
 
     /// <summary>Порт принтера</summary>
-    public PrinterPortBase xvbrsi { get; private set; }
+    public PrinterPortBase EscPosPort { get; private set; }
 }
 
 /// <summary>Команды принтера ESC/POS над его последовательным портом (SerialPrinterPort)</summary>
@@ -26,24 +26,24 @@ internal class EscPosLinePrinter
 {
     public EscPosLinePrinter(EscPosPortCommands commands)
     {
-        wtrsvh = new EscPosCommandSet(commands.xvbrsi);
+        EscPosPrinterCommands = new EscPosCommandSet(commands.EscPosPort);
         xnpusr();
     }
 
     /// <summary>Команды ESC/POS</summary>
-    protected EscPosCommandSet wtrsvh { get; private set; }
+    protected EscPosCommandSet EscPosPrinterCommands { get; private set; }
 
     /// <summary>Инициализация принтера (ESC @)</summary>
     protected virtual void xnpusr()
     {
-        wtrsvh.Initialize();
+        EscPosPrinterCommands.Initialize();
     }
 
     /// <summary>Строка текста</summary>
     public virtual void xnpusd(PrinterFont font, string text)
     {
-        wtrsvh.Write(text);
-        wtrsvh.LineFeed();
+        EscPosPrinterCommands.Write(text);
+        EscPosPrinterCommands.LineFeed();
     }
 }
 

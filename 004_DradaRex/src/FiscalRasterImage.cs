@@ -18,7 +18,7 @@ internal class FiscalRasterImage : MonochromeImage
     }
 
     /// <summary>Полосы растра</summary>
-    public vufscxBand[] dykcgr
+    public vufscxBand[] RasterBands
     {
         get { return Bands.Select(band => new vufscxBand(band)).ToArray(); }
     }
@@ -34,10 +34,10 @@ internal class vufscxBand
 {
     public vufscxBand(ImageBand band)
     {
-        crsvrw = new vufscvLines(band.Lines.Select(line => new FiscalRasterLine(line)).ToList());
+        BandLines = new vufscvLines(band.Lines.Select(line => new FiscalRasterLine(line)).ToList());
     }
 
-    public vufscvLines crsvrw { get; private set; }
+    public vufscvLines BandLines { get; private set; }
 }
 
 /// <summary>Строки полосы: перечисляются и приводятся к их числу</summary>
@@ -69,7 +69,7 @@ internal class FiscalRasterLine
         this.line = line;
     }
 
-    public vufscvValue qsfkrp
+    public vufscvValue NumberAndData
     {
         get { return new vufscvValue(line); }
     }

@@ -7,12 +7,12 @@ internal class GenericEscPosPrinter : EscPosLinePrinter
 
     protected override void xnpusr()
     {
-        base.wtrsvh.Initialize();
-        base.wtrsvh.SetMotionUnits((byte)0, (byte)0);
-        base.wtrsvh.SetCharacterSpacing((byte)0);
-        base.wtrsvh.SetLineSpacing((byte)48);
-        base.wtrsvh.SetAlignment(EscPosAlignment.cltbgb);
-        base.wtrsvh.SelectCodeTable(EscPosCodeTable.vnebhx);
+        base.EscPosPrinterCommands.Initialize();
+        base.EscPosPrinterCommands.SetMotionUnits((byte)0, (byte)0);
+        base.EscPosPrinterCommands.SetCharacterSpacing((byte)0);
+        base.EscPosPrinterCommands.SetLineSpacing((byte)48);
+        base.EscPosPrinterCommands.SetAlignment(EscPosAlignment.cltbgb);
+        base.EscPosPrinterCommands.SelectCodeTable(EscPosCodeTable.vnebhx);
     }
 
     public override void xnpusd(DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont font, string text)
@@ -21,27 +21,27 @@ internal class GenericEscPosPrinter : EscPosLinePrinter
         {
             case DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont.Regular:
             case DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont.Shtrih1:
-                base.wtrsvh.SetPrintMode(false, false, false, false, false);
+                base.EscPosPrinterCommands.SetPrintMode(false, false, false, false, false);
                 break;
             case DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont.DoubleWidth:
             case DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont.Shtrih2:
-                base.wtrsvh.SetPrintMode(false, false, true, true, false);
-                base.wtrsvh.Write(text);
-                base.wtrsvh.SendEtb();
-                base.wtrsvh.SetPrintMode(false, false, false, false, false);
+                base.EscPosPrinterCommands.SetPrintMode(false, false, true, true, false);
+                base.EscPosPrinterCommands.Write(text);
+                base.EscPosPrinterCommands.SendEtb();
+                base.EscPosPrinterCommands.SetPrintMode(false, false, false, false, false);
                 return;
             case DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont.Bold:
             case DradaRex.PrintModule.Devices.Drivers.Printers.PrinterFont.Shtrih4:
-                base.wtrsvh.SetPrintMode(false, false, false, true, false);
-                base.wtrsvh.Write(text);
-                base.wtrsvh.SendEtb();
-                base.wtrsvh.SetPrintMode(false, false, false, false, false);
+                base.EscPosPrinterCommands.SetPrintMode(false, false, false, true, false);
+                base.EscPosPrinterCommands.Write(text);
+                base.EscPosPrinterCommands.SendEtb();
+                base.EscPosPrinterCommands.SetPrintMode(false, false, false, false, false);
                 return;
             default:
-                base.wtrsvh.SetPrintMode(false, false, false, false, false);
+                base.EscPosPrinterCommands.SetPrintMode(false, false, false, false, false);
                 break;
         }
-        base.wtrsvh.Write(text);
-        base.wtrsvh.SendEtb();
+        base.EscPosPrinterCommands.Write(text);
+        base.EscPosPrinterCommands.SendEtb();
     }
 }

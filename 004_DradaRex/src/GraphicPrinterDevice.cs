@@ -30,7 +30,7 @@ internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable
 
     protected TimedCachedValue<GraphicPrinterStatus> StatusCache => statusCache;
 
-    protected GraphicPrinterStatus Status => StatusCache.tgrgyx;
+    protected GraphicPrinterStatus Status => StatusCache.FreshValue;
 
     public bool IsReady => !HasError && !IsBusy;
 
@@ -46,15 +46,15 @@ internal partial class GraphicPrinterDevice : IShtrihReceiptPrinter, IDisposable
 
     public bool IsPrinting => false;
 
-    public bool IsPaperOut => Status != null && Status.escfea;
+    public bool IsPaperOut => Status != null && Status.PaperIsOut;
 
     public bool IsOffline => Status == null;
 
-    public bool IsCoverOpen => Status != null && Status.escfdn;
+    public bool IsCoverOpen => Status != null && Status.CoverIsOpen;
 
     public bool IsDrawerOpen => false;
 
-    public bool HasMechanicalError => Status != null && Status.escfdz;
+    public bool HasMechanicalError => Status != null && Status.MechanicalErrorDetected;
 
     public bool HasDrawer => false;
 

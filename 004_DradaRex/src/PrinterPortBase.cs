@@ -20,7 +20,7 @@ internal abstract class PrinterPortBase : DradaRex.PrintModule.Devices.Drivers.I
     public event EventHandler Reconnected;
 
     /// <summary>Настройки и открытый порт</summary>
-    internal PortState blcyjc
+    internal PortState PortAndSettings
     {
         get { return state; }
     }
@@ -36,13 +36,13 @@ internal abstract class PrinterPortBase : DradaRex.PrintModule.Devices.Drivers.I
     /// <summary>Пишет команду</summary>
     public virtual void ruvdxi(params byte[] data)
     {
-        blcyjc.Write(data, 0, data.Length);
+        PortAndSettings.Write(data, 0, data.Length);
     }
 
     /// <summary>Байт ответа (TimeoutException, если его нет)</summary>
     public byte ahnhwo()
     {
-        return (byte)blcyjc.ReadByte();
+        return (byte)PortAndSettings.ReadByte();
     }
 
     /// <summary>Запрос состояния: байт ответа битами (null, если ответа нет)</summary>
@@ -66,7 +66,7 @@ internal abstract class PrinterPortBase : DradaRex.PrintModule.Devices.Drivers.I
 
     public virtual byte[] Read(int count)
     {
-        blcyjc.ReadTimeout = blcyjc.CommandTimeout;
+        PortAndSettings.ReadTimeout = PortAndSettings.CommandTimeout;
         var result = new byte[count];
         for (int i = 0; i < count; i++)
             result[i] = ahnhwo();

@@ -9,11 +9,11 @@ internal class PrinterVersionReader: SerialPortEscPosCommands
     public string ReadVersion ()
     {
         byte [] response;
-        try { response = Execute ((byte)'c'); } catch (EscPosPrinterException e) { if (e.ikligc == 0x24) return null; throw; }
+        try { response = Execute ((byte)'c'); } catch (EscPosPrinterException e) { if (e.PrinterErrorCode == 0x24) return null; throw; }
         byte key = response [13];
         return string.Format (StringsResources.UcdOpMarkingInformation_UnexpectedFormat (), Encoding.ASCII.GetString (response.Take (11).Select (x => (byte) (x ^ key)).ToArray ()), Encoding.ASCII.GetString (response.Skip (11).Take (8).ToArray ()));
     }
-    private byte [] Execute (byte operation) { return CheckResponse (((SerialPrinterPort) xvbrsi).ReadResponse (BuildCommand (operation, Encoding.ASCII.GetBytes (accessCode), 0x01))); }
+    private byte [] Execute (byte operation) { return CheckResponse (((SerialPrinterPort) EscPosPort).ReadResponse (BuildCommand (operation, Encoding.ASCII.GetBytes (accessCode), 0x01))); }
     private static byte [] CheckResponse (byte [] response)
     {
         if (response == null)

@@ -9,9 +9,9 @@ internal class SerialPrinterPort: PrinterPortBase
     public SerialPrinterPort (DradaRex.PrintModule.Devices.SerialPortConfiguration configuration): base (configuration) {}
     protected override SerialPort ruvdxh ()
     {
-        SerialPort a = new SerialPort(((PrinterPortBase)this).blcyjc.PortName, (int)((PrinterPortBase)this).blcyjc.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One) {
+        SerialPort a = new SerialPort(((PrinterPortBase)this).PortAndSettings.PortName, (int)((PrinterPortBase)this).PortAndSettings.BaudRate, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One) {
             DtrEnable = true,
-            ReadTimeout = ((PrinterPortBase)this).blcyjc.CommandTimeout
+            ReadTimeout = ((PrinterPortBase)this).PortAndSettings.CommandTimeout
         };
         a.Open ();
         return a;
@@ -20,20 +20,20 @@ internal class SerialPrinterPort: PrinterPortBase
     private void WriteWhenReady (params byte [] data)
     {
         const int pollDelay = 0x02;
-        while (!blcyjc.DsrHolding)
+        while (!PortAndSettings.DsrHolding)
             Thread.Sleep (pollDelay);
-        blcyjc.Write (data, 0x00, data.Length);
+        PortAndSettings.Write (data, 0x00, data.Length);
         AppLog.WriteDebug (StringsResources.HcSerialWrite (), SequenceJoiner.JoinWithSeparator < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
-        if (blcyjc.Timeout == 0x00)
+        if (PortAndSettings.Timeout == 0x00)
             return;
-        Thread.Sleep (Math.Max ((int) Math.Round (data.Length * 1d / 1d), blcyjc.Timeout));
+        Thread.Sleep (Math.Max ((int) Math.Round (data.Length * 1d / 1d), PortAndSettings.Timeout));
     }
     public virtual byte [] ReadResponse (params byte [] command)
     {
         ruvdxi (command);
         try
         {
-            blcyjc.ReadTimeout = blcyjc.CommandTimeout;
+            PortAndSettings.ReadTimeout = PortAndSettings.CommandTimeout;
             byte status = ahnhwo ();
             if (status != 0x00)
                 return new byte [] { status };

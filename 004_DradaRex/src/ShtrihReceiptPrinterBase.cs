@@ -37,7 +37,7 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
     {
         get
         {
-            return StatusCache.tgrgyx;
+            return StatusCache.FreshValue;
         }
     }
 
@@ -46,7 +46,7 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
         get
         {
             var res = Status;
-            return res?.dnwicx;
+            return res?.ModeAndFlags;
         }
     }
 
@@ -55,7 +55,7 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
         get
         {
             var res = Status;
-            return res?.dnwicy;
+            return res?.SubmodeAndText;
         }
     }
 
@@ -394,23 +394,23 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
         var prev = lastImage;
         if (prev != null)
         {
-            if (qr.dykcgr.Length == 1)
+            if (qr.RasterBands.Length == 1)
             {
                 if (BitmapComparison.AreBitmapsEqual(lastImage, image))
                 {
-                    xnpusk(0x01, (byte)qr.dykcgr[0].crsvrw);
+                    xnpusk(0x01, (byte)qr.RasterBands[0].BandLines);
                     return;
                 }
             }
         }
 
-        foreach (var color32RGBChange in qr.dykcgr)
+        foreach (var color32RGBChange in qr.RasterBands)
         {
-            foreach (FiscalRasterLine pixel in color32RGBChange.crsvrw)
+            foreach (FiscalRasterLine pixel in color32RGBChange.BandLines)
             {
-                xnpusj((short)(pixel.qsfkrp - 1), pixel.qsfkrp);
+                xnpusj((short)(pixel.NumberAndData - 1), pixel.NumberAndData);
             }
-            this.xnpusk(0x01, (byte)color32RGBChange.crsvrw);
+            this.xnpusk(0x01, (byte)color32RGBChange.BandLines);
         }
 
         lastImage = image;
@@ -448,11 +448,11 @@ internal abstract class ShtrihReceiptPrinterBase : IShtrihReceiptPrinter, System
         try
         {
             var info = Device.rloupl(nm);
-            font = fontCache[nm] = new ShtrihFontMetrics(info.kacnqe, info.kacnqe, info.kacnqf);
+            font = fontCache[nm] = new ShtrihFontMetrics(info.LineAndCharacterWidth, info.LineAndCharacterWidth, info.FontCharacterHeight);
         }
         catch (ShtrihReplyException ex)
         {
-            if (ex.ovkjqb == 0x37)
+            if (ex.ReplyErrorCode == 0x37)
             {
                 UseDefaultFonts = true;
                 return font = fontCache[nm] = ssaeps(nm);

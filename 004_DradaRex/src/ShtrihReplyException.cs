@@ -4,31 +4,31 @@ internal class ShtrihReplyException : System.Exception
     public ShtrihReplyException(int code, string message)
         : base(message)
     {
-        ovkjqb = (byte)code;
+        ReplyErrorCode = (byte)code;
     }
 
     /// <summary>Код ошибки</summary>
-    public byte ovkjqb { get; private set; }
+    public byte ReplyErrorCode { get; private set; }
 }
 
 /// <summary>Код ответа ФР ШТРИХ и его текст</summary>
 internal partial class ShtrihReplyCode
 {
     /// <summary>Ошибок нет</summary>
-    public static readonly ShtrihReplyCode wqgiut = new ShtrihReplyCode(0);
+    public static readonly ShtrihReplyCode NoErrors = new ShtrihReplyCode(0);
 
     private ShtrihReplyCode(byte code)
     {
-        hcqsvx = code;
+        CodeByte = code;
     }
 
     /// <summary>Код</summary>
-    public byte hcqsvx { get; private set; }
+    public byte CodeByte { get; private set; }
 
     /// <summary>Текст: тексты ошибок не поставлены, поэтому код</summary>
-    public string yyfrqu
+    public string CodeText
     {
-        get { return string.Format(" (0x{0:X2})", hcqsvx); }
+        get { return string.Format(" (0x{0:X2})", CodeByte); }
     }
 
     /// <summary>Код ошибки из ответа (null для 0)</summary>

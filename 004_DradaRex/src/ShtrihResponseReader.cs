@@ -16,7 +16,7 @@ internal class ShtrihResponseReader
     }
 
     /// <summary>Все байты ответа прочитаны</summary>
-    public bool yuyvij
+    public bool AllBytesRead
     {
         get { return position >= data.Length; }
     }
@@ -61,7 +61,7 @@ internal class ShtrihResponseReader
     /// <summary>Остаток ответа строкой (null, если ничего не осталось)</summary>
     public string ReadRemainingText()
     {
-        if (yuyvij)
+        if (AllBytesRead)
             return null;
         var text = encoding.GetString(data, position, data.Length - position).TrimEnd('\0');
         position = data.Length;

@@ -4,24 +4,24 @@ internal class ShtrihShortState
     private PackageValue flags, submode;
 
     /// <summary>Режим, флаги ФР, подрежим</summary>
-    public PackageValue dnwicx
+    public PackageValue ModeAndFlags
     {
         get { return flags; }
         set { flags = PackageValue.Merge(flags, value); }
     }
 
     /// <summary>Подрежим и его описание</summary>
-    public PackageValue dnwicy
+    public PackageValue SubmodeAndText
     {
         get { return submode; }
         set { submode = PackageValue.Merge(submode, value); }
     }
 
-    public PackageValue dnwicz { get; set; }
-    public PackageValue dnwida { get; set; }
-    public PackageValue dnwidb { get; set; }
-    public PackageValue dnwidc { get; set; }
-    public PackageValue dnwidd { get; set; }
+    public PackageValue OperationCountHighByte { get; set; }
+    public PackageValue BatteryVoltage { get; set; }
+    public PackageValue PowerSupplyVoltage { get; set; }
+    public PackageValue FpErrorCode { get; set; }
+    public PackageValue EklzErrorCode { get; set; }
 }
 
 /// <summary>Состояние ФР (0x11)</summary>
@@ -41,9 +41,9 @@ internal class ShtrihFontParameters
 {
     private PackageValue width;
 
-    public PackageValue kacnqe { get { return width; } set { width = PackageValue.Merge(width, value); } }
-    public PackageValue kacnqf { get; set; }
-    public PackageValue kacnqg { get; set; }
+    public PackageValue LineAndCharacterWidth { get { return width; } set { width = PackageValue.Merge(width, value); } }
+    public PackageValue FontCharacterHeight { get; set; }
+    public PackageValue NumberOfFonts { get; set; }
 }
 
 /// <summary>Тип устройства ФР (0xFC)</summary>
@@ -51,10 +51,10 @@ internal class ShtrihDeviceType
 {
     private PackageValue h, i;
 
-    public PackageValue prhieh { get { return h; } set { h = PackageValue.Merge(h, value); } }
-    public PackageValue prhiei { get { return i; } set { i = PackageValue.Merge(i, value); } }
-    public PackageValue prhiej { get; set; }
-    public PackageValue prhiek { get; set; }
+    public PackageValue DeviceTypeAndProtocolVersion { get { return h; } set { h = PackageValue.Merge(h, value); } }
+    public PackageValue DeviceSubtypeAndProtocolSubversion { get { return i; } set { i = PackageValue.Merge(i, value); } }
+    public PackageValue DeviceModelCode { get; set; }
+    public PackageValue DeviceLanguageCode { get; set; }
     public PackageValue prhiel { get; set; }
 }
 

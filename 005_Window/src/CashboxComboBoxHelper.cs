@@ -30,5 +30,5 @@ internal class CashboxTabComboItem<T> : DisplayItem<T>
     {
     }
 
-    public T kcmtuj => Item;
+    public T ItemValue => Item;
 }

@@ -3,17 +3,17 @@ internal sealed class CashboxMenuEntry
 {
     public CashboxMenuEntry(string name, string portName, bool running)
     {
-        uxovoj = name;
-        uxovok = portName;
-        uxovol = running;
+        CashboxNumber = name;
+        EmulatorPortName = portName;
+        IsCashboxRunning = running;
     }
 
     /// <summary>Уникальный номер кассы.</summary>
-    public string uxovoj { get; }
+    public string CashboxNumber { get; }
 
     /// <summary>COM-порт эмулятора.</summary>
-    public string uxovok { get; }
+    public string EmulatorPortName { get; }
 
     /// <summary>Касса запущена.</summary>
-    public bool uxovol { get; }
+    public bool IsCashboxRunning { get; }
 }

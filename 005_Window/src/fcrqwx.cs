@@ -57,7 +57,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     }
     private IEmulatorPortIterator GetAutodetectRepository()
     {
-        if (RuntimePlatform.qihvlx)
+        if (RuntimePlatform.IsRunningOnMono)
         {
             return new SerialPortIterator();
         }
@@ -185,7 +185,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         CashboxComboBoxHelper.ccpttm<long?>(cbUnitCode,
             CollectionAddHelper.bgukdo<System.Collections.Generic.List<CashboxTabComboItem<long?>>, CashboxTabComboItem<long?>>(
                 CollectionAddHelper.bgukdo<System.Collections.Generic.List<CashboxTabComboItem<long?>>, CashboxTabComboItem<long?>>(new System.Collections.Generic.List<CashboxTabComboItem<long?>>(), new CashboxTabComboItem<long?>(null, string.Empty)),
-                MeasurementUnitCatalog.pchgcm.Select(u => new CashboxTabComboItem<long?>(u.phpyxq, u.phpyxs))).ToArray(),
+                MeasurementUnitCatalog.KnownUnits.Select(u => new CashboxTabComboItem<long?>(u.OkeiCode, u.UnitShortName))).ToArray(),
             cashboxSettings.Fiscalization.UnitCode);
 
         btnAutodetect.Click += (sender, args) =>
@@ -280,7 +280,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         DradaRex.PrintModule.Core.Configuration.PrinterConfiguration printerConfiguration = GetPrinterConfiguration();
         DradaRex.PrintModule.Core.Configuration.EmulatorConfiguration emulatorConfiguration = GetEmulatorConfiguration();
-        DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj;
+        DradaRex.PrintModule.Devices.Enums.QRSizeEnum qrSizeEnum = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).ItemValue;
         try
         {
             CashboxContainerFacade.todson(printerConfiguration, emulatorConfiguration.Model, qrSizeEnum);
@@ -300,7 +300,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
     {
         CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum> printerTypeEnum = (CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>)cbPrinterType.SelectedItem;
         if (printerTypeEnum == null) { cbPrinterType.SelectedIndex = 0; return; } // Mono снимает выбор, когда SelectedItem задают типом не из списка (File); .NET оставляет прежний
-        LoadPrinterSettings(printerTypeEnum.kcmtuj, ResolvePrinterSettings(printerTypeEnum.kcmtuj));
+        LoadPrinterSettings(printerTypeEnum.ItemValue, ResolvePrinterSettings(printerTypeEnum.ItemValue));
     }
 
     private void btnSave_Click(object sender, System.EventArgs e)
@@ -334,9 +334,9 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             Emulator = GetEmulatorConfiguration(),
             Devices = GetDevicesConfiguration(),
             AutoStart = chbAutoStart.Checked,
-            Interceptor = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>>(cbInterceptor).kcmtuj,
+            Interceptor = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Core.Shtrih.Enums.InterceptorType>>(cbInterceptor).ItemValue,
             Printing = GetPrintingFormatSettings(),
-            QRSize = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).kcmtuj
+            QRSize = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.QRSizeEnum>>(cbQRSize).ItemValue
         };
     }
 
@@ -358,11 +358,11 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             Login = tbLogin.Text,
             PaymentsMapping = new DradaRex.PrintModule.Core.Configuration.PaymentsMapping
             {
-                PaymentType2 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping2).kcmtuj },
-                PaymentType3 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping3).kcmtuj },
-                PaymentType4 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping4).kcmtuj }
+                PaymentType2 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping2).ItemValue },
+                PaymentType3 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping3).ItemValue },
+                PaymentType4 = new DradaRex.PrintModule.Core.Configuration.PaymentMapping { Type = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.Constants.Enums.PaymentTypeEnum>>(cmbMapping4).ItemValue }
             },
-            UnitCode = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<long?>>(cbUnitCode).kcmtuj
+            UnitCode = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<long?>>(cbUnitCode).ItemValue
         };
     }
 
@@ -372,7 +372,7 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
         {
             Properties = pgPrinter.SelectedObject as DradaRex.PrintModule.Devices.Drivers.IPrinterSettings,
             Type = pgPrinter.SelectedObject == null ? DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator : ExcludedPrinterTypes.Where(type => ResolvePrinterSettings(type)?.GetType() == pgPrinter.SelectedObject.GetType()) // тип не из списка (File) — по его настройкам в таблице
-                .DefaultIfEmpty(CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).kcmtuj).First()
+                .DefaultIfEmpty(CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum>>(cbPrinterType).ItemValue).First()
         };
     }
 
@@ -383,8 +383,8 @@ internal partial class fcrqwx : System.Windows.Forms.UserControl
             PortName = CashboxComboBoxHelper.ccpttm<string>(cbPort),
             OutPortName = CashboxComboBoxHelper.ccpttm<string>(cbOtherPort),
             Timeout = (int)udTimeout.Value,
-            Model = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>>(cbModel).kcmtuj,
-            BaudRate = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>>(cmbSpeed).kcmtuj,
+            Model = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Core.Enums.EmulatorModelEnum>>(cbModel).ItemValue,
+            BaudRate = CashboxComboBoxHelper.ccpttm<CashboxTabComboItem<DradaRex.PrintModule.Devices.Enums.BaudRates>>(cmbSpeed).ItemValue,
             ResetDocumentNumberOn9999 = chbResetDocNumOn9999.Checked,
             ImmediateResponse = chbResponseLag.Checked,
             ProtocolVersion = CashboxComboBoxHelper.ccpttm<string>(cbProtocolVersion)

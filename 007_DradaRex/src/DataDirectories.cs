@@ -9,14 +9,14 @@ internal static partial class DataDirectories
   /// Корневой каталог данных: профиль\компания\продукт. Задаётся там, где у процесса нет входной сборки
   /// (Environments берёт компанию и продукт из неё), например в тестах.
   /// </summary>
-  internal static string rouahs
+  internal static string DataRootDirectory
   {
     get => root ?? Environments.RootDirectoryPath;
     set => root = value;
   }
 
   /// <summary>Версия продукта: имя каталога настроек этой версии.</summary>
-  internal static string rouahu => Environments.ProductVersion;
+  internal static string ProductVersionFolder => Environments.ProductVersion;
 
   internal static void EnsureDirectoryExists(string directoryPath) => Environments.MakeDirectoryEvenIfNotExist(directoryPath);
 }

@@ -1,5 +1,5 @@
 /*
- * Provides a whole-number setting that reads as zero when xlxixe is null and converts it
+ * Provides a whole-number setting that reads as zero when UntypedValue is null and converts it
  * otherwise.
  */
 using System;
@@ -14,11 +14,11 @@ internal sealed class IntegerSetting : NamedSettingBase, ITypedSetting
   {
     get
     {
-      if (xlxixe == null)
+      if (UntypedValue == null)
       {
         return 0;
       }
-      return (int)Convert.ChangeType(xlxixe, typeof(int));
+      return (int)Convert.ChangeType(UntypedValue, typeof(int));
     }
   }
 }

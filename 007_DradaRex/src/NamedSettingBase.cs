@@ -7,12 +7,12 @@ internal abstract class NamedSettingBase
   protected NamedSettingBase(string name, object value)
   {
     Name = name;
-    xlxixe = value;
+    UntypedValue = value;
   }
 
   internal string Name { get; }
 
-  protected object xlxixe { get; set; }
+  protected object UntypedValue { get; set; }
 }
 
 /// <summary>Marks a sealed setting that callers read by its typed value.</summary>

@@ -3,5 +3,5 @@ using DradaRex.Utils.UI.PropertyGrid;
 /// <summary>Платформа выполнения (двойня — Shell.IsMono).</summary>
 internal static class RuntimePlatform
 {
-  internal static bool qihvlx => Shell.IsMono;
+  internal static bool IsRunningOnMono => Shell.IsMono;
 }

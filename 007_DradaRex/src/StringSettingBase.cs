@@ -1,5 +1,5 @@
 /*
- * Serves as the base for text settings: reads convert xlxixe to a string, and writes assign it
+ * Serves as the base for text settings: reads convert UntypedValue to a string, and writes assign it
  * directly with no conversion.
  */
 using System;
@@ -18,16 +18,16 @@ internal abstract class StringSettingBase : NamedSettingBase
   {
     get
     {
-      if (xlxixe == null)
+      if (UntypedValue == null)
       {
         return string.Empty;
       }
-      return (string)Convert.ChangeType(xlxixe, typeof(string));
+      return (string)Convert.ChangeType(UntypedValue, typeof(string));
     }
     set
     {
       // Storing null here makes the getter return an empty string.
-      xlxixe = value;
+      UntypedValue = value;
     }
   }
 }

@@ -19,7 +19,7 @@ internal class TimedCachedValue<T>
   }
 
   /// <summary>Значение, вычисленное не раньше срока.</summary>
-  internal T tgrgyx
+  internal T FreshValue
   {
     get
     {

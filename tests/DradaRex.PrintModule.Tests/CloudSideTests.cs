@@ -41,8 +41,8 @@ namespace DradaRex.PrintModule.Tests
         public CloudFixture()
         {
             File.WriteAllText(_seed, Seed);
-            Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.rouahu));
-            SettingsManagerAccessor.hweysg.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.ProductVersionFolder));
+            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
             StartCloud();
         }
 
@@ -123,7 +123,7 @@ namespace DradaRex.PrintModule.Tests
         public CloudSideTests(CloudFixture cloud)
         {
             _cloud = cloud;
-            SettingsManagerAccessor.hweysg.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
         }
 
         private static UserTicket Receipt(string cashbox, decimal price) => new UserTicket {

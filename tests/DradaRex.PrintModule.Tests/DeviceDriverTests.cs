@@ -250,7 +250,7 @@ namespace DradaRex.PrintModule.Tests
         public void EightStatusBytesSetTheirFlagsAndRefuseAMissingMarkerBit()
         {
             var status = new GraphicPrinter.GraphicPrinterStatus(new byte[] { 0xC1, 0x82, 0xA0, 0x80, 0x88, 0x90, 0x80, 0x80 });
-            Assert.True(status.escfdn && status.escfdr);                                                   // байт 0: биты 6 и 0
+            Assert.True(status.CoverIsOpen && status.escfdr);                                                   // байт 0: биты 6 и 0
             Assert.False(status.escfdo || status.escfdq);
             Assert.True(status.escfds);                                                                    // байт 1: бит 1
             Assert.True(status.escfdv);                                                                    // байт 2: бит 5

@@ -192,7 +192,7 @@ namespace DradaRex.PrintModule.Tests
                 });
 
                 var type = (System.Windows.Forms.ComboBox)tab.Controls.Find("cbPrinterType", true).Single();
-                Assert.Equal(PrinterTypeEnum.Shtrih, ((CashboxTabComboItem<PrinterTypeEnum>)type.SelectedItem).kcmtuj);   // File не предлагается (ExcludedPrinterTypes)
+                Assert.Equal(PrinterTypeEnum.Shtrih, ((CashboxTabComboItem<PrinterTypeEnum>)type.SelectedItem).ItemValue);   // File не предлагается (ExcludedPrinterTypes)
                 Assert.IsType<FilePrinterSettings>(((System.Windows.Forms.PropertyGrid)tab.Controls.Find("pgPrinter", true).Single()).SelectedObject);
             }
         }
@@ -225,7 +225,7 @@ namespace DradaRex.PrintModule.Tests
             using (var silent = new CapturedPrinter("shtrih"))
             {
                 silent.StopDevice();
-                Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => TestPrint(PrinterTypeEnum.Shtrih, new ShtrihPrinterSettings { Connection = silent.Connection, Password = 30 })).ovkjqb);
+                Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => TestPrint(PrinterTypeEnum.Shtrih, new ShtrihPrinterSettings { Connection = silent.Connection, Password = 30 })).ReplyErrorCode);
             }
         }
 
@@ -312,11 +312,11 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(46, request.Length);                                                           // 40 байт строки
 
             channel.Reply = command => new byte[] { command, 0x6B };                                     // нет бумаги
-            Assert.Equal(0x6B, Assert.Throws<ShtrihReplyException>(() => printer.xnpusd(PrinterFont.Bold, "x")).ovkjqb);
+            Assert.Equal(0x6B, Assert.Throws<ShtrihReplyException>(() => printer.xnpusd(PrinterFont.Bold, "x")).ReplyErrorCode);
             channel.Reply = command => null;                                                             // ФР не ответил
-            Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => printer.xnpuse(1)).ovkjqb);
+            Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => printer.xnpuse(1)).ReplyErrorCode);
             channel.Reply = command => new byte[] { 0x11, 0, 30 };                                       // ответ на другую команду
-            Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => printer.xnpuse(1)).ovkjqb);
+            Assert.Equal(255, Assert.Throws<ShtrihReplyException>(() => printer.xnpuse(1)).ReplyErrorCode);
             channel.Reply = command => new byte[] { command, 0x37 };                                     // шрифт не поддерживается: шрифты по умолчанию
             Assert.Equal(32, printer.xnpusc(PrinterFont.Regular).CharsPerLine);
         }

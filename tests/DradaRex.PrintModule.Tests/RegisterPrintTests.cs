@@ -129,7 +129,7 @@ namespace DradaRex.PrintModule.Tests
         [Fact]
         public void EscPosPrinter_GetsTheLineTheDrawerPulseAndTheCut()
         {
-            var settings = SettingsManagerAccessor.hweysg.ykqwjp();
+            var settings = SettingsManagerAccessor.CurrentManager.ykqwjp();
             var cashbox = settings.Cashboxes[CashboxFixture.Cashbox];
             var file = cashbox.Devices;
             using (var printer = new CapturedPrinter("escpos"))
@@ -157,7 +157,7 @@ namespace DradaRex.PrintModule.Tests
 
         private void Restart(ApplicationSettings settings)
         {
-            SettingsManagerAccessor.hweysg.SaveApplicationSettings(settings);
+            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(settings);
             _cashbox.Service.StopCashbox(CashboxFixture.Cashbox);
             Assert.True(_cashbox.Service.TryStartCashbox(CashboxFixture.Cashbox));
         }

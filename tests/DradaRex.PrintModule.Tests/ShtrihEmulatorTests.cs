@@ -52,8 +52,8 @@ namespace DradaRex.PrintModule.Tests
             Pos = new SerialPortOnUnix(PosSide);
             Pos.Open();
 
-            Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.rouahu));
-            SettingsManagerAccessor.hweysg.SaveApplicationSettings(new ApplicationSettings {
+            Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.ProductVersionFolder));
+            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
                 NetworkTimeout = 5000,
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {

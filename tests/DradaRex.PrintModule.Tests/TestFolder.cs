@@ -11,7 +11,7 @@ namespace DradaRex.PrintModule.Tests
         static TestFolder()
         {
             Directory.CreateDirectory(Root);
-            DataDirectories.rouahs = Root;
+            DataDirectories.DataRootDirectory = Root;
         }
     }
 }

@@ -43,8 +43,8 @@ namespace DradaRex.PrintModule.Tests
             using (var form = new TrayMenuForm())
             {
                 form.imaneh(null, new CashboxApplicationContext(null));
-                SettingsManagerAccessor.hweysg.SaveSettings(Settings("SWK00001", "SWK00002"));
-                form.imanei(SettingsManagerAccessor.hweysg.ykqwjp());
+                SettingsManagerAccessor.CurrentManager.SaveSettings(Settings("SWK00001", "SWK00002"));
+                form.imanei(SettingsManagerAccessor.CurrentManager.ykqwjp());
                 var cashboxes = form.ContextMenu.MenuItems[1];
                 Assert.Equal(4, form.ContextMenu.MenuItems.Count);
                 Assert.True(cashboxes.Visible);
@@ -53,8 +53,8 @@ namespace DradaRex.PrintModule.Tests
                 Assert.All(cashboxes.MenuItems.Cast<MenuItem>(), item => Assert.False(item.Checked));
                 Assert.Equal("Status SWK00002", cashboxes.MenuItems[3].Text);
 
-                SettingsManagerAccessor.hweysg.SaveSettings(Settings());
-                form.imanei(SettingsManagerAccessor.hweysg.ykqwjp());
+                SettingsManagerAccessor.CurrentManager.SaveSettings(Settings());
+                form.imanei(SettingsManagerAccessor.CurrentManager.ykqwjp());
                 Assert.False(form.ContextMenu.MenuItems[1].Visible);
             }
         }
@@ -86,14 +86,14 @@ namespace DradaRex.PrintModule.Tests
         {
             var messages = new List<string>();
             dyfmav onChanged = (settings, message) => messages.Add(message);
-            SettingsManagerAccessor.hweysg.ValueChanged += onChanged;
-            SettingsManagerAccessor.hweysg.SetApplicationConfiguration(Settings("SWK00001"));
-            SettingsManagerAccessor.hweysg.ValueChanged -= onChanged;
+            SettingsManagerAccessor.CurrentManager.ValueChanged += onChanged;
+            SettingsManagerAccessor.CurrentManager.SetApplicationConfiguration(Settings("SWK00001"));
+            SettingsManagerAccessor.CurrentManager.ValueChanged -= onChanged;
 
             var path = new SettingsStorage().DefaultSettingsPath;
             Assert.StartsWith(Root, path);
             Assert.Contains("/dev/ttyS0", File.ReadAllText(path));
-            var read = SettingsManagerAccessor.hweysg.ReloadSettings();
+            var read = SettingsManagerAccessor.CurrentManager.ReloadSettings();
             Assert.Equal(new[] { "http://127.0.0.1:5999/" }, read.Hosts);
             Assert.Equal("cashier", read.Cashboxes["SWK00001"].Fiscalization.Login);
             var printer = (AuraPrinterSettings)read.Cashboxes["SWK00001"].Devices.Printer.Properties;
@@ -106,17 +106,17 @@ namespace DradaRex.PrintModule.Tests
         {
             using (new CashboxFixture())
             {
-                var cashbox = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes[CashboxFixture.Cashbox];
+                var cashbox = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[CashboxFixture.Cashbox];
                 ((FilePrinterSettings)cashbox.Devices.Printer.Properties).FileName = "receipts.txt";
                 cashbox.Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "secret" };   // без оплат наличными, которых список не предлагает
-                SettingsManagerAccessor.hweysg.SaveSettings(SettingsManagerAccessor.hweysg.ykqwjp());
+                SettingsManagerAccessor.CurrentManager.SaveSettings(SettingsManagerAccessor.CurrentManager.ykqwjp());
                 using (var form = new MainSettingsForm())
                 {
                     form.Show();   // File не предлагается (ExcludedPrinterTypes): список стоит на первом типе, таблица — на настройках File
                     ((Button)form.Controls.Find("saveSettingsButton", true).Single()).PerformClick();
                     Assert.Equal(DialogResult.OK, form.DialogResult);
                 }
-                var printer = SettingsManagerAccessor.hweysg.ReloadSettings().Cashboxes[CashboxFixture.Cashbox].Devices.Printer;
+                var printer = SettingsManagerAccessor.CurrentManager.ReloadSettings().Cashboxes[CashboxFixture.Cashbox].Devices.Printer;
                 Assert.Equal(PrinterTypeEnum.File, printer.Type);
                 Assert.Equal("receipts.txt", ((FilePrinterSettings)printer.Properties).FileName);
             }

@@ -24,7 +24,7 @@ namespace GraphicPrinter
             }
         }
 
-        public bool escfdn { get; private set; }
+        public bool CoverIsOpen { get; private set; }
 
         public bool escfdo { get; private set; }
 
@@ -48,9 +48,9 @@ namespace GraphicPrinter
 
         public bool escfdy { get; private set; }
 
-        public bool escfdz { get; private set; }
+        public bool MechanicalErrorDetected { get; private set; }
 
-        public bool escfea { get; private set; }
+        public bool PaperIsOut { get; private set; }
 
         public bool escfeb { get; private set; }
 
@@ -101,7 +101,7 @@ namespace GraphicPrinter
             return (status & mask) == mask;
         }
 
-        private void SetByte0Bit6(StatusByteBit bit, bool value) => escfdn = value;
+        private void SetByte0Bit6(StatusByteBit bit, bool value) => CoverIsOpen = value;
 
         private void SetByte0Bit5(StatusByteBit bit, bool value) => escfdo = value;
 
@@ -125,9 +125,9 @@ namespace GraphicPrinter
 
         private void SetByte2Bit2(StatusByteBit bit, bool value) => escfdy = value;
 
-        private void SetByte2Bit1(StatusByteBit bit, bool value) => escfdz = value;
+        private void SetByte2Bit1(StatusByteBit bit, bool value) => MechanicalErrorDetected = value;
 
-        private void SetByte2Bit0(StatusByteBit bit, bool value) => escfea = value;
+        private void SetByte2Bit0(StatusByteBit bit, bool value) => PaperIsOut = value;
 
         private void SetByte4Bit5(StatusByteBit bit, bool value) => escfeb = value;
 

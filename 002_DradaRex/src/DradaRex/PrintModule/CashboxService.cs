@@ -99,7 +99,7 @@ namespace DradaRex.PrintModule
 
         private static TimeoutWebClient CreateClient(TimeSpan? timeout)
         {
-            ApplicationSettings settings = SettingsManagerAccessor.hweysg.ykqwjp();
+            ApplicationSettings settings = SettingsManagerAccessor.CurrentManager.ykqwjp();
             var client = new TimeoutWebClient { BaseAddress = settings.Hosts[0], Encoding = Encoding.UTF8, Timeout = timeout ?? TimeSpan.FromMilliseconds(settings.NetworkTimeout > 0 ? settings.NetworkTimeout : 30000) };
             ProxyConfiguration proxy = settings.Proxy;
             if (proxy.Enabled)

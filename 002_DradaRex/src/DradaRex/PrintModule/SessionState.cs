@@ -288,7 +288,7 @@ namespace DradaRex.PrintModule
             this.queue = queue;
             this.service = service;
 
-            var settings = SettingsManagerAccessor.hweysg.ykqwjp();
+            var settings = SettingsManagerAccessor.CurrentManager.ykqwjp();
             WebApi = new WebApiClient(settings.Hosts[0], settings.Proxy);
             WebApi.RequireActivateLicenseDialog += (sender, e) => Logger.Warn("Касса {0}: требуется активировать лицензию", context.Storage.FiscalNumber);
 

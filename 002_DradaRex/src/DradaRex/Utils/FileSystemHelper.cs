@@ -6,10 +6,10 @@ namespace DradaRex.Utils
     /// <summary>Папка данных модуля печати</summary>
     internal static class FileSystemHelper
     {
-        /// <summary>Папка данных (DataDirectories.rouahs)</summary>
+        /// <summary>Папка данных (DataDirectories.DataRootDirectory)</summary>
         public static string DataDirectory
         {
-            get { return DataDirectories.rouahs; }
+            get { return DataDirectories.DataRootDirectory; }
         }
 
         public static void CreateDirectory(string path)

@@ -46,7 +46,7 @@ namespace DradaRex.PrintModule.Core
         /// <summary>Открывает порт эмулятора и запускает обмен</summary>
         public void Open()
         {
-            var bdf = new Bdf(new BdfArgs { ComPort = Driver.iyppik, PortName = Driver.iyppim, BaudRate = Driver.iyppin, Timeout = Driver.iyppio });
+            var bdf = new Bdf(new BdfArgs { ComPort = Driver.PortRequestHandler, PortName = Driver.EmulatorComPortName, BaudRate = Driver.EmulatorBaudRate, Timeout = Driver.EmulatorTimeout });
             bdf.Start();
             _stopping = false;
             IsOpen = true;

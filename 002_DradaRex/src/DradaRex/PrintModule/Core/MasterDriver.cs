@@ -27,20 +27,20 @@ namespace DradaRex.PrintModule.Core
         /// <summary>Порт, на котором эмулятор ждёт POS-программу</summary>
         public string inputEmulatorComName
         {
-            get { return iyppim; }
-            set { iyppim = value; }
+            get { return EmulatorComPortName; }
+            set { EmulatorComPortName = value; }
         }
 
         public BaudRates inputEmulatorBaudRate
         {
-            get { return iyppin; }
-            set { iyppin = value; }
+            get { return EmulatorBaudRate; }
+            set { EmulatorBaudRate = value; }
         }
 
         public int inputEmulatorTimeout
         {
-            get { return iyppio; }
-            set { iyppio = value; }
+            get { return EmulatorTimeout; }
+            set { EmulatorTimeout = value; }
         }
 
         /// <summary>Создаёт ФР, входит в облако и получает сведения о кассе</summary>

@@ -18,7 +18,7 @@ namespace DradaRex.PrintModule.Devices
 
         public T Value
         {
-            get { return tgrgyx; }
+            get { return FreshValue; }
         }
 
         /// <summary>Освобождает значение, если оно вычислялось</summary>

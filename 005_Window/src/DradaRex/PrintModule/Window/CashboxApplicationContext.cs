@@ -23,13 +23,13 @@ namespace DradaRex.PrintModule.Window
         /// <summary>Перечитать настройки из файла.</summary>
         public void ReloadCashboxSettings()
         {
-            SettingsManagerAccessor.hweysg.ReloadSettings();
+            SettingsManagerAccessor.CurrentManager.ReloadSettings();
         }
 
         /// <summary>Запустить кассу с указанным номером; true, если она запущена.</summary>
         public bool TryStartCashbox(string name)
         {
-            var settings = SettingsManagerAccessor.hweysg.ykqwjp();
+            var settings = SettingsManagerAccessor.CurrentManager.ykqwjp();
             if (!settings.Cashboxes.TryGetValue(name, out var cashboxSettings))
                 return false;
 
@@ -71,7 +71,7 @@ namespace DradaRex.PrintModule.Window
         /// <summary>Кассы из настроек с портом и состоянием.</summary>
         public CashboxMenuEntry[] GetCashboxMenuEntries()
         {
-            return SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes
+            return SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes
                 .Select(cashbox => new CashboxMenuEntry(cashbox.Key, cashbox.Value.Emulator?.PortName, CashboxContainerFacade.todson(cashbox.Key)))
                 .ToArray();
         }

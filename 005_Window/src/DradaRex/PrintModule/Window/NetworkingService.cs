@@ -92,7 +92,7 @@ namespace DradaRex.PrintModule.Window
         {
             using (var client = new TimeoutWebClient { BaseAddress = host, Encoding = Encoding.UTF8 })
             {
-                client.Timeout = TimeSpan.FromMilliseconds(SettingsManagerAccessor.hweysg.ykqwjp().NetworkTimeout);
+                client.Timeout = TimeSpan.FromMilliseconds(SettingsManagerAccessor.CurrentManager.ykqwjp().NetworkTimeout);
                 if (proxy.Enabled)
                 {
                     client.Proxy = new WebProxy(proxy.Address);

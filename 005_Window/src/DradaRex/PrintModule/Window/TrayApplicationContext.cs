@@ -43,7 +43,7 @@ namespace DradaRex.PrintModule.Window
             Assembly updaterAssembly = null;
             AutoUpdater.Start(updaterAssembly);
 
-            var autoStartCashboxes = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes.Where(ch => ch.Value.AutoStart).ToArray();
+            var autoStartCashboxes = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes.Where(ch => ch.Value.AutoStart).ToArray();
 
             foreach (var x in autoStartCashboxes)
                 menu.TryStartCashbox(x.Key);

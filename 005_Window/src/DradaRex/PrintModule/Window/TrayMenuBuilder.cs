@@ -36,11 +36,11 @@ namespace DradaRex.PrintModule.Window
                 {
                     cashboxesMenu.MenuItems.Add(new MenuItem(
                         string.Format(
-                            cashbox.uxovol ?
+                            cashbox.IsCashboxRunning ?
                                 CommonResource.StopCashboxWithPort :
                                 CommonResource.StartCashboxWithPort,
-                            cashbox.uxovoj,
-                            cashbox.uxovok
+                            cashbox.CashboxNumber,
+                            cashbox.EmulatorPortName
                         ),
                         (sender, _) =>
                         {
@@ -48,13 +48,13 @@ namespace DradaRex.PrintModule.Window
 
                             if (item.Checked)
                             {
-                                cashboxService.StopCashbox(cashbox.uxovoj);
+                                cashboxService.StopCashbox(cashbox.CashboxNumber);
 
                                 SetStartText(item, cashbox);
                             }
                             else
                             {
-                                if (!cashboxService.TryStartCashbox(cashbox.uxovoj))
+                                if (!cashboxService.TryStartCashbox(cashbox.CashboxNumber))
                                 {
                                     return;
                                 }
@@ -67,10 +67,10 @@ namespace DradaRex.PrintModule.Window
                     )
                     {
                         RadioCheck = true,
-                        Checked = cashbox.uxovol
+                        Checked = cashbox.IsCashboxRunning
                     });
-                    cashboxesMenu.MenuItems.Add(new MenuItem(string.Format("{0} {1}", CommonResource.Status, cashbox.uxovoj),
-                        (_, _) => new StatusForm(cashbox.uxovoj).ShowDialog()));
+                    cashboxesMenu.MenuItems.Add(new MenuItem(string.Format("{0} {1}", CommonResource.Status, cashbox.CashboxNumber),
+                        (_, _) => new StatusForm(cashbox.CashboxNumber).ShowDialog()));
                 }
             }
 
@@ -99,12 +99,12 @@ namespace DradaRex.PrintModule.Window
 
         private static void SetStopText(MenuItem item, CashboxMenuEntry cashbox)
         {
-            item.Text = string.Format(CommonResource.StopCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
+            item.Text = string.Format(CommonResource.StopCashboxWithPort, cashbox.CashboxNumber, cashbox.EmulatorPortName);
         }
 
         private static void SetStartText(MenuItem item, CashboxMenuEntry cashbox)
         {
-            item.Text = string.Format(CommonResource.StartCashboxWithPort, cashbox.uxovoj, cashbox.uxovok);
+            item.Text = string.Format(CommonResource.StartCashboxWithPort, cashbox.CashboxNumber, cashbox.EmulatorPortName);
         }
 
         private static void ShowSettings(CashboxApplicationContext cashboxService, ITrayWindow observer)
@@ -123,26 +123,26 @@ namespace DradaRex.PrintModule.Window
 
             cashboxService.ReloadCashboxSettings();
 
-            var config = SettingsManagerAccessor.hweysg.ykqwjp();
+            var config = SettingsManagerAccessor.CurrentManager.ykqwjp();
 
             // Running cashboxes are restarted only if the user agrees
-            if (cashboxService.GetCashboxMenuEntries().All(cbx => !cbx.uxovol) || ConfirmRestart())
+            if (cashboxService.GetCashboxMenuEntries().All(cbx => !cbx.IsCashboxRunning) || ConfirmRestart())
             {
                 foreach (var cashbox in cashboxes)
                 {
-                    if (!CashboxContainerFacade.todson(cashbox.uxovoj))
+                    if (!CashboxContainerFacade.todson(cashbox.CashboxNumber))
                     {
                         continue;
                     }
 
-                    cashboxService.StopCashbox(cashbox.uxovoj);
+                    cashboxService.StopCashbox(cashbox.CashboxNumber);
 
-                    if (!config.Cashboxes.ContainsKey(cashbox.uxovoj))
+                    if (!config.Cashboxes.ContainsKey(cashbox.CashboxNumber))
                     {
                         continue;
                     }
 
-                    cashboxService.TryStartCashbox(cashbox.uxovoj);
+                    cashboxService.TryStartCashbox(cashbox.CashboxNumber);
                 }
             }
 

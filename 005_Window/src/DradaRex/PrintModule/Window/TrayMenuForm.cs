@@ -78,7 +78,7 @@ namespace DradaRex.PrintModule.Window
         {
             AutoUpdater.Start();
 
-            foreach (var cashbox in SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes.Where(cbx => cbx.Value.AutoStart)
+            foreach (var cashbox in SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes.Where(cbx => cbx.Value.AutoStart)
                          .ToArray())
             {
                 m_CashboxService.TryStartCashbox(cashbox.Key);

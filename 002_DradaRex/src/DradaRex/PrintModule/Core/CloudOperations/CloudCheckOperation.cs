@@ -73,7 +73,7 @@ internal class CloudCheckOperation : CloudOperation
       && item.Commission == position.Commission);
     if (original == null)
     {
-      CloudOperation.CloudOperations(ShtrihReplyCode.wqgivb);
+      CloudOperation.CloudOperations(ShtrihReplyCode.IncorrectOperation);
       return;
     }
     _registers.wkdqeh(position);
@@ -159,14 +159,14 @@ internal class CloudCheckOperation : CloudOperation
   {
     ReceiptCustomerCode customer = _customerData.OfType<ReceiptCustomerCode>().FirstOrDefault();
     if (NullOrEmptyExtensions.IsNotNullOrEmptyString(customer))
-      return customer.sllcnu.Trim();
+      return customer.BuyerCode.Trim();
     return NullOrEmptyExtensions.IsNotNullOrEmptyString(CustomerCode) ? CustomerCode.Trim() : null;
   }
 
   private string GetCustomerContact()
   {
     ReceiptCustomerContact contact = _customerData.OfType<ReceiptCustomerContact>().FirstOrDefault();
-    return NullOrEmptyExtensions.IsNotNullOrEmptyString(contact) ? contact.umisfi.Trim() : null;
+    return NullOrEmptyExtensions.IsNotNullOrEmptyString(contact) ? contact.PhoneOrEmail.Trim() : null;
   }
 
   private void ApplyCheckModifier(CheckCloseStep check)
@@ -195,13 +195,13 @@ internal class CloudCheckOperation : CloudOperation
       foreach (ReceiptLineTax tax in BreakableTaxFilter.SelectBreakableStepTaxes(((CheckSumStep) position).Items))
       {
         ReceiptLineTax share = new ReceiptLineTax() { Tax = tax.Tax };
-        share.siaibr = Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
-        share.siaibs = sum;
-        sum -= share.siaibr;
+        share.LineTaxSum = Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
+        share.ItemSumWithTax = sum;
+        sum -= share.LineTaxSum;
         positionTaxes.Add(share);
       }
       foreach (ReceiptLineTax share in positionTaxes)
-        share.siaibs -= positionTaxes.Where(other => other != share).Sum(other => other.siaibr);
+        share.ItemSumWithTax -= positionTaxes.Where(other => other != share).Sum(other => other.LineTaxSum);
       taxes.AddRange(positionTaxes);
     }
     foreach (CheckModifierStep positionModifier in _checkBuilder.Steps.OfType<CheckModifierStep>())
@@ -212,13 +212,13 @@ internal class CloudCheckOperation : CloudOperation
       foreach (ReceiptLineTax tax in BreakableTaxFilter.SelectBreakableStepTaxes(((CheckSumStep) positionModifier).Items))
       {
         ReceiptLineTax share = new ReceiptLineTax() { Tax = tax.Tax };
-        share.siaibr = sign * Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
-        share.siaibs = sign * sum;
-        sum -= share.siaibr;
+        share.LineTaxSum = sign * Math.Round(sum - sum / (share.Tax.Rate / new decimal(100) + decimal.One), 4, MidpointRounding.AwayFromZero);
+        share.ItemSumWithTax = sign * sum;
+        sum -= share.LineTaxSum;
         modifierTaxes.Add(share);
       }
       foreach (ReceiptLineTax share in modifierTaxes)
-        share.siaibs -= modifierTaxes.Where(other => other != share).Sum(other => other.siaibr);
+        share.ItemSumWithTax -= modifierTaxes.Where(other => other != share).Sum(other => other.LineTaxSum);
       taxes.AddRange(modifierTaxes);
     }
     check.SubtractiveModifier.Items = BreakableTaxFilter.SelectBreakableStepTaxes(taxes)
@@ -226,9 +226,9 @@ internal class CloudCheckOperation : CloudOperation
       .Select(group =>
       {
         ReceiptLineTax total = new ReceiptLineTax() { Tax = group.Key };
-        total.siaibs = group.Sum(tax => tax.siaibs);
-        total.siaibr = group.Sum(tax => tax.siaibr);
-        total.siaibt = -Math.Sign(check.AdditionSum) * total.siaibr;
+        total.ItemSumWithTax = group.Sum(tax => tax.ItemSumWithTax);
+        total.LineTaxSum = group.Sum(tax => tax.LineTaxSum);
+        total.ReceiptModifierTaxShare = -Math.Sign(check.AdditionSum) * total.LineTaxSum;
         return total;
       })
       .ToArray();

@@ -23,11 +23,11 @@ internal class CloudXReportOperation : CloudOperation
 
   public void CreateXReport()
   {
-    OperationRegister operationRegister = _registers.wkdqeh<OperationRegister>((Func<CloudOperationRegisters, OperationRegister>) (registers => registers.bqr<OperationRegister>(registers.ynljqb.epkrkx(DocumentSection.aroyge, DocumentRegisterKind.xplpro))), (ushort) 1);
+    OperationRegister operationRegister = _registers.wkdqeh<OperationRegister>((Func<CloudOperationRegisters, OperationRegister>) (registers => registers.bqr<OperationRegister>(registers.RegisterNumbers.epkrkx(DocumentSection.aroyge, DocumentRegisterKind.xplpro))), (ushort) 1);
     CloudXReportRequest request = new CloudXReportRequest();
-    request.CashboxUniqueNumber = _apiClient.pvcwpe.hrsgtg;
+    request.CashboxUniqueNumber = _apiClient.pvcwpe.ReportCashboxUniqueNumber;
     request.OfflineDate = DateTime.Now;
-    request.Token = _apiClient.pvcwpe.scitay;
+    request.Token = _apiClient.pvcwpe.CurrentSessionToken;
     request.ExternalCheckNumber = this.CloudOperations();
     CloudApiResult<ReportResponse> response = _apiClient.nkljgj(request);
     if (!response.donugd())

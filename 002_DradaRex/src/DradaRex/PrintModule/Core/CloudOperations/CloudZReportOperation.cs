@@ -26,8 +26,8 @@ internal class CloudZReportOperation : CloudOperation
     if (_session.IsRegisterShiftOpen())
       _state.feobdi.igsnph();
     CloudZReportRequest request = new CloudZReportRequest();
-    request.CashboxUniqueNumber = _state.feobdi.hnlvmw.pvcwpe.hrsgtg;
-    request.Token = _state.feobdi.hnlvmw.pvcwpe.scitay;
+    request.CashboxUniqueNumber = _state.feobdi.hnlvmw.pvcwpe.ReportCashboxUniqueNumber;
+    request.Token = _state.feobdi.hnlvmw.pvcwpe.CurrentSessionToken;
     request.OfflineDate = DateTime.Now;
     request.ExternalCheckNumber = this.CloudOperations();
     CloudApiResult<ReportResponse> response = _apiClient.nkljgj(request);
@@ -44,10 +44,10 @@ internal class CloudZReportOperation : CloudOperation
   {
     return new SumRegister()
     {
-      Sell = _apiClient.pvcwpe.gavfvj,
-      Buy = _apiClient.pvcwpe.gavfvk,
-      ReturnSell = _apiClient.pvcwpe.gavfvl,
-      ReturnBuy = _apiClient.pvcwpe.gavfvm
+      Sell = _apiClient.pvcwpe.LastReportSellTotal,
+      Buy = _apiClient.pvcwpe.LastReportBuyTotal,
+      ReturnSell = _apiClient.pvcwpe.LastReportReturnSellTotal,
+      ReturnBuy = _apiClient.pvcwpe.LastReportReturnBuyTotal
     };
   }
 }

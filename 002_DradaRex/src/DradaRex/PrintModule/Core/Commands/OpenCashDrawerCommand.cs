@@ -1,6 +1,6 @@
 /*
- * Opens the cash drawer whose number is taken from acnmkx.fiqqtd() during parsing and passed to
- * acnmkx.feobdi.wftrst when the command runs.
+ * Opens the cash drawer whose number is taken from RegisterView.fiqqtd() during parsing and passed to
+ * RegisterView.feobdi.wftrst when the command runs.
  */
 using DradaRex.PrintModule.Core.Shtrih;
 using DradaRex.PrintModule.Core.Shtrih.Commands.Basic;
@@ -27,16 +27,16 @@ namespace DradaRex.PrintModule.Core.Commands
         /// </summary>
         protected override void ygxerp() {
             base.ygxerp();
-            DrawerNumber = acnmkx.fiqqtd();
+            DrawerNumber = RegisterView.fiqqtd();
         }
 
         /// <summary>
-        /// Returns the status ShtrihReplyCode.wqgiut.hcqsvx whenever wftrst returns normally; this method
+        /// Returns the status ShtrihReplyCode.NoErrors.CodeByte whenever wftrst returns normally; this method
         /// does not check the drawer call's outcome.
         /// </summary>
         protected override TapeCommandResult ygxerq() {
-            acnmkx.feobdi.wftrst(DrawerNumber);
-            return new TapeCommandResult() { nqrqxw = ShtrihReplyCode.wqgiut.hcqsvx };
+            RegisterView.feobdi.wftrst(DrawerNumber);
+            return new TapeCommandResult() { ResultErrorCode = ShtrihReplyCode.NoErrors.CodeByte };
         }
     }
 }

@@ -1,8 +1,8 @@
 /*
  * Base for commands that must match a 32-bit password to a single pending TRequest. Parsing takes
- * the password, then looks it up by xssiuj among the dyfmct items of acnmkx.feobdi. If nothing
+ * the password, then looks it up by xssiuj among the dyfmct items of RegisterView.feobdi. If nothing
  * matches, it retries with the bytes reversed and keeps that value only when it matches. umblpb
- * then reports ShtrihReplyCode.wqgivi through tvxeqw while Request is still null.
+ * then reports ShtrihReplyCode.WrongOperatorPassword through tvxeqw while Request is still null.
  */
 using System;
 using System.Linq;
@@ -40,7 +40,7 @@ namespace DradaRex.PrintModule.Core.Commands
         }
 
         protected virtual void ReadPassword() {
-            var value = acnmkx.fiqqtd((byte) 4);
+            var value = RegisterView.fiqqtd((byte) 4);
             Password = (int) value;
             Request = FindRequest(Password);
             if (Request != null)
@@ -57,14 +57,14 @@ namespace DradaRex.PrintModule.Core.Commands
         private TRequest FindRequest(int pwd) {
             // SingleOrDefault throws when two requests share the password, so a duplicate fails
             // instead of picking one.
-            return acnmkx.feobdi.djucpv<dyfmct>().OfType<TRequest>().SingleOrDefault(yd => yd.xssiuj == pwd);
+            return RegisterView.feobdi.djucpv<dyfmct>().OfType<TRequest>().SingleOrDefault(yd => yd.xssiuj == pwd);
         }
 
         protected override void umblpb() {
             base.umblpb();
             if (Request != null)
                 return;
-            tvxeqw(ShtrihReplyCode.wqgivi);
+            tvxeqw(ShtrihReplyCode.WrongOperatorPassword);
         }
     }
 }

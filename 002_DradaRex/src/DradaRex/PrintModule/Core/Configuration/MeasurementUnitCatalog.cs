@@ -3,21 +3,21 @@ internal sealed class UnitOfMeasure
 {
     public UnitOfMeasure(long? code, string name)
     {
-        phpyxq = code;
-        phpyxs = name;
+        OkeiCode = code;
+        UnitShortName = name;
     }
 
     /// <summary>Код единицы измерения.</summary>
-    public long? phpyxq { get; }
+    public long? OkeiCode { get; }
 
     /// <summary>Наименование единицы измерения.</summary>
-    public string phpyxs { get; }
+    public string UnitShortName { get; }
 }
 
 /// <summary>Перечень единиц измерения, из которых выбирается единица предмета расчёта.</summary>
 internal static class MeasurementUnitCatalog
 {
-    public static readonly UnitOfMeasure[] pchgcm =
+    public static readonly UnitOfMeasure[] KnownUnits =
     {
         new UnitOfMeasure(796, "шт"),
         new UnitOfMeasure(166, "кг"),

@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Configuration
 {
     /// <summary>
     /// Имена, под которыми менеджер настроек зовут модуль печати и окно:
-    /// SettingsManagerAccessor.hweysg (ykqwjp/SaveApplicationSettings), ApplicationConfigurationManager, ApplicationSettingsStorage, App.Container.AppSettings.
+    /// SettingsManagerAccessor.CurrentManager (ykqwjp/SaveApplicationSettings), ApplicationConfigurationManager, ApplicationSettingsStorage, App.Container.AppSettings.
     /// </summary>
     partial class SettingsManager
     {

@@ -24,7 +24,7 @@ namespace DradaRex.PrintModule.Core.Configuration
         {
             if (settings == null)
             {
-                settings = storage.Load<ApplicationSettings>(DataDirectories.rouahu);
+                settings = storage.Load<ApplicationSettings>(DataDirectories.ProductVersionFolder);
                 if (settings == null)
                 {
                     AppLog.WriteWarning(dyfmpc.keptlt("ÿþýüûúùøß×ÕÓÑÏÍËÉÇÅÇÃÁ¿½»¹·³±¯­«©§¥£¡¥©­±µ¹½", 57470));
@@ -47,7 +47,7 @@ namespace DradaRex.PrintModule.Core.Configuration
                 if (fiscalization.UnitCode == null)
                 {
                     unitText = unitText.Trim('.', ' ');
-                    var unit = MeasurementUnitCatalog.pchgcm.FirstOrDefault(au => au.phpyxs == unitText);
+                    var unit = MeasurementUnitCatalog.KnownUnits.FirstOrDefault(au => au.UnitShortName == unitText);
 
                     if (!NullOrEmptyExtensions.HasContent(unit)) continue;
                     cashboxSettings.Fiscalization = new FiscalizationSettings()
@@ -55,7 +55,7 @@ namespace DradaRex.PrintModule.Core.Configuration
                         Login = cashboxSettings.Fiscalization.Login,
                         Password = cashboxSettings.Fiscalization.Password,
                         PaymentsMapping = cashboxSettings.Fiscalization.PaymentsMapping,
-                        UnitCode = unit.phpyxq,
+                        UnitCode = unit.OkeiCode,
                         UnitText = null
                     };
                 }

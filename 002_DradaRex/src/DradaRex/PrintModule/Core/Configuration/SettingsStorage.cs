@@ -19,8 +19,8 @@ namespace DradaRex.PrintModule.Core.Configuration
                 TypeNameHandling = TypeNameHandling.Auto,
                 Formatting = Formatting.Indented
             };
-            rootDirectory = DataDirectories.rouahs;
-            var defaultDirectory = GetDirectory(DataDirectories.rouahu);
+            rootDirectory = DataDirectories.DataRootDirectory;
+            var defaultDirectory = GetDirectory(DataDirectories.ProductVersionFolder);
             if (!Directory.Exists(defaultDirectory))
                 DataDirectories.EnsureDirectoryExists(defaultDirectory);
         }
@@ -29,17 +29,17 @@ namespace DradaRex.PrintModule.Core.Configuration
 
         public string GetSettingsPath(string name) => Path.Combine(rootDirectory, name, dyfmpc.keptlt("ïðñòóôõö÷ßÝÛÙÛÝßáãåçÝÛÙ×ÕÓÑÝßáãåçéëíïñóõ", 62830));
 
-        public string DefaultSettingsPath => GetSettingsPath(DataDirectories.rouahu);
+        public string DefaultSettingsPath => GetSettingsPath(DataDirectories.ProductVersionFolder);
 
         public string GetBackupPath(string name) => Path.ChangeExtension(GetSettingsPath(name), dyfmpc.keptlt("", 61713));
 
         public void Save<T>(T obj)
         {
-            var productName = DataDirectories.rouahu;
+            var productName = DataDirectories.ProductVersionFolder;
             CreateBackup(productName);
             var json = JsonConvert.SerializeObject(obj, serializerSettings);
-            File.WriteAllText(GetSettingsPath(DataDirectories.rouahu), json);
-            CreateBackup(DataDirectories.rouahu);
+            File.WriteAllText(GetSettingsPath(DataDirectories.ProductVersionFolder), json);
+            CreateBackup(DataDirectories.ProductVersionFolder);
         }
 
         internal T Load<T>(string productName) where T : new()
@@ -122,7 +122,7 @@ namespace DradaRex.PrintModule.Core.Configuration
             foreach (var dir in roamingDirs)
             {
                 var productName = new DirectoryInfo(dir).Name;
-                if (productName != DataDirectories.rouahu)
+                if (productName != DataDirectories.ProductVersionFolder)
                 {
                     Version v;
                     if (Version.TryParse(productName, out v))

@@ -133,12 +133,12 @@ namespace DradaRex.PrintModule.Core
 
         public System.Text.StringBuilder Text
         {
-            get { return mwcqvo; }
+            get { return PrintedText; }
         }
 
         public System.Text.StringBuilder Commands
         {
-            get { return mwcqvp; }
+            get { return PrintedTextWithFonts; }
         }
 
         public void Clear()

@@ -20,23 +20,23 @@ internal class CloudZReportRequest : DradaRex.PrintModule.ZReportRequest
 /// <summary>Состояние связи под именами, которыми его зовут отчёты: номер кассы, токен, необнуляемые суммы последнего отчёта облака</summary>
 internal partial class ConnectionState
 {
-    public string hrsgtg
+    public string ReportCashboxUniqueNumber
     {
         get { return CashboxUniqueNumber; }
     }
 
-    public string scitay
+    public string CurrentSessionToken
     {
         get { return storage.Session.SessionToken; }
     }
 
-    public decimal gavfvj { get; set; }
+    public decimal LastReportSellTotal { get; set; }
 
-    public decimal gavfvk { get; set; }
+    public decimal LastReportBuyTotal { get; set; }
 
-    public decimal gavfvl { get; set; }
+    public decimal LastReportReturnSellTotal { get; set; }
 
-    public decimal gavfvm { get; set; }
+    public decimal LastReportReturnBuyTotal { get; set; }
 }
 
 internal partial class CashboxCloudClient
@@ -59,7 +59,7 @@ internal partial class CashboxCloudClient
     public CloudApiResult<MoneyPlacementResponse> PlaceMoney(string cashboxUniqueNumber, MoneyPlacementTypeEnum type, decimal sum)
     {
         return Send<MoneyPlacementResponse>(ApiRoutes.MoneyOperation, new MoneyPlacementRequest {
-            Token = pvcwpe.scitay,
+            Token = pvcwpe.CurrentSessionToken,
             CashboxUniqueNumber = cashboxUniqueNumber,
             ExternalCheckNumber = Guid.NewGuid().ToString(),
             Sum = sum,

@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             for (byte number = 1; number <= 1; ++number)
             {
-                rouman.Add(number, new CalcReportRow(this, number));
+                RowsByNumber.Add(number, new CalcReportRow(this, number));
             }
         }
     }

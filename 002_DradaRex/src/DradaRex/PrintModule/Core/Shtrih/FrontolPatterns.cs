@@ -37,16 +37,16 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         // Те же шаблоны под именами, которыми их зовёт перехватчик Frontol V4 (FrontolPatterns): код товара, код перед и после
         // наименования, начало и конец кода в несколько строк, строка кода. Имя их группы V4 читает скрытой строкой.
-        public static readonly Regex ofrqpt = ProductCode;
+        public static readonly Regex V4ProductCodePattern = ProductCode;
 
-        public static readonly Regex ofrqpu = CodePrefix;
+        public static readonly Regex V4CodePrefixPattern = CodePrefix;
 
-        public static readonly Regex ofrqpv = CodeSuffix;
+        public static readonly Regex V4CodeSuffixPattern = CodeSuffix;
 
-        public static readonly Regex ofrqpw = CodeContinuationStart;
+        public static readonly Regex V4CodeStartPattern = CodeContinuationStart;
 
-        public static readonly Regex ofrqpx = CodeContinuationEnd;
+        public static readonly Regex V4CodeEndPattern = CodeContinuationEnd;
 
-        public static readonly Regex ofrqpy = CodeLine;
+        public static readonly Regex V4CodeLinePattern = CodeLine;
     }
 }

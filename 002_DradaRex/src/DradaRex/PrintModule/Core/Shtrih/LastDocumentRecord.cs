@@ -10,7 +10,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             for (byte number = 1; number <= 2; ++number)
             {
-                rouman.Add(number, new LastDocumentRow(this, number));
+                RowsByNumber.Add(number, new LastDocumentRow(this, number));
             }
         }
     }

@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             for (byte number = 1; number <= 20; ++number)
             {
-                rouman.Add(number, new ShtrihOperationsRegisterRow(this, number));
+                RowsByNumber.Add(number, new ShtrihOperationsRegisterRow(this, number));
             }
         }
 

@@ -12,15 +12,15 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 switch (number)
                 {
                     case 29:
-                        rouman.Add(number,
+                        RowsByNumber.Add(number,
                             new ShtrihSeniorCashier(this, number) { xssiuj = "" });
                         continue;
                     case 30:
-                        rouman.Add(number,
+                        RowsByNumber.Add(number,
                             new ShtrihAdministrator(this, number) { xssiuj = "" });
                         continue;
                     default:
-                        rouman.Add(number,
+                        RowsByNumber.Add(number,
                             new ShtrihCashier(this, number) { xssiuj = String.Format("Ряд {0}", number) });
                         continue;
                 }
@@ -29,7 +29,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public ShtrihOperator this[ushort number]
         {
-            get { return rouman[number]; }
+            get { return RowsByNumber[number]; }
         }
 
         public override byte yoyhei

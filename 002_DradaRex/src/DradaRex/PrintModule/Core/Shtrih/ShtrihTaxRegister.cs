@@ -6,7 +6,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
         {
             for (byte number = 1; number <= 1; ++number)
             {
-                rouman.Add(number, new ShtrihTaxRegisterRow(this, number));
+                RowsByNumber.Add(number, new ShtrihTaxRegisterRow(this, number));
             }
         }
 

@@ -43,31 +43,31 @@ namespace DradaRex.PrintModule.Core.Threading
             uiController = eapUIController;
         }
 
-        public IComPortRequestHandler iyppik
+        public IComPortRequestHandler PortRequestHandler
         {
             get { return kktData; }
             protected set { kktData = value; }
         }
 
-        public string iyppim
+        public string EmulatorComPortName
         {
             get { return portName; }
             set { portName = value; }
         }
 
-        public BaudRates iyppin
+        public BaudRates EmulatorBaudRate
         {
             get { return baudRate; }
             set { baudRate = value; }
         }
 
-        public int iyppio
+        public int EmulatorTimeout
         {
             get { return timeout; }
             set { timeout = value; }
         }
 
-        public ICashboxFiscalRegister iyppil
+        public ICashboxFiscalRegister EmulatedFiscalRegister
         {
             get { return kkt; }
         }
@@ -80,7 +80,7 @@ namespace DradaRex.PrintModule.Core.Threading
 
         private string GetSettingsXml()
         {
-            CashboxSettings cashboxSettings = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes[kkt.feobdi.qfclmw];
+            CashboxSettings cashboxSettings = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[kkt.feobdi.qfclmw];
             string xmlSettings = SettingsXmlRenderer.RenderSettingsXml(cashboxSettings);
             return xmlSettings.Replace(cashboxSettings.Fiscalization.Password, dyfmpc.keptlt("", 62719));
         }
@@ -89,8 +89,8 @@ namespace DradaRex.PrintModule.Core.Threading
         {
             foreach (FnTag itemInfoTag in eapSettings.djucpv<FnItemInfoTagList>())
             {
-                uint price = itemInfoTag.bon((byte)1).jfmhub;
-                string name = itemInfoTag.boo((byte)2).tyuwhb;
+                uint price = itemInfoTag.bon((byte)1).ValueAsUInt32;
+                string name = itemInfoTag.boo((byte)2).ValueAsString;
 
                 if (kkt.feobdi.hnlvmw.pvcwpe.ItemPrices.Contains(price))
                 {
@@ -121,7 +121,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 ReplaceUnsupportedPayments(eapKkt);
             }
 
-            CashboxSettings cashboxSettings = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes[settings.qfclmw];
+            CashboxSettings cashboxSettings = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[settings.qfclmw];
 
             List<PaymentTypeEnum> paymentTypes = new List<PaymentTypeEnum>
             {
@@ -176,7 +176,7 @@ namespace DradaRex.PrintModule.Core.Threading
 
         private void ReplaceUnsupportedPayments(CashboxFiscalRegister eapKkt)
         {
-            var cs = SettingsManagerAccessor.hweysg.ykqwjp();
+            var cs = SettingsManagerAccessor.CurrentManager.ykqwjp();
             CashboxSettings cashboxSettings = cs.Cashboxes[settings.qfclmw];
 
             List<int> chPaymentForClosing = new List<int>();
@@ -207,7 +207,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 cs.Cashboxes.Remove(settings.qfclmw);
                 cs.Cashboxes.Add(settings.qfclmw, cashboxSettings);
 
-                SettingsManagerAccessor.hweysg.SaveApplicationSettings(cs);
+                SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(cs);
 
                 FnPaymentTagList paymentTags = eapKkt.feobdi.djucpv<FnPaymentTagList>();
 
@@ -261,7 +261,7 @@ namespace DradaRex.PrintModule.Core.Threading
                 {
                     CloudApiResult<CloudCashboxInformation> info = kkt.feobdi.hnlvmw.bsk(settings.qfclmw, settingsXml);
 
-                    SettingsManagerAccessor.hweysg.ykqwjp(x => x.ForcedUpdateTime, info.Data.ForcedUpdateTime);
+                    SettingsManagerAccessor.CurrentManager.ykqwjp(x => x.ForcedUpdateTime, info.Data.ForcedUpdateTime);
 
                     if (!info.donugd())
                     {
@@ -281,7 +281,7 @@ namespace DradaRex.PrintModule.Core.Threading
             {
                 CloudApiResult<CloudCashboxInformation> info = kkt.feobdi.hnlvmw.bsk(settings.qfclmw, settingsXml);
 
-                SettingsManagerAccessor.hweysg.ykqwjp(x => x.ForcedUpdateTime, info.Data.ForcedUpdateTime);
+                SettingsManagerAccessor.CurrentManager.ykqwjp(x => x.ForcedUpdateTime, info.Data.ForcedUpdateTime);
 
                 CheckOfdInfo(info, kkt);
 
@@ -304,11 +304,11 @@ namespace DradaRex.PrintModule.Core.Threading
 
             EmulatorPortRequestHandler newKktData = new EmulatorPortRequestHandler(kkt);
 
-            iyppik = newKktData;
+            PortRequestHandler = newKktData;
 
             if (!restrictedMode && deviceConfig.Printer == PrinterTypeEnum.Emulator)
             {
-                EmulatorPrinterConnector.ConnectEmulatorPrinter(amount => { }, kkt, controlManager.coongw);
+                EmulatorPrinterConnector.ConnectEmulatorPrinter(amount => { }, kkt, controlManager.DeviceDriversConfig);
             }
 
             CheckItemPrices(kkt.feobdi);

@@ -40,7 +40,7 @@ internal partial class CashboxFiscalRegister : ShtrihDevice, ICashboxFiscalRegis
         feobdi = eapEmulatorSettings;
         feobdi.hnlvmw = eapSettings.Client;
         feobdi.qfclmw = eapSettings.qfclmw;
-        var port = SettingsManagerAccessor.hweysg.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
+        var port = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[feobdi.qfclmw].Emulator;
         InfoExchange = new ExchangeParameters { BaudRate = port.BaudRate, Timeout = port.Timeout };
         Buffer = new EmulatorPrintBuffer(() => eapControlManager.Devices == null ? null : eapControlManager.Devices.Printer) { Metrics = () => DeviceMetrics };
         Tables = new FrTables(new TableFieldValuesTablesStorage(eapWorker, feobdi.Model), feobdi.Model, new Dictionary<byte, Table>
@@ -107,14 +107,14 @@ internal class ControlModeObserver
 internal class CashboxDeviceManager
 {
     /// <summary>Настройки принтера кассы</summary>
-    public DeviceDriversConfiguration coongw { get; private set; }
+    public DeviceDriversConfiguration DeviceDriversConfig { get; private set; }
 
     /// <summary>Принтер и ящик кассы (null, если принтер — эмулятор)</summary>
     public DeviceDriverFactory Devices { get; private set; }
 
     public void lrakxs(EmulatorModelEnum eapModel, DeviceDriversConfiguration eapDeviceConfig, EmulatorCashboxContext eapEmulatorSettings)
     {
-        coongw = eapDeviceConfig;
+        DeviceDriversConfig = eapDeviceConfig;
         if (eapDeviceConfig.Printer == DradaRex.PrintModule.Devices.Enums.PrinterTypeEnum.Emulator)
             return;
         var devices = new DeviceDriverFactory();
@@ -133,7 +133,7 @@ internal class CashboxDeviceManager
     /// <summary>Освобождает устройства</summary>
     public void lrakxs()
     {
-        coongw = null;
+        DeviceDriversConfig = null;
         if (Devices != null) Devices.Dispose();
         Devices = null;
     }

@@ -100,13 +100,13 @@ internal class FnTag
     }
 
     /// <summary>Значение как число (младший байт первым)</summary>
-    public uint jfmhub
+    public uint ValueAsUInt32
     {
         get { return value.Take(4).Select((b, i) => (uint)b << (8 * i)).Aggregate(0u, (a, b) => a | b); }
     }
 
     /// <summary>Значение как строка (cp1251)</summary>
-    public string tyuwhb
+    public string ValueAsString
     {
         get { return Encoding.GetEncoding(1251).GetString(value); }
     }

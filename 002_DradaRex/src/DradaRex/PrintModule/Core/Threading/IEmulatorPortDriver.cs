@@ -7,14 +7,14 @@ namespace DradaRex.PrintModule.Core.Threading
     /// </summary>
     internal interface IEmulatorPortDriver
     {
-        IComPortRequestHandler iyppik { get; }
+        IComPortRequestHandler PortRequestHandler { get; }
 
-        string iyppim { get; set; }
+        string EmulatorComPortName { get; set; }
 
-        BaudRates iyppin { get; set; }
+        BaudRates EmulatorBaudRate { get; set; }
 
-        int iyppio { get; set; }
+        int EmulatorTimeout { get; set; }
 
-        ICashboxFiscalRegister iyppil { get; }
+        ICashboxFiscalRegister EmulatedFiscalRegister { get; }
     }
 }

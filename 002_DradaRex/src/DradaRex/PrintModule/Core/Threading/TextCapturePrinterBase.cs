@@ -29,12 +29,12 @@ namespace DradaRex.PrintModule.Core.Threading
             set { underlyingPrinter = value; }
         }
 
-        public StringBuilder mwcqvo
+        public StringBuilder PrintedText
         {
             get { return printedText; }
         }
 
-        public StringBuilder mwcqvp
+        public StringBuilder PrintedTextWithFonts
         {
             get { return printedTextWithFonts; }
         }
@@ -190,14 +190,14 @@ namespace DradaRex.PrintModule.Core.Threading
 
         public void Dispose()
         {
-            mwcqvo.Clear();
-            mwcqvp.Clear();
+            PrintedText.Clear();
+            PrintedTextWithFonts.Clear();
         }
 
         public void pjpydl()
         {
-            mwcqvo.Clear();
-            mwcqvp.Clear();
+            PrintedText.Clear();
+            PrintedTextWithFonts.Clear();
         }
 
         protected void AppendLines(PrinterFont font, string str)
@@ -207,8 +207,8 @@ namespace DradaRex.PrintModule.Core.Threading
             for (int i = 0; i < strings.Length; i++)
             {
                 var s = strings[i];
-                mwcqvp.AppendLine(PrinterFontFormatter.GetFontName(font));
-                mwcqvo.AppendLine(s);
+                PrintedTextWithFonts.AppendLine(PrinterFontFormatter.GetFontName(font));
+                PrintedText.AppendLine(s);
             }
         }
     }

@@ -8,12 +8,12 @@ namespace DradaRex.PrintModule.Devices.Models
     /// <summary>Контакт покупателя (телефон или адрес почты)</summary>
     internal class ReceiptCustomerContact : ReceiptCustomerData
     {
-        public string umisfi { get; set; }
+        public string PhoneOrEmail { get; set; }
     }
 
     /// <summary>Код покупателя</summary>
     internal class ReceiptCustomerCode : ReceiptCustomerData
     {
-        public string sllcnu { get; set; }
+        public string BuyerCode { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace DradaRex.PrintModule.App.Helpers
         {
             get
             {
-                var folder = DataDirectories.rouahs;
+                var folder = DataDirectories.DataRootDirectory;
                 DataDirectories.EnsureDirectoryExists(folder);
                 return folder;
             }

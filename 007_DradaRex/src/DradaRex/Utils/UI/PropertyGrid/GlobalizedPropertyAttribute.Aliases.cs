@@ -23,7 +23,7 @@ namespace DradaRex.Utils.UI.PropertyGrid
 			set { DescriptionResourceKey = value; }
 		}
 
-		public string pkduwl
+		public string DescriptionKey
 		{
 			get { return DescriptionResourceKey; }
 			set { DescriptionResourceKey = value; }
@@ -41,7 +41,7 @@ namespace DradaRex.Utils.UI.PropertyGrid
 			set { DisplayNameResourceType = value; }
 		}
 
-		public Type pkduwm
+		public Type ResourceClass
 		{
 			get { return DisplayNameResourceType; }
 			set { DisplayNameResourceType = value; }

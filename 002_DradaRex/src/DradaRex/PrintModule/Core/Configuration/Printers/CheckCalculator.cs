@@ -24,24 +24,24 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <summary>
         /// Возвращает или задает параметры соединения для печатающего устройства.
         /// </summary>
-        [GlobalizedProperty("Connection", pkduwl
-            = "ConnectionDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("Connection", DescriptionKey
+            = "ConnectionDescription", ResourceClass = typeof(NameResource))]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public SerialPortConfiguration Connection { get; set; }
 
         /// <summary>
         /// Возвращает или задает таймаут открытия буфера печати в мс.
         /// </summary>
-        [GlobalizedProperty("BufferTimeout", pkduwl
-            = "BufferTimeoutDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("BufferTimeout", DescriptionKey
+            = "BufferTimeoutDescription", ResourceClass = typeof(NameResource))]
         [DefaultValue(0)]
         public int BufferTimeoutInMs { get; set; }
 
         /// <summary>
         /// Возвращает или задает модель EscPos принтера.
         /// </summary>
-        [GlobalizedProperty("Model", pkduwl
-            = "ModelDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("Model", DescriptionKey
+            = "ModelDescription", ResourceClass = typeof(NameResource))]
         [TypeConverter(typeof(EscPosModelConverter))]
         public EscPosPrinterDescriptionBase Model { get; set; }
 
@@ -76,24 +76,24 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// Возвращает или задает имя принтера из системного списка стандартных принтеров,
         /// совместимыми с <see cref="PrintDocument"/>.
         /// </summary>
-        [GlobalizedProperty("Printer", pkduwl
-            = "PrinterDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("Printer", DescriptionKey
+            = "PrinterDescription", ResourceClass = typeof(NameResource))]
         [TypeConverter(typeof(PrinterTypeConverter))]
         public string PrinterPath { get; set; }
 
         /// <summary>
         /// Возвращает или задает таймаут открытия буфера печати в мс.
         /// </summary>
-        [GlobalizedProperty("BufferTimeout", pkduwl
-            = "BufferTimeoutDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("BufferTimeout", DescriptionKey
+            = "BufferTimeoutDescription", ResourceClass = typeof(NameResource))]
         [DefaultValue(200)]
         public int BufferTimeoutInMs { get; set; }
 
         /// <summary>
         /// Возвращает или задает модель EscPos принтера.
         /// </summary>
-        [GlobalizedProperty("Model", pkduwl
-            = "ModelDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("Model", DescriptionKey
+            = "ModelDescription", ResourceClass = typeof(NameResource))]
         [TypeConverter(typeof(EscPosModelConverter))]
         public EscPosPrinterDescriptionBase Model { get; set; }
 
@@ -108,7 +108,7 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <inheritdoc/>
         public void Validate()
         {
-            if (RuntimePlatform.qihvlx)
+            if (RuntimePlatform.IsRunningOnMono)
             {
                 if (string.IsNullOrEmpty(PrinterPath))
                     throw new SettingsValidationException(dyfmpc.keptlt("", 57788), dyfmpc.keptlt("", 62712));

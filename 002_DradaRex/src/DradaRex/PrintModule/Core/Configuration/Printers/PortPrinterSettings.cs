@@ -24,8 +24,8 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <summary>
         /// Возвращает или задает параметры соединения для печатающего устройства.
         /// </summary>
-        [GlobalizedProperty("Connection", pkduwl
-            = "ConnectionDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("Connection", DescriptionKey
+            = "ConnectionDescription", ResourceClass = typeof(NameResource))]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public SerialPortConfiguration Connection { get; set; }
 
@@ -55,8 +55,8 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <summary>
         /// Возвращает или задает имя файла для сохранения отправляемых данных для печати.
         /// </summary>
-        [GlobalizedProperty("FileName", pkduwl
-            = "FileNameDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("FileName", DescriptionKey
+            = "FileNameDescription", ResourceClass = typeof(NameResource))]
         public string FileName { get; set; }
 
         /// <summary>
@@ -83,8 +83,8 @@ namespace DradaRex.PrintModule.Core.Configuration.Printers
         /// <summary>
         /// Возвращает или задает параметры соединения для печатающего устройства.
         /// </summary>
-        [GlobalizedProperty("Connection", pkduwl
-            = "ConnectionDescription", pkduwm = typeof(NameResource))]
+        [GlobalizedProperty("Connection", DescriptionKey
+            = "ConnectionDescription", ResourceClass = typeof(NameResource))]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public SerialPortConfiguration Connection { get; set; }
 

@@ -253,10 +253,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Data
             if (report == null || report.EndNonNullable == null)
                 return;
             var totals = _kkt.feobdi.hnlvmw.pvcwpe;
-            totals.gavfvj = (decimal)report.EndNonNullable.Sell;
-            totals.gavfvk = (decimal)report.EndNonNullable.Buy;
-            totals.gavfvl = (decimal)report.EndNonNullable.ReturnSell;
-            totals.gavfvm = (decimal)report.EndNonNullable.ReturnBuy;
+            totals.LastReportSellTotal = (decimal)report.EndNonNullable.Sell;
+            totals.LastReportBuyTotal = (decimal)report.EndNonNullable.Buy;
+            totals.LastReportReturnSellTotal = (decimal)report.EndNonNullable.ReturnSell;
+            totals.LastReportReturnBuyTotal = (decimal)report.EndNonNullable.ReturnBuy;
         }
     }
 }

@@ -17,25 +17,25 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
     {
         protected CommandModelInterceptor(CashboxFiscalRegister factory)
         {
-            hlyklv = new InterceptorFactory(factory);
+            InterceptedRegister = new InterceptorFactory(factory);
         }
 
         /// <summary>ФР, как его видит перехватчик</summary>
-        protected InterceptorFactory hlyklv { get; private set; }
+        protected InterceptorFactory InterceptedRegister { get; private set; }
 
         public abstract void yquxgz(CommandModel command);
 
         public override void Intercept(Models.ShtrihCommand command)
         {
-            var data = hlyklv.Receive(command);
+            var data = InterceptedRegister.Receive(command);
             if (data == null)
                 return;
             if (data is OpenReceiptCommandModel)
-                hlyklv.feobdi.Clear();
-            hlyklv.feobdi.Add(data);
+                InterceptedRegister.feobdi.Clear();
+            InterceptedRegister.feobdi.Add(data);
             yquxgz(data);
             if (data is CloseReceiptCommandModel || data is CancelReceiptCommandModel)
-                hlyklv.feobdi.Clear();
+                InterceptedRegister.feobdi.Clear();
         }
 
         /// <summary>Отвергает команду: ФР отвечает кодом ошибки</summary>
@@ -81,16 +81,16 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         {
             var open = message as OpenInfoPanel;
             if (open != null)
-                return new OpenReceiptCommandModel { vwhpyk = open.OperationType };
+                return new OpenReceiptCommandModel { ReceiptOperationType = open.OperationType };
             var line = message as StringMessage;
             if (line != null)
-                return new ModelLineCommand { vvbsrw = line.Content };
+                return new ModelLineCommand { PrintedLineText = line.Content };
             var wide = message as WideStringMessage;
             if (wide != null)
-                return new ModelLineCommand { vvbsrw = wide.Content };
+                return new ModelLineCommand { PrintedLineText = wide.Content };
             var start = message as StartTextDocument;
             if (start != null)
-                return new TextBlockCommandModel { nnctbo = start.Text };
+                return new TextBlockCommandModel { StartDocumentText = start.Text };
             if (message is PositionMessage)
                 return Position(new SaleCommandModel(), data);
             var modifier = message as ModifierMessage;
@@ -100,8 +100,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             if (close != null)
                 return new CloseReceiptCommandModel
                 {
-                    ypgqes = close.Total, Name = close.Text, nximmg = new ReceiptLineTax[0], stjxpd = close.Discount,
-                    stjxpb = close.Payments.Select((sum, i) => new FiscalReceiptPayment { PaymentType = new dyfmem { Id = i + 1 }, Sum = sum }).Where(payment => payment.Sum != 0).ToArray()
+                    CommandSum = close.Total, Name = close.Text, CommandTaxes = new ReceiptLineTax[0], ReceiptDiscountSum = close.Discount,
+                    ReceiptPayments = close.Payments.Select((sum, i) => new FiscalReceiptPayment { PaymentType = new dyfmem { Id = i + 1 }, Sum = sum }).Where(payment => payment.Sum != 0).ToArray()
                 };
             if (message is CancelDocumentMessage)
                 return new CancelReceiptCommandModel();
@@ -112,14 +112,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         private PositionCommandModel Position(PositionCommandModel position, byte[] data)
         {
             var quantity = InterceptPrintInfo.Read(data, 4, 5) / 1000;
-            position.xmfbyf = _device.DeviceState.Receipt == null ? OpenTypeOf(_lastCommand) : _device.DeviceState.CurrentOperation;
-            position.nkadkp = quantity;
+            position.PositionOperationType = _device.DeviceState.Receipt == null ? OpenTypeOf(_lastCommand) : _device.DeviceState.CurrentOperation;
+            position.PositionQuantity = quantity;
             position.Price = InterceptPrintInfo.Read(data, 9, 5) / Multiplier;
-            position.ypgqes = Math.Round(quantity * position.Price, 2, MidpointRounding.AwayFromZero);
+            position.CommandSum = Math.Round(quantity * position.Price, 2, MidpointRounding.AwayFromZero);
             position.Department = data.Length > 14 ? data[14] : (byte)0;
             var tax = data.Skip(15).Take(4).FirstOrDefault(group => group != 0);
-            position.nkadko = tax == 0 ? null : new dyfmem { Id = tax };
-            position.nximmg = new ReceiptLineTax[0];
+            position.PositionTaxGroup = tax == 0 ? null : new dyfmem { Id = tax };
+            position.CommandTaxes = new ReceiptLineTax[0];
             position.Name = Commands.TextEncoder.Decode(data.Skip(19).ToArray());
             return position;
         }
@@ -133,8 +133,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         /// <summary>Скидка, надбавка или их сторно: сумма, налоги, текст</summary>
         private AmountCommandModel Modifier(AmountCommandModel modifier, byte[] data)
         {
-            modifier.ypgqes = InterceptPrintInfo.Read(data, 4, 5) / Multiplier;
-            modifier.nximmg = new ReceiptLineTax[0];
+            modifier.CommandSum = InterceptPrintInfo.Read(data, 4, 5) / Multiplier;
+            modifier.CommandTaxes = new ReceiptLineTax[0];
             modifier.Name = Commands.TextEncoder.Decode(data.Skip(13).ToArray());
             return modifier;
         }
@@ -164,7 +164,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         public ReceiptSession hnlvmw { get; private set; }
 
         /// <summary>Номер последнего документа</summary>
-        public int lofvmt
+        public int LatestDocumentNumber
         {
             get { return _device.DeviceState.Metrics.DocumentNumber; }
         }
@@ -326,7 +326,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
     /// <summary>Открытие чека (0x8D)</summary>
     internal class OpenReceiptCommandModel : CommandModel
     {
-        public OperationTypeEnum vwhpyk { get; set; }
+        public OperationTypeEnum ReceiptOperationType { get; set; }
     }
 
     /// <summary>Аннулирование чека (0x88)</summary>
@@ -337,59 +337,59 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
     /// <summary>Код товара, считанный сканером; в протоколе ФР команды нет</summary>
     internal class ScannedItemCodeCommandModel : CommandModel
     {
-        public ProductCodeValue ltvtdd { get; set; }
+        public ProductCodeValue ScannedCode { get; set; }
     }
 
     /// <summary>Реквизит чека; в протоколе ФР команды нет</summary>
     internal class ReceiptRequisiteCommandModel : CommandModel
     {
-        public object jimarr { get; set; }
+        public object RequisiteValue { get; set; }
     }
 
     /// <summary>Код товара</summary>
     internal class ProductCodeValue
     {
-        public string mrrwht { get; set; }
+        public string CodeString { get; set; }
     }
 
     /// <summary>Реквизит: код товара</summary>
     internal class InterceptorProductCodeTag
     {
-        public ProductCodeValue ndginv { get; set; }
+        public ProductCodeValue TaggedProductCode { get; set; }
     }
 
     /// <summary>Реквизит: код маркировки байтами</summary>
     internal class InterceptorMarkingCodeTag
     {
-        public byte[] kjgacw { get; set; }
+        public byte[] MarkingCodeBytes { get; set; }
     }
 
-    /// <summary>Команда с суммой (ypgqes), налогами (nximmg) и текстом</summary>
+    /// <summary>Команда с суммой (CommandSum), налогами (CommandTaxes) и текстом</summary>
     internal abstract class AmountCommandModel : CommandModel
     {
-        public decimal ypgqes { get; set; }
+        public decimal CommandSum { get; set; }
 
-        public ReceiptLineTax[] nximmg { get; set; }
+        public ReceiptLineTax[] CommandTaxes { get; set; }
 
         public string Name { get; set; }
 
         /// <summary>Налоги команды</summary>
         public void AssignCommandTaxes(ReceiptLineTax[] taxes)
         {
-            nximmg = taxes;
+            CommandTaxes = taxes;
         }
     }
 
     /// <summary>Позиция: тип операции, налог, количество, цена</summary>
     internal abstract class PositionCommandModel : AmountCommandModel
     {
-        public OperationTypeEnum xmfbyf { get; set; }
+        public OperationTypeEnum PositionOperationType { get; set; }
 
         /// <summary>Налог; null — без налога</summary>
-        public dyfmem nkadko { get; set; }
+        public dyfmem PositionTaxGroup { get; set; }
 
         /// <summary>Количество</summary>
-        public decimal nkadkp { get; set; }
+        public decimal PositionQuantity { get; set; }
 
         public decimal Price { get; set; }
 
@@ -430,10 +430,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Model
 {
     using DradaRex.PrintModule.Core.Shtrih.Logic;
 
-    /// <summary>Продажа (0x80–0x83): код товара (evsihy)</summary>
+    /// <summary>Продажа (0x80–0x83): код товара (SaleItemCode)</summary>
     internal class SaleCommandModel : PositionCommandModel
     {
-        public string evsihy { get; set; }
+        public string SaleItemCode { get; set; }
     }
 
     /// <summary>Сторно позиции (0x84)</summary>
@@ -444,25 +444,25 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Model
     /// <summary>Закрытие чека (0x85): тип скидки на чек, оплаты, скидка на чек, текст</summary>
     internal class CloseReceiptCommandModel : AmountCommandModel
     {
-        public ModifierTypeEnum? stjxpe { get; set; }
+        public ModifierTypeEnum? ReceiptDiscountType { get; set; }
 
-        public FiscalReceiptPayment[] stjxpb { get; set; }
+        public FiscalReceiptPayment[] ReceiptPayments { get; set; }
 
-        public decimal stjxpd { get; set; }
+        public decimal ReceiptDiscountSum { get; set; }
 
-        public string stjxpc { get; set; }
+        public string ReceiptAssociationCode { get; set; }
     }
 
     /// <summary>Текст вне чека (первая строка текстового документа)</summary>
     internal class TextBlockCommandModel : CommandModel
     {
-        public string nnctbo { get; set; }
+        public string StartDocumentText { get; set; }
     }
 
     /// <summary>Строка чека (0x17, 0x12, 0x2F)</summary>
     internal class ModelLineCommand : CommandModel
     {
-        public string vvbsrw { get; set; }
+        public string PrintedLineText { get; set; }
     }
 }
 
@@ -501,7 +501,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Exceptions
     internal class InterceptorRejectionException : Commands.ShtrihCommandException
     {
         public InterceptorRejectionException(ShtrihReplyCode code, string message)
-            : base(Enums.ResultCode.FromCode(code.hcqsvx), message)
+            : base(Enums.ResultCode.FromCode(code.CodeByte), message)
         {
         }
     }
@@ -523,14 +523,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Enums
 internal partial class ShtrihReplyCode
 {
     /// <summary>Команда не поддерживается</summary>
-    public static readonly ShtrihReplyCode wqgivc = new ShtrihReplyCode(0x37);
+    public static readonly ShtrihReplyCode CommandUnsupported = new ShtrihReplyCode(0x37);
 
     /// <summary>Нарушена последовательность команд</summary>
-    public static readonly ShtrihReplyCode wqgiwa = new ShtrihReplyCode(0x33);
+    public static readonly ShtrihReplyCode CommandSequenceViolation = new ShtrihReplyCode(0x33);
 }
 
-/// <summary>Связь кассы с облаком: округление позиций шаблона до 0,50 (hrsgte); ничто в коде его не задаёт</summary>
+/// <summary>Связь кассы с облаком: округление позиций шаблона до 0,50 (RoundTemplatePositionsToHalf); ничто в коде его не задаёт</summary>
 internal partial class ConnectionState
 {
-    public bool hrsgte { get; set; }
+    public bool RoundTemplatePositionsToHalf { get; set; }
 }

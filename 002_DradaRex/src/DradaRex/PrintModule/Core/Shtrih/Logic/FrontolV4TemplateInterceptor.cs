@@ -94,7 +94,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             _stateMachine.pvyjpg(CommandKind.CancelReceipt, ReceiptState.Idle, ReceiptState.Cancelled);
             _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Separated, ReceiptState.Item);
             _stateMachine.pvyjpg(CommandKind.ItemLine, ReceiptState.Idle, ReceiptState.Idle);
-            var mode = (PaymentLinePrintMode)(byte)FixedLengthBytes.dwsdng(hlyklv.feobdi.GetTableField(dyfmpc.keptlt("", 61646)).khxgdr());
+            var mode = (PaymentLinePrintMode)(byte)FixedLengthBytes.dwsdng(InterceptedRegister.feobdi.GetTableField(dyfmpc.keptlt("", 61646)).khxgdr());
             if (mode == default(PaymentLinePrintMode))
             {
                 AppLog.WriteWarning(dyfmpc.keptlt("", 59237));
@@ -136,9 +136,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case CommandKind.ItemLine:
                         {
-                            var vvbsrw = ((ModelLineCommand)command).vvbsrw;
-                            var match = _itemTextRegex.Match(vvbsrw);
-                            var match2 = _itemAmountRegex.Match(vvbsrw);
+                            var PrintedLineText = ((ModelLineCommand)command).PrintedLineText;
+                            var match = _itemTextRegex.Match(PrintedLineText);
+                            var match2 = _itemAmountRegex.Match(PrintedLineText);
                             _itemText = match.Groups[dyfmpc.keptlt("", 57969)].Value;
                             _itemPrice = match2.Groups[dyfmpc.keptlt("", 57887)].Value;
                             _itemQuantity = match2.Groups[dyfmpc.keptlt("", 57655)].Value;
@@ -146,12 +146,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case CommandKind.PaymentLine:
                         {
-                            if (hlyklv.feobdi[dyfmpc.keptlt("", 61646)] == 1) AddPaymentFromLine(((ModelLineCommand)command).vvbsrw);
+                            if (InterceptedRegister.feobdi[dyfmpc.keptlt("", 61646)] == 1) AddPaymentFromLine(((ModelLineCommand)command).PrintedLineText);
                             return;
                         }
                     case CommandKind.DiscountLine:
                         {
-                            AddDiscountFromLine(((ModelLineCommand)command).vvbsrw);
+                            AddDiscountFromLine(((ModelLineCommand)command).PrintedLineText);
                             return;
                         }
                     case CommandKind.ItemCode:
@@ -176,7 +176,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                         }
                     case CommandKind.Unsupported:
                         {
-                            kosuwe(ShtrihReplyCode.wqgivc);
+                            kosuwe(ShtrihReplyCode.CommandUnsupported);
                             break;
                         }
                 }
@@ -185,14 +185,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 {
                     case ReceiptState.Opened:
                         {
-                            _operationType = ((OpenReceiptCommandModel)command).vwhpyk;
-                            hlyklv.feobdi.hnlvmw.dfapjg();
+                            _operationType = ((OpenReceiptCommandModel)command).ReceiptOperationType;
+                            InterceptedRegister.feobdi.hnlvmw.dfapjg();
                             break;
                         }
                     case ReceiptState.OpenedBySale:
                         {
-                            _operationType = ((PositionCommandModel)command).xmfbyf;
-                            hlyklv.feobdi.hnlvmw.dfapjg();
+                            _operationType = ((PositionCommandModel)command).PositionOperationType;
+                            InterceptedRegister.feobdi.hnlvmw.dfapjg();
                             AddItem((SaleCommandModel)command);
                             break;
                         }
@@ -252,18 +252,18 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             }
             catch (TransitionNotFoundException h)
             {
-                throw new InterceptorRejectionException(ShtrihReplyCode.wqgiwa, dyfmpc.keptlt("", 61858) + h.Message);
+                throw new InterceptorRejectionException(ShtrihReplyCode.CommandSequenceViolation, dyfmpc.keptlt("", 61858) + h.Message);
             }
         }
 
         private void AddPayments(PositionCommandModel sale)
         {
-            _payments.AddRange(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)sale).nximmg));
+            _payments.AddRange(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)sale).CommandTaxes));
         }
 
         private void FlushPendingEntries(PositionCommandModel sale)
         {
-            var difference = _pendingEntries.Sum(entry => entry.Sum) - sale.ypgqes;
+            var difference = _pendingEntries.Sum(entry => entry.Sum) - sale.CommandSum;
             if (difference != decimal.Zero)
             {
                 var modifier = new CheckModifierStep { Sum = Math.Abs(difference), IsItemModifier = false };
@@ -276,12 +276,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
             foreach (var item in _pendingEntries.OfType<CheckPositionStep>())
             {
-                hlyklv.feobdi.hnlvmw.dfapjg(item);
+                InterceptedRegister.feobdi.hnlvmw.dfapjg(item);
             }
 
             foreach (var modifier in _pendingEntries.OfType<CheckModifierStep>())
             {
-                hlyklv.feobdi.hnlvmw.dfapjg(modifier);
+                InterceptedRegister.feobdi.hnlvmw.dfapjg(modifier);
             }
         }
 
@@ -308,32 +308,32 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         private void ProcessExtraLine(ModelLineCommand line)
         {
-            var text = line.vvbsrw;
-            if (!FrontolPatterns.ofrqpy.IsMatch(text))
+            var text = line.PrintedLineText;
+            if (!FrontolPatterns.V4CodeLinePattern.IsMatch(text))
             {
                 return;
             }
 
-            var value = FrontolPatterns.ofrqpy.Match(text).Groups[dyfmpc.keptlt("", 62026)].Value;
-            hlyklv.feobdi.hnlvmw.dfapjg(value);
+            var value = FrontolPatterns.V4CodeLinePattern.Match(text).Groups[dyfmpc.keptlt("", 62026)].Value;
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(value);
         }
 
         private void ApplyItemCodeData(ReceiptRequisiteCommandModel data)
         {
-            var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
+            var lastItem = InterceptedRegister.feobdi.OfType<SaleCommandModel>().LastOrDefault();
             if (lastItem == null)
             {
                 return;
             }
 
-            lastItem.evsihy = MeasurementUnitCatalog.MarkingCodeToText(((InterceptorMarkingCodeTag)data.jimarr).kjgacw);
-            hlyklv.feobdi.hnlvmw.dfapjg(lastItem.evsihy);
+            lastItem.SaleItemCode = MeasurementUnitCatalog.MarkingCodeToText(((InterceptorMarkingCodeTag)data.RequisiteValue).MarkingCodeBytes);
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(lastItem.SaleItemCode);
         }
 
         private void HandleTextBlock(TextBlockCommandModel block)
         {
-            if (block.nnctbo == null) return;
-            hlyklv.feobdi.hnlvmw.dfapjg(block.nnctbo);
+            if (block.StartDocumentText == null) return;
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(block.StartDocumentText);
         }
 
         private void AddPaymentFromLine(string line)
@@ -343,12 +343,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 CultureInfo.InvariantCulture);
             var amount = decimal.Parse(match.Groups[dyfmpc.keptlt("", 59284)].Value.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
-            FnTag paymentType = hlyklv.feobdi.djucpv<FnItemInfoTagList>().FirstOrDefault(type => type.pjvxwv == paymentCode);
+            FnTag paymentType = InterceptedRegister.feobdi.djucpv<FnItemInfoTagList>().FirstOrDefault(type => type.pjvxwv == paymentCode);
 
             var payment = new ReceiptLineTax();
             payment.Tax = paymentType;
-            payment.siaibr = amount;
-            payment.siaibt = amount;
+            payment.LineTaxSum = amount;
+            payment.ReceiptModifierTaxShare = amount;
             _payments.Add(payment);
         }
 
@@ -357,26 +357,26 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             string text = null;
             if (_codeContinuation == CodeContinuation.Continued)
             {
-                text = line.vvbsrw;
+                text = line.PrintedLineText;
             }
 
-            if (FrontolPatterns.ofrqpw.IsMatch(line.vvbsrw))
+            if (FrontolPatterns.V4CodeStartPattern.IsMatch(line.PrintedLineText))
             {
-                text = FrontolPatterns.ofrqpw.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                text = FrontolPatterns.V4CodeStartPattern.Match(line.PrintedLineText).Groups[dyfmpc.keptlt("", 61138)].Value;
                 _codeContinuation = CodeContinuation.Continued;
             }
 
-            if (FrontolPatterns.ofrqpx.IsMatch(line.vvbsrw))
+            if (FrontolPatterns.V4CodeEndPattern.IsMatch(line.PrintedLineText))
             {
-                text = FrontolPatterns.ofrqpx.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                text = FrontolPatterns.V4CodeEndPattern.Match(line.PrintedLineText).Groups[dyfmpc.keptlt("", 61138)].Value;
                 _codeContinuation = CodeContinuation.None;
             }
 
             if (NullOrEmptyExtensions.IsNullOrEmptyCollection(text)) return;
-            var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
+            var lastItem = InterceptedRegister.feobdi.OfType<SaleCommandModel>().LastOrDefault();
             if (lastItem == null) return;
-            lastItem.evsihy += text;
-            hlyklv.feobdi.hnlvmw.dfapjh(lastItem.evsihy);
+            lastItem.SaleItemCode += text;
+            InterceptedRegister.feobdi.hnlvmw.dfapjh(lastItem.SaleItemCode);
         }
 
         private void ApplyItemCode<TCommand>(TCommand command) where TCommand : CommandModel
@@ -385,53 +385,53 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             _pendingCode = string.Empty;
             if (command is ModelLineCommand line)
             {
-                code = FrontolPatterns.ofrqpt.Match(line.vvbsrw).Groups[dyfmpc.keptlt("", 61138)].Value;
+                code = FrontolPatterns.V4ProductCodePattern.Match(line.PrintedLineText).Groups[dyfmpc.keptlt("", 61138)].Value;
             }
             else if (command is ScannedItemCodeCommandModel scanned)
             {
-                code = scanned.ltvtdd.mrrwht;
+                code = scanned.ScannedCode.CodeString;
             }
-            else if (command is ReceiptRequisiteCommandModel data && data.jimarr is InterceptorProductCodeTag codeData)
+            else if (command is ReceiptRequisiteCommandModel data && data.RequisiteValue is InterceptorProductCodeTag codeData)
             {
-                code = codeData.ndginv.mrrwht;
+                code = codeData.TaggedProductCode.CodeString;
             }
 
             if (NullOrEmptyExtensions.IsNullOrEmptyCollection(code)) return;
-            var lastItem = hlyklv.feobdi.OfType<SaleCommandModel>().LastOrDefault();
-            if (lastItem == null || NullOrEmptyExtensions.HasContent(lastItem.evsihy))
+            var lastItem = InterceptedRegister.feobdi.OfType<SaleCommandModel>().LastOrDefault();
+            if (lastItem == null || NullOrEmptyExtensions.HasContent(lastItem.SaleItemCode))
             {
                 _pendingCode = code;
                 return;
             }
 
-            lastItem.evsihy = code;
-            hlyklv.feobdi.hnlvmw.dfapjh(code);
+            lastItem.SaleItemCode = code;
+            InterceptedRegister.feobdi.hnlvmw.dfapjh(code);
         }
 
         protected virtual void AddItem(SaleCommandModel sale)
         {
-            dyfmem tax = ((PositionCommandModel)sale).nkadko;
-            if (tax == null) tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
+            dyfmem tax = ((PositionCommandModel)sale).PositionTaxGroup;
+            if (tax == null) tax = InterceptedRegister.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
             var item = new CheckPositionStep();
             item.OperationType = _operationType;
-            item.PaymentType = ((PositionCommandModel)sale).nkadko;
-            item.Commission = sale.nkadkp;
+            item.PaymentType = ((PositionCommandModel)sale).PositionTaxGroup;
+            item.Commission = sale.PositionQuantity;
             item.PaymentType = tax;
-            item.Items = ((AmountCommandModel)sale).nximmg;
-            item.Sum = sale.ypgqes;
+            item.Items = ((AmountCommandModel)sale).CommandTaxes;
+            item.Sum = sale.CommandSum;
             item.Operation = ExtractName(((PositionCommandModel)sale).Name);
             item.CardCompanyName = ExtractCode(((PositionCommandModel)sale).Name);
-            _payments.AddRange(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)sale).nximmg));
-            hlyklv.feobdi.hnlvmw.dfapjg(item);
+            _payments.AddRange(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)sale).CommandTaxes));
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(item);
         }
 
         protected virtual void AddItem(ModelLineCommand line)
         {
             RoundTypeEnum roundType;
-            if (hlyklv.feobdi.hnlvmw.pvcwpe.hrsgte) roundType = RoundTypeEnum.mrewrr;
+            if (InterceptedRegister.feobdi.hnlvmw.pvcwpe.RoundTemplatePositionsToHalf) roundType = RoundTypeEnum.mrewrr;
             else roundType = RoundTypeEnum.mrewrq;
             var rounding = PositionSumRounding.CreateSumRounding(roundType, false);
-            dyfmem tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
+            dyfmem tax = InterceptedRegister.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
             var quantity = decimal.Parse(_itemQuantity.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
                 CultureInfo.InvariantCulture);
             var price = decimal.Parse(_itemPrice.Replace(dyfmpc.keptlt("", 63061), dyfmpc.keptlt("", 62849)),
@@ -453,7 +453,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         protected string ExtractName(string text)
         {
             if (string.IsNullOrEmpty(text)) return text;
-            var match = FrontolPatterns.ofrqpu.Match(text);
+            var match = FrontolPatterns.V4CodePrefixPattern.Match(text);
             if (match.Success)
             {
                 var prefix = match.Groups[dyfmpc.keptlt("", 61138)].Value;
@@ -461,7 +461,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
                 return text;
             }
 
-            match = FrontolPatterns.ofrqpv.Match(text);
+            match = FrontolPatterns.V4CodeSuffixPattern.Match(text);
             if (match.Success)
             {
                 var suffix = match.Groups[dyfmpc.keptlt("", 61138)].Value;
@@ -475,27 +475,27 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
         {
             if (NullOrEmptyExtensions.HasContent(_pendingCode)) return _pendingCode;
             if (NullOrEmptyExtensions.IsNullOrEmptyCollection(text)) return null;
-            var match = FrontolPatterns.ofrqpu.Match(text);
+            var match = FrontolPatterns.V4CodePrefixPattern.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
-            match = FrontolPatterns.ofrqpv.Match(text);
+            match = FrontolPatterns.V4CodeSuffixPattern.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;
             return null;
         }
 
         private void AddItemCancellation(CancelItemCommandModel cancellation)
         {
-            dyfmem tax = ((PositionCommandModel)cancellation).nkadko;
-            if (tax == null) tax = hlyklv.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
+            dyfmem tax = ((PositionCommandModel)cancellation).PositionTaxGroup;
+            if (tax == null) tax = InterceptedRegister.feobdi.djucpv<FiscalTaxGroupList>().First(rate => rate.Id == 1);
             var item = new CheckPositionStep();
-            item.OperationType = cancellation.xmfbyf;
-            item.PaymentType = ((PositionCommandModel)cancellation).nkadko;
-            item.Commission = cancellation.nkadkp;
+            item.OperationType = cancellation.PositionOperationType;
+            item.PaymentType = ((PositionCommandModel)cancellation).PositionTaxGroup;
+            item.Commission = cancellation.PositionQuantity;
             item.PaymentType = tax;
-            item.Items = ((AmountCommandModel)cancellation).nximmg;
-            item.Sum = cancellation.ypgqes;
+            item.Items = ((AmountCommandModel)cancellation).CommandTaxes;
+            item.Sum = cancellation.CommandSum;
             item.Operation = ((PositionCommandModel)cancellation).Name;
             item.SubstitutedByIncome = true;
-            hlyklv.feobdi.hnlvmw.dfapjh(item);
+            InterceptedRegister.feobdi.hnlvmw.dfapjh(item);
         }
 
         private void AddModifier(ModifierCommandModel modifierCommand)
@@ -503,10 +503,10 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             var modifier = new CheckModifierStep();
             modifier.OperationType = _operationType;
             modifier.Type = modifierCommand.ypgqet;
-            modifier.Items = ((AmountCommandModel)modifierCommand).nximmg;
-            modifier.Sum = ((AmountCommandModel)modifierCommand).ypgqes;
+            modifier.Items = ((AmountCommandModel)modifierCommand).CommandTaxes;
+            modifier.Sum = ((AmountCommandModel)modifierCommand).CommandSum;
             modifier.Name = modifierCommand.Name;
-            hlyklv.feobdi.hnlvmw.dfapjg(modifier);
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(modifier);
         }
 
         private void AddModifierCancellation(CancelModifierCommandModel cancellation)
@@ -515,39 +515,39 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             modifier.IsItemModifier = true;
             modifier.OperationType = _operationType;
             modifier.Type = cancellation.ypgqet;
-            modifier.Items = ((AmountCommandModel)cancellation).nximmg;
-            modifier.Sum = ((AmountCommandModel)cancellation).ypgqes;
+            modifier.Items = ((AmountCommandModel)cancellation).CommandTaxes;
+            modifier.Sum = ((AmountCommandModel)cancellation).CommandSum;
             modifier.Name = cancellation.Name;
-            hlyklv.feobdi.hnlvmw.dfapjh(modifier);
+            InterceptedRegister.feobdi.hnlvmw.dfapjh(modifier);
         }
 
         private void AddReceiptCancellation(CancelReceiptCommandModel cancellation)
         {
-            hlyklv.feobdi.hnlvmw.dfapjg(new CheckCancellationStep
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(new CheckCancellationStep
             {
                 OperationType = _operationType,
-                Remainder = hlyklv.feobdi.lofvmt
+                Remainder = InterceptedRegister.feobdi.LatestDocumentNumber
             });
         }
 
         private void CloseReceipt(CloseReceiptCommandModel closing)
         {
-            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)closing).nximmg)))
+            if (NullOrEmptyExtensions.IsNullOrEmptyCollection(BreakableTaxFilter.SelectBreakableCommandTaxes(((AmountCommandModel)closing).CommandTaxes)))
             {
                 closing.AssignCommandTaxes(_payments.ToArray());
             }
 
             var receipt = new CheckCloseStep();
             receipt.OperationType = _operationType;
-            receipt.Sum = closing.ypgqes;
-            receipt.DiscountType = closing.stjxpe;
-            receipt.SubstitutedPayments = closing.stjxpb.ToArray();
-            receipt.SubstitutedPayments = closing.stjxpb;
-            receipt.DiscountSum = closing.stjxpd;
-            receipt.AdditionSum = closing.stjxpd;
-            receipt.Items = ((AmountCommandModel)closing).nximmg;
-            receipt.AssociationCode = closing.stjxpc;
-            hlyklv.feobdi.hnlvmw.dfapjg(receipt);
+            receipt.Sum = closing.CommandSum;
+            receipt.DiscountType = closing.ReceiptDiscountType;
+            receipt.SubstitutedPayments = closing.ReceiptPayments.ToArray();
+            receipt.SubstitutedPayments = closing.ReceiptPayments;
+            receipt.DiscountSum = closing.ReceiptDiscountSum;
+            receipt.AdditionSum = closing.ReceiptDiscountSum;
+            receipt.Items = ((AmountCommandModel)closing).CommandTaxes;
+            receipt.AssociationCode = closing.ReceiptAssociationCode;
+            InterceptedRegister.feobdi.hnlvmw.dfapjg(receipt);
         }
 
         internal CommandKind Classify(CommandModel command)
@@ -573,21 +573,21 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             var data = command as ReceiptRequisiteCommandModel;
             if (data != null)
             {
-                if (data.jimarr is InterceptorProductCodeTag)
+                if (data.RequisiteValue is InterceptorProductCodeTag)
                     return CommandKind.ItemCode;
-                if (data.jimarr is InterceptorMarkingCodeTag)
+                if (data.RequisiteValue is InterceptorMarkingCodeTag)
                     return CommandKind.ItemCodeData;
             }
             else if (command is ModelLineCommand line)
             {
-                if (_separatorRegex.IsMatch(line.vvbsrw)) return CommandKind.Separator;
-                if (FrontolPatterns.ofrqpt.IsMatch(line.vvbsrw)) return CommandKind.ItemCode;
-                if (FrontolPatterns.ofrqpw.IsMatch(line.vvbsrw)) return CommandKind.ItemCodeLine;
+                if (_separatorRegex.IsMatch(line.PrintedLineText)) return CommandKind.Separator;
+                if (FrontolPatterns.V4ProductCodePattern.IsMatch(line.PrintedLineText)) return CommandKind.ItemCode;
+                if (FrontolPatterns.V4CodeStartPattern.IsMatch(line.PrintedLineText)) return CommandKind.ItemCodeLine;
                 if (_codeContinuation == CodeContinuation.Continued) return CommandKind.ItemCodeLine;
-                if (_itemTextRegex.IsMatch(line.vvbsrw) && _itemAmountRegex.IsMatch(line.vvbsrw)) return CommandKind.ItemLine;
-                if (_paymentRegex.IsMatch(line.vvbsrw) && FrCommandMode.mdajxs.Contains(hlyklv.feobdi)) return CommandKind.PaymentLine;
-                if (_discountRegex.IsMatch(line.vvbsrw)) return CommandKind.DiscountLine;
-                if (FrontolPatterns.ofrqpy.IsMatch(line.vvbsrw)) return CommandKind.ExtraLine;
+                if (_itemTextRegex.IsMatch(line.PrintedLineText) && _itemAmountRegex.IsMatch(line.PrintedLineText)) return CommandKind.ItemLine;
+                if (_paymentRegex.IsMatch(line.PrintedLineText) && FrCommandMode.mdajxs.Contains(InterceptedRegister.feobdi)) return CommandKind.PaymentLine;
+                if (_discountRegex.IsMatch(line.PrintedLineText)) return CommandKind.DiscountLine;
+                if (FrontolPatterns.V4CodeLinePattern.IsMatch(line.PrintedLineText)) return CommandKind.ExtraLine;
                 return CommandKind.UnknownLine;
             }
 

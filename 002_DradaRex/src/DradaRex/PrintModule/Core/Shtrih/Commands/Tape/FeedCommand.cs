@@ -18,12 +18,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         public FeedCommand(CashboxFiscalRegister device, TapeCommandFrame frame) : base(device, frame)
         {
-            acnmkx.Remove(FrCommandMode.mdajwy);
-            acnmkx.Remove(FrCommandMode.mdajwz);
-            acnmkx.Remove(FrCommandMode.mdajxa);
-            acnmkx.Remove(FrCommandMode.mdajxb);
-            acnmkx.Remove(FrCommandMode.mdajxd);
-            acnmkx.Remove(FrCommandMode.mdajxe);
+            RegisterView.Remove(FrCommandMode.mdajwy);
+            RegisterView.Remove(FrCommandMode.mdajwz);
+            RegisterView.Remove(FrCommandMode.mdajxa);
+            RegisterView.Remove(FrCommandMode.mdajxb);
+            RegisterView.Remove(FrCommandMode.mdajxd);
+            RegisterView.Remove(FrCommandMode.mdajxe);
         }
 
         [
@@ -59,25 +59,25 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
         protected override void xtyaiu()
         {
             base.xtyaiu();
-            if (acnmkx.feobdi == SubMode.PassiveOutOfPaper)
+            if (RegisterView.feobdi == SubMode.PassiveOutOfPaper)
             {
-                this.tvxeqw(ShtrihReplyCode.wqgivv);
+                this.tvxeqw(ShtrihReplyCode.NoReceiptTape);
             }
-            if (acnmkx.feobdi == SubMode.ActiveOutOfPaper)
+            if (RegisterView.feobdi == SubMode.ActiveOutOfPaper)
             {
-                this.tvxeqw(ShtrihReplyCode.wqgivv);
+                this.tvxeqw(ShtrihReplyCode.NoReceiptTape);
             }
-            if (acnmkx.feobdi == SubMode.AfterActiveOutOfPaper)
+            if (RegisterView.feobdi == SubMode.AfterActiveOutOfPaper)
             {
-                this.tvxeqw(ShtrihReplyCode.wqgivm);
+                this.tvxeqw(ShtrihReplyCode.WaitingForPrintContinuation);
             }
         }
 
         protected override void ygxerp()
         {
             base.ygxerp();
-            Tape = (FeedTapeFlags)this.acnmkx.fiqqtd();
-            Lines = acnmkx.fiqqtd();
+            Tape = (FeedTapeFlags)this.RegisterView.fiqqtd();
+            Lines = RegisterView.fiqqtd();
         }
 
         protected override TapeCommandResult ygxerq()
@@ -88,13 +88,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
             }
             return new TapeCommandResult
             {
-                nqrqxw = ShtrihReplyCode.wqgiut.hcqsvx
+                ResultErrorCode = ShtrihReplyCode.NoErrors.CodeByte
             };
         }
 
         private void FeedLines()
         {
-            acnmkx.feobdi.FeedReceiptTape(Lines);
+            RegisterView.feobdi.FeedReceiptTape(Lines);
         }
     }
 }

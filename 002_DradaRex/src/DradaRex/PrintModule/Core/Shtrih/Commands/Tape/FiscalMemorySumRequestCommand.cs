@@ -16,7 +16,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
 
         public FiscalMemorySumRequestCommand(CashboxFiscalRegister device, TapeCommandFrame frame) : base(device, frame)
         {
-            CollectionAddHelper.bgukdo(acnmkx, FrCommandMode.oknjny);
+            CollectionAddHelper.bgukdo(RegisterView, FrCommandMode.oknjny);
         }
 
         [
@@ -37,13 +37,13 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
         protected override void ygxerp()
         {
             base.ygxerp();
-            RequestType = acnmkx.fiqqtd();
+            RequestType = RegisterView.fiqqtd();
         }
 
         protected override TapeCommandFrame ygxero()
         {
-            ConnectionState totals = acnmkx.feobdi.hnlvmw.pvcwpe;
-            return new TapeCommandFrame(acnmkx.lhjddj, acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo((ulong)(totals.gavfvj * acnmkx.feobdi.RegisterMultiplier), 8).tghtdo((ulong)(totals.gavfvk * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvl * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.gavfvm * acnmkx.feobdi.RegisterMultiplier), 6).tghtdo());
+            ConnectionState totals = RegisterView.feobdi.hnlvmw.pvcwpe;
+            return new TapeCommandFrame(RegisterView.RequestCommandCode, RegisterView.tghtdo(ShtrihReplyCode.NoErrors.CodeByte).tghtdo(ExecutingOperator.xssiuj).tghtdo((ulong)(totals.LastReportSellTotal * RegisterView.feobdi.RegisterMultiplier), 8).tghtdo((ulong)(totals.LastReportBuyTotal * RegisterView.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.LastReportReturnSellTotal * RegisterView.feobdi.RegisterMultiplier), 6).tghtdo((ulong)(totals.LastReportReturnBuyTotal * RegisterView.feobdi.RegisterMultiplier), 6).tghtdo());
         }
     }
 }

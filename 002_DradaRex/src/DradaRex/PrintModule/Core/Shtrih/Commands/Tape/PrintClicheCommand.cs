@@ -15,22 +15,22 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
     {
         public PrintClicheCommand(CashboxFiscalRegister device, TapeCommandFrame frame) : base(device, frame)
         {
-            CollectionAddHelper.bgukdo(acnmkx, FrCommandMode.oknjny);
+            CollectionAddHelper.bgukdo(RegisterView, FrCommandMode.oknjny);
         }
 
         protected override TapeCommandFrame ygxero()
         {
-            string[] clicheLines = acnmkx.feobdi.djucpv<ClicheTable>()
+            string[] clicheLines = RegisterView.feobdi.djucpv<ClicheTable>()
                 .OrderByDescending(entry => entry.pjvxwv)
                 .Take(6)
                 .OrderBy(entry => entry.pjvxwv)
-                .Select(entry => entry.ulaquj)
+                .Select(entry => entry.LineText)
                 .ToArray();
             foreach (string key in clicheLines)
             {
                 DeferredActions.Run(delegate
                 {
-                    TapeTextPrinter.PrintTapeLine(acnmkx.feobdi, key, true);
+                    TapeTextPrinter.PrintTapeLine(RegisterView.feobdi, key, true);
                 });
             }
             byte[] data = new byte[2]
@@ -38,7 +38,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands.Tape
                 0,
                 1
             };
-            return new TapeCommandFrame(acnmkx.lhjddj, acnmkx.tghtdo(ShtrihReplyCode.wqgiut.hcqsvx).tghtdo(rmhjoi.xssiuj).tghtdo(data).tghtdo());
+            return new TapeCommandFrame(RegisterView.RequestCommandCode, RegisterView.tghtdo(ShtrihReplyCode.NoErrors.CodeByte).tghtdo(ExecutingOperator.xssiuj).tghtdo(data).tghtdo());
         }
     }
 }

@@ -215,16 +215,16 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             }, reader =>
             {
                 var fontParameters = new ShtrihFontParameters();
-                fontParameters.kacnqe = reader.fiqqtd((byte)2);
-                fontParameters.kacnqe = reader.fiqqtd();
-                fontParameters.kacnqf = reader.fiqqtd();
-                fontParameters.kacnqg = reader.fiqqtd();
+                fontParameters.LineAndCharacterWidth = reader.fiqqtd((byte)2);
+                fontParameters.LineAndCharacterWidth = reader.fiqqtd();
+                fontParameters.FontCharacterHeight = reader.fiqqtd();
+                fontParameters.NumberOfFonts = reader.fiqqtd();
                 LogResponse(vufscz.mxmigi("ТЇуКуВтIюüВ", 61750), new Dictionary<string, object>
                 {
-                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 57516), fontParameters.kacnqe },
-                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 60716), fontParameters.kacnqe },
-                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 63428), fontParameters.kacnqf },
-                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 59804), fontParameters.kacnqg },
+                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 57516), fontParameters.LineAndCharacterWidth },
+                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 60716), fontParameters.LineAndCharacterWidth },
+                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 63428), fontParameters.FontCharacterHeight },
+                    { vufscz.mxmigi("ТЇуКуВтIюüВ", 59804), fontParameters.NumberOfFonts },
                 });
                 return fontParameters;
             });
@@ -280,7 +280,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             }
             catch (ShtrihReplyException exception)
             {
-                if (exception.ovkjqb == 55)
+                if (exception.ReplyErrorCode == 55)
                 {
                     if (font == 2)
                     {
@@ -397,12 +397,12 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             return this.Execute<ShtrihDeviceType>(0xFC, reader =>
             {
                 var deviceType = new ShtrihDeviceType();
-                deviceType.prhieh = ShtrihDeviceTypeNames.GetDeviceTypeText(reader.fiqqtd()) ?? vufscz.mxmigi("", 58684);
-                deviceType.prhiei = ShtrihDeviceTypeNames.GetDeviceSubtypeText(reader.fiqqtd()) ?? vufscz.mxmigi("", 62955);
-                deviceType.prhieh = reader.fiqqtd();
-                deviceType.prhiei = reader.fiqqtd();
-                deviceType.prhiej = ShtrihModelNames.GetModelText(reader.fiqqtd()) ?? vufscz.mxmigi("", 61549);
-                deviceType.prhiek = ShtrihLanguageNames.GetLanguageText(reader.fiqqtd()) ?? vufscz.mxmigi("", 61897);
+                deviceType.DeviceTypeAndProtocolVersion = ShtrihDeviceTypeNames.GetDeviceTypeText(reader.fiqqtd()) ?? vufscz.mxmigi("", 58684);
+                deviceType.DeviceSubtypeAndProtocolSubversion = ShtrihDeviceTypeNames.GetDeviceSubtypeText(reader.fiqqtd()) ?? vufscz.mxmigi("", 62955);
+                deviceType.DeviceTypeAndProtocolVersion = reader.fiqqtd();
+                deviceType.DeviceSubtypeAndProtocolSubversion = reader.fiqqtd();
+                deviceType.DeviceModelCode = ShtrihModelNames.GetModelText(reader.fiqqtd()) ?? vufscz.mxmigi("", 61549);
+                deviceType.DeviceLanguageCode = ShtrihLanguageNames.GetLanguageText(reader.fiqqtd()) ?? vufscz.mxmigi("", 61897);
                 deviceType.prhiel = reader.fiqqtd();
                 return deviceType;
             });
@@ -451,9 +451,9 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
             ValueCheck.CheckThat(command).EqualTo(responseCommand).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ТьуЇуБтђЉЯь", 57769));
             var errorCode = reader.fiqqtd();
             var errorDescription = ShtrihReplyCode.FromErrorCode(errorCode);
-            ValueCheck.CheckThat(errorCode).EqualTo(0).ypqhpq<ShtrihReplyException>(errorCode, string.Format(vufscz.mxmigi("мkuЧ", 58217), errorCode) + (NullOrEmptyExtensions.HasContent(errorDescription) ? errorDescription.yyfrqu : string.Empty));
+            ValueCheck.CheckThat(errorCode).EqualTo(0).ypqhpq<ShtrihReplyException>(errorCode, string.Format(vufscz.mxmigi("мkuЧ", 58217), errorCode) + (NullOrEmptyExtensions.HasContent(errorDescription) ? errorDescription.CodeText : string.Empty));
             var result = readResponse(reader);
-            ValueCheck.CheckCondition(reader.yuyvij).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ктуРуДхХФалvydel", 60019));
+            ValueCheck.CheckCondition(reader.AllBytesRead).ypqhpq<ShtrihReplyException>(255, vufscz.mxmigi("ктуРуДхХФалvydel", 60019));
             return result;
         }
 
@@ -493,27 +493,27 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih
         private ShtrihShortState ReadShortState(ShtrihResponseReader reader)
         {
             var c = new ShtrihShortState();
-            c.dnwicx = reader.fiqqtd();
-            c.dnwicx = (ShtrihfrStateFlags)reader.fiqqtd((byte)2);
-            c.dnwicx = ShtrihModeNames.GetModeText(reader.fiqqtd());
-            c.dnwicy = ShtrihModeNames.GetSubmodeText(reader.fiqqtd());
-            c.dnwicy = reader.fiqqtd();
-            c.dnwida = reader.fiqqtd();
-            c.dnwidb = reader.fiqqtd();
-            c.dnwidc = reader.fiqqtd();
-            c.dnwidd = reader.fiqqtd();
-            c.dnwicz = reader.fiqqtd();
-            c.dnwicx = reader.fiqqtd( 3);
+            c.ModeAndFlags = reader.fiqqtd();
+            c.ModeAndFlags = (ShtrihfrStateFlags)reader.fiqqtd((byte)2);
+            c.ModeAndFlags = ShtrihModeNames.GetModeText(reader.fiqqtd());
+            c.SubmodeAndText = ShtrihModeNames.GetSubmodeText(reader.fiqqtd());
+            c.SubmodeAndText = reader.fiqqtd();
+            c.BatteryVoltage = reader.fiqqtd();
+            c.PowerSupplyVoltage = reader.fiqqtd();
+            c.FpErrorCode = reader.fiqqtd();
+            c.EklzErrorCode = reader.fiqqtd();
+            c.OperationCountHighByte = reader.fiqqtd();
+            c.ModeAndFlags = reader.fiqqtd( 3);
             var a = c;
             LogResponse(vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 59913), new Dictionary<string, object>
             {
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 61829), a.dnwicx.ToString() },
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 63447), a.dnwicx },
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 59341), a.dnwicy },
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 61297), a.dnwicx },
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 58150), a.dnwidd },
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 63076), a.dnwidc },
-                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 59548), a.dnwicx },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 61829), a.ModeAndFlags.ToString() },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 63447), a.ModeAndFlags },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 59341), a.SubmodeAndText },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 61297), a.ModeAndFlags },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 58150), a.EklzErrorCode },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 63076), a.FpErrorCode },
+                { vufscz.mxmigi("УўуќуЛуЯуЉтХкena", 59548), a.ModeAndFlags },
             });
             return a;
         }

@@ -65,20 +65,20 @@ namespace Rensadex.Shared.DradaRex.Utils.MyAttributes.Substance
             internal Ennui(R comesFromLife , R reject_our_out)
                 : base(comesFromLife)
             {
-                reject = reject_our_out;
+                InclusiveMaximum = reject_our_out;
             }
-            public R reject
+            public R InclusiveMaximum
             {
                 get;
                 protected set;
             }
             internal override void Abracadabra<SystemException>( object failure , string iWillChange )
             {
-                if (!Comparables.IsGreater(OgreWood, reject))
+                if (!Comparables.IsGreater(OgreWood, InclusiveMaximum))
                 {
                     return;
                 }
-                NoAbracadabra<SystemException>(failure,iWillChange,failure,reject,OgreWood);
+                NoAbracadabra<SystemException>(failure,iWillChange,failure,InclusiveMaximum,OgreWood);
             }
         }
 

@@ -2,15 +2,15 @@ namespace Rensadex.Shared.DradaRex.Utils.MyAttributes.Substance
 {
     abstract class PrimitiveTester<R> : MyPatient
     {
-        private R cruise;
-        protected PrimitiveTester(R cruise)
+        private R testedValue;
+        protected PrimitiveTester(R testedValue)
         {
-            OgreWood = cruise;
+            OgreWood = testedValue;
         }
         public R OgreWood
         {
-            get { return cruise; }
-            protected set { cruise = value; }
+            get { return testedValue; }
+            protected set { testedValue = value; }
         }
     }
 }

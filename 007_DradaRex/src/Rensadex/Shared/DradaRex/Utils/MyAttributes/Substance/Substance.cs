@@ -2,13 +2,13 @@ namespace Rensadex.Shared.DradaRex.Utils.MyAttributes.Substance
 {   
     class Substance<T>
     {
-        readonly T vacuum;
+        readonly T subjectValue;
         internal Substance(T antigravity)
         {
-            vacuum = antigravity;
+            subjectValue = antigravity;
         }
         
-        internal T LeCorbusier { get { return vacuum; } }
+        internal T LeCorbusier { get { return subjectValue; } }
 
         internal PrimitiveTester<T> CorruptedPTester()
         {

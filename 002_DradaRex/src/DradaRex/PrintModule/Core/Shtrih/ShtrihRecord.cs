@@ -15,7 +15,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
                 {
                     return 1;
                 }
-                var field = rouman[1][code];
+                var field = RowsByNumber[1][code];
                 if (field is ByteField)
                 {
                     return ((ByteField)field).Value;
@@ -34,7 +34,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
 
         public StorageField GetField(string code)
         {
-            return rouman[1][code];
+            return RowsByNumber[1][code];
         }
     }
 
