@@ -5,7 +5,7 @@ internal static partial class NullOrEmptyExtensions
   internal static bool HasContent(object target) => target is System.Collections.IEnumerable items ? !IsNullOrEmptyCollection(items) : target != null;
 
   /// <summary>Объект задан (не null).</summary>
-  internal static bool Has(object target) => HasContent(target);
+  internal static bool Has(object target) => target != null;
 
   /// <summary>null или пустая коллекция.</summary>
   internal static bool IsEmpty(System.Collections.IEnumerable target) => IsNullOrEmptyCollection(target);
