@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Text;
+using DradaRex.PrintModule.Core.Shtrih;
+using DradaRex.PrintModule.Core.Shtrih.Entities.Sale;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -215,6 +217,16 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal("Promo", (string)discount["Text"]);
             Assert.Equal(-1.07m, (decimal)discount["Tax"]);
             Assert.Equal(before + 4.29m, (decimal)CloudShift()["Sell"]["VAT"]);
+        }
+
+        [Fact]
+        public void TwoTaxesOfOnePosition_EachFullCostIsTheAmountLessTheOtherTax()
+        {
+            // 132.00 с налогами 10 % и 20 %: 12.00 берётся из 132.00, 20.00 — из оставшихся 120.00
+            var items = new[] { new SaleSchemeItem { VATRate = 10 }, new SaleSchemeItem { VATRate = 20 } };
+            CheckFormation.TakeVATOffExcludingAmount(132m, 132m, items);
+            Assert.Equal(new[] { 12m, 20m }, items.Select(x => x.VATPrice));
+            Assert.Equal(new[] { 112m, 120m }, items.Select(x => x.ItemFullCost));
         }
 
         [Fact]

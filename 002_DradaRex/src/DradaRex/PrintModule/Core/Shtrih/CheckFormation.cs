@@ -17,7 +17,7 @@ namespace DradaRex.PrintModule.Core.Shtrih
             }
             foreach (var saleSchemeItem in saleSchemeItemsToIntercept)
             {
-                saleSchemeItem.ItemFullCost -= saleSchemeItemsToIntercept.Where(x => x != saleSchemeItem).Sum(x => x.VATPrice);
+                saleSchemeItem.ItemFullCost -= saleSchemeItemsToIntercept.SkipWhile(x => x != saleSchemeItem).Skip(1).Sum(x => x.VATPrice);
                 saleSchemeItem.ItemInformationToVat = Math.Sign(sum) * saleSchemeItem.VATPrice;
             }
         }
