@@ -49,7 +49,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Commands
         {
             if (Text != null)
             {
-                Device.Printer.PrintBoldText(Text);
+                PrinterDispatcher.Execute(() => Device.Printer.PrintBoldText(Text));
             }
 
             return new CommandResult { ErrorCode = ErrorCodes.Success.Code };
