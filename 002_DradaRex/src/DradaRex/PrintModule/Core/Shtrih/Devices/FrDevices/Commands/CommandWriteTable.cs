@@ -65,7 +65,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Devices.FrDevices.Commands
                 Value = Value.TakeWhile(b => b != 0).ToArray();
                 value = value.TakeWhile(b => b != 0).ToArray();
             }
-            if (Table is FrInfoTable && FieldNumber == 1 && Value.ToString() != "7777")
+            if (Table is FrInfoTable && FieldNumber == 1 && Encoding.ASCII.GetString(Value) != "7777")
                 Exec(StatusResult.OFDWriteTLVTableWithValue7777Exception);
             Skip = !Value.SequenceEqual(value);
         }
