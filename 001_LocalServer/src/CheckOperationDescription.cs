@@ -168,7 +168,7 @@ internal class CheckOperationDescription : AuthorizedInteractionDescription<Chec
         var rounder = RoundersFactory.GetRounder(request.RoundType);
 
         var positions = request.Positions.Where(x => !x.IsStorno).ToArray();
-        var sum = positions.Sum(x => x.CalculateSum(rounder)) + request.TicketModifiers.Sum(x => rounder.RoundItem(x.AffectedSum));
+        var sum = positions.Sum(x => x.CalculateSum(rounder)) + request.TicketModifiers.Sum(x => rounder.RoundItem(x.AffectedSum)) - rounder.RoundItem(request.Discount) + rounder.RoundItem(request.Markup);
         var operationResponse = new ApiResult<CheckOperationResponse>(new()
         {
             Cashbox = cashbox.ToCashboxInfo(),
@@ -257,7 +257,7 @@ internal class CheckOperationDescription : AuthorizedInteractionDescription<Chec
 
         var positions = request.Positions.Where(x => !x.IsStorno).ToArray();
         var rounder = RoundersFactory.GetRounder(request.RoundType);
-        var sum = (double)(positions.Sum(x => x.CalculateSum(rounder)) - rounder.RoundItem(request.Discount) + rounder.RoundItem(request.Markup));
+        var sum = (double)(positions.Sum(x => x.CalculateSum(rounder)) + request.TicketModifiers.Sum(x => rounder.RoundItem(x.AffectedSum)) - rounder.RoundItem(request.Discount) + rounder.RoundItem(request.Markup));
 
         // Update CashboxState
         cashboxState.DocumentsCount++;

@@ -26,12 +26,7 @@ class DateTimeToleranceComparer : IEqualityComparer<DateTime?>
         {
             return -1;
         }
-        var value = ToLocalTime(obj.Value);
-        return value.GetHashCode();
-    }
-
-    private DateTime ToLocalTime(DateTime x)
-    {
-        return x.AddMilliseconds(-x.Millisecond);
+        // Даты ближе секунды друг к другу равны, даже если между ними граница секунды, поэтому хэш у всех дат один
+        return 0;
     }
 }

@@ -63,7 +63,7 @@ internal abstract partial class PeriodicWorker: ITimerService, IDisposable
 
     private async void OnTimerTick(object state)
     {
-        if(IsEnabled && IsExecuting)
+        if(!IsEnabled || IsExecuting)
             return;
 
         Log.Information(ResourceTextReader.ResolveText("", 58293), WorkerName);

@@ -1,6 +1,7 @@
 using DradaRex.Constants.Enums;
 using DradaRex.LocalServer.DAL.Entities;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using static DradaRex.LocalServer.Tests.ServerFixture;
 
 namespace DradaRex.LocalServer.Tests;
@@ -14,9 +15,9 @@ public class LocalServerTests : IClassFixture<ServerFixture>
 
     public LocalServerTests(ServerFixture f) => _f = f;
 
-    object Sale(string cashbox, OperationTypeEnum type = OperationTypeEnum.Sell, decimal cash = 500, decimal card = 200) => new
+    object Sale(string cashbox, OperationTypeEnum type = OperationTypeEnum.Sell, decimal cash = 500, decimal card = 200, decimal? discount = null) => new
     {
-        _f.Token, CashboxUniqueNumber = cashbox, OperationType = type,
+        _f.Token, CashboxUniqueNumber = cashbox, OperationType = type, Discount = discount,
         Positions = new[] { new { PositionName = "A", Count = 2m, Price = 150m, Tax = 32.14m }, new { PositionName = "B", Count = 1m, Price = 400m, Tax = 42.86m } },
         Payments = new[] { new { PaymentType = PaymentTypeEnum.Cash, Sum = cash }, new { PaymentType = PaymentTypeEnum.Card, Sum = card } }
     };
@@ -50,6 +51,21 @@ public class LocalServerTests : IClassFixture<ServerFixture>
         Assert.Equal(200, sell.PaymentsSummary.Single(x => x.Type == PaymentTypeEnum.Card).Sum);
         Assert.Equal(500, state.SumInCashbox);
         Assert.Equal(1, state.ShiftNumber);
+    }
+
+    [Fact]
+    public async Task Sale_CheckModifierIsCountedInTheShift()
+    {
+        var sale = new
+        {
+            _f.Token, CashboxUniqueNumber = "T9", OperationType = OperationTypeEnum.Sell,
+            Positions = new[] { new { PositionName = "A", Count = 1m, Price = 700m } },
+            TicketModifiers = new[] { new { Text = "D", AffectedSum = -100m } },
+            Payments = new[] { new { PaymentType = PaymentTypeEnum.Cash, Sum = 700m } }
+        };
+        Assert.Null(ErrorCode(await _f.PostAsync("api/check", sale)));
+        var state = await StateAsync("T9");
+        Assert.Equal((600d, 600d), (state.OperationsSummary.Single(x => x.Type == OperationTypeEnum.Sell).Sum, state.SumInCashbox));
     }
 
     [Fact]
@@ -131,7 +147,7 @@ public class LocalServerTests : IClassFixture<ServerFixture>
     [Fact]
     public async Task Offline_OperationsAreRegisteredLocally_AndRulesRefuseWithTheirCodes()
     {
-        foreach (var c in new[] { "T7", "P1", "O1" })
+        foreach (var c in new[] { "T7", "T8", "P1", "O1" })
             await _f.PostAsync("", Money(c, MoneyPlacementTypeEnum.Deposit, 100));
         await _f.StopCloudAsync();
         try
@@ -141,6 +157,7 @@ public class LocalServerTests : IClassFixture<ServerFixture>
 
             var sale = await _f.PostAsync("api/check", Sale("T7"));
             Assert.True((bool)sale["Data"]!["OfflineMode"]!);
+            Assert.Contains("&s=600.00&", (await _f.PostAsync("api/check", Sale("T8", discount: 100)))["Data"]!["TicketUrl"]!.ToString());
             Assert.Equal((int)ApiErrorCode.WrongSum, ErrorCode(await _f.PostAsync("api/check", Sale("T7", OperationTypeEnum.ReturnSell, cash: 700, card: 0))));
             Assert.Equal((int)ApiErrorCode.NotEnoughCashInCashbox, ErrorCode(await _f.PostAsync("", Money("T7", MoneyPlacementTypeEnum.Withdrawal, 601))));
             Assert.Equal(500m, (decimal)(await _f.PostAsync("", Money("T7", MoneyPlacementTypeEnum.Withdrawal, 100)))["Data"]!["Sum"]!);
@@ -158,5 +175,44 @@ public class LocalServerTests : IClassFixture<ServerFixture>
         {
             await _f.StartCloudAsync();
         }
+    }
+
+    [Fact]
+    public void TextProtector_TakesItsKeyFromTheSettings()
+    {
+        using var host = Program.CreateHostBuilder([$"--config:Host={_f.CloudUrl}", $"--ConnectionStrings:Main=Data Source={_f.Db}", "--config:TextProtectorKey=0123456789abcdef"]).Build();
+        var protector = host.Services.GetRequiredService<ITextProtector>();
+        Assert.Equal("2trade", protector.Decrypt(protector.Protect("2trade")));
+    }
+
+    [Fact]
+    public void DateTimeToleranceComparer_EqualTimesHaveOneHash()
+    {
+        var comparer = new DateTimeToleranceComparer();
+        var time = new DateTime(2024, 1, 1, 10, 0, 0, 900);
+        foreach (var other in new DateTime?[] { time.AddMilliseconds(200), time.AddTicks(1) })
+        {
+            Assert.True(comparer.Equals(time, other));
+            Assert.Equal(comparer.GetHashCode(time), comparer.GetHashCode(other));
+        }
+    }
+
+    class CountingWorker : PeriodicWorker
+    {
+        public int Runs;
+        public CountingWorker() : base(TimeSpan.FromHours(1)) { }
+        public override string WorkerName => nameof(CountingWorker);
+        protected override Task ExecuteAsync() { Runs++; return Task.CompletedTask; }
+    }
+
+    [Fact]
+    public async Task PeriodicWorker_DisabledWorkerDoesNotRun()
+    {
+        using var disabled = new CountingWorker();
+        using var enabled = new CountingWorker { IsEnabled = true };
+        disabled.Reset();
+        enabled.Reset();
+        await Task.Delay(500);
+        Assert.Equal((0, 1), (disabled.Runs, enabled.Runs));
     }
 }

@@ -30,5 +30,8 @@ namespace DradaRex.LocalServer.Infrastructure
 
         /// <summary>Зашифрованный идентификатор приложения (схема Swagger)</summary>
         public string AppId { get; set; }
+
+        /// <summary>Ключ шифрования строк настроек (AppId): 16, 24 или 32 байта</summary>
+        public string TextProtectorKey { get; set; }
     }
 }

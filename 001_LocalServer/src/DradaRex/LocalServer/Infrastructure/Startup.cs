@@ -80,7 +80,7 @@ namespace DradaRex.LocalServer.Infrastructure
 
             services.AddScoped<MainDbContext>(_ => Provider.GetContext());
 
-            services.AddSingleton<ITextProtector>(_ => new AesStringCipher("password"));
+            services.AddSingleton<ITextProtector>(sp => new AesStringCipher(sp.GetService<IOptions<AppConfig>>()!.Value.TextProtectorKey));
 
             services.AddSingleton(Configuration);
 
