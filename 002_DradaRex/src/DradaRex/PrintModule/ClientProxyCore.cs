@@ -100,11 +100,10 @@ namespace DradaRex.PrintModule
 
             if (Check.IsNotNull(data.Token))
             {
+                Session.LogIn(request.Login);
                 _sessionKeeper.Start(data.Token);
                 return;
             }
-
-            Session.LogIn(request.Login);
 
             throw new ApiException(StringHelper.Format("{0}", CollectionHelper.Join(response.Errors, Environment.NewLine)));
         }
