@@ -53,7 +53,7 @@ namespace DradaRex.PrintModule.Core.Commands.BuildIn
 
         protected override void LogAnswer(MessageOut answer)
         {
-            Logger.Debug(string.Format("\n[{0} {1}]\nX {2}\nT {3}\nV {6},{7} A {4} F {5}"
+            Logger.Debug(string.Format("\n[{0} {1}]\nX {2}\nT {3}\nA {4}"
                 , FR.DeviceMetrics.Flags.ToString(), FR.DeviceMetrics.Flags.ToString()
                 , FR.DeviceMetrics.DeviceFirmwareMajor, FR.DeviceMetrics.DeviceFirmwareMinor
                 , FR.DeviceMetrics.DeviceFirmwareDate.ToString()));
