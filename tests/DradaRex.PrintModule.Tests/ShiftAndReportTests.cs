@@ -67,6 +67,7 @@ namespace DradaRex.PrintModule.Tests
             // X-отчёт печатается в разметке сборщика X- и Z-отчёта: заголовок, необнуляемые суммы, наличные в кассе
             var printed = Printed("40 1E 00 00 00", new byte[] { 0x40, 0 });
             Assert.Contains("X-ОТЧЁТ", printed);
+            Assert.Contains("СМЕНА №" + BitConverter.ToUInt16(Send("11 1E 00 00 00"), 36), printed);
             Assert.Contains(printed, line => line.StartsWith("ПРОДАЖ "));
             Assert.Contains(printed, line => line.StartsWith("CASHINCASHBOX "));
             // за ним скидки и наценки смены

@@ -57,7 +57,7 @@ namespace DradaRex.PrintModule.Core.Commands
                 Add(builder => builder.PrintSimple(BuilderData.Configuration.Device.Requisites.HeaderText));
             }
 
-            Add(builder => builder.PrintSimple(string.Format("ДОКУМЕНТ(X) №{0}", NameResource.ReportZXShiftNumber.ToUpper(), Report.ShiftNumber)));
+            Add(builder => builder.PrintSimple(string.Format("{0} №{1}", NameResource.ReportZXShiftNumber.ToUpper(), Report.ShiftNumber)));
             if (Report.CloseOn.HasValue)
             {
                 Add(builder => builder.PrintSimple("{0}-{1}", DateFormatter.Format(Report.StartOn), DateFormatter.Format(Report.CloseOn.Value)));
