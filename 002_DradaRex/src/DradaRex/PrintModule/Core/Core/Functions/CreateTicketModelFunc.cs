@@ -78,7 +78,7 @@ namespace DradaRex.PrintModule.Core.Core.Functions
 
         private decimal GetTicketSum(TicketData ticketData)
         {
-            return ticketData.Payments.Sum(value => value.Sum) - ticketData.Change ?? 0;
+            return ticketData.Payments.Sum(value => value.Sum) - (ticketData.Change ?? 0);
         }
         
         /// <summary>
