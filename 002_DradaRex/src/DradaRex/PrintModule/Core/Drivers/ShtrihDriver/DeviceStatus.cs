@@ -412,7 +412,7 @@ private SubMode GetSubModeFromFrFlag()
     if (_frStatus.IsReceiptPresented) {
     return SubMode.Printing;
     }
-    return SubMode.PassiveOutOfPaper;
+    return SubMode.HasPaper;
 }
 public MoneyReportType GetMoneyReportType()
 {
