@@ -74,7 +74,7 @@ namespace DradaRex.PrintModule.Core
             var isLocked = Monitor.TryEnter(m_senderLock);
             if(!isLocked)
                 return "Offline operations are already sending";
-            m_sender.Change(Timeout.Infinite, Timeout.Infinite);
+            m_sender?.Change(Timeout.Infinite, Timeout.Infinite);
             ETaskResult result = ETaskResult.Error;
             try
             {
@@ -90,9 +90,9 @@ namespace DradaRex.PrintModule.Core
             {
                 Monitor.Exit(m_senderLock);
                 if(result == ETaskResult.NotCompleted)
-                    m_sender.Change(TimeSpan.Zero, m_senderTick);
+                    m_sender?.Change(TimeSpan.Zero, m_senderTick);
                 else        
-                    m_sender.Change(m_senderTick, m_senderTick);
+                    m_sender?.Change(m_senderTick, m_senderTick);
             }
         }
 
