@@ -106,7 +106,7 @@ namespace DradaRex.PrintModule.Core.Services.Driver
                 decimal  fieldValue = _checkService.GetAmount( settingCopy.FieldKey ).Value;
                 ushort   val         = _checkService.GetCount( countSetting.FieldKey ).Value;
 
-                if ( (fieldValue == 0) || (val == 0) ) continue;
+                if ( (fieldValue == 0) && (val == 0) ) continue;
                 if (!modifiers.ContainsKey(settingCopy.ModifierType))
                 {
                     modifiers.Add(settingCopy.ModifierType,
