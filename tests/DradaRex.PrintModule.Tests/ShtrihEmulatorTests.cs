@@ -33,8 +33,8 @@ namespace DradaRex.PrintModule.Tests
         {
         }
 
-        /// <summary>Касса с перехватчиком POS-программы; cloudArgs — параметры заглушки облака</summary>
-        internal CashboxFixture(InterceptorType interceptor, string number = Cashbox, string cloudArgs = "")
+        /// <summary>Касса с перехватчиком POS-программы; cloudArgs — параметры заглушки облака, password — пароль кассира в настройках</summary>
+        internal CashboxFixture(InterceptorType interceptor, string number = Cashbox, string cloudArgs = "", string password = "secret")
         {
             Number = number;
             File.Delete(DevicePort);
@@ -62,7 +62,7 @@ namespace DradaRex.PrintModule.Tests
                         Emulator = new EmulatorConfiguration { Model = EmulatorModelEnum.ShtrihMFr, PortName = DevicePort, BaudRate = BaudRates.Speed115200, Timeout = 100 },
                         Devices = new DevicesConfiguration { Printer = new PrinterConfiguration { Type = PrinterTypeEnum.File, Properties = new DradaRex.PrintModule.Core.Configuration.Printers.FilePrinterSettings() } },
                         Fiscalization = new FiscalizationSettings {
-                            Login = "cashier", Password = "secret",
+                            Login = "cashier", Password = password,
                             PaymentsMapping = new PaymentsMapping {
                                 PaymentType2 = new PaymentMapping { Type = PaymentTypeEnum.Card },
                                 PaymentType3 = new PaymentMapping { Type = PaymentTypeEnum.Cash },
@@ -153,6 +153,41 @@ namespace DradaRex.PrintModule.Tests
             if (!_socat.HasExited) _socat.Kill();
             if (!_cloud.HasExited) _cloud.Kill();
             File.Delete(DevicePort);
+        }
+    }
+
+    /// <summary>Касса SWK00004, в настройках которой пароль кассира пуст (облако принимает вход без пароля)</summary>
+    public sealed class NoPasswordCashboxFixture : CashboxFixture
+    {
+        public NoPasswordCashboxFixture()
+            : base(InterceptorType.None, "SWK00004", " --seed " + Seed(), "")
+        {
+        }
+
+        private static string Seed()
+        {
+            var seed = Path.Combine(TestFolder.Root, "no-password-seed.json");
+            File.WriteAllText(seed, @"{ ""Users"": [ { ""Login"": ""cashier"", ""Password"": """", ""Code"": 1 } ],
+              ""Cashboxes"": [ { ""UniqueNumber"": ""SWK00004"", ""RegistrationNumber"": ""600400000004"", ""IdentityNumber"": 1004, ""OfflineSupportMode"": 1, ""ShiftNumber"": 1 } ] }");
+            return seed;
+        }
+    }
+
+    /// <summary>Пустой пароль кассира в настройках не мешает запуску кассы (фикстура запускает её и ждёт успеха)</summary>
+    [Collection("Print module data")]
+    public class NoPasswordCashboxTests : IClassFixture<NoPasswordCashboxFixture>
+    {
+        private readonly NoPasswordCashboxFixture _cashbox;
+
+        public NoPasswordCashboxTests(NoPasswordCashboxFixture cashbox)
+        {
+            _cashbox = cashbox;
+        }
+
+        [Fact]
+        public void ACashboxWithAnEmptyPassword_Starts_AndAnswers()
+        {
+            Assert.Equal(new byte[] { 0x13, 0x00, 0x1E }, _cashbox.Send("13 1E 00 00 00"));
         }
     }
 

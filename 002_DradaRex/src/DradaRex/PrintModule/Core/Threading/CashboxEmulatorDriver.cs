@@ -82,7 +82,7 @@ namespace DradaRex.PrintModule.Core.Threading
         {
             CashboxSettings cashboxSettings = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[kkt.feobdi.qfclmw];
             string xmlSettings = SettingsXmlRenderer.RenderSettingsXml(cashboxSettings);
-            return xmlSettings.Replace(cashboxSettings.Fiscalization.Password, dyfmpc.keptlt("", 62719));
+            return string.IsNullOrEmpty(cashboxSettings.Fiscalization.Password) ? xmlSettings : xmlSettings.Replace(cashboxSettings.Fiscalization.Password, dyfmpc.keptlt("", 62719));
         }
 
         private void CheckItemPrices(EmulatorCashboxContext eapSettings)
