@@ -238,6 +238,7 @@ namespace DradaRex.PrintModule.Tests
             using (var client = _cloud.StartCashbox("CL005"))
             using (var noOffline = _cloud.StartCashbox("CL004"))
             {
+                Assert.Equal("cashier", client.Proxy.Session.Login);
                 _cloud.StopCloud();
                 try
                 {
@@ -301,6 +302,17 @@ namespace DradaRex.PrintModule.Tests
                 Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 30));
                 var batches = _cloud.Get("api/offlineOperation?cashbox=CL007").GroupBy(x => (int)x["Batch"]).Select(x => x.Count()).ToArray();
                 Assert.Equal(new[] { 50, 1 }, batches);
+            }
+        }
+
+        [Fact]
+        public void SendSingleBatch_WithoutTheAutomaticSender_ReleasesTheSender()
+        {
+            using (var client = _cloud.StartCashbox("CL007"))
+            using (var sender = new OfflineChecksSender(client.pvcwpe, client.Proxy.Session, new DAL.OfflineOperationsRepository("CL007"), new DradaRexWebApiClient(client.Proxy.Documents.WebApi)))
+            {
+                sender.SendSingleBatch();
+                Assert.NotEqual("Offline operations are already sending", System.Threading.Tasks.Task.Run(() => sender.SendSingleBatch()).Result);
             }
         }
     
