@@ -266,6 +266,24 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void FrontolV3_takes_a_markup_right_after_a_sale_and_after_a_receipt_opened_by_a_sale()
+        {
+            var device = new ShtrihDevice(InterceptorType.FrontolV3Template);
+            Send(device, Password(0x8D, 0));
+            Line(device, "СУММА 1");
+            Line(device, "Хлеб");
+            Position(device, 0x80, 2, 40, "");
+            Assert.Equal(new byte[] { 0x87, 0, 0x1E }, Send(device, Password(0x87, Money(5, 5).Concat(new byte[4]).ToArray())));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 85));
+            Assert.Equal(5m, device.DeviceState.LastReceipt.OfType<AdjustmentItem>().Single().Amount);
+            // чек, открытый продажей
+            Position(device, 0x80, 1, 30, "Сыр");
+            Assert.Equal(new byte[] { 0x87, 0, 0x1E }, Send(device, Password(0x87, Money(2, 5).Concat(new byte[4]).ToArray())));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 32));
+            Assert.Equal(new[] { "Сыр 1×30.00" }, Names(device));
+        }
+
+        [Fact]
         public void FrontolV3_takes_a_storno_off_its_sale_and_closes_the_receipt_with_the_positions_left()
         {
             var device = new ShtrihDevice(InterceptorType.FrontolV3Template);

@@ -93,6 +93,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Emulation
             stateMachine.RegisterTransition(InterceptorFlags.Storno, InterceptorState.StornoRegistered, InterceptorState.StornoRegistered);
             stateMachine.RegisterTransition(InterceptorFlags.Storno, InterceptorState.MarkupApplied, InterceptorState.StornoRegistered);
             stateMachine.RegisterTransition(InterceptorFlags.Markup, InterceptorState.TextBlock, InterceptorState.MarkupApplied);
+            stateMachine.RegisterTransition(InterceptorFlags.Markup, InterceptorState.SaleRegistered, InterceptorState.MarkupApplied);
+            stateMachine.RegisterTransition(InterceptorFlags.Markup, InterceptorState.OpenedBySale, InterceptorState.MarkupApplied);
             stateMachine.RegisterTransition(InterceptorFlags.Markup, InterceptorState.DiscountApplied, InterceptorState.MarkupApplied);
             stateMachine.RegisterTransition(InterceptorFlags.Markup, InterceptorState.MarkupApplied, InterceptorState.MarkupApplied);
             stateMachine.RegisterTransition(InterceptorFlags.Markup, InterceptorState.StornoRegistered, InterceptorState.MarkupApplied);
