@@ -172,9 +172,12 @@ namespace DradaRex.PrintModule.Tests
         public void Mellerix_writes_the_last_receipt_into_table_2_for_the_POS_to_read()
         {
             Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 D0 07 00 00 00 CA 3A 00 00 00 01 01 00 00 00 42 72 65 61 64"));
+            var before = DateTime.Now;
             Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 40 9C 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 21))).Take(3).ToArray());
+            var after = DateTime.Now;
             Assert.NotEmpty(Field(20));
-            Assert.Matches("^[0-9]{4}$", Field(21));
+            // время чека по 24-часовым часам
+            Assert.Contains(Field(21), new[] { before.ToString("HHmm"), after.ToString("HHmm") });
             Assert.NotEmpty(Field(22));
             Assert.Equal(CashboxFixture.Cashbox, Field(23));
             // в таблице 2 только поля 20–23

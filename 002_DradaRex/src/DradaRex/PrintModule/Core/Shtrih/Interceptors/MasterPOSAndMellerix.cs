@@ -45,7 +45,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors {
             var lastNote = Device.DeviceState.CasheboxManager.IterationOperations;
 
             nfdNumberStruct.SetByUInt64(Encoding.UTF8.GetBytes(lastNote.CheckNumber));
-            docNumberStruct.SetByUInt64(Encoding.UTF8.GetBytes(lastNote.DateTime.ToString("hhmm")));
+            docNumberStruct.SetByUInt64(Encoding.UTF8.GetBytes(lastNote.DateTime.ToString("HHmm")));
             docDateStruct.SetByUInt64(Encoding.UTF8.GetBytes(lastNote.Cashbox.RegistrationNumber));
             docFdStruct.SetByUInt64(Encoding.UTF8.GetBytes(lastNote.Cashbox.UniqueNumber));
         }
