@@ -483,5 +483,20 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x40, 0x1F, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 00"));
             Assert.Equal(new byte[] { 0x1A, 0, 0x1E, 0x30, 0x75, 0, 0, 0, 0 }, _cashbox.Send("1A 1E 00 00 00 01"));
         }
+
+        [Fact]
+        public void FrontolV4_hands_each_later_sale_of_a_receipt_opened_by_a_sale_on_once()
+        {
+            // без 0x8D, в отделе 3: 3 × 55.00 «Чай», затем 1 × 88.00 и 1 × 12.00 — наценки своих сумм
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 B8 0B 00 00 00 7C 15 00 00 00 03 00 00 00 00 D7 E0 E9"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 E8 03 00 00 00 60 22 00 00 00 03 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x80, 0, 0x1E }, _cashbox.Send("80 1E 00 00 00 E8 03 00 00 00 B0 04 00 00 00 03 00 00 00 00"));
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E }, _cashbox.Send("85 1E 00 00 00 84 67 00 00 00" + string.Concat(Enumerable.Repeat(" 00", 26))).Take(3).ToArray());
+            using (var client = new System.Net.WebClient { BaseAddress = _cashbox.CloudUrl, Encoding = Encoding.UTF8 })
+            {
+                var check = Newtonsoft.Json.Linq.JArray.Parse(client.DownloadString("/api/check?cashbox=SWK00001")).Last();
+                Assert.Equal(new[] { 88m, 12m }, check["Modifiers"].Select(modifier => (decimal)modifier["AffectedSum"]));
+            }
+        }
     }
 }

@@ -283,6 +283,8 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
             {
                 InterceptedRegister.feobdi.hnlvmw.dfapjg(modifier);
             }
+
+            _pendingEntries.Clear();
         }
 
         private void AddDiscountFromLine(string line)
