@@ -52,7 +52,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors {
                 switch (action)
                 {
                     case ActionOfMachine.PrintText:
-                        PrintText((StlsCommandPrintText)command);
+                        PrintText((StlsCommandPrintText)dradaRexCommand);
                         return;
                     case ActionOfMachine.Unhandled:
                         return;
