@@ -116,6 +116,18 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Quaneria_and_OneC_take_the_close_of_the_panel_from_the_message_whose_type_they_read()
+        {
+            var quaneria = new ShtrihDevice(InterceptorType.Quaneria).Interceptors.Interceptors.OfType<InterceptorQuaneRia1>().Single();
+            var oneC = (Interceptor1CWithoutTemplate)new ShtrihDevice(InterceptorType.OneCWithoutTemplate).Interceptors.Interceptors.Single();
+            foreach (var interceptor in new DradaRex.PrintModule.Core.Shtrih.Interceptors.InterceptorBase[] { quaneria, oneC })
+            {
+                interceptor.CurrentPrintInfo.Receipt.Add(new DradaRex.PrintModule.Core.Shtrih.Messages.CloseInfoPanel());
+                interceptor.ExecuteAction(new DradaRex.PrintModule.Core.Shtrih.Messages.StringMessage { Content = "Хлеб" });
+            }
+        }
+
+        [Fact]
         public void OneC_without_template_names_positions_by_their_lines_keeps_the_discount_and_refuses_a_position_with_no_line()
         {
             var device = new ShtrihDevice(InterceptorType.OneCWithoutTemplate);
@@ -194,6 +206,15 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x84, 0x37 }, Position(device, 0x84, 1, 500, ""));
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 500));
             Assert.Equal(new[] { "Оплата услуг\r\nЛицевой счёт 12345 1×500.00" }, Names(device));
+        }
+
+        [Fact]
+        public void Cyberplat_prints_the_text_of_the_parsed_command_whatever_command_it_is_handed()
+        {
+            var device = new ShtrihDevice(InterceptorType.Cyberplat);
+            var command = new DradaRex.PrintModule.Core.Shtrih.Commands.UnknownCommand(device, new DradaRex.PrintModule.Core.Shtrih.Commands.ShtrihCommandStruct(0x17, new byte[0]));
+            device.DeviceState.DradaRexCommand = new DradaRex.PrintModule.Core.Shtrih.Commands.ConcreteCommands.StlsCommandPrintText(command) { Text = "Спасибо" };
+            ((Cyberplat)device.Interceptors.Interceptors.Single()).ExecuteCommandInternal(command);
         }
 
         [Fact]

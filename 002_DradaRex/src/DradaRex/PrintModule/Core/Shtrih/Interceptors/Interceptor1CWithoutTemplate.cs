@@ -86,7 +86,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptors
                 switch (type)
                 {
                     case MessageType.CloseInfoPanel:
-                        this.ProcessCloseInfoPanel((CloseInfoPanel)message);
+                        this.ProcessCloseInfoPanel((CloseInfoPanel)prevmsg);
                         return;
 
                     case MessageType.Unknown:
