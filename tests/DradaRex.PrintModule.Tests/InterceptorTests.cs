@@ -218,11 +218,26 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Privoto_with_no_line_patterns_skips_the_lines_and_refuses_the_close_of_a_receipt_whose_sum_it_did_not_read()
+        public void Privoto_names_the_position_by_the_lines_after_the_header_and_checks_the_printed_VAT()
         {
             var device = new ShtrihDevice(InterceptorType.Privoto);
             Send(device, Password(0x8D, 0));
-            // шаблоны позиции, заголовка и НДС в коде не заданы: любая строка — строка сообщения, её пропускают
+            Line(device, "ООО Ромашка");
+            Line(device, "Наименование");
+            Line(device, "Хлеб");
+            Line(device, "2 x 40.00 = 80.00");
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "НДС 12% = 8.57"));
+            Position(device, 0x80, 2, 40, "ХЛБ");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 80));
+            Assert.Equal(new[] { "Хлеб 2×40.00" }, Names(device));
+        }
+
+        [Fact]
+        public void Privoto_skips_a_line_of_no_template_and_refuses_the_close_of_a_receipt_whose_sum_it_did_not_read()
+        {
+            var device = new ShtrihDevice(InterceptorType.Privoto);
+            Send(device, Password(0x8D, 0));
+            // строка не по шаблону позиции, заголовка или НДС — строка сообщения, её пропускают
             Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "Хлеб 1 x 40.00 = 40.00"));
             Position(device, 0x80, 1, 40, "Хлеб");
             // сумма позиций из строк (0) не равна итогу чека

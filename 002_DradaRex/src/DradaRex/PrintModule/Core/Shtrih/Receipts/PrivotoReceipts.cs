@@ -56,6 +56,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Receipts
 
         public PrivotoReceipts(FiscalPrinter printer) : base(printer)
         {
+            positionHeaderRegex = @"^Наименование$";
+            positionRegex = @"^(?<quantity>\d+(?:[.,]\d+)?) x (?<price>\d+(?:[.,]\d+)?) = (?<amount>\d+(?:[.,]\d+)?)$";
+            vatRegex = @"^НДС (?<rate>\d+(?:[.,]\d+)?)% = (?<vat>\d+(?:[.,]\d+)?)$";
             _stateMachine = new StateMachine<LineProcessingState, LineType>(LineProcessingState.NOT_PROCESSED);
             _stateMachine.TransitionMap(LineType.START,
                 LineProcessingState.RECEIPT_STARTED);
