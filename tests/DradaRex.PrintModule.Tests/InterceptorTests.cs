@@ -116,6 +116,18 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
+        public void Quaneria_and_OneC_take_the_close_of_the_panel_from_the_message_whose_type_they_read()
+        {
+            var quaneria = new ShtrihDevice(InterceptorType.Quaneria).Interceptors.Interceptors.OfType<InterceptorQuaneRia1>().Single();
+            var oneC = (Interceptor1CWithoutTemplate)new ShtrihDevice(InterceptorType.OneCWithoutTemplate).Interceptors.Interceptors.Single();
+            foreach (var interceptor in new DradaRex.PrintModule.Core.Shtrih.Interceptors.InterceptorBase[] { quaneria, oneC })
+            {
+                interceptor.CurrentPrintInfo.Receipt.Add(new DradaRex.PrintModule.Core.Shtrih.Messages.CloseInfoPanel());
+                interceptor.ExecuteAction(new DradaRex.PrintModule.Core.Shtrih.Messages.StringMessage { Content = "Хлеб" });
+            }
+        }
+
+        [Fact]
         public void OneC_without_template_names_positions_by_their_lines_keeps_the_discount_and_refuses_a_position_with_no_line()
         {
             var device = new ShtrihDevice(InterceptorType.OneCWithoutTemplate);
@@ -197,11 +209,35 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void Privoto_with_no_line_patterns_skips_the_lines_and_refuses_the_close_of_a_receipt_whose_sum_it_did_not_read()
+        public void Cyberplat_prints_the_text_of_the_parsed_command_whatever_command_it_is_handed()
+        {
+            var device = new ShtrihDevice(InterceptorType.Cyberplat);
+            var command = new DradaRex.PrintModule.Core.Shtrih.Commands.UnknownCommand(device, new DradaRex.PrintModule.Core.Shtrih.Commands.ShtrihCommandStruct(0x17, new byte[0]));
+            device.DeviceState.DradaRexCommand = new DradaRex.PrintModule.Core.Shtrih.Commands.ConcreteCommands.StlsCommandPrintText(command) { Text = "Спасибо" };
+            ((Cyberplat)device.Interceptors.Interceptors.Single()).ExecuteCommandInternal(command);
+        }
+
+        [Fact]
+        public void Privoto_names_the_position_by_the_lines_after_the_header_and_checks_the_printed_VAT()
         {
             var device = new ShtrihDevice(InterceptorType.Privoto);
             Send(device, Password(0x8D, 0));
-            // шаблоны позиции, заголовка и НДС в коде не заданы: любая строка — строка сообщения, её пропускают
+            Line(device, "ООО Ромашка");
+            Line(device, "Наименование");
+            Line(device, "Хлеб");
+            Line(device, "2 x 40.00 = 80.00");
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "НДС 12% = 8.57"));
+            Position(device, 0x80, 2, 40, "ХЛБ");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 80));
+            Assert.Equal(new[] { "Хлеб 2×40.00" }, Names(device));
+        }
+
+        [Fact]
+        public void Privoto_skips_a_line_of_no_template_and_refuses_the_close_of_a_receipt_whose_sum_it_did_not_read()
+        {
+            var device = new ShtrihDevice(InterceptorType.Privoto);
+            Send(device, Password(0x8D, 0));
+            // строка не по шаблону позиции, заголовка или НДС — строка сообщения, её пропускают
             Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "Хлеб 1 x 40.00 = 40.00"));
             Position(device, 0x80, 1, 40, "Хлеб");
             // сумма позиций из строк (0) не равна итогу чека
