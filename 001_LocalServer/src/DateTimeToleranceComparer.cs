@@ -29,4 +29,9 @@ class DateTimeToleranceComparer : IEqualityComparer<DateTime?>
         // Даты ближе секунды друг к другу равны, даже если между ними граница секунды, поэтому хэш у всех дат один
         return 0;
     }
+
+    private DateTime ToLocalTime(DateTime x)
+    {
+        return x.AddMilliseconds(-x.Millisecond);
+    }
 }

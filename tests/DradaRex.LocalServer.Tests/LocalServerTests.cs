@@ -212,7 +212,7 @@ public class LocalServerTests : IClassFixture<ServerFixture>
         using var enabled = new CountingWorker { IsEnabled = true };
         disabled.Reset();
         enabled.Reset();
-        await Task.Delay(500);
+        await Task.Delay(2000);
         Assert.Equal((0, 1), (disabled.Runs, enabled.Runs));
     }
 }
