@@ -55,7 +55,8 @@ namespace DradaRex.PrintModule.Tests
             Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.ProductVersionFolder));
             SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings {
                 Hosts = new[] { $"http://127.0.0.1:{port}" },
-                NetworkTimeout = 5000,
+                // медленная машина: первые ответы только что запущенной заглушки облака идут дольше 5 секунд по умолчанию
+                NetworkTimeout = 30000,
                 Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings> {
                     [number] = new Core.Configuration.CashboxSettings {
                         Interceptor = interceptor,
@@ -115,7 +116,8 @@ namespace DradaRex.PrintModule.Tests
         /// <summary>Кадр ответа (STX LEN DATA LRC), подтверждённый ACK</summary>
         private static byte[] ReadAnswer(SerialPortOnUnix pos)
         {
-            Assert.Equal(Stx, pos.ReadByte(3000));
+            // ответ ждёт запроса к облаку (NetworkTimeout)
+            Assert.Equal(Stx, pos.ReadByte(30000));
             var reply = new byte[pos.ReadByte(3000)];
             for (int i = 0; i < reply.Length; i++) reply[i] = pos.ReadByte(3000);
             Assert.Equal((byte)reply.Aggregate(reply.Length, (x, b) => x ^ b), pos.ReadByte(3000));
