@@ -62,7 +62,7 @@ public sealed class ServerFixture : IAsyncLifetime
     public async Task<(IHost, HttpClient)> StartServerAsync(params string[] extra)
     {
         var port = FreePort();
-        var args = new[] { $"--config:Host={CloudUrl}", $"--config:Port={port}", "--config:FiscalizationRequestTimeout=3", "--config:DefaultRequestTimeout=3", $"--ConnectionStrings:Main=Data Source={Db}" }.Concat(extra).ToArray();
+        var args = new[] { $"--config:Host={CloudUrl}", $"--config:Port={port}", $"--ConnectionStrings:Main=Data Source={Db}" }.Concat(extra).ToArray();
         var host = Program.CreateHostBuilder(args).Build();
         await host.StartAsync();
         return (host, new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}/") });

@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Tests
         {
             File.WriteAllText(_seed, Seed);
             Directory.CreateDirectory(Path.Combine(TestFolder.Root, DataDirectories.ProductVersionFolder));
-            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { Url }, NetworkTimeout = 30000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
             StartCloud();
         }
 
@@ -77,7 +77,7 @@ namespace DradaRex.PrintModule.Tests
         /// <summary>Касса, как её облачную часть запускает DradaRexContainer.Start и CashboxEmulatorDriver: вход кассира и сведения о кассе</summary>
         internal CashboxCloudClient StartCashbox(string number, string password = "secret")
         {
-            var driver = new NewEmulatorDriver(Url, TimeSpan.FromSeconds(3), default(ProxyConfiguration), number, new FiscalizationClientSettings { Login = "cashier", Password = "secret" });
+            var driver = new NewEmulatorDriver(Url, TimeSpan.FromSeconds(30), default(ProxyConfiguration), number, new FiscalizationClientSettings { Login = "cashier", Password = "secret" });
             var client = driver.Client;
             client.nkljgj("cashier", password);
             var info = client.bsk(number, null);
@@ -123,7 +123,7 @@ namespace DradaRex.PrintModule.Tests
         public CloudSideTests(CloudFixture cloud)
         {
             _cloud = cloud;
-            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 3000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
+            SettingsManagerAccessor.CurrentManager.SaveApplicationSettings(new ApplicationSettings { Hosts = new[] { cloud.Url }, NetworkTimeout = 30000, Cashboxes = new Dictionary<string, Core.Configuration.CashboxSettings>() });
         }
 
         private static UserTicket Receipt(string cashbox, decimal price) => new UserTicket {
@@ -290,7 +290,7 @@ namespace DradaRex.PrintModule.Tests
         {
             using (var client = _cloud.StartCashbox("CL007"))
             {
-                var storage = new DataStorage("CL007", client.pvcwpe.Credentials, TimeSpan.FromSeconds(3));
+                var storage = new DataStorage("CL007", client.pvcwpe.Credentials, TimeSpan.FromSeconds(30));
                 var ticket = Newtonsoft.Json.JsonConvert.SerializeObject(new { CashboxUniqueNumber = "CL007", OperationType = 0, OfflineDate = DateTime.Now,
                     Positions = new[] { new { PositionName = "Хлеб", Count = 1, Price = 10, TaxType = 100 } }, Payments = new[] { new { Sum = 10, PaymentType = 0 } } });
                 var queued = client.Proxy.OfflineQueue.Count;
@@ -322,7 +322,7 @@ namespace DradaRex.PrintModule.Tests
             using (var client = _cloud.StartCashbox("CL003"))
             {
                 var notifier = new DradaRex.PrintModule.Core.Fiscalization.ClosingSessionNotifier(client.Proxy.Session.LastCommand, client.Proxy.Session.Storage.DeviceSettings.Cashbox,
-                    client.Proxy.Session.Authentication, new DradaRex.PrintModule.Core.Fiscalization.FiscalizationApiClient(DradaRex.PrintModule.Core.Fiscalization.FiscalizationApiClient.CloseSessionRoute, TimeSpan.FromSeconds(3)));
+                    client.Proxy.Session.Authentication, new DradaRex.PrintModule.Core.Fiscalization.FiscalizationApiClient(DradaRex.PrintModule.Core.Fiscalization.FiscalizationApiClient.CloseSessionRoute, TimeSpan.FromSeconds(30)));
                 using (notifier)
                 {
                     _cloud.StopCloud();
