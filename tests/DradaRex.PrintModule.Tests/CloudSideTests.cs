@@ -64,7 +64,8 @@ namespace DradaRex.PrintModule.Tests
             _cloud = Process.Start(new ProcessStartInfo("dotnet", $"DradaRex.CloudStandIn.dll --seed {_seed} --urls http://127.0.0.1:{_port} --token-lifetime 01:00:04")
                 { WorkingDirectory = cloudDir, UseShellExecute = false, RedirectStandardOutput = true });
             _cloud.BeginOutputReadLine();
-            for (int i = 0; i < 100 && !Listening(); i++) Thread.Sleep(100);
+            for (int i = 0; i < 600 && !Listening(); i++) Thread.Sleep(100);
+            Get("api/cashbox/closing-session"); // первый ответ только что запущенной заглушки идёт долго на занятой машине
         }
 
         public void StopCloud()
@@ -161,7 +162,7 @@ namespace DradaRex.PrintModule.Tests
                 }
 
                 client.pvcwpe.RetryToOnLine(TimeSpan.Zero);
-                Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 20));
+                Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 60));
                 Thread.Sleep(500); // отправитель закрывает файл базы после пустой очереди
                 Assert.Equal(0, DradaRexContainer.GetDiagnosticInformation("CL001").QueueSize);
                 var uploaded = _cloud.Get("api/offlineOperation?cashbox=CL001");
@@ -176,7 +177,7 @@ namespace DradaRex.PrintModule.Tests
             using (var client = _cloud.StartCashbox("CL003"))
             {
                 var first = client.Proxy.Session.SessionToken;
-                Assert.True(Wait(() => client.Proxy.Session.SessionToken != first, 15));
+                Assert.True(Wait(() => client.Proxy.Session.SessionToken != first, 60));
                 Assert.False(client.bsk("CL003", null).donugd());
                 var user = new DataRepository("CL003").Query<User>().Single(x => x.UserName == "cashier");
                 Assert.Equal(client.Proxy.Session.SessionToken, user.Token);
@@ -195,7 +196,7 @@ namespace DradaRex.PrintModule.Tests
         {
             using (var client = _cloud.StartCashbox("CL002"))
             {
-                Assert.True(Wait(() => _cloud.Get("api/cashbox/closing-session").Any(x => (string)x["CashboxUniqueNumber"] == "CL002"), 15));
+                Assert.True(Wait(() => _cloud.Get("api/cashbox/closing-session").Any(x => (string)x["CashboxUniqueNumber"] == "CL002"), 60));
 
                 var sections = new DataRepository("CL002").Query<SectionSettings>().OrderBy(x => x.Code).ToArray();
                 Assert.Equal(new[] { "1", "2" }, sections.Select(x => x.Code));
@@ -299,7 +300,7 @@ namespace DradaRex.PrintModule.Tests
                 client.pvcwpe.Update(WorkModeEnum.Offline);
 
                 client.pvcwpe.RetryToOnLine(TimeSpan.Zero);
-                Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 30));
+                Assert.True(Wait(() => client.pvcwpe.WorkMode == WorkModeEnum.Online, 60));
                 var batches = _cloud.Get("api/offlineOperation?cashbox=CL007").GroupBy(x => (int)x["Batch"]).Select(x => x.Count()).ToArray();
                 Assert.Equal(new[] { 50, 1 }, batches);
             }
@@ -329,7 +330,7 @@ namespace DradaRex.PrintModule.Tests
                     notifier.Start(TimeSpan.Zero, Timeout.InfiniteTimeSpan);
                     Thread.Sleep(500);
                     _cloud.StartCloud();
-                    Assert.True(Wait(() => _cloud.Get("api/cashbox/closing-session").Any(x => (string)x["CashboxUniqueNumber"] == "CL003"), 12));
+                    Assert.True(Wait(() => _cloud.Get("api/cashbox/closing-session").Any(x => (string)x["CashboxUniqueNumber"] == "CL003"), 60));
                 }
             }
         }

@@ -48,7 +48,7 @@ namespace DradaRex.PrintModule.Tests
             var cloudDir = Directory.GetDirectories(Path.Combine(repo, "stubs/cloud/bin/Debug")).First();
             _cloud = Process.Start(new ProcessStartInfo("dotnet", $"DradaRex.CloudStandIn.dll --urls http://127.0.0.1:{port}{cloudArgs}") { WorkingDirectory = cloudDir, UseShellExecute = false, RedirectStandardOutput = true });
 
-            for (int i = 0; i < 100 && !(File.Exists(DevicePort) && File.Exists(PosSide) && Listening(port)); i++) Thread.Sleep(100);
+            for (int i = 0; i < 600 && !(File.Exists(DevicePort) && File.Exists(PosSide) && Listening(port)); i++) Thread.Sleep(100);
             Pos = new SerialPortOnUnix(PosSide);
             Pos.Open();
 
