@@ -56,6 +56,7 @@ internal class CheckCalculator : CheckCalculatorBase
         if (BreakableTaxFilter.RemoveNotBreakables(receipt.Items).Any(candidate => NullOrEmptyExtensions.Has(candidate.Tax)))
         {
             return BreakableTaxFilter.RemoveNotBreakables(receipt.Items)
+                .Where(item => NullOrEmptyExtensions.Has(item.Tax))
                 .Select(item => CreateItemTax(item))
                 .Where(candidate => NullOrEmptyExtensions.Has(candidate))
                 .ToList();

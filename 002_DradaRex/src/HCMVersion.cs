@@ -2,9 +2,9 @@ class HCMVersion : PrinterSettings
 {
     public HCMVersion(Constructor pm, byte code) : base(pm, code)
     {
-        AddByte((byte)1, Localizer.GetString("STR_DAY", 61948), 1, 0, 1, 0);
-        AddByte((byte)2, Localizer.GetString("STR_MONTH", 62711), 1, 1, 31, (byte)31);
-        AddByte((byte)3, Localizer.GetString("STR_YEAR", 62114), 1, 1, 12, (byte)12);
+        AddByte((byte)1, Localizer.GetString("STR_DAY", 61948), 1, 1, 31, (byte)31);
+        AddByte((byte)2, Localizer.GetString("STR_MONTH", 62711), 1, 1, 12, (byte)12);
+        AddByte((byte)3, Localizer.GetString("STR_YEAR", 62114), 1, 0, 99, 0);
         AddString((byte)4, Localizer.GetString("STR_SN", 59288), 15, "");
     }
 

@@ -107,7 +107,7 @@ internal class ShiftTracker
         dyfmom.tagtqn(ValueCheck.CheckThat(_shift.OpenedAt.GetValueOrDefault() < request.OfflineDate.GetValueOrDefault()),
             ApiErrorCode.InvalidDate, dyfmpc.keptlt("", 61970));
 
-        _shift.ClosedAt = _shift.LastOperationDate;
+        _shift.ClosedAt = request.OfflineDate;
 
         UseOperation(request.OfflineDate.Value);
     }

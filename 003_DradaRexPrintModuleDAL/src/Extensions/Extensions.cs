@@ -146,7 +146,7 @@ namespace DradaRex.PrintModule.DAL.Extensions
 
         internal Type GetNullableType()
         {
-            return this._type.GetTypeMapping().GetNullableType();
+            return Nullable.GetUnderlyingType(this._type);
         }
 
     }
