@@ -35,7 +35,7 @@ internal class IntercompChecker : IPrintModuleChecker
         {
             Logger.LogWarning(Resources.Devices_IntercompChecker_GetCheckerInformation_Error);
             Logger.LogError(exception.ToString());
-            return new IntercompStubInfo(true);
+            return new IntercompStubInfo(false);
         }
     }
 }

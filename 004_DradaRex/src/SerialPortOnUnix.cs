@@ -10,7 +10,7 @@ public partial class SerialPortOnUnix : IDeviceRS232
 	private readonly string _path;
 	private UnixStream _descriptor;
 	private readonly ConcurrentQueue<byte> _queue;
-	private readonly Thread _readThread;
+	private Thread _readThread;
 
     public bool IsStaticallyRefusable { get { return false; } }
 
@@ -21,13 +21,13 @@ public partial class SerialPortOnUnix : IDeviceRS232
 	{
 		_path = port;
 		_queue = new ConcurrentQueue<byte>();
-		_readThread = new Thread(DataReceivedHandler);
 	}
 
 	private void OpenDescriptor()
 	{
 		var descriptor = Syscall.open(_path, OpenFlags.O_RDWR);
 		_descriptor = new UnixStream(descriptor, true);
+		_readThread = new Thread(DataReceivedHandler);
 		_readThread.Start(_descriptor);
 	}
 

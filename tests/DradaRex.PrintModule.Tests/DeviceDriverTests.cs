@@ -353,6 +353,8 @@ namespace DradaRex.PrintModule.Tests
             var error = Assert.Throws<Gp58Printer.PrinterErrorException>(() => printer.TRystatus());
             Assert.Equal(new byte[] { 1, 2 }, new[] { error.Error.Major, error.Error.Minor });
             port.StatusFields[3] = "0000";
+            port.RealtimeByte = 0x13;                                                             // бит 0 байта бумаги: после запроса статуса байт читается ещё раз, и только раз
+            Assert.Throws<NotSupportedException>(() => printer.TRypaperstatus());
             port.StatusFields[4] = "1312127216";                                                  // бит 0 байта принтера должен быть снят
             Assert.Throws<NotSupportedException>(() => printer.TRystatus());
         }
@@ -415,11 +417,11 @@ namespace DradaRex.PrintModule.Tests
             {
                 var status = transaction.GetStatus();
                 Assert.Equal(new[] { "0042", "1", "0", "0", "25" }, new[] { status.MachineCode, status.IsPaperOk, status.IsPaperOut, status.IsTPHeadUp, status.AmbientTemperature });
-                new Kiosk.PrintModule(facade, () => 3).OpenDrawer(0);
+                new Kiosk.PrintModule(facade, () => 3).OpenDrawer(1);
                 var failure = Assert.Throws<PrintModuleException>(() => transaction.PlaceCutmark(1));
                 Assert.Contains("E07", failure.Message);
             }
-            Assert.Equal(new[] { "Z\t1", "j\t300", ",\t1" }, device.Requests.Select(r => System.Text.Encoding.ASCII.GetString(r)));   // 90, 106, 44
+            Assert.Equal(new[] { "Z\t1", "j\t301", ",\t1" }, device.Requests.Select(r => System.Text.Encoding.ASCII.GetString(r)));   // 90, 106, 44
         }
     }
 }

@@ -349,7 +349,8 @@ namespace Gp58Printer
             catch (NotSupportedException)
             {
                 this.TRystatus();
-                return this.TRypaperstatus();
+                this.Port.writeDirect(new Byte[] { 16, 52 });
+                return this.parsepaper(this.Port.read());
             }
         }
 

@@ -25,7 +25,7 @@ namespace DradaRex.PrintModule.Kiosk
 
         public void OpenDrawer(byte isExternalDevice)
         {
-            SendCommand(PrintCommandId.OpenDrawer, (GetTransactionNumber() * 100).ToString());
+            SendCommand(PrintCommandId.OpenDrawer, (GetTransactionNumber() * 100 + isExternalDevice).ToString());
         }
 
         public void Dispose()

@@ -104,7 +104,7 @@ namespace DradaRex.PrintModule.Devices
 
         public bool IsReady
         {
-            get { return !Blocked && !IsPaperEnd && !Available; }
+            get { return !Blocked && !IsPaperEnd && Available; }
         }
 
         public bool Blocked
@@ -112,7 +112,7 @@ namespace DradaRex.PrintModule.Devices
             get
             {
                 return !PortsAvailable || !IsMechanismOk || IsPaperEnding || IsPaperEndIgnored || IsCoverOpen ||
-                       IsErrorDetectedIgnored || IsOffline || IsOnline;
+                       IsErrorDetectedIgnored || IsOffline || !IsOnline;
             }
         }
 

@@ -120,7 +120,8 @@ namespace DradaRex.PrintModule.Devices
             this.EnsureOpen();
 
             byte[] bytes = new byte[num];
-            this.SerialPort.Read(bytes, 0, num);
+            for (int read = 0; read < num; )
+                read += this.SerialPort.Read(bytes, read, num - read);
             return bytes;
         }
 

@@ -329,7 +329,8 @@ namespace DradaRex.PrintModule.Devices
 
         public void PrintQrCode(string text, byte size = 50, byte moduleSize = 8)
         {
-            int length = text.Length + 3;
+            byte[] data = EncodingFactory.Instance.GetEncoding("").GetBytes(text);
+            int length = data.Length + 3;
             byte lengthLow = (byte)(length % 256);
             byte lengthHigh = (byte)(length / 256);
 
@@ -343,7 +344,7 @@ namespace DradaRex.PrintModule.Devices
                 .Concat(setModuleSize)
                 .Concat(setErrorCorrection)
                 .Concat(storeData)
-                .Concat(EncodingFactory.Instance.GetEncoding("").GetBytes(text))
+                .Concat(data)
                 .Concat(print)
                 .ToArray());
         }

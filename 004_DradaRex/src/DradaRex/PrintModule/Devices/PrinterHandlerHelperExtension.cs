@@ -77,7 +77,7 @@ namespace DradaRex.PrintModule.Devices
         {
             if (data.IsNullOrEmpty() && !printNullOrEmpty)
                 return;
-            handler.WriteLine(PrinterFont.Regular, data);
+            handler.WriteLine(PrinterFont.Regular, data ?? string.Empty);
         }
 
         /// <summary>

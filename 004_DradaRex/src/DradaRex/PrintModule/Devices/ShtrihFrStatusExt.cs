@@ -18,7 +18,7 @@ namespace DradaRex.PrintModule.Devices
         private byte[] _zeros;
         public short ReceiptDocumentNumber
         {
-            get { return (short)(ReceiptSecondaryDocumentNumber * 255 + ReceiptPrimaryDocumentNumber); }
+            get { return (short)(ReceiptSecondaryDocumentNumber * 256 + ReceiptPrimaryDocumentNumber); }
         }
         public byte ExactType
         {

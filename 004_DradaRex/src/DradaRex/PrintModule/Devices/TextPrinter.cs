@@ -454,7 +454,7 @@ namespace DradaRex.PrintModule.Devices
             const string testMeasureString = "iaZ%#aBlm,.";
 
             SizeF sizeF = graphics.MeasureString(@"wWgX", font, int.MaxValue, StringFormat.GenericTypographic);
-            float fWidth = sizeF.Width;
+            float fWidth = sizeF.Width / 4;
             bool _result = true;
 
             foreach (char ch in testMeasureString)

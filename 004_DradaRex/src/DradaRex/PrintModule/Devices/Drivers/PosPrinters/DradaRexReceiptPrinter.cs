@@ -186,6 +186,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.PosPrinters
 					bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
 
 				rawPrinter.PrintBitmap(bitmapFile.ToString(), -11, -2);
+				Array.Clear(bitImages, 0, bitImages.Length);
 			}
 		}
 		#endregion

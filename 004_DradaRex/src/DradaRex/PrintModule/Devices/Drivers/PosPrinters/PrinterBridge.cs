@@ -291,7 +291,8 @@ namespace DradaRex.PrintModule.Devices.Drivers.PosPrinters
 		{
 			try
 			{
-				posPrinter.Open();
+				if (posPrinter.State == ControlState.Closed)
+					posPrinter.Open();
 				posPrinter.Claim(0);
 				posPrinter.DeviceEnabled = true;
 				currentAttempts = 0;

@@ -518,8 +518,8 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Shtrih.Printers.Fptr15P
         {
             RunPrinterAction(SetupPrinter);
 
-            _textLength = _is58 ? PrinterTextLength : (int)((decimal)PrinterTextLength / 80m * 58m);
-            _printerWidth = _is58 ? PrinterWidth : (int)((decimal)PrinterWidth / 80m * 58m);
+            _textLength = !_is58 ? PrinterTextLength : (int)((decimal)PrinterTextLength / 80m * 58m);
+            _printerWidth = !_is58 ? PrinterWidth : (int)((decimal)PrinterWidth / 80m * 58m);
 
             if (_textLength < Fptr15pTextLineInByte)
             {
