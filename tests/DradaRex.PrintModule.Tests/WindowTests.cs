@@ -119,6 +119,22 @@ namespace DradaRex.PrintModule.Tests
                 var printer = SettingsManagerAccessor.CurrentManager.ReloadSettings().Cashboxes[CashboxFixture.Cashbox].Devices.Printer;
                 Assert.Equal(PrinterTypeEnum.File, printer.Type);
                 Assert.Equal("receipts.txt", ((FilePrinterSettings)printer.Properties).FileName);
+
+                cashbox = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[CashboxFixture.Cashbox];
+                cashbox.Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "wrong" };   // облако не примет вход: настройки не сохраняются
+                SettingsManagerAccessor.CurrentManager.SaveSettings(SettingsManagerAccessor.CurrentManager.ykqwjp());
+                using (var form = new MainSettingsForm())
+                {
+                    form.Show();
+                    var shown = new List<Form>();
+                    var closer = new System.Windows.Forms.Timer { Interval = 200 };
+                    closer.Tick += (sender, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) { shown.Add(box); box.Close(); } };
+                    closer.Start();
+                    ((Button)form.Controls.Find("saveSettingsButton", true).Single()).PerformClick();
+                    closer.Stop();
+                    Assert.Single(shown);
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                }
             }
         }
 

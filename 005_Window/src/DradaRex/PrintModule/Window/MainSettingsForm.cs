@@ -368,9 +368,7 @@ namespace DradaRex.PrintModule.Window
 
                     if (response.HasErrorIssues())
                     {
-                        MessageBox.Show(response.Errors.First().ToString(), CommonResource.Validation, MessageBoxButtons.OK,
-                        MessageBoxIcon.Warning);
-                        return;
+                        throw new SettingsValidationException(response.Errors.First().ToString());
                     }
 
                     var response1 = networkingService.CheckCashboxNumber(RequestWrapper.Wrap(new CheckCashboxNumberRequest
@@ -389,7 +387,7 @@ namespace DradaRex.PrintModule.Window
 
                     if (response1.HasErrorIssues())
                     {
-                        MessageBox.Show(response1.Errors.First().ToString(), CommonResource.Validation, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        throw new SettingsValidationException(response1.Errors.First().ToString());
                     }
                 }
                 catch (NetworkErrorException exception)
