@@ -435,7 +435,7 @@ namespace DradaRex.Resources {
         
         public static string CheckDateTime {
             get {
-                return ResourceManager.GetString("CheckChange", resourceCulture);
+                return ResourceManager.GetString("CheckDateTime", resourceCulture);
             }
         }
         

@@ -35,7 +35,7 @@ namespace DradaRex.Resources {
         
         public static string EnterTicketNumberForSearch {
             get {
-                return ResourceManager.GetString("EnterExciseCode", resourceCulture);
+                return ResourceManager.GetString("EnterTicketNumberForSearch", resourceCulture);
             }
         }
         

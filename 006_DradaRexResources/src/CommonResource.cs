@@ -235,7 +235,7 @@ namespace DradaRex.Resources {
         
         public static string Template {
             get {
-                return ResourceManager.GetString("SignInToGetStarted", resourceCulture);
+                return ResourceManager.GetString("Template", resourceCulture);
             }
         }
         
