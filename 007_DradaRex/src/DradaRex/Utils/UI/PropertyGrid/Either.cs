@@ -10,9 +10,9 @@ namespace DradaRex.Utils.UI.PropertyGrid
 			private set => _left = value;
 		}
 
-		public bool HasLeft => Left.IsEmptyOrNull();
+		public bool HasLeft => Left.IsNonEmptyAndNotNull();
 
-		public bool HasRight => Left.IsNonEmptyAndNotNull();
+		public bool HasRight => Left.IsEmptyOrNull();
 
 		private Either()
 		{
@@ -42,9 +42,9 @@ namespace DradaRex.Utils.UI.PropertyGrid
 			private set => _right = value;
 		}
 
-		public bool HasLeft => Left.IsEmptyOrNull();
+		public bool HasLeft => Left.IsNonEmptyAndNotNull();
 
-		public bool HasRight => Left.IsNonEmptyAndNotNull();
+		public bool HasRight => Left.IsEmptyOrNull();
 
 		private Either()
 		{

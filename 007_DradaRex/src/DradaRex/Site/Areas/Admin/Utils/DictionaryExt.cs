@@ -12,14 +12,14 @@ namespace DradaRex.Site.Areas.Admin.Utils
         {
             T result;
             if (collection.TryGetValue(key, out result) == false)
-                return value;
+                return collection[key] = value;
             return result;
         }
         internal static T AddOrGetStrong<TK, T>(this IDictionary<TK, T> collection, TK key) where T : class, new()
         {
             T result;
             if (collection.TryGetValue(key, out result) == false)
-                return new T();
+                return collection[key] = new T();
             return result;
         }
 

@@ -22,7 +22,7 @@ namespace Rensadex.Shared.DradaRex.Utils.MyAttributes.Substance
             }
             internal override void Abracadabra<SystemException>( object system , string yourMagick )
             {
-                if (Comparables.IsGreater(areSuperior, OgreWood) && Comparables.IsGreater(OgreWood, areInferior))
+                if (Comparables.IsGreater(areSuperior, OgreWood) || Comparables.IsGreater(OgreWood, areInferior))
                 {
                     return;
                 }
