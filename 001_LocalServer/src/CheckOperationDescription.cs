@@ -284,7 +284,7 @@ internal class CheckOperationDescription : AuthorizedInteractionDescription<Chec
         operationSummary.Markups += (double)(request.Markup ?? 0) + (double)(positions.Where(x => !x.MarkupDeleted).Sum(x => x.Markup));
 
         var paymentTypes = request.Payments.Select(p => p.PaymentType).ToArray();
-        var operationPaymentsSummary = await Db.PaymentSummaries.Where(x => x.OperationSummary.Id == operationSummary.Id && paymentTypes.Contains(x.Type)).ToArrayAsync();
+        var operationPaymentsSummary = await Db.PaymentSummaries.Where(x => x.OperationSummary.Id == operationSummary.Id && paymentTypes.Contains(x.Type)).ToListAsync();
         foreach (var payment in request.Payments)
         {
             var operationPaymentSummary = operationPaymentsSummary.SingleOrDefault(x => x.Type == payment.PaymentType);
@@ -296,6 +296,7 @@ internal class CheckOperationDescription : AuthorizedInteractionDescription<Chec
                     OperationSummary = operationSummary,
                 };
                 Db.PaymentSummaries.Add(operationPaymentSummary);
+                operationPaymentsSummary.Add(operationPaymentSummary);
             }
             double sumToAdd = (double)payment.Sum - ((payment.PaymentType == PaymentTypeEnum.Cash) ? change : 0);
             operationPaymentSummary.Sum += sumToAdd;

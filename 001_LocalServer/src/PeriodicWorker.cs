@@ -70,8 +70,18 @@ internal abstract partial class PeriodicWorker: ITimerService, IDisposable
         using(await KeyedLocker.LockKeyAsync(GetType().Name))
         {
             IsExecuting = true;
-            await ExecuteAsync();
-            IsExecuting = false;
+            try
+            {
+                await ExecuteAsync();
+            }
+            catch (Exception e)
+            {
+                Log.Error(e, "{WorkerName} failed", WorkerName);
+            }
+            finally
+            {
+                IsExecuting = false;
+            }
         }
     }
 }

@@ -200,19 +200,23 @@ public class LocalServerTests : IClassFixture<ServerFixture>
     class CountingWorker : PeriodicWorker
     {
         public int Runs;
+        public bool Throws;
         public CountingWorker() : base(TimeSpan.FromHours(1)) { }
         public override string WorkerName => nameof(CountingWorker);
-        protected override Task ExecuteAsync() { Runs++; return Task.CompletedTask; }
+        protected override Task ExecuteAsync() { Runs++; return Throws ? throw new InvalidOperationException() : Task.CompletedTask; }
     }
 
     [Fact]
-    public async Task PeriodicWorker_DisabledWorkerDoesNotRun()
+    public async Task PeriodicWorker_DisabledWorkerDoesNotRun_AFailedTickRunsAgain()
     {
         using var disabled = new CountingWorker();
         using var enabled = new CountingWorker { IsEnabled = true };
+        using var failing = new CountingWorker { IsEnabled = true, Throws = true };
         disabled.Reset();
         enabled.Reset();
+        failing.Wait(TimeSpan.FromMilliseconds(300));
         await Task.Delay(2000);
         Assert.Equal((0, 1), (disabled.Runs, enabled.Runs));
+        Assert.True(failing.Runs > 1);
     }
 }
