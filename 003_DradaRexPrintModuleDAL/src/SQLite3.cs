@@ -370,8 +370,11 @@ internal partial class SqliteContext
 	public TEntity Save<TEntity>(TEntity entity) where TEntity : DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity
 	{
 		PendingAction at = new(ActionState.Executed, ActionKind.Save, entity);
-		this._actionQueue.Remove(at);
-		this._actionQueue.AddLast(at);
+		lock (this._queueLock)
+		{
+			this._actionQueue.Remove(at);
+			this._actionQueue.AddLast(at);
+		}
 
 		if (entity.Id == 0)
 		{
@@ -391,8 +394,11 @@ internal partial class SqliteContext
 	public void Delete<TEntity>(TEntity entity) where TEntity : DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity
 	{
 		PendingAction at = new(ActionState.Executed, ActionKind.Delete, entity);
-		this._actionQueue.Remove(at);
-		this._actionQueue.AddLast(at);
+		lock (this._queueLock)
+		{
+			this._actionQueue.Remove(at);
+			this._actionQueue.AddLast(at);
+		}
 
 		this._database.DeleteEntity<TEntity>(entity);
 	}
@@ -400,8 +406,11 @@ internal partial class SqliteContext
 	public void SaveLater<TEntity>(TEntity entity) where TEntity : DradaRex.PrintModule.DAL.Entities.Base.AbstractEntity
 	{
 		PendingAction at = new(ActionState.Pending, ActionKind.Save, entity);
-		this._actionQueue.Remove(at);
-		this._actionQueue.AddLast(at);
+		lock (this._queueLock)
+		{
+			this._actionQueue.Remove(at);
+			this._actionQueue.AddLast(at);
+		}
 	}
 
 	/// <summary>
