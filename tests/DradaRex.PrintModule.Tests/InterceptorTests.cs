@@ -230,6 +230,11 @@ namespace DradaRex.PrintModule.Tests
             Position(device, 0x80, 2, 40, "ХЛБ");
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 80));
             Assert.Equal(new[] { "Хлеб 2×40.00" }, Names(device));
+            // две ставки: НДС строки — с позиций после предыдущей строки НДС
+            Send(device, Password(0x8D, 0));
+            foreach (var line in new[] { "Наименование", "Молоко", "1 x 70.00 = 70.00", "НДС 0% = 0.00", "Наименование", "Хлеб", "2 x 40.00 = 80.00" })
+                Line(device, line);
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "НДС 12% = 8.57"));
         }
 
         [Fact]

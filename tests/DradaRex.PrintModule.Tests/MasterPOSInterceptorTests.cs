@@ -60,11 +60,11 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void MasterPOS_refuses_the_open_and_a_subtotal_before_a_position_and_rounds_a_position_whose_text_line_it_reads_as_zero()
+        public void MasterPOS_opens_the_receipt_refuses_a_subtotal_before_a_position_and_rounds_a_position_whose_text_line_it_reads_as_zero()
         {
             var device = new ShtrihDevice(InterceptorType.MasterPOS);
-            // чек открывает первая позиция: открытие не поддерживается, подытог без позиции не к месту
-            Assert.Equal(new byte[] { 0x8D, 0x37 }, Send(device, 0x8D, 0));
+            // открытие чека, подытог без позиции не к месту
+            Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send(device, 0x8D, 0));
             Assert.Equal(new byte[] { 0x89, 0x33 }, Send(device, 0x89));
             Position(device, 3, 10, "Вода");
             // строка штрихкода: в её шаблоне нет групп количества и цены — позиция становится нулевой, её сумма — позицией округления

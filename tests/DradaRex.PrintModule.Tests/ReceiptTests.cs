@@ -88,6 +88,8 @@ namespace DradaRex.PrintModule.Tests
             var close = Send(Close(200, 160));
             Assert.Equal(new byte[] { 0x85, 0, 0x1E }, close.Take(3).ToArray());
             Assert.Equal(9.00m, Money(close));
+            var bread = CloudChecks().Last()["Positions"][0];                                  // группа 1: НДС 12 %
+            Assert.Equal((100, 12m), ((int)bread["TaxType"], (decimal)bread["TaxPercent"]));
 
             var shift = CloudShift();
             Assert.Equal((int)before["Sell"]["Count"] + 1, (int)shift["Sell"]["Count"]);

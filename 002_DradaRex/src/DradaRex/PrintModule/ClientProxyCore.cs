@@ -229,7 +229,7 @@ namespace DradaRex.PrintModule
                 return null;
             }
 
-            return Convert.ToByte(taxValue.TaxType);
+            return Convert.ToByte(taxValue.Percent);
         }
 
         public ApiResponse<ReportResponse> XReport(XReportRequest reportRequest)

@@ -42,7 +42,7 @@ namespace DradaRex.PrintModule.Core.Modes
                 default:
                     this.CommandCode = -1;
                     this.ModeName = "Режим";
-                    this.RequiredVersion = "any";
+                    this.RequiredVersion = "0.0";
                     break;
             }
         }

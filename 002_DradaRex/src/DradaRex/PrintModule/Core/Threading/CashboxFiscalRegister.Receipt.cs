@@ -27,7 +27,7 @@ internal partial class CashboxFiscalRegister
             TaxTypes tax;
             var result = new List<UserTax>();
             if (taxes.TryGetValue(groups.FirstOrDefault(), out tax))
-                result.Add(new UserTax { TaxType = (int)tax.Rate, Sum = TaxCalculator.Included(amount, tax.Rate) });
+                result.Add(new UserTax { TaxType = (int)TaxTypeEnum.Vat, Percent = tax.Rate, Sum = TaxCalculator.Included(amount, tax.Rate) });
             return result;
         }
         var ticket = new UserTicket {

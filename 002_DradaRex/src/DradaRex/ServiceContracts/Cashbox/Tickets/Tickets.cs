@@ -72,10 +72,12 @@ namespace DradaRex.ServiceContracts.Cashbox.Tickets
         public PaymentTypeEnum PaymentType { get; set; }
     }
 
-    /// <summary>Налог: вид (процент) и сумма</summary>
+    /// <summary>Налог: вид, процент и сумма</summary>
     internal class UserTax
     {
         public int TaxType { get; set; }
+
+        public decimal Percent { get; set; }
 
         public decimal Sum { get; set; }
     }

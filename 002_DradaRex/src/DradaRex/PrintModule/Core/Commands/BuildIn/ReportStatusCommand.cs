@@ -118,7 +118,7 @@ namespace DradaRex.PrintModule.Core.Commands.BuildIn
 
         protected override void LogAnswer(MessageOut answer)
         {
-            Logger.Debug(string.Format("Прошивка ККТ: {0}\nНеобходимые для подключения: {0}\nПрошивка кассы: {1:2}.{2:2}\n[{3:X}{4:X}.{5:X}{6:X}]"
+            Logger.Debug(string.Format("Прошивка ККТ: {0}\nНеобходимые для подключения: {1}\nПрошивка кассы: {2:D2}.{3:D2}\n[{4}]"
                 , FR.DeviceMetrics.Flags.ToString(), FR.DeviceMetrics.Flags.ToString()
                 , FR.DeviceMetrics.DeviceFirmwareMajor, FR.DeviceMetrics.DeviceFirmwareMinor
                 , FR.DeviceMetrics.DeviceFirmwareDate.ToString()));

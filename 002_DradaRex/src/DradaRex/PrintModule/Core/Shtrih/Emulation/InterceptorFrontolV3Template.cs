@@ -384,7 +384,11 @@ namespace DradaRex.PrintModule.Core.Shtrih.Emulation
         protected string GetProductCode(string name)
         {
             if (Check.HasValue(pendingProductCode))
-                return pendingProductCode;
+            {
+                var code = pendingProductCode;
+                pendingProductCode = string.Empty;
+                return code;
+            }
 
             if (Check.IsEmpty(name))
                 return null;

@@ -57,7 +57,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Interceptor
         {
             try
             {
-                var commandType = GetCommandType(SharedState.Receipt.CurrentCommandData);
+                var commandType = GetCommandType(commandData);
                 switch (commandType)
                 {
                     case CommandType.DangleData:

@@ -475,7 +475,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Logic
 
         protected string ExtractCode(string text)
         {
-            if (NullOrEmptyExtensions.HasContent(_pendingCode)) return _pendingCode;
+            if (NullOrEmptyExtensions.HasContent(_pendingCode))
+            {
+                var code = _pendingCode;
+                _pendingCode = string.Empty;
+                return code;
+            }
             if (NullOrEmptyExtensions.IsNullOrEmptyCollection(text)) return null;
             var match = FrontolPatterns.V4CodePrefixPattern.Match(text);
             if (match.Success) return match.Groups[dyfmpc.keptlt("", 61138)].Value;

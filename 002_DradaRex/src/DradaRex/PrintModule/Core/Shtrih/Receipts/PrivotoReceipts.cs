@@ -162,7 +162,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Receipts
 
                         if (enabledVatRate == null)
                             ProcessException(KktStatusCode.DEVICE_NOT_READY, Resource.VatRateNotExistsErrorText);
-                        var amount = _positions.Sum(p => p.Amount) + _modifiers.Sum(m => m.Type != ModifierTypeEnum.Discount ? m.Amount : -m.Amount);
+                        var amount = _positions.Sum(p => p.Amount) + _modifiers.Sum(m => m.Type != ModifierTypeEnum.Discount ? m.Amount : -m.Amount) - _sales.Sum(s => s.Amount);
                         var vatSum = CalculateVatSum(amount, enabledVatRate);
 
                         _sales.Add(new Sale()

@@ -552,7 +552,12 @@ namespace DradaRex.PrintModule.Core.Shtrih.Implementation.POSInterceptors
 				return CommandType.Cancel;
 			}
 
-			if (cmd is CheckTicketStart || cmd is CheckTicketCopy)
+			if (cmd is CheckTicketStart)
+			{
+				return CommandType.CheckStart;
+			}
+
+			if (cmd is CheckTicketCopy)
 			{
 				return CommandType.Unsupported;
 			}
