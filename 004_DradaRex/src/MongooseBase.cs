@@ -60,7 +60,7 @@ internal abstract class MongooseBase : PrintModuleDevice
             ErrorCode errorCode = reader.Read(buffer, 0, buffer.Length, m_readTimeout, out transferLength);
             if (errorCode != ErrorCode.None)
                 throw new DradaRexException(String.Format(Resources.Devices_MongooseBase_ReadData_Endpoint_read_error___0____Error_n___1___Message___2__, errorCode, UsbDevice.LastErrorNumber, UsbDevice.LastErrorString));
-            return buffer;
+            return buffer.Take(transferLength).ToArray();
         });
     }
 

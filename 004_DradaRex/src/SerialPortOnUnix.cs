@@ -27,6 +27,7 @@ public partial class SerialPortOnUnix : IDeviceRS232
 	{
 		var descriptor = Syscall.open(_path, OpenFlags.O_RDWR);
 		_descriptor = new UnixStream(descriptor, true);
+		IsOpen = true;
 		_readThread = new Thread(DataReceivedHandler);
 		_readThread.Start(_descriptor);
 	}
@@ -67,7 +68,6 @@ public partial class SerialPortOnUnix : IDeviceRS232
 	public void Open()
 	{
 		if (IsOpen) throw new InvalidOperationException("Порт уже открыт!");
-		IsOpen = true;
 		OpenDescriptor();
 	}
 

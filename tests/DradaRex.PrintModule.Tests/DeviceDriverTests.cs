@@ -348,6 +348,8 @@ namespace DradaRex.PrintModule.Tests
             printer.TRyprint("Чек");
             printer.TRycut(Gp58Printer.CutType.PartialCutBy, 3);
             Assert.Equal(new byte[] { 16, 52, 0x97, 0xA5, 0xAA, 29, 0x56, 66, 3 }, port.Written);   // текст в cp866, GS V 66 3
+            printer.TRyprintformat(isfonta: true);
+            Assert.Equal(new byte[] { 27, 33, 0 }, port.Written.Skip(9));                          // ESC ! 0: шрифт A
 
             port.StatusFields[3] = "0102";
             var error = Assert.Throws<Gp58Printer.PrinterErrorException>(() => printer.TRystatus());

@@ -221,6 +221,10 @@ namespace DradaRex.PrintModule.Tests
         {
             var missing = Assert.ThrowsAny<Exception>(() => TestPrint(PrinterTypeEnum.SerialEscPosPrinter, new SerialEscPosPrinterSettings { Connection = new SerialPortConfiguration { PortName = "/dev/ttyUSB8nothing" }, Model = new EpsonTMModelDescription() }));
             Assert.Contains("/dev/ttyUSB8nothing", missing.Message);
+            // ФР ШТРИХ на порту, которого нет: и вторая попытка связи — отказ открытия, а не закрытие порта, открытого не до конца
+            var shtrihPort = new ShtrihBaseProtocol(new SerialPortConfiguration { PortName = "/dev/ttyUSB8nothing" });
+            var first = Assert.ThrowsAny<Exception>(() => shtrihPort.ExectuteCommand(0x10));
+            Assert.Equal(first.Message, Assert.ThrowsAny<Exception>(() => shtrihPort.ExectuteCommand(0x10)).Message);
 
             using (var silent = new CapturedPrinter("shtrih"))
             {

@@ -384,7 +384,7 @@ namespace Gp58Printer
                 27,
                 33,
                 BitUtils.Pack(new BitArray(new Boolean[] {
-                    isfonta,
+                    !isfonta,
                     false,
                     false,
                     isemphasized,

@@ -205,6 +205,8 @@ namespace DradaRex.PrintModule.Devices
                             silence = true;
                         }
                     }
+                    if (attemptNumConnect >= ConnectionAttemptCount) return null;
+                    attemptNumConnect++;
                     continue;
                 }
                 else

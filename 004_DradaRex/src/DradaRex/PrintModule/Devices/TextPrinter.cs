@@ -745,7 +745,7 @@ namespace DradaRex.PrintModule.Devices
 
                 bool isLandscape = e.PageSettings.Landscape;
                 RectangleF rectangleF = isLandscape ? e.PageSettings.PrintableArea : e.PageSettings.PrintableArea;
-                float maxLength = (float)(Math.Floor(isLandscape ? rectangleF.Height : rectangleF.Width) / 100d * _symbolLength);
+                float maxLength = (float)(Math.Floor(isLandscape ? rectangleF.Width : rectangleF.Height) / 100d * _symbolLength);
                 float offset = 0;
 
                 do
