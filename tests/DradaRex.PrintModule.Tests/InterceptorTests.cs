@@ -375,6 +375,7 @@ namespace DradaRex.PrintModule.Tests
             Line(device, "<D:Молоко>");
             Line(device, "<D:000240.00*0.5 = 20.00>");
             Line(device, "<VER:1.0>");
+            Assert.Equal(new byte[] { 0x17, 0, 0x1E }, Line(device, "Итог=160.00"));
             Line(device, "Спасибо");
             var close = Close(device, 160);
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, close);        // без сдачи: итог 150.50 − 10.50 + 20.00
@@ -407,15 +408,19 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(new byte[] { 0x88, 0, 0x1E }, Send(device, Password(0x88)));
             Assert.Equal(new byte[] { 0x89, 0x73 }, Send(device, Password(0x89)));
             Assert.Equal(30m, Register(device, 0));
+
+            // чек без строк товара: его сумма — одна корректирующая позиция
+            Send(device, Password(0x8D, 0));
+            Line(device, "Хлеб");
+            Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 50));
+            Assert.Equal(80m, Register(device, 0));
         }
 
         [Fact]
         public void An_exception_in_an_interceptor_answers_its_command_with_an_error_and_the_register_serves_on()
         {
             var device = new ShtrihDevice(InterceptorType.FrontolV1Template);
-            Send(device, Password(0x8D, 0));
-            Line(device, "Хлеб");
-            // без строк товара у шаблона нет позиций, и его First() бросает исключение
+            // закрытие без открытия чека: у шаблона ещё нет списка строк, и он бросает исключение
             Assert.Equal(new byte[] { 0x85, 0x33 }, Close(device, 50));
             Assert.Equal(new byte[] { 0x10, 0, 0x1E }, Send(device, Password(0x10)).Take(3).ToArray());
         }

@@ -60,17 +60,17 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void MasterPOS_opens_the_receipt_refuses_a_subtotal_before_a_position_and_rounds_a_position_whose_text_line_it_reads_as_zero()
+        public void MasterPOS_opens_the_receipt_refuses_a_subtotal_before_a_position_and_keeps_a_position_whose_text_line_is_its_barcode()
         {
             var device = new ShtrihDevice(InterceptorType.MasterPOS);
             // открытие чека, подытог без позиции не к месту
             Assert.Equal(new byte[] { 0x8D, 0, 0x1E }, Send(device, 0x8D, 0));
             Assert.Equal(new byte[] { 0x89, 0x33 }, Send(device, 0x89));
             Position(device, 3, 10, "Вода");
-            // строка штрихкода: в её шаблоне нет групп количества и цены — позиция становится нулевой, её сумма — позицией округления
+            // строка штрихкода без количества и цены: позиция остаётся какой была, округления нет
             Send(device, 0x17, new byte[] { 1 }.Concat(Cp1251.GetBytes("[#BARCODE-EAN13:4601234567890#]")).ToArray());
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 30));
-            Assert.Equal(new[] { "Округление 30×1.00=30.00", "Вода 0×0.00=0.00" }, Items(device));
+            Assert.Equal(new[] { "Вода 3×10.00=30.00" }, Items(device));
         }
 
         [Fact]
@@ -85,14 +85,14 @@ namespace DradaRex.PrintModule.Tests
         }
 
         [Fact]
-        public void MasterPOS_without_rounding_keeps_the_sum_of_a_position_whose_text_line_it_reads_as_zero()
+        public void MasterPOS_without_rounding_keeps_a_position_whose_text_line_is_its_barcode()
         {
             var device = new ShtrihDevice(InterceptorType.MasterPOSNoRounding);
             Assert.IsType<Core.Shtrih.Implementation.POSInterceptors.MasterPOSNoRoundingInterceptor>(device.Interceptors.Interceptors.Single());
             Position(device, 3, 10, "Вода");
             Send(device, 0x17, new byte[] { 1 }.Concat(Cp1251.GetBytes("[#BARCODE-EAN13:4601234567890#]")).ToArray());
             Assert.Equal(new byte[] { 0x85, 0, 0x1E, 0, 0, 0, 0, 0 }, Close(device, 30));
-            Assert.Equal(new[] { "Вода 0×0.00=30.00" }, Items(device));
+            Assert.Equal(new[] { "Вода 3×10.00=30.00" }, Items(device));
         }
     }
 

@@ -151,14 +151,14 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
                     case ParserState.Total:
                     {
                         var match = totalRegex.Match(line);
-                        var code = NumberParser.ParseDecimal(match.Groups[1].Value);
+                        // в строке итога только сумма: вид оплаты — первый, наличные
                         paymentType = PrintContext.Current.GetDictionary<PaymentTypeDictionary>()
-                            .FirstOrDefault(type => type.Code == code);
+                            .FirstOrDefault();
 
                         if (paymentType == null)
                             Fail(ErrorCode.InvalidData, @"Извещение по Складским Остаткам с номером не зарегистрировано");
 
-                        paymentAmount = NumberParser.ParseDecimal(match.Groups[@"Сумма"].Value);
+                        paymentAmount = NumberParser.ParseDecimal(match.Groups[1].Value);
                         break;
                     }
                     case ParserState.Cancelled:
@@ -216,7 +216,7 @@ namespace DradaRex.PrintModule.Core.Shtrih.Port
                                 Name =
                                     @"Чек скорректирован с целью выравнивания фискальных документов в приходной и расходной чековых лентах",
                                 Payments =
-                                    items.First().Payments.Select(entry => new PaymentEntry { PaymentType = entry.PaymentType })
+                                    items.Take(1).SelectMany(item => item.Payments).Select(entry => new PaymentEntry { PaymentType = entry.PaymentType })
                                         .ToArray(),
                                 IsStorno = difference > decimal.Zero,
                                 Quantity = Math.Abs(difference),

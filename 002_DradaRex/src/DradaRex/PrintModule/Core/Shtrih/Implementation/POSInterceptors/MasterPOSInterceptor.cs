@@ -426,6 +426,9 @@ namespace DradaRex.PrintModule.Core.Shtrih.Implementation.POSInterceptors
 		protected virtual void ScanDevicePosText(string text)
 		{
 			var m = _barcodeRegex.Match(text);
+			// в строке без количества и цены (штрихкод) позиция остаётся какой была
+			if (!m.Groups["qty"].Success)
+				return;
 			var oldSum = _pendingPosition.Sum;
 			_pendingPosition.Quantity = DecimalHelper.Parse(m.Groups["qty"].Value);
 			_pendingPosition.Price = DecimalHelper.Parse(m.Groups["price"].Value);
