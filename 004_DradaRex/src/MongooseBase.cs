@@ -73,9 +73,15 @@ internal abstract class MongooseBase : PrintModuleDevice
     protected void ResolveFaults()
     {
         ResolveFaultsRequest();
-        OpenDevice();
-        OnDeviceChanged();
-        ResolveFaultsCancel();
+        try
+        {
+            OpenDevice();
+            OnDeviceChanged();
+        }
+        finally
+        {
+            ResolveFaultsCancel();
+        }
     }
 
     protected static UsbDevice OpenDevice(Int32 vid, Int32 pid)

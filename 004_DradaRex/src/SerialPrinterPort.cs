@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -20,8 +21,13 @@ internal class SerialPrinterPort: PrinterPortBase
     private void WriteWhenReady (params byte [] data)
     {
         const int pollDelay = 0x02;
+        var stopwatch = Stopwatch.StartNew ();
         while (!PortAndSettings.DsrHolding)
+        {
             Thread.Sleep (pollDelay);
+            if (stopwatch.Elapsed.TotalMilliseconds > PortAndSettings.CommandTimeout)
+                throw new TimeoutException ();
+        }
         PortAndSettings.Write (data, 0x00, data.Length);
         AppLog.WriteDebug (StringsResources.HcSerialWrite (), SequenceJoiner.JoinWithSeparator < string > (data.Select (x => x.ToString ("X2")), StringsResources.Conjuction ()));
         if (PortAndSettings.Timeout == 0x00)

@@ -231,7 +231,7 @@ namespace DradaRex.PrintModule.Tests
             Assert.Equal(64, bytes[9] | bytes[10] << 8);                                                   // 60 точек в ширину, до целых байтов
             Assert.Equal(new byte[] { 0, 0, 0, 0, 0x7F, 0xFE }, bytes.Skip(11 + 8 * 3).Take(6));            // столбцы 8 и 9: поле, левый край углового узора
             Assert.Equal(0x0A, bytes[11 + 64 * 3]);                                                        // по 3 байта на столбец, затем LF
-            Assert.Equal(new byte[] { 0x1B, 0x33, 0, 0x1B, 0x55, 0 }, bytes.Skip(bytes.Length - 6));      // снова в обе стороны
+            Assert.Equal(new byte[] { 0x1B, 0x33, 64, 0x1B, 0x55, 0 }, bytes.Skip(bytes.Length - 6));     // интервал строк разметки, снова в обе стороны
         }
 
         [Fact]

@@ -439,7 +439,7 @@ namespace Gp58Printer
         public void TRydoubleheight(Boolean onoff)
         {
             this.Port.write(new Byte[] {
-                27, 71, onoff ? (Byte)1 : (Byte)0
+                29, 33, onoff ? (Byte)1 : (Byte)0
             });
         }
         public void TRylinefeed(byte a)
@@ -499,7 +499,7 @@ namespace Gp58Printer
         public void TRyselectprintcolor(SelectionColor type)
         {
             this.Port.write(new Byte[] {
-                27, 82, (Byte)type
+                27, 114, (Byte)type
             });
         }
         /// <summary>

@@ -32,7 +32,7 @@ namespace DradaRex.PrintModule.Devices
         {
             public PrinterFontDescription(int length, Graphics g, Font font)
             {
-                SizeF size = g.MeasureString("WWWWWWWWWW", font, int.MaxValue, StringFormat.GenericTypographic);
+                SizeF size = g.MeasureString("W", font, int.MaxValue, StringFormat.GenericTypographic);
 
                 if (size.Width > 255)
                     throw new DeviceException("Невозможно использовать такую строку для печати");
@@ -352,7 +352,7 @@ namespace DradaRex.PrintModule.Devices
                     string text = string.Empty;
 
                     float currentLength = 0;
-                    string additionalText = @"################";
+                    string additionalText = @"#";
 
                     float padding = g.MeasureString(additionalText, font).Width;
 
@@ -544,7 +544,7 @@ namespace DradaRex.PrintModule.Devices
         {
             for (int i = 0; i < count; i++)
             {
-                _printingCommands.Enqueue(new PrintStringCommand("0", _defaultFont));
+                _printingCommands.Enqueue(new PrintStringCommand(string.Empty, _defaultFont));
             }
         }
 

@@ -15,14 +15,14 @@ namespace DradaRex.PrintModule.Devices
 	internal class UsbException : Exception
 	{
 		public UsbException(UsbVendorProduct vp) : base(vp.ToString()) { VendorId = vp.VendorId; ProductId = vp.ProductId; }
-		public byte VendorId { get; protected set; }
-		public byte ProductId { get; protected set; }
+		public ushort VendorId { get; protected set; }
+		public ushort ProductId { get; protected set; }
 	}
 
 	internal class UsbVendorProduct
 	{
-		public byte VendorId { get; set; }
-		public byte ProductId { get; set; }
+		public ushort VendorId { get; set; }
+		public ushort ProductId { get; set; }
 
 		public override bool Equals(object obj)
 		{

@@ -475,7 +475,7 @@ namespace DradaRex.PrintModule.Devices.Drivers.Printers.Tsp100
                 this.Commands.PrintBitImage(BitImageMode.Dots24DoubleDensity, data.ToArray());
             }
 
-            this.Commands.SetLineSpacing(0);
+            this.Commands.SetLineSpacing(this.__layout.LineSpacing);
             this.Commands.SetPrintDirection(PrintDirection.Bidirectional);
         }
 
