@@ -109,6 +109,7 @@ namespace DradaRex.PrintModule.Tests
                 var cashbox = SettingsManagerAccessor.CurrentManager.ykqwjp().Cashboxes[CashboxFixture.Cashbox];
                 ((FilePrinterSettings)cashbox.Devices.Printer.Properties).FileName = "receipts.txt";
                 cashbox.Fiscalization = new FiscalizationSettings { Login = "cashier", Password = "secret" };   // без оплат наличными, которых список не предлагает
+                var hosts = SettingsManagerAccessor.CurrentManager.ykqwjp().Hosts = SettingsManagerAccessor.CurrentManager.ykqwjp().Hosts.Concat(new[] { "http://127.0.0.1:5998/" }).ToArray();
                 SettingsManagerAccessor.CurrentManager.SaveSettings(SettingsManagerAccessor.CurrentManager.ykqwjp());
                 using (var form = new MainSettingsForm())
                 {
@@ -116,6 +117,7 @@ namespace DradaRex.PrintModule.Tests
                     ((Button)form.Controls.Find("saveSettingsButton", true).Single()).PerformClick();
                     Assert.Equal(DialogResult.OK, form.DialogResult);
                 }
+                Assert.Equal(hosts, SettingsManagerAccessor.CurrentManager.ReloadSettings().Hosts);           // все адреса сервера, не только первый
                 var printer = SettingsManagerAccessor.CurrentManager.ReloadSettings().Cashboxes[CashboxFixture.Cashbox].Devices.Printer;
                 Assert.Equal(PrinterTypeEnum.File, printer.Type);
                 Assert.Equal("receipts.txt", ((FilePrinterSettings)printer.Properties).FileName);

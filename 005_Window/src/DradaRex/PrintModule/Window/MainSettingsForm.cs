@@ -125,7 +125,7 @@ namespace DradaRex.PrintModule.Window
         {
             var configuration = ApplicationConfigurationManager.Instance.GetApplicationConfiguration();
 
-            hostsTextBox.Text = configuration.Hosts.First();
+            hostsTextBox.Text = string.Join(Environment.NewLine, configuration.Hosts);
 
             foreach (var cashbox in configuration.Cashboxes)
             {

@@ -23,9 +23,9 @@ namespace DradaRex.Utils.UI.PropertyGrid
 
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
 		{
-			if (_pairs.All(kvp => (!value.Equals(kvp.Value))))
+			if (_pairs.All(kvp => (!Equals(value, kvp.Value))))
 				return null;
-			return _pairs.First(kvp => value.Equals(kvp.Value)).Key;
+			return _pairs.First(kvp => Equals(value, kvp.Value)).Key;
 		}
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type srcType)

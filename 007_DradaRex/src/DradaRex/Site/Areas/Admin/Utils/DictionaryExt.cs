@@ -6,7 +6,7 @@ namespace DradaRex.Site.Areas.Admin.Utils
     {
         internal static T AddOrGet<TK, T>(this IDictionary<TK, T> collection, TK key)
         {
-            return collection[key];
+            return collection.AddOrGet(key, default(T));
         }
         internal static T AddOrGet<TK, T>(this IDictionary<TK, T> collection, TK key, T value)
         {
